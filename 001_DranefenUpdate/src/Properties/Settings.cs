@@ -1,0 +1,26 @@
+namespace Dranefen.Update.Properties
+{
+    using System.CodeDom.Compiler;
+    using System.Configuration;
+
+    [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static Settings defaultInstance;
+
+        public Settings()
+        {
+        }
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+
+        static Settings()
+        {
+            Settings settings = new Settings();
+            defaultInstance = (Settings) SettingsBase.Synchronized(settings);
+        }
+    }
+}

@@ -1,0 +1,98 @@
+#region Using directives
+
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.IO;
+
+#endregion
+
+namespace Dranefen.GUI
+{
+    /// <summary>
+    /// This class caches FolderData per folder and pattern set. Each entry may also have a file
+    /// under the cache folder.
+    /// </summary>
+    public class CachedFoldersCollection
+    {
+        private Dictionary<FolderKey, FolderData> m_CachedFiles = new Dictionary<FolderKey, FolderData>();
+        /// <summary>
+        /// This second map goes from a key's hash code to the first FolderKey built with that hash.
+        /// GetKey uses it to hand back that same key instance.
+        /// </summary>
+        private Dictionary<int, FolderKey> m_FileNames = new Dictionary<int, FolderKey>();
+        private string m_cacheFolder;
+        private object m_syncRoot = new object();
+
+        public CachedFoldersCollection(string cacheFolder)
+        {
+            m_cacheFolder = cacheFolder;
+        }
+
+        /// <summary>
+        /// Any existing entry and its file are removed before the fresh data is added. AddToCache
+        /// skips keys that are already present, so without this removal the stale entry would
+        /// remain. The incoming folders argument is ignored.
+        /// </summary>
+        private FolderData Load(string folder, string[] patterns, FolderKey key, string fileName, FolderData folders)
+        {
+            folders = GetCachedFolder(folder, patterns);
+            DeleteFromCache(key, fileName);
+            folders.SetFileName(fileName);
+            AddToCache(key, folders);
+            return folders;
+        }
+
+        private void Delete(FolderKey key)
+        {
+            string fileName = Path.Combine(m_cacheFolder, key.GetFileName());
+            DeleteFromCache(key, fileName);
+        }
+
+        private void DeleteFromCache(FolderKey key, string fileName)
+        {
+            if (m_CachedFiles.ContainsKey(key))
+            {
+                m_CachedFiles.Remove(key);
+                // This also drops the hash-to-key mapping, so the next GetKey registers a new key
+                // instance.
+                m_FileNames.Remove(key.GetHashCode());
+                if (File.Exists(fileName))
+                    File.Delete(fileName);
+            }
+        }
+        
+        private void AddToCache(FolderKey key, FolderData value)
+        {
+            if (!m_CachedFiles.ContainsKey(key))
+            {
+                m_CachedFiles.Add(key, value);
+            }
+        }
+
+        private FolderKey GetKey(string folder, string[] patterns)
+        {
+            FolderKey key = null;
+            key = new FolderKey(folder, patterns);
+            int hashCode = key.GetHashCode();
+            // Two keys with equal hash codes resolve to whichever key was registered first, even
+            // if their folders or patterns differ.
+            if (!m_FileNames.ContainsKey(hashCode))
+            {
+                m_FileNames.Add(hashCode, key);
+            }
+            else
+                key = m_FileNames[hashCode];
+            return key;
+        }
+        
+        protected virtual FolderData GetCachedFolder(string path, string[] patterns)
+        {
+            return new FolderData(path, patterns);
+        }
+
+		protected virtual XmlSerializer GetSerializer()
+		{
+			return new XmlSerializer(typeof(FolderData));
+		}
+	}
+}

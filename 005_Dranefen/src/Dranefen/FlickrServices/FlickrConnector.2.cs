@@ -1,0 +1,276 @@
+namespace Dranefen.FlickrServices
+{
+    using System;
+    using System.Collections;
+
+    public sealed partial class FlickrConnector
+    {
+        // Methods
+        public FullPhotoDetails Photos_GetInfo(string photo_id, string secret)
+        {
+            if ((photo_id == null) || (photo_id == string.Empty))
+            {
+                throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
+            }
+            Hashtable hashtable = new Hashtable();
+            hashtable.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A"));
+            hashtable.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            if ((secret != null) && (secret != string.Empty))
+            {
+                hashtable.Add(StringCodec.DecodeBase64Unicode("15"), secret);
+            }
+            PhotosFullDetailsResponse objA = null;
+            string data = null;
+            if (this.cachingEnabled)
+            {
+                data = this.RequestWithApiKey(hashtable, CachingModes.None, EntityTypes.PhotoFullDetails, photo_id);
+                objA = (PhotosFullDetailsResponse) this.DeserializeXml(data, typeof(PhotosFullDetailsResponse));
+                if (objA.Status != ResponseStatus.OK)
+                {
+                    throw new FlickrException(objA.Error);
+                }
+            }
+            else
+            {
+                objA = (PhotosFullDetailsResponse) this.FetchEntity(hashtable, typeof(PhotosFullDetailsResponse), EntityTypes.PhotoFullDetails, photo_id);
+                if (objA.Status != ResponseStatus.OK)
+                {
+                    throw new FlickrException(objA.Error);
+                }
+            }
+            CallDetails details = cacheStore.GetCallDetails(EntityTypes.PhotoFullDetails, photo_id);
+            if (details != null)
+            {
+                DateTime lastUpdate = objA.PhotoDetails.Dates.LastUpdate;
+                DateTime dateCalled = details.DateCalled;
+                if (lastUpdate > dateCalled)
+                {
+                    cacheStore.RemoveEntity(EntityTypes.PhotoFullDetails, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoTags, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoComments, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoExif, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoPerms, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoContexts, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoContent, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoFavorites, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoLocation, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoSizes, photo_id);
+                    cacheStore.RemoveEntity(EntityTypes.PhotosUntagged, Caller.ID);
+                    cacheStore.RemoveEntity(EntityTypes.PhotosNotInSet, Caller.ID);
+                    cacheStore.RemoveEntity(EntityTypes.PhotoRecent, Caller.ID);
+                    cacheStore.RemoveEntity(EntityTypes.PhotosWithGeoData, Caller.ID);
+                    if (this.cachingEnabled)
+                    {
+                        CacheItem item = this.CreateCacheItem(this.BuildQueryString(hashtable, this.apiToken), data, CachingModes.Custom);
+                        cacheStore.StoreItem(item, this.BypassCache, cacheStore.BuildEntityKey(EntityTypes.PhotoFullDetails, photo_id));
+                    }
+                }
+            }
+            return objA.PhotoDetails;
+        }
+
+        public PageOfSimplePhotos Photos_GetUntagged()
+        {
+            return this.Photos_GetUntagged(DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, PrivacyFilters.None, null, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetUntagged(long per_page, long page)
+        {
+            return this.Photos_GetUntagged(DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, PrivacyFilters.None, null, per_page, page);
+        }
+
+        public PageOfSimplePhotos Photos_GetUntagged(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras)
+        {
+            return this.Photos_GetUntagged(min_upload_date, max_upload_date, min_taken_date, max_taken_date, privacy_filter, extras, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetUntagged(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras, long per_page, long page)
+        {
+            PageOfSimplePhotosResponse response;
+            Hashtable methodParamaters = new Hashtable();
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("17"));
+            if (min_upload_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
+            }
+            if (max_upload_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
+            }
+            if (min_taken_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
+            }
+            if (max_taken_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
+            }
+            if (privacy_filter != PrivacyFilters.None)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
+            }
+            if ((extras != null) && (extras != string.Empty))
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+            }
+            if (per_page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+            }
+            if (page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+            }
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosUntagged, Caller.ID);
+            if (response.Status != ResponseStatus.OK)
+            {
+                throw new FlickrException(response.Error);
+            }
+            return response.Photos;
+        }
+
+        public PageOfSimplePhotos Photos_GetNotInSet()
+        {
+            return this.Photos_GetNotInSet(DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, PrivacyFilters.None, null, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetNotInSet(long per_page, long page)
+        {
+            return this.Photos_GetNotInSet(DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, PrivacyFilters.None, null, per_page, page);
+        }
+
+        public PageOfSimplePhotos Photos_GetNotInSet(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras)
+        {
+            return this.Photos_GetNotInSet(min_upload_date, max_upload_date, min_taken_date, max_taken_date, privacy_filter, extras, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetNotInSet(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras, long per_page, long page)
+        {
+            PageOfSimplePhotosResponse response;
+            Hashtable methodParamaters = new Hashtable();
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("25"));
+            if (min_upload_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
+            }
+            if (max_upload_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
+            }
+            if (min_taken_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
+            }
+            if (max_taken_date != DateTime.MinValue)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
+            }
+            if (privacy_filter != PrivacyFilters.None)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
+            }
+            if ((extras != null) && (extras != string.Empty))
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+            }
+            if (per_page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+            }
+            if (page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+            }
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosNotInSet, Caller.ID);
+            if (response.Status != ResponseStatus.OK)
+            {
+                throw new FlickrException(response.Error);
+            }
+            return response.Photos;
+        }
+
+        public Permissions Photos_GetPerms(string photo_id)
+        {
+            if ((photo_id == null) || (photo_id == string.Empty))
+            {
+                throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
+            }
+            Hashtable methodParamaters = new Hashtable();
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFAAZQByAG0AcwA="));
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            PermissionsResponse response = (PermissionsResponse) this.FetchEntity(methodParamaters, typeof(PermissionsResponse), EntityTypes.PhotoPerms, photo_id);
+            if (response.Status != ResponseStatus.OK)
+            {
+                throw new FlickrException(response.Error);
+            }
+            return response.Permissions;
+        }
+
+        public PageOfSimplePhotos Photos_GetRecent(long per_page, long page)
+        {
+            return this.Photos_GetRecent(null, per_page, page);
+        }
+
+        public PageOfSimplePhotos Photos_GetRecent(string extras)
+        {
+            return this.Photos_GetRecent(extras, 0L, 0L);
+        }
+
+        public PageOfSimplePhotos Photos_GetRecent(string extras, long per_page, long page)
+        {
+            PageOfSimplePhotosResponse response;
+            Hashtable methodParamaters = new Hashtable();
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("27"));
+            if ((extras != null) && (extras != string.Empty))
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+            }
+            if (per_page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+            }
+            if (page > 0L)
+            {
+                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+            }
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotoRecent, Caller.ID);
+            if (response.Status != ResponseStatus.OK)
+            {
+                throw new FlickrException(response.Error);
+            }
+            return response.Photos;
+        }
+
+        public PhotoSizes Photos_GetSizes(string photo_id)
+        {
+            if ((photo_id == null) || (photo_id == string.Empty))
+            {
+                throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
+            }
+            Hashtable methodParamaters = new Hashtable();
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFMAaQB6AGUAcwA="));
+            methodParamaters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            PhotoSizesResponse response = (PhotoSizesResponse) this.FetchEntity(methodParamaters, typeof(PhotoSizesResponse), EntityTypes.PhotoSizes, photo_id);
+            if (response.Status != ResponseStatus.OK)
+            {
+                throw new FlickrException(response.Error);
+            }
+            return response.Sizes;
+        }
+
+        public PageOfSimplePhotos Photos_GetWithGeoData()
+        {
+            return this.Photos_GetWithGeoData(DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, SortingOrder.None, PrivacyFilters.None, null, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetWithGeoData(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date)
+        {
+            return this.Photos_GetWithGeoData(min_upload_date, max_upload_date, min_taken_date, max_taken_date, SortingOrder.None, PrivacyFilters.None, null, 100L, 1L);
+        }
+
+        public PageOfSimplePhotos Photos_GetWithGeoData(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, SortingOrder sort)
+        {
+            return this.Photos_GetWithGeoData(min_upload_date, max_upload_date, min_taken_date, max_taken_date, sort, PrivacyFilters.None, null, 100L, 1L);
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Windows.Forms;
+using n0RGhJrj1taMv48UaP;
+using SlimDX;
+using SlimDX.Direct3D9;
+using SZtMR20BEwcdGof0ll;
+using Dranefen.General;
+using Dranefen.General.Tween;
+using te8QyFeKNIw5gsEZjO;
+
+namespace Dranefen.Showroom
+{
+	public partial class ShowroomBase : Control, ITextureManager
+	{
+		private void InitializeScene()
+		{
+			this.bg = new OvaooPllS8EiQjxfSU();
+			wLrdhV7dF3CyvgDxX9 timeline = new wLrdhV7dF3CyvgDxX9();
+			timeline.K5v1mI88o = TweenType.InOut;
+			timeline.rPbfY7v32 = 4;
+			this.bg.x(timeline);
+			Camera camera = new Camera();
+			camera.Fov = (float)Math.PI / 4f;
+			// Float division, so a zero Height gives an infinite or NaN aspect ratio instead of
+			// throwing. For example, 800 by 600 gives 1.333.
+			camera.AspectRatio = (float)Width / (float)Height;
+			camera.NearPlaneZ = 1f;
+			// With a near plane of 1 and a far plane of 10000, the depth range is 10000:1.
+			camera.FarPlaneZ = 10000f;
+			camera.UpItem.Position = new Vector3(0f, 1f, 0f);
+			camera.SwingBaseDefinition.Position.X.Swinging = true;
+			camera.SwingBaseDefinition.Position.X.Inverted = true;
+			camera.SwingBaseDefinition.Position.X.Force = 0.2f;
+			camera.SwingBaseDefinition.Position.Y.Swinging = true;
+			camera.SwingBaseDefinition.Position.Y.Force = 0.4f;
+			camera.SwingBaseDefinition.Up.X.Swinging = true;
+			camera.SwingBaseDefinition.Up.X.Force = 0.01f;
+			camera.SwingDirection = Camera.SwingDirectionType.Sin;
+			Mv4A8UaPy.Jo9VFKBgs().DEYHm5vHg.SetCurrentCamera(camera);
+			timeline.pJO4PXaUk.Add(camera.PositionItem);
+			timeline.pJO4PXaUk.Add(camera.TargetItem);
+			cO6JbOnOuoQIwtx4SM introTrack = new cO6JbOnOuoQIwtx4SM();
+			cO6JbOnOuoQIwtx4SM closeUpTrack = new cO6JbOnOuoQIwtx4SM();
+			// The camera positions sit on the z axis at 80 and 10, and the target stays at the
+			// origin, so the camera moves straight toward the origin.
+			Ym5vHgOIBRVP0nBpJO.c closeUpMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(new Vector3(0f, 0f, 10f), default(Vector3)));
+			Ym5vHgOIBRVP0nBpJO.c distantMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
+			Ym5vHgOIBRVP0nBpJO.c targetMove = new Ym5vHgOIBRVP0nBpJO.c(camera.TargetItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(default(Vector3), default(Vector3)));
+			introTrack.Y7sOR4KS3 = 0;
+			introTrack.z.NEraBVW1m(distantMove);
+			introTrack.z.NEraBVW1m(targetMove);
+			closeUpTrack.Y7sOR4KS3 = 25;
+			closeUpTrack.z.NEraBVW1m(closeUpMove);
+			timeline.IBRjVP0nB.NEraBVW1m(introTrack);
+			timeline.IBRjVP0nB.NEraBVW1m(closeUpTrack);
+		}
+
+		private void UpdateScene()
+		{
+		}
+
+		private void ReleaseResources()
+		{
+			// The whole teardown runs under one lock, so it does not interleave with other code
+			// holding the same lock.
+			lock (HMVm1AGe4m)
+			{
+				if (SvH8YfqMK != null)
+				{
+					SvH8YfqMK.Dispose();
+				}
+				if (mVYaCU2Ztv != null)
+				{
+					mVYaCU2Ztv.Dispose();
+				}
+				if (bl != null)
+				{
+					bl.Dispose();
+				}
+				if (jWFa0AZ4me != null)
+				{
+					jWFa0AZ4me.Dispose();
+				}
+				if (eYFaqxdRhH != null)
+				{
+					eYFaqxdRhH.Dispose();
+				}
+				if (BTXaZuxlIg != null)
+				{
+					BTXaZuxlIg.Dispose();
+				}
+				if (tPiaImMx1y != null)
+				{
+					tPiaImMx1y.Dispose();
+				}
+				if (OC3aRfbLa4 != null)
+				{
+					OC3aRfbLa4.Dispose();
+				}
+				if (QxlawfcJJJ != null)
+				{
+					QxlawfcJJJ.Dispose();
+				}
+				if (mepaP60Y6L != null)
+				{
+					mepaP60Y6L.Dispose();
+				}
+				if (yWYaJwF4m5 != null)
+				{
+					yWYaJwF4m5.Dispose();
+				}
+				if (Q0Za8ETAV5 != null)
+				{
+					Q0Za8ETAV5.Dispose();
+				}
+			}
+		}
+
+		private void CheckDeviceState()
+		{
+			// The flag is cleared on every check, so it reflects only the latest result.
+			y7CxCCtdg = false;
+			// SvH8YfqMK must not be null here, unlike in ReleaseResources, where it is
+			// null-checked.
+			Result result = SvH8YfqMK.TestCooperativeLevel();
+			if (result.IsFailure)
+			{
+				Result deviceLost = Error.DeviceLost;
+				if (result == deviceLost)
+				{
+					y7CxCCtdg = true;
+				}
+				else
+				{
+					// Failures other than DeviceLost and DeviceNotReset leave the flag false and
+					// call nothing.
+					Result deviceNotReset = Error.DeviceNotReset;
+					if (result == deviceNotReset)
+					{
+						cb();
+					}
+				}
+			}
+		}
+
+		private void RaiseNotification()
+		{
+			EventArgs empty = EventArgs.Empty;
+			tEwBJfpBc(this, empty);
+		}
+	}
+}

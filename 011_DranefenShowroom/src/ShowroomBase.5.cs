@@ -1,0 +1,181 @@
+using System;
+using System.Windows.Forms;
+using System.Threading;
+using System.Diagnostics;
+using SlimDX;
+using Dranefen.Showroom.Items;
+using Dranefen.Introduction.Items;
+
+namespace Dranefen.Showroom {
+	public partial class ShowroomBase : Control, ITextureManager {
+
+		private void Render(object sender, EventArgs e) {
+			const float twoPi = 6.2831855f;
+			Power v = Presentation.GetPower();
+			lock (yi9mHovGEQ) {
+				Camera currentCamera = v.Cameras.CurrentCamera;
+				int now = v.Progress;
+				if (now <= v.MaxProgress) {
+					if (KdRaBO9cLp == 0) KdRaBO9cLp = Environment.TickCount;
+					// running
+					dYXaY4gmKe = true;
+					// update everything
+					for (int ka = 0; ka < v.Scenes.Count; ka++) {
+						Scene scene = v.Scenes.GetScene(ka);
+						if (scene == null || scene.Start > now) continue;
+
+						// Tweens all items
+						for (int kat = 0; kat < scene.Sources.Count; kat++) {
+							Source2D x = scene.Sources.GetSource(kat);
+							// Dragged items are left untouched. Items with no next keyframe snap
+							// to their own state.
+							if (x.Next == null || x.Item.Dragged) {  // Don't update dragged item
+								// Step 2: Finished moves, scales, rotates and fades: update the location directly
+								if (!(x.Item.Dragged)) {
+									x.Item.Position = x.State.Position;
+									x.Item.Rotation = x.State.Rotation;
+									x.Item.Scale = x.State.Scale;
+									x.Item.Alpha = x.State.Alpha;
+								}
+							} else if (x.Next.GetScene().Start >= now) {
+								// Step 1: Tween towards the next state
+								SlimDX.Vector3 orgPos = x.Next.State.Position;
+								SlimDX.Vector3 orgRot = x.Next.State.Rotation;
+								SlimDX.Vector3 orgScl = x.Next.State.Scale;
+								short orgAlp = x.Next.State.Alpha;
+
+								// Fraction of the way from this scene's start to the next
+								// keyframe's scene start. With starts 100 and 200 and now 150,
+								// this gives 0.5 before easing.
+								float perc = (float)(now - scene.Start) / (x.Next.GetScene().Start - scene.Start);
+
+								Dranefen.General.Tween.TweenType ease;
+								if (x.Ease != v.DefaultEase && x.Ease != Dranefen.General.Tween.TweenType.None && x.Ease != Dranefen.General.Tween.TweenType.Default) {
+									ease = x.Ease;
+								} else {
+									ease = v.DefaultEase;
+								}
+								int power;
+								if (x.EasePower != v.EasePower && x.EasePower != 0) {
+									power = x.EasePower;
+								} else {
+									power = v.EasePower;
+								}
+								perc = Dranefen.General.Tween.Ease(ease, perc, power);
+
+								if (x.State.Position != orgPos) x.Item.Position = x.State.Position + perc * (orgPos - x.State.Position);
+								if (x.State.Rotation != orgRot) {
+									Vector3 delta = orgRot - x.State.Rotation;
+									switch (x.RotationDirection) {
+										case Source2D.Direction.Forward:
+											// Forward always turns positively. A delta of -1
+											// becomes 5.283.
+											if (delta.X < 0f) delta.X = twoPi + delta.X;
+											if (delta.Y < 0f) delta.Y = twoPi + delta.Y;
+											if (delta.Z < 0f) delta.Z = twoPi + delta.Z;
+											break;
+										case Source2D.Direction.Backward:
+											// Backward always turns negatively. A delta of 1
+											// becomes -5.283.
+											if (delta.X > 0f) delta.X = -(twoPi - delta.X);
+											if (delta.Y > 0f) delta.Y = -(twoPi - delta.Y);
+											if (delta.Z > 0f) delta.Z = -(twoPi - delta.Z);
+											break;
+										default:
+											// Wrap each delta to the shortest turn. A delta of 5.9
+											// exceeds pi and becomes -(6.2832 - 5.9) = -0.383.
+											delta.X = delta.X % twoPi;
+											delta.Y = delta.Y % twoPi;
+											delta.Z = delta.Z % twoPi;
+
+											// This will stop the object from swinging crazily around. Relatively safe code.
+											if (delta.X > Math.PI) delta.X = -(twoPi - delta.X);
+											if (delta.X < -Math.PI) delta.X = twoPi + delta.X;
+											if (delta.Y > Math.PI) delta.Y = -(twoPi - delta.Y);
+											if (delta.Y < -Math.PI) delta.Y = twoPi + delta.Y;
+											if (delta.Z > Math.PI) delta.Z = -(twoPi - delta.Z);
+											if (delta.Z < -Math.PI) delta.Z = twoPi + delta.Z;
+											break;
+									}
+									Vector3 setting = x.State.Rotation + perc * delta;
+									x.Item.Rotation = setting;
+								}
+								if (x.State.Scale != orgScl) x.Item.Scale = x.State.Scale + perc * (orgScl - x.State.Scale);
+								x.Item.Alpha = (short)(x.Item.Alpha + (orgAlp - x.Item.Alpha) * perc);
+							}
+
+							// Step 3: Update World matrix
+							x.Item.SetWorldMatrix();
+						}
+					}
+					if (v.Progress != v.MaxProgress) {
+						// Update to next frame.
+						float deltat = Environment.TickCount - KdRaBO9cLp;
+						// Progress follows wall-clock time. 2000 ms elapsed with lYna7I7Ku9 = 25
+						// gives 50.
+						v.Progress = (int)((deltat * lYna7I7Ku9) / 1000f);
+						// Clamp so the last frame is always drawn at exactly MaxProgress.
+						if (v.Progress > v.MaxProgress) {
+							v.Progress = v.MaxProgress;
+						}
+					} else {
+						// Step past MaxProgress so the next call takes the stop branch.
+						v.Progress++;
+					}
+
+					// Update happened. Draw once
+					B2MaHe1d58 = true;
+				} else { // !(v.Progress <= v.MaxProgress)
+					v.EmpgyStackAndAdd();
+					// Zero restarts the clock on the next playback.
+					KdRaBO9cLp = 0;
+					dYXaY4gmKe = false;
+
+					// Keep redrawing while the camera swings, even after playback ends.
+					if (!(currentCamera.SwingBaseDefinition.IsSwinging)) { // Only when the camera is not swinging we can stop
+						B2MaHe1d58 = false;
+					} else {
+						B2MaHe1d58 = true;
+					}
+				}
+			}
+			Draw();
+		}
+
+		private void Trace() {
+			if (DesignMode) return;
+			while (true) {
+				if (Created && Visible && Enabled && B2MaHe1d58) {
+					be = false;
+					Invoke(new EventHandler(Render));
+					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.
+				} else if (be || sMTaLffLAV || y7CxCCtdg) {
+					be = false;
+					Invoke(new EventHandler(Render));
+					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.
+				} else {
+					// Block until UpdateScene signals, when there is nothing to draw.
+					rleajefQnR.Reset();
+					rleajefQnR.WaitOne();
+				}
+			}
+		}
+
+		public void UpdateScene() {
+			// Set the flag before signalling so the woken loop sees it.
+			be = true;
+			rleajefQnR.Set();
+		}
+
+		public void Start() {
+			if (DesignMode) return;
+			bf = new Thread(new ThreadStart(Trace));
+			bf.Start();
+		}
+
+		public void Stop() {
+			if (bf != null) bf.Abort();
+		}
+
+	}
+}

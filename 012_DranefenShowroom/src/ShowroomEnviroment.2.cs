@@ -1,0 +1,410 @@
+using System.Windows.Forms;
+using SlimDX;
+using SlimDX.Direct3D9;
+using Dranefen.GUI;
+using Dranefen.Showroom;
+using Dranefen.Showroom.Albums;
+
+namespace Dranefen.Showroom
+{
+    public partial class ShowroomEnviroment : UserControl
+    {
+        public void PerformKeyDown( KeyEventArgs e )
+        {
+            Board focusedBoard = XEFZq67tyZ.Boards.FocusedBoard;
+
+            if( e.Modifiers == Keys.None && e.KeyCode == Keys.Escape )
+            {
+                XEFZq67tyZ.StopDrag();
+                StopTour();
+            }
+
+            // Modifiers are compared for equality, not with a bit test. Ctrl+B, Ctrl+Shift+B and
+            // Ctrl+Alt+B therefore reach different blocks and never overlap.
+            if( e.Modifiers == Keys.Control )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.D1:
+                        he( BoardCollection.FormationTypes.Cylinder );
+                        break;
+
+                    case Keys.D2:
+                        he( BoardCollection.FormationTypes.Colosseum );
+                        break;
+
+                    case Keys.D3:
+                        he( BoardCollection.FormationTypes.Discs );
+                        break;
+
+                    case Keys.D4:
+                        he( BoardCollection.FormationTypes.VerticalWheel );
+                        break;
+
+                    case Keys.D5:
+                        he( BoardCollection.FormationTypes.HorizontalWheel );
+                        break;
+
+                    case Keys.D6:
+                        he( BoardCollection.FormationTypes.Carousel );
+                        break;
+
+                    case Keys.T:
+                        ToggleTour();
+                        break;
+                }
+            }
+            // This is a second Control block that handles other keys. Both blocks are checked on
+            // every call, so a key added here must not also appear in the block above.
+            if( e.Modifiers == Keys.Control )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.S:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            m1Zmji6hfn( focusedBoard );
+                        }
+                        else
+                        {
+                            hh();
+                        }
+                        break;
+                    }
+                    case Keys.R:
+                        YVbyY45on();
+                        break;
+                    case Keys.B:
+                        iiWGppKsq();
+                        break;
+                }
+            }
+            if( e.Modifiers == ( Keys.Shift | Keys.Control ) )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.B:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            ofQdYUsIX( focusedBoard );
+                        }
+                        else
+                        {
+                            E9p0kBXrw();
+                        }
+                        break;
+                    }
+                }
+            }
+            if( e.Modifiers == ( Keys.Control | Keys.Alt ) )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.B:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            vgyTFCYhb( focusedBoard );
+                        }
+                        break;
+                    }
+
+                    case Keys.R:
+                        XTh86MwbC();
+                        break;
+                }
+            }
+            if( e.Modifiers == Keys.Shift )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.Delete:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            go( focusedBoard );
+                        }
+                        else
+                        {
+                            // With no focused board, Shift+Delete does the same as Ctrl+R.
+                            YVbyY45on();
+                        }
+                        break;
+                    }
+                }
+            }
+            // Tells OnShowroomKeyDown and OnShowroomKeyUp that this key has already been handled,
+            // so they skip their next call.
+            QhoOVmIJQn = true;
+        }
+
+        public void PerformKeyUp(KeyEventArgs e)
+        {
+            XEFZq67tyZ.CameraControlMode = false;
+            XEFZq67tyZ.kXfaIGyjTV();
+            // Marks the key up as handled, so OnShowroomKeyUp does not repeat it for the same key.
+            QhoOVmIJQn = true;
+        }
+
+        private void OnShowroomKeyDown( object sender, KeyEventArgs e )
+        {
+            // Camera control mode stays on until any key goes up; PerformKeyUp always turns it
+            // off.
+            if( e.KeyCode == PPjO9QLouu )
+            {
+                XEFZq67tyZ.CameraControlMode = true;
+            }
+
+            BoardCollection boards = XEFZq67tyZ.Boards;
+            Board focusedBoard = boards.FocusedBoard;
+
+            if( e.Modifiers == Keys.None )
+            {
+                switch( e.KeyCode )
+                {
+                    // Left and Up turn the formation by +1, and Right and Down by -1. Page Down
+                    // and Page Up use the same directions when no board has focus.
+                    case Keys.Left:
+                    case Keys.Up:
+                    {
+                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                        break;
+                    }
+                    case Keys.Right:
+                    case Keys.Down:
+                    {
+                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                        break;
+                    }
+                    case Keys.Delete:
+                    {
+                        // Plain Delete acts on the selected thumbnails, whichever board they are
+                        // on.
+                        cUNBDD0vx( XEFZq67tyZ.SelectedThumbnails );
+                        break;
+                    }
+                }
+            }
+            if( e.Modifiers == Keys.Control )
+            {
+                switch( e.KeyCode )
+                {
+                    case Keys.A:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            focusedBoard.Thumbnails.SelectAll();
+                        }
+                        else
+                        {
+                            XEFZq67tyZ.Boards.SelectAll();
+                        }
+                        break;
+                    }
+                    case Keys.D:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            focusedBoard.Thumbnails.ClearSelection();
+                        }
+                        else
+                        {
+                            XEFZq67tyZ.Boards.ClearThumbnailsSelection();
+                        }
+                        break;
+                    }
+                    case Keys.V:
+                    {
+                        if( focusedBoard != null )
+                        {
+                            XEFZq67tyZ.LoAa77V7Hq( focusedBoard );
+                        }
+                        break;
+                    }
+                    case Keys.C:
+                    {
+                        // Copy passes true and cut passes false; paste only works with a focused
+                        // board.
+                        XEFZq67tyZ.pKeaWbkGFP( true );
+                        break;
+                    }
+                    case Keys.X:
+                    {
+                        XEFZq67tyZ.pKeaWbkGFP( false );
+                        break;
+                    }
+                    case Keys.Add:
+                    case Keys.Oemplus:
+                    {
+                        LTWZ89gKak.Value += LTWZ89gKak.LargeChange;
+                        break;
+                    }
+                    case Keys.Subtract:
+                    case Keys.OemMinus:
+                    {
+                        LTWZ89gKak.Value -= LTWZ89gKak.LargeChange;
+                        break;
+                    }
+                }
+            }
+
+            // This switch ignores modifiers, so Page Up and Page Down with Ctrl or Shift act the
+            // same as without them.
+            switch( e.KeyCode )
+            {
+                case Keys.Next:
+                {
+                    if( focusedBoard != null )
+                    {
+                        focusedBoard.NextThumbnailLevel();
+                    }
+                    else
+                    {
+                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                    }
+                    break;
+                }
+                case Keys.Prior:
+                {
+                    if( focusedBoard != null )
+                    {
+                        focusedBoard.PreviousThumbnailLevel();
+                    }
+                    else
+                    {
+                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                    }
+                    break;
+                }
+            }
+
+            // Called after every key down and in PerformKeyUp, so the view reflects the handled
+            // key.
+            XEFZq67tyZ.kXfaIGyjTV();
+
+            // PerformKeyDown sets this flag to true. If it was already called for this key from
+            // elsewhere, it is skipped here so the same shortcut does not fire twice. The flag is
+            // cleared afterwards, so the skip covers only one event.
+            if( !QhoOVmIJQn )
+            {
+                PerformKeyDown( e );
+            }
+            QhoOVmIJQn = false;
+        }
+
+        /// <summary>
+        /// Both key events share one flag. PerformKeyUp sets it, so if it has already been run for
+        /// this key, this handler does not run it again; the flag is then cleared so the next event
+        /// is handled normally.
+        /// </summary>
+        private void OnShowroomKeyUp( object sender, KeyEventArgs e )
+        {
+            // As a workaround to missed keyboard messages from window, we need to send new key messages
+            // similar to KeyUp events.
+            if( !QhoOVmIJQn )
+            {
+                PerformKeyUp( e );
+            }
+            QhoOVmIJQn = false;
+        }
+
+        public void LoadShowroomEnviroment()
+        {
+            // Must stay paired with ResumeLayout below. Many controls change here, and layout runs
+            // only once, at the end.
+            SuspendLayout();
+
+            XEFZq67tyZ.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
+            XEFZq67tyZ.GAIm1ORVjw = IdVOaEKFb9().BoardsFormationTypes;
+            XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
+            XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
+            XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
+            XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
+            XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
+            XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+
+            if( AlbumsPanel != null )
+            {
+                string[] preloadedBoards = IdVOaEKFb9().LoadedBoards;
+                AlbumsList preloadedAlbums = AlbumsPanel.AlbumsManager.Albums;
+                XEFZq67tyZ.ba( preloadedBoards, preloadedAlbums );
+            }
+
+            PMPmls69dt();
+            Fnnm9AcBDO();
+
+            XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
+            XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+            Camera camera = XEFZq67tyZ.CurrentCamera;
+            camera.SwingEnabled = IdVOaEKFb9().CameraSwing;
+            q6XOBRIWp7.Text = IdVOaEKFb9().CameraSwing ? rDhOHZtFLG : G51OZ4BZim;
+
+            // The argument order here must match the out order of GetCameraOffsets in
+            // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,
+            // discs, carousel. Swapping two would store one formation's offset under another.
+            XEFZq67tyZ.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
+            LTWZ89gKak.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
+            XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
+            XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+            // Both boxes and the focus type come from the same setting, so exactly one box is
+            // checked and it matches the boards' focus type.
+            oJnOJ9upDv.Checked = IdVOaEKFb9().BringBoardsToCamera;
+            VV1OrYDjmU.Checked = !IdVOaEKFb9().BringBoardsToCamera;
+            XEFZq67tyZ.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
+
+            bool showQuickEdit = IdVOaEKFb9().ShowQuickEdit;
+            // The quick edit field and panel visibility are set together. SaveShowroomEnviroment
+            // stores this field, not the panel's Visible value.
+            ff = showQuickEdit;
+            fw.Visible = showQuickEdit;
+            Ig9mfpaTCn();
+
+            ResumeLayout();
+            PerformLayout();
+        }
+
+        public void SaveShowroomEnviroment()
+        {
+            // The state is cleaned before it is saved, so only the cleaned state reaches the
+            // configuration.
+            XEFZq67tyZ.Boards.CleanBoardsState();
+            IdVOaEKFb9().BoardsState = XEFZq67tyZ.Boards.SaveBoardsState();
+            IdVOaEKFb9().LoadedBoards = XEFZq67tyZ.bb();
+            IdVOaEKFb9().CameraSwing = XEFZq67tyZ.CurrentCamera.SwingEnabled;
+            IdVOaEKFb9().BoardsFormationTypes = XEFZq67tyZ.Boards.Formation;
+            IdVOaEKFb9().ShowSkyBox = XEFZq67tyZ.ShowSkyBox;
+            IdVOaEKFb9().AnimationDuration = XEFZq67tyZ.Boards.AnimationDuration;
+            IdVOaEKFb9().ShowroomMultiSampling = XEFZq67tyZ.MultiSample;
+            IdVOaEKFb9().ShowImagesTitles = XEFZq67tyZ.ShowImagesTitles;
+            IdVOaEKFb9().UseThumbnailMipMapping = XEFZq67tyZ.UseThumbnailMipMapping;
+            IdVOaEKFb9().ThumbnailMipMappingLevel = XEFZq67tyZ.ThumbnailMipMappingLevel;
+
+            Vector3 cylinderOffest;
+            Vector3 colosseumOffest;
+            Vector3 horizontalWheelOffest;
+            Vector3 verticalWheelOffest;
+            Vector3 disksOffest;
+            Vector3 carouselWheelOffest;
+            // The out order must match the argument order of SetCameraOffsets in
+            // LoadShowroomEnviroment.
+            XEFZq67tyZ.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
+            IdVOaEKFb9().CylinderCameraPositionOffest = cylinderOffest;
+            IdVOaEKFb9().ColosseumCameraPositionOffest = colosseumOffest;
+            IdVOaEKFb9().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
+            IdVOaEKFb9().VerticalWheelCameraPositionOffest = verticalWheelOffest;
+            IdVOaEKFb9().DiscsCameraPositionOffest = disksOffest;
+            IdVOaEKFb9().CarouselWheelCameraPositionOffest = carouselWheelOffest;
+            IdVOaEKFb9().ThumbnailSizeTrackbarValue = LTWZ89gKak.Value;
+            // Any focus type other than Camera is saved as false. On load it then becomes
+            // NoCamera.
+            IdVOaEKFb9().BringBoardsToCamera = XEFZq67tyZ.Boards.FocusType == BoardCollection.FocusTypes.Camera;
+
+            IdVOaEKFb9().ShowImagePreview = XEFZq67tyZ.ShowImagePreview;
+            IdVOaEKFb9().ImagePreviewSize = XEFZq67tyZ.ImagePreviewSize;
+            IdVOaEKFb9().ShowQuickEdit = ff;
+        }
+
+    }
+}

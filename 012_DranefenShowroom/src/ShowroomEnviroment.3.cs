@@ -1,0 +1,418 @@
+using System;
+using System.Windows.Forms;
+using Dranefen.GUI.Design;
+using Dranefen.GUI;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+using Dranefen.Showroom.Albums;
+using Dranefen.Showroom.Properties;
+
+using Dranefen.General;
+using System.IO;
+using Dranefen.GUI.Components;
+using Dranefen.Drawing;
+
+namespace Dranefen.Showroom
+{	
+	/// <summary>
+	/// Envirment which handles adding boards & displaying them.
+	/// </summary>
+	public partial class ShowroomEnviroment : UserControl
+	{
+		
+		#region Setup
+		private void showroom_AppSettingChanged(object sender, EventArgs e)
+		{
+			this.XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
+			this.XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+			// The aspect ratio is refitted right after both inputs it depends on are assigned, so
+			// it never uses a stale width flag or ratio.
+			this.XEFZq67tyZ.FitBoardsAspectRatio();
+			this.XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
+			this.XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+			this.XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
+			this.XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
+			this.XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
+			this.XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
+			this.XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
+			this.XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+		}
+
+		private void showroom_StateChanged(object sender, EventArgs e)
+		{
+			RWcmajjEsr();
+		}
+		#endregion
+		
+		#region Dynamic menus
+		private void showroom_BoardAdded(object sender, BoardEventArgs e)
+		{
+			hd();
+		}
+
+		private void showroom_BoardRemoved(object sender, BoardEventArgs e)
+		{
+			hd();
+		}
+
+		private void showroom_FocusChanged(object sender, System.EventArgs e)
+		{
+			hd();
+		}
+
+		private void showroom_ExitFullScreen(object sender, System.EventArgs e)
+		{
+			if (XEFZq67tyZ.IsFullScreen)
+			{
+				this.hNZZv4iWk6.Image = Resources.PPmm6CGH57();
+			}
+			else
+			{
+				this.hNZZv4iWk6.Image = Resources.soWmxamyYD();
+			}
+			IqVOAh1UHa.SetToolTipText(hNZZv4iWk6,
+			                         XEFZq67tyZ.IsFullScreen ?
+			                         	Resources.EnterFullScreenMode : Resources.ExitFullScreenMode);
+		}
+		
+		
+		/// <summary>
+		/// Event method which updates the images menu-s list.
+		/// </summary>
+		private void showroom_ShowMenuAvailability(object sender, BoardEventArgs e)
+		{
+			// All three menu refreshes run before the enable flags below, which depend only on
+			// whether a board is present.
+			gMomPBH29H();
+			soWmxamyYD();
+			RBVmCmQWsk();
+
+			// update popup menu
+			InvokeManager.SetEnabled(TH8OijxXQh, e.Board != null);
+			
+			// activate board toggle btn
+			InvokeManager.SetEnabled(r9kZrlV0YY, e.Board != null);
+		}
+		
+		#endregion
+		
+		#region Progress bar
+
+		private void graphics_StartProcess(object sender, System.EventArgs e)
+		{
+			// Resetting to 0 makes the memory overlay appear, because it is only drawn while fb
+			// differs from 100.
+			fb = 0;
+		}
+
+		private void graphics_MemoryUsageChanged(object sender, ProgressEventArgs e)
+		{
+			// Progress arrives as a fraction from 0 to 1 and is stored as a whole percent. For
+			// example, 0.437 becomes 43, truncated rather than rounded.
+			fb = (Int32)(e.Progress * 100.0f);
+		}
+		
+		private void graphics_MemoryUsageFinished(object sender, System.EventArgs e)
+		{
+			fb = 100;
+		}
+		
+		private void gcTimer_ProgressChanged(object sender, ProgressEventArgs e)
+		{
+			wuJOwxEAPv = (Int32)(e.Progress * 100.0f);
+		}
+		
+		private void gcTimer_Visible(object sender, System.EventArgs e)
+		{
+			InvokeManager.SetVisible(this.fx, true);
+		}
+
+		private void gcTimer_InVisible(object sender, System.EventArgs e)
+		{
+			InvokeManager.SetVisible(this.fx, false);
+			// Setting the value to 100 is what hides the caption drawn in showroom_Paint, not just
+			// the visibility of fx.
+			wuJOwxEAPv = 100;
+		}
+		#endregion
+		
+		#region Drawing
+		private void showroom_Paint(object sender, PaintEventArgs e)
+		{
+			// The hint text is drawn with grid-fit hinting. The progress caption switches to
+			// anti-aliasing further down.
+			e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+			
+			// if there are no boards draw information text
+			// and if there are any boards -> then we need to hide this ugly text
+			if ((XEFZq67tyZ != null) &&
+			    (XEFZq67tyZ.Boards != null) &&
+			    (XEFZq67tyZ.Boards.Count == 0))
+			{
+				// prepare boards text	
+				Rectangle showroomSize =
+					new Rectangle(0,
+					              0,
+					              this.XEFZq67tyZ.Width,
+					              XEFZq67tyZ.Height);
+				
+				// center text in middle
+				StringFormat format = new StringFormat();
+				format.Alignment = StringAlignment.Center;
+				format.LineAlignment = StringAlignment.Center;
+				
+				// put the text there
+				e.Graphics.DrawString(
+					Resources.AddBoardsText,
+					this.Font, Brushes.DimGray, showroomSize, format);
+			}
+
+			// The tour badge is drawn flush with the top-right corner, offset left by its own
+			// width.
+			if (fd && IsTouring)
+			{
+				e.Graphics.DrawImageUnscaled(
+					Resources.xWUOIHeQ71(),
+					new Point(this.XEFZq67tyZ.Width - Resources.xWUOIHeQ71().Width, 0));
+			}
+			
+			Point memTextStart = new Point(10, 10);
+			// A value of 100 means idle, so the caption is hidden. Any other value, including 0
+			// right after a reset, shows it.
+			if (wuJOwxEAPv != 100)
+			{
+				e.Graphics.DrawString(
+					String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
+					this.Font,
+					new SolidBrush(this.XEFZq67tyZ.ForeColor),
+					memTextStart);
+				// The 20-pixel step moves any later line below this caption so the two do not
+				// overlap.
+				memTextStart.Y += 20;
+			}
+
+			if (fb != 100)
+			{
+				e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+
+				Size progressSize = Resources.aEwZiNNCj8().Size;
+				
+				// The overlay is anchored to the bottom-right corner of the showroom, using the
+				// image size itself as the offset.
+				Point progressAligment = new Point(XEFZq67tyZ.Width - progressSize.Width, XEFZq67tyZ.Height - progressSize.Height);
+				
+				Rectangle progrA = new Rectangle(progressAligment, progressSize);
+				
+				e.Graphics.DrawImageUnscaled(Resources.aEwZiNNCj8(), progrA);
+				// Shrinking by 12 pixels on each side keeps the pie and caption inside the frame
+				// of the background image.
+				progrA.Inflate(-12, -12);
+				
+				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with fb. For
+				// example, fb = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
+				// is done in float so values below 100 do not truncate to zero.
+				e.Graphics.FillPie(Brushes.LightGray, progrA, -90, 360 * fb / 100f);
+				
+				e.Graphics.DrawString(
+					String.Format(Resources.MemUsageAllocCaptionStatement, fb),
+					qU0OChOLZN,
+					Brushes.DimGray, progrA, EaLOl82D65);
+			}
+		}
+		
+		#endregion
+		
+		#region Showitng any images in boards.
+		private void showroom_Boards_FocusedChanged(object sender, BoardEventArgs e)
+		{
+			gMomPBH29H();
+		}
+
+		private void showroom_Boards_BoardAdded(object sender, BoardEventArgs e)
+		{
+			gMomPBH29H();
+		}
+		
+		private void showroom_Boards_BoardRemoved(object sender, BoardEventArgs e)
+		{
+			gMomPBH29H();
+
+			xWUOIHeQ71.Touch();
+		}
+
+		/// <summary>
+		/// Saved boards are identified either by an album index or by a folder path. A numeric
+		/// identifier is checked against the current album count, and anything else is treated as a
+		/// path. Setting Remove drops a board whose album or folder no longer exists.
+		/// </summary>
+		private void showroom_Boards_ValidateBoardState(object sender, BoardStateEventArgs e)
+		{
+			Int32 albumIndex = -1;
+
+			// identifiers are either album indexes or folder paths
+			if (Int32.TryParse(e.Identifier, out albumIndex))
+			{
+				// Only indexes at or past the end are caught here. A negative number still parses,
+				// and it is left in place.
+				if (albumIndex >= this.AlbumsPanel.AlbumsManager.Albums.Count)
+				{
+					e.Remove = true;
+				}
+			}
+			else if (!Directory.Exists(e.Identifier))
+			{
+				e.Remove = true;
+			}
+		}
+		
+		#endregion
+		
+		#region Arrow ups & downs; on page navigation etc.
+		
+		private void showroom_Boards_RequestUnfocusWindow(object sender, BoardEventArgs e)
+		{
+			// unfocus only when the focused board is the same as the one that requested it
+			if (this.XEFZq67tyZ.Boards.Focused && this.XEFZq67tyZ.Boards.FocusedBoard.Equals(e.Board))
+			{
+				this.XEFZq67tyZ.Boards.UnFocus();
+			}
+			else
+			{
+				this.XEFZq67tyZ.Boards.Focus(e.Board);
+			}
+		}
+
+		private void showroom_LoadingThumbnail(object sender, ThumbnailEventArgs e)
+		{
+			ZtQh4QQBx(e.Thumbnail);
+		}
+		
+		private void showroom_Boards_StartTouring(object sender, EventArgs e)
+		{
+			// The tour is stopped when it starts as well as when it stops, so a tour already
+			// running is ended before the new state applies.
+			this.StopTour();
+			xWUOIHeQ71.Touch();
+		}
+
+		private void showroom_Boards_StopTouring(object sender, EventArgs e)
+		{
+			this.StopTour();
+			hg();
+			xWUOIHeQ71.Touch();
+		}
+
+		private void showroom_ItemClicked(object sender, ItemEventArgs e)
+		{
+			this.StopTour();
+		}
+		
+		#endregion
+
+		#region Mouse Move
+		private void showroom_ItemEntered(object sender, ItemEventArgs e)
+		{
+			// update middle status bar info
+			if (e.Item is Thumbnail)
+			{
+				// The type was checked just above, so this cast never yields null.
+				Thumbnail item = e.Item as Thumbnail;
+				
+				if (this.ApplicationPanel != null)
+				{
+					// update those statistics
+					ApplicationPanel.Host.UpdateExtraDetails(item.Info.FullName);
+				}
+			}
+		}
+
+		#endregion
+
+		#region Menus setup
+		
+		/// <summary>
+		/// When context menu is displayed the popup item is the one that is populate to gather
+		/// selected thumbnails showed in it.
+		/// </summary>
+		void showroom_ContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
+		{
+			// This assumes the context item is a Thumbnail. Any other item would make
+			// selectedThumbnail null and fail on the next line.
+			Thumbnail selectedThumbnail = e.Item as Thumbnail;
+			
+			// show title 
+			TaXZ4SMULv.Text = AUJmWDBpgA(selectedThumbnail.Info.Name);
+			// show full path in tooltip
+			TaXZ4SMULv.ToolTipText = selectedThumbnail.Info.FullName;
+		}
+		
+		/// <summary>
+		/// When context menu is displayed the popup item is the one that is populate to gather
+		/// "Boards items" which includes per each Board this relevant settings (Visibility, Position, Styles..).
+		/// </summary>
+		void showroom_ContextItemSelecting2(ShowroomBase sender, ContextItemEventArgs e)
+		{
+			// This assumes the context item is a Board, because selectedBoard is dereferenced
+			// without a null check.
+			Board selectedBoard = e.Item as Board;
+			
+			// The tooltip starts as the title and gets the subtitle appended on a new line only
+			// when there is one.
+			tgTOyVWWW1.Text = tgTOyVWWW1.ToolTipText =
+				AUJmWDBpgA(selectedBoard.Title);
+
+			if (!String.IsNullOrEmpty(selectedBoard.Subtitle))
+			{
+				tgTOyVWWW1.ToolTipText = tgTOyVWWW1.ToolTipText + "\r\n" + AUJmWDBpgA(selectedBoard.Subtitle);
+			}
+			
+			// The label reflects the toggle: zoom out if this board already has focus, zoom in
+			// otherwise.
+			c1oOdBjWHt.Text = XEFZq67tyZ.Boards.FocusedBoard == selectedBoard ?
+				Resources.Zoom_Out : Resources.Zoom_In;
+            t6ROhcg7V8.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
+			
+			
+			fl.Enabled = ueMZ5Kh3tV.Enabled = 
+				selectedBoard.Thumbnails.ContainsSelectedThumbnails();
+
+            gc.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+            // This is enabled only when at least two boards exist.
+            RliHblBldL.Enabled = (XEFZq67tyZ.Boards.Count > 1);
+
+			// These items are shown when either check on the board passes. The pair below needs
+			// the first check alone.
+			JqbHHwuFf9.Visible = fn.Visible =
+				XEFZq67tyZ.EKnJuEW90(selectedBoard) || XEFZq67tyZ.sYotbUnjI(selectedBoard);
+			
+			xumHgmwIug.Visible = A88HuSRyM5.Visible =
+				XEFZq67tyZ.EKnJuEW90(selectedBoard);
+		}
+
+		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)
+		{
+			fi.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+		}
+
+		private void btnTouring_Click(object sender, System.EventArgs e)
+		{
+			osRmQe6gnH();
+		}
+		
+		#endregion
+
+		#region ToolTips
+		private void ShowTooltipOverlay()
+		{
+			fa = true;
+		}
+
+		private void HideTooltipOverlay()
+		{
+			fa = false;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using SlimDX;
+using SlimDX.Direct3D9;
+using Dranefen;
+using Dranefen.GUI;
+using Dranefen.Showroom;
+using Dranefen.Slideshow;
+
+namespace Dranefen.Showroom {
+	/// <summary>
+	/// Provides controls for managing the showroom environment.
+	/// </summary>
+	public partial class ShowroomEnviroment : UserControl {
+
+		#region Methods (15) 
+
+		private void UpdateFormationItems() {
+			yiLZYCHKKM.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Horizontal);			
+			ft.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Vertical);			
+			p6TZcNRCtj.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.TwoLinesOrColumns);
+			l1mZgHfSDg.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Uniform);
+			fu.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.TwoLinesOrColumns);
+			nDGHNG40Xk.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Circular);
+		}
+
+		private void UpdateBoardsDependentItem() {
+			qhdH4brJZP.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Count > 0;
+		}
+
+		private void UpdateNavigationButtons() {
+			kwKHRuGoiM.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Focused;
+			if (((ShowroomBase)XEFZq67tyZ).Boards.Focused) {
+				bool canGoPrevious = true;
+				bool canGoNext = true;
+				// A circular layout wraps around, so both directions stay enabled there. Otherwise
+				// the first and last boards close off one direction.
+				if (!((ShowroomBase)XEFZq67tyZ).Boards.CurrentLayoutEngine.Circular) {
+					Board focusedBoard = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
+					int index = ((ShowroomBase)XEFZq67tyZ).Boards.IndexOf(focusedBoard);
+					if (index == 0) {
+						canGoPrevious = false;
+					} else if (index == ((ShowroomBase)XEFZq67tyZ).Boards.Count - 1) {
+						canGoNext = false;
+					}
+				}
+				PlcZ0Sto9j.Enabled = canGoPrevious;
+				MOrZyeJBgL.Enabled = canGoNext;
+			} else if (((ShowroomBase)XEFZq67tyZ).Boards.Count > 2) {
+				MOrZyeJBgL.Enabled = PlcZ0Sto9j.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.CurrentLayoutEngine.Circular;
+			} else {
+				PlcZ0Sto9j.Enabled = MOrZyeJBgL.Enabled = false;
+			}
+		}
+
+		private void UpdateThumbnailsLevelControls() {
+			Board board = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
+			// A single board counts as the target even when it is not focused.
+			if (((ShowroomBase)XEFZq67tyZ).Boards.Count == 1) {
+				board = ((ShowroomBase)XEFZq67tyZ).Boards[0];
+			}
+			if (board != null && board.MaxThumbnailsLevel > 0) {
+				ShxZbOJhE4.Enabled = true;
+				int maxThumbnailsLevel = board.MaxThumbnailsLevel;
+				// A scroll bar lets the user reach only Maximum - LargeChange + 1, so this makes
+				// MaxThumbnailsLevel the top reachable value. With a maximum level of 4 and
+				// LargeChange of 10, Maximum becomes 13 and the thumb stops at 4.
+				ShxZbOJhE4.Maximum = maxThumbnailsLevel + ShxZbOJhE4.LargeChange - 1;
+				ShxZbOJhE4.Value = board.ThumbnailsLevel;
+				cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = true;
+				return;
+			}
+			ShxZbOJhE4.Enabled = cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = false;
+		}
+
+		private void UpdateThumbnailSizeTrackBar() {
+			if (((ShowroomBase)XEFZq67tyZ).Boards.Focused) {
+				this.gx();
+				Board focusedBoard = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
+				// The width is scaled by ez and truncated toward zero by the cast.
+				this.LTWZ89gKak.Value = (int)(focusedBoard.ThumbnailWidth * this.ez);
+				this.gy();
+			}
+		}
+
+		private void UpdateStateDependentItems() {
+			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !XEFZq67tyZ.RBVmCmQWsk();
+		}
+
+		private void UpdateBoardCommands() {
+			// Every board command shares one flag: at least one board is loaded.
+			bool enabled = (DlxOLlPA0N.Enabled = (Ap6Oo7CUsv.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Count > 0));
+			bool enabled2 = (PvhO2FGlbR.Enabled = (bWAO7GVah9.Enabled = enabled));
+			n0aZAO3u2e.Enabled = (TkdZtyWnKO.Enabled = (IqUZoxPKVc.Enabled = enabled2));
+		}
+
+		private void UpdateSelectionCommands() {
+			// Only selected thumbnails enable these commands. Selected boards alone leave them
+			// disabled.
+			bool enabled = (gVgH3AxRwC.Enabled = ((ShowroomBase)XEFZq67tyZ).SelectedThumbnails.Count > 0);
+			SDWZ1JyeWH.Enabled = enabled;
+			bool enabled2 = (QGrZSijZbg.Enabled = (evQZ7IrVTj.Enabled = enabled));
+			ODjZEcIKsN.Enabled = enabled2;
+			xyJZJlUXKl.Enabled = (ss5OFJTHCx.Enabled = (fh.Enabled = enabled2));
+		}
+
+		private void UpdateStatusText() {
+			string str;
+			if (((ShowroomBase)XEFZq67tyZ).Boards.Count > 0) {
+				string format = global::a.j("ewAwAH0AIABiAG8AYQByAGQAKABzACkAIABsAG8AYQBkAGUAZAAgAHcAaQB0AGgAIAB7ADEAfQAgAGkAbQBhAGcAZQBzAA==");
+				int boardsCount = ((ShowroomBase)XEFZq67tyZ).Boards.Count;
+				str = string.Format(format, boardsCount, ((ShowroomBase)XEFZq67tyZ).Boards.GetTotalThumbnailsCount());
+			} else {
+				str = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
+			}
+			int availableMemory = ((ShowroomBase)XEFZq67tyZ).Device.AvailableTextureMemory;
+			// A warning is appended when available texture memory falls below CaPmebFAZc.
+			if (availableMemory < XEFZq67tyZ.CaPmebFAZc) {
+				str += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
+			}
+			int selectedCount = ((ShowroomBase)XEFZq67tyZ).SelectedThumbnails.Count;
+			string text;
+			// A selection line is added only when some images or boards are selected.
+			if (selectedCount + ((ShowroomBase)XEFZq67tyZ).SelectedBoards.Count > 0) {
+				string format = global::a.j("DQAKAHsAMQB9ACAAYgBvAGEAcgBkACgAcwApACAAYQBuAGQAIAB7ADAAfQAgAGkAbQBhAGcAZQAoAHMAKQAgAHMAZQBsAGUAYwB0AGUAZAA=");
+				text = string.Format(format, selectedCount, ((ShowroomBase)XEFZq67tyZ).SelectedBoards.Count);
+			} else {
+				text = string.Empty;
+			}
+			Em5ZztPC2i.Text = string.Format(global::a.j("ewAwAH0AewAxAH0A"), str, text);
+		}
+
+		private void StartSlideshowOfAllBoards() {
+			// The array is sized from Count before enumerating, so the enumeration must yield
+			// exactly Count boards.
+			Board[] array = new Board[((ShowroomBase)XEFZq67tyZ).Boards.Count];
+			int index = 0;
+			foreach (Board current in ((ShowroomBase)XEFZq67tyZ).Boards) {
+				array[index] = current;
+				index++;
+			}
+			// No start image is given for the all-boards slideshow.
+			string startImagePath = null;
+			this.StartBoardsSlideshow(array, startImagePath);
+		}
+
+		private void StartBoardSlideshow(Board board) {
+			this.StartBoardsSlideshow(new Board[] {
+				board
+			});
+		}
+
+		private void StartBoardSlideshow(Board board, string startImagePath) {
+			this.StartBoardsSlideshow(new Board[] {
+				board
+			}, startImagePath);
+		}
+
+		private void StartBoardsSlideshow(Board[] boards) {
+			string startImagePath = null;
+			this.StartBoardsSlideshow(boards, startImagePath);
+		}
+
+		private void StartBoardsSlideshow(Board[] boards, string startImagePath) {
+			ReferencedThumbnailCollection thumbnails = new ReferencedThumbnailCollection();
+			// File names are gathered board by board, keeping each board's thumbnail order.
+			foreach (Board board in boards) {
+				for (int i = 0; i < board.Thumbnails.Count; i++) {
+					Thumbnail item = board.Thumbnails[i];
+					thumbnails.Add(ref item);
+				}
+			}
+			this.StartSlideshow(thumbnails.GetFileNames(), startImagePath, this.IdVOaEKFb9().SlideshowEngineType, true);
+		}
+
+		/// <summary>
+		/// Starts a new slideshow with the specified collection of thumbnails in the specified order.
+		/// </summary>
+		/// <param name="collection">The file names of the images to play.</param>
+		/// <param name="startImagePath">The path of an image from the specified collection to start with.</param>
+		public void StartSlideshow(string[] collection, string startImagePath) {
+			// The engine type comes from IdVOaEKFb9() on every call, so a change there applies to
+			// the next slideshow.
+			this.StartSlideshow(collection, startImagePath, this.IdVOaEKFb9().SlideshowEngineType, true);
+		}
+
+		#endregion Methods 
+	}
+}

@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Text;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Dranefen.BatchProcessor;
+using Dranefen.Editor;
+using Dranefen.Flickr;
+using Dranefen.GlobalConfiguration;
+using Dranefen.GUI;
+using Dranefen.ImageViewer;
+using Dranefen.Properties;
+using Dranefen.Slideshow;
+using Dranefen.Thumbnails;
+
+namespace Dranefen.Showroom
+{
+    public partial class ShowroomEnviroment : UserControl
+    {
+        public void StartSlideshow(string[] collection, string startImagePath, EngineType engineType, bool transitions)
+        {
+            this.StopTour();
+            this.XEFZq67tyZ.ExitFullScreen();
+            SlideshowForm form = new SlideshowForm();
+            if (this.XEFZq67tyZ.IsFullScreen)
+            {
+                this.XEFZq67tyZ.ExitFullScreen();
+            }
+            this.flXOPiR7Rt = this.XEFZq67tyZ.CurrentCamera.SwingEnabled;
+            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = false;
+            SlideshowStage stage = form.Stage;
+            stage.AllowPlaying = transitions;
+            stage.EngineType = engineType;
+            stage.BackgroundBrush = new SolidBrush(this.IdVOaEKFb9().SlideshowBackgroundColor);
+            stage.ImageFitType = this.IdVOaEKFb9().SlideshowImageFitType;
+            form.Size = new Size(this.IdVOaEKFb9().SlideshowWindowWidth, this.IdVOaEKFb9().SlideshowWindowHeight);
+            if (this.IdVOaEKFb9().SlideshowFullScreen)
+            {
+                stage.StageSize = Screen.PrimaryScreen.Bounds.Size;
+            }
+            else
+            {
+                stage.StageSize = stage.Size;
+            }
+            try
+            {
+                stage.InitializeEngine();
+            }
+            catch
+            {
+                stage.EngineType = EngineType.GdiPlus;
+                stage.InitializeEngine();
+            }
+            if (collection != null)
+            {
+                foreach (string str in collection)
+                {
+                    Slide item = new Slide
+                    {
+                        Time = this.IdVOaEKFb9().SlideshowSlideTime,
+                        TransitionTime = this.IdVOaEKFb9().SlideshowSlideTransitionTime,
+                        ImagePath = str
+                    };
+                    item.SetImageTransitionType(this.IdVOaEKFb9().SlideshowImageTransitionType);
+                    if (this.IdVOaEKFb9().SlideshowShowText)
+                    {
+                        item.Text = str;
+                        item.Font = new Font("Arial", 10f, FontStyle.Bold);
+                        item.TextRelativePosition = new PointF(0.02f, 0.02f);
+                        item.SetTextTransitionType(this.IdVOaEKFb9().SlideshowTextTransitionType);
+                        item.FontColor = this.IdVOaEKFb9().SlideshowTextColor;
+                    }
+                    stage.Slides.Add(item);
+                }
+                if (!string.IsNullOrEmpty(startImagePath))
+                {
+                    stage.SkipTo(startImagePath);
+                }
+            }
+            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
+            form.pvPGLeqd2();
+            stage.Play();
+            form.iy(this, this.IdVOaEKFb9().SlideshowFullScreen);
+            form.Dispose();
+        }
+
+        private void CreateImageViewer()
+        {
+            this.PGNOx2u8qt = new ImageViewerForm();
+            this.PGNOx2u8qt.ImageDeleteRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageDeleteRequest);
+            this.PGNOx2u8qt.ImageEditRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageEditRequest);
+            this.PGNOx2u8qt.ImageQuickEditRequest += new ImageViewerForm.QuickEditEventHandler(this.OnImageQuickEditRequest);
+            this.PGNOx2u8qt.StartSlideshowRequest += new ImageViewerForm.FileInfoEventHandler(this.OnStartSlideshowRequest);
+        }
+
+        public void ViewImage(string currentFile, List<string> filesCollection)
+        {
+            if (this.PGNOx2u8qt == null)
+            {
+                this.CreateImageViewer();
+            }
+            this.PGNOx2u8qt.FilesList = filesCollection;
+            this.PGNOx2u8qt.LoadImage(currentFile);
+            this.PGNOx2u8qt.ShowDialog(this);
+        }
+
+        private void OnImageEditRequest(object e, ImageViewerForm.FileEventArgs a)
+        {
+            try
+            {
+                this.EditImage(a.FileInfo.FullName);
+            }
+            catch
+            {
+                a.Handled = false;
+            }
+        }
+
+        private void OnImageDeleteRequest(object e, ImageViewerForm.FileEventArgs a)
+        {
+            try
+            {
+                List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(a.FileInfo.FullName);
+                if (thumbnail.Count > 0)
+                {
+                    this.XEFZq67tyZ.sdtaAooPZ8(thumbnail[0], false);
+                }
+            }
+            catch
+            {
+                a.Handled = false;
+            }
+        }
+
+        private void OnImageQuickEditRequest(object e, ImageViewerForm.QuickEditEventArgs a)
+        {
+            a.Handled = this.QuickEditSingleFile(a.FileInfo.FullName, a.Action, false);
+        }
+
+        private void OnStartSlideshowRequest(object e, ImageViewerForm.FileEventArgs a)
+        {
+            try
+            {
+                string[] collection = new string[this.PGNOx2u8qt.FilesList.Count];
+                this.PGNOx2u8qt.FilesList.CopyTo(collection);
+                this.StartSlideshow(collection, a.FileInfo.FullName);
+            }
+            catch
+            {
+                a.Handled = false;
+            }
+        }
+
+        private void QuickEditThumbnails(Thumbnail e, QuickEditActions a)
+        {
+            ShowroomPanel.hl = true;
+            if (this.XEFZq67tyZ.SelectedThumbnails.Count > 0)
+            {
+                List<string> collection = new List<string>();
+                foreach (Thumbnail thumbnail in this.XEFZq67tyZ.SelectedThumbnails)
+                {
+                    if (!collection.Contains(thumbnail.Info.FullName))
+                    {
+                        collection.Add(thumbnail.Info.FullName);
+                    }
+                }
+                string[] input = new string[collection.Count];
+                collection.CopyTo(input);
+                this.QuickEditFiles(input, a);
+            }
+            else if (e != null)
+            {
+                this.QuickEditFile(e.Info.FullName, a);
+            }
+            ShowroomPanel.hl = false;
+        }
+
+        private bool QuickEditFile(string e, QuickEditActions a)
+        {
+            string[] input = new string[] { e };
+            return this.RunQuickEdit(input, a, true);
+        }
+
+        private bool QuickEditSingleFile(string e, QuickEditActions a, bool r)
+        {
+            string[] input = new string[] { e };
+            return this.RunQuickEdit(input, a, r);
+        }
+
+        private bool QuickEditFiles(string[] e, QuickEditActions a)
+        {
+            return this.RunQuickEdit(e, a, true);
+        }
+
+        private bool RunQuickEdit(string[] e, QuickEditActions a, bool r)
+        {
+            IBatchAction[] actionArray = new IBatchAction[1];
+            switch (a)
+            {
+                case QuickEditActions.RotateClockwise:
+                    actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone);
+                    break;
+
+                case QuickEditActions.RotateCounterClockwise:
+                    actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate270FlipNone);
+                    break;
+
+                case QuickEditActions.FlipHorizontal:
+                    actionArray[0] = new RotateFlipBatchAction(RotateFlipType.RotateNoneFlipX);
+                    break;
+
+                case QuickEditActions.FlipVertical:
+                    actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate180FlipX);
+                    break;
+
+                case QuickEditActions.Resize800x600:
+                    actionArray[0] = new ResizeBatchAction(800, 600);
+                    break;
+
+                case QuickEditActions.Resize1024x768:
+                    actionArray[0] = new ResizeBatchAction(1024, 0x300);
+                    break;
+
+                case QuickEditActions.Resize1920x1440:
+                    actionArray[0] = new ResizeBatchAction(0x780, 0x5a0);
+                    break;
+
+                case QuickEditActions.Double:
+                    actionArray[0] = new ResizeBatchAction(2f);
+                    break;
+
+                case QuickEditActions.Half:
+                    actionArray[0] = new ResizeBatchAction(0.5f);
+                    break;
+
+                case QuickEditActions.AutoFixNormal:
+                    actionArray[0] = new AutoFixBatchAction(AutoFixType.Normal);
+                    break;
+
+                case QuickEditActions.AutoFixStrong:
+                    actionArray[0] = new AutoFixBatchAction(AutoFixType.Strong);
+                    break;
+
+                case QuickEditActions.AutoFixStrongest:
+                    actionArray[0] = new AutoFixBatchAction(AutoFixType.VeryStrong);
+                    break;
+            }
+            ShowroomPanel.hl = true;
+            BatchProcessDialog dialog = new BatchProcessDialog(e, actionArray, r);
+            DialogResult result = dialog.ShowDialog(this);
+            if (result == DialogResult.OK)
+            {
+                for (int i = 0; i < e.Length; i++)
+                {
+                    this.ApplicationPanel.Host.UpdateBasketFile(e[i]);
+                    foreach (Thumbnail thumbnail in Thumbnail.AllThumbnails.GetThumbnail(e[i]))
+                    {
+                        thumbnail.RemoveTexture();
+                    }
+                }
+            }
+            ShowroomPanel.hl = false;
+            return (result == DialogResult.OK);
+        }
+
+        private void OnUpdateRequested(object e, EventArgs a)
+        {
+            if (!this.Disposing)
+            {
+                this.oaemMJtQjc();
+            }
+        }
+
+        private void OnMenuHeaderPaint(object e, PaintEventArgs a)
+        {
+            TextRenderingHint textRenderingHint = a.Graphics.TextRenderingHint;
+            a.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+            SkinnedForm topLevelControl = this.TopLevelControl as SkinnedForm;
+            Font font = new Font(this.Font.FontFamily, 11f, FontStyle.Bold);
+            ToolStripMenuItem item = e as ToolStripMenuItem;
+            Rectangle contentRectangle = item.ContentRectangle;
+            contentRectangle.Width += 2;
+            contentRectangle.Height += 2;
+            contentRectangle.Y--;
+            contentRectangle.X--;
+            a.Graphics.FillRectangle(new SolidBrush(Color.White), contentRectangle);
+            Pen pen = new Pen(Color.LightGray);
+            a.Graphics.DrawLine(pen, contentRectangle.Left, contentRectangle.Bottom - 1, contentRectangle.Right, contentRectangle.Bottom - 1);
+            int width = 5;
+            contentRectangle.Width -= width;
+            contentRectangle.X += width;
+            StringFormat format = new StringFormat();
+            format.LineAlignment = StringAlignment.Center;
+            format.Trimming = StringTrimming.EllipsisCharacter;
+            contentRectangle.X--;
+            contentRectangle.Y--;
+            if (topLevelControl != null)
+            {
+                a.Graphics.DrawString(item.Text, font, new SolidBrush(topLevelControl.SkinDesign.BasicBaseColor), contentRectangle, format);
+            }
+            a.Graphics.TextRenderingHint = textRenderingHint;
+        }
+
+        private void InitializeTextFormat()
+        {
+            this.EaLOl82D65 = new StringFormat();
+            this.EaLOl82D65.Alignment = StringAlignment.Center;
+            this.EaLOl82D65.LineAlignment = StringAlignment.Center;
+            this.qU0OChOLZN = new Font(this.Font.Name, 7f, FontStyle.Bold);
+        }
+
+        private string TruncateLabel(string e)
+        {
+            return this.TruncateText(e, this.fc, this.N1sOXGSieK);
+        }
+
+        private string TruncateText(string e, int a, bool r)
+        {
+            if (e != null)
+            {
+                int num = r ? (a - 3) : a;
+                if (e.Length > num)
+                {
+                    string str = r ? "..." : "";
+                    e = e.Substring(0, num) + str;
+                }
+            }
+            return e;
+        }
+
+        private void OnAddFolderClick(object e, EventArgs a)
+        {
+            this.AddFolders(this.CCcOKxPvsC, true, false);
+        }
+
+        private void OnAddFolderWithSubfoldersClick(object e, EventArgs a)
+        {
+            this.AddFolders(this.CCcOKxPvsC, true, true);
+        }
+
+        private void OnAddSubfoldersOnlyClick(object e, EventArgs a)
+        {
+            this.AddFolders(this.CCcOKxPvsC, false, true);
+        }
+    }
+}

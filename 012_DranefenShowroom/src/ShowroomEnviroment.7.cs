@@ -1,0 +1,276 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime.Remoting;
+using System.IO;
+using System.Diagnostics;
+using Dranefen.GUI;
+
+namespace Dranefen.Showroom
+{
+	public partial class ShowroomEnviroment : UserControl
+	{
+		#region Methods
+
+		internal void CancelIdleUpdate()
+		{
+			xWUOIHeQ71.Stop();
+			XEFZq67tyZ.AyujtxMkq();
+		}
+
+		public void AddFolders(GraphicTreeNodeSelectionCollection collection, bool folder, bool subFolders)
+		{
+			// Every node must be a FolderTreeNode, because the cast result is used without a null
+			// check.
+			foreach (GraphicTreeNode node in collection) 
+			{
+				FolderTreeNode folderNode = node as FolderTreeNode;
+
+				if (folder)
+					XEFZq67tyZ.FcJIhtILJ(folderNode.LogicalNode.Path);
+
+				// When subFolders is set but folder is not, only the descendants are added.
+				if (subFolders)
+					AddFolders(folderNode.Nodes);
+			}
+		}
+
+		void AddFolders(GraphicTreeNodeCollection nodes) 
+		{
+			foreach (GraphicTreeNode node in nodes) 
+			{
+				FolderTreeNode folderNode = node as FolderTreeNode;
+				XEFZq67tyZ.FcJIhtILJ(folderNode.LogicalNode.Path);
+				if (folderNode.Nodes.Count > 0)
+					AddFolders(folderNode.Nodes);
+			}
+		}
+
+		#endregion
+
+		#region Event Handlers
+
+		private void ShowPropertiesToolStripMenuItemClick(object sender, EventArgs e)
+		{
+			Board board = K3LqtU0nL(sender);
+
+			if (XEFZq67tyZ.EKnJuEW90(board))
+			{
+				string path = XEFZq67tyZ.af(board);
+				ShowroomPanel.DisplayFileProperties(path);
+
+				return;
+			}
+
+			if (XEFZq67tyZ.sYotbUnjI(board)) 
+			{
+				Albums.Album album = XEFZq67tyZ.n82RCPB94(board);
+				B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD caform = new B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD(album);
+				caform.ShowDialog(this);
+				// A form shown with ShowDialog is not disposed when it closes.
+				caform.Dispose();
+			}
+		}
+
+		private void showFileContextMenuItem_Click(object sender, EventArgs e)
+		{
+			Thumbnail thumbnail = IMSzRgwrW(sender);
+			string path = thumbnail.Info.FullName;
+			ShowroomPanel.DisplayFileProperties(path);
+			return;
+		}
+		private void tourMenuItem_Click(object sender, EventArgs e)
+		{
+			ToggleTour();
+		}
+		public bool IsTouring
+		{
+			get
+			{
+				if (X77OYfXDXE == null)
+					return false;
+				return X77OYfXDXE.Enabled;
+			}
+		}
+		private void StartTour() 
+		{
+			if (X77OYfXDXE == null) 
+			{
+				X77OYfXDXE = new Timer();
+				X77OYfXDXE.Interval = 100;
+				X77OYfXDXE.Tick += new EventHandler(TourTimerTick);
+			}
+
+			int count = XEFZq67tyZ.Boards.Count;
+
+			// With no boards the timer is not started, so IsTouring stays false.
+			if (count == 0)
+				return;
+
+			KDXOjgCO8X = XEFZq67tyZ.Boards.Focused ? XEFZq67tyZ.Boards.FocusedBoard.Index : 0;
+			fe = XEFZq67tyZ.Boards.Focused ? XEFZq67tyZ.Boards.FocusedBoard.ThumbnailsLevel : XEFZq67tyZ.Boards[0].ThumbnailsLevel;
+			XEFZq67tyZ.Boards[KDXOjgCO8X].Focus();
+
+			Board board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+			board.SetThumbnailsLevel(fe);
+
+			bqwOgq3h0P = Environment.TickCount;
+			X77OYfXDXE.Start();
+		}
+
+		public void StopTour() 
+		{
+			if (X77OYfXDXE != null) 
+			{
+				XEFZq67tyZ.UpdateScene();
+				X77OYfXDXE.Stop();
+			}
+		}
+
+		public void ToggleTour() 
+		{
+			if (IsTouring)
+				StopTour();
+			else 
+				StartTour();
+		}
+
+		private void TourTimerTick(object sender, EventArgs e)
+		{
+			// This runs before the hold check, so fd keeps flipping and the scene redraws every
+			// 500 ms even while the tour is paused.
+			if (Environment.TickCount - lX3OfRnea2 > 500) 
+			{
+				lX3OfRnea2 = Environment.TickCount;
+				fd = !fd;
+				XEFZq67tyZ.UpdateScene();
+			}
+
+			// While fb is not 100 or the scene is animating, the tour holds and keeps resetting
+			// its start time, so each interval counts from when the scene settles.
+			if (fb != 100 || XEFZq67tyZ.IsAnimating)
+			{
+				bqwOgq3h0P = Environment.TickCount;
+				return;
+			}
+
+			Board board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+			ShowroomConfiguration configuration = IdVOaEKFb9();
+			if (configuration.TourChangeThumbnailsSize) 
+			{
+				// For example, a Maximum of 200 and a TourThumbnailsSize of 0.5 give 100.
+				int height = (int)(LTWZ89gKak.Maximum * IdVOaEKFb9().TourThumbnailsSize);
+				if (board.ThumbnailWidth * ez != height) 
+				{
+					// AnimateThumbnailsSizeChange is forced on only around this assignment, and
+					// the previous setting is restored.
+					bool animate = IdVOaEKFb9().AnimateThumbnailsSizeChange;
+					IdVOaEKFb9().AnimateThumbnailsSizeChange = true;
+					LTWZ89gKak.Value = height;
+					IdVOaEKFb9().AnimateThumbnailsSizeChange = animate;
+				}
+			}
+
+			// fe runs one past MaxThumbnailsLevel. With a maximum of 2, fe goes 0, 1, 2, 3, so the
+			// last level stays shown for one more TourThumbnailsInterval before the board wait
+			// starts.
+			if (fe <= board.MaxThumbnailsLevel) 
+			{
+				if (Environment.TickCount - bqwOgq3h0P > IdVOaEKFb9().TourThumbnailsInterval) 
+				{
+					if (fe + 1 <= board.MaxThumbnailsLevel) 
+					{
+						board.Focus();
+						board.SetThumbnailsLevel(fe + 1);
+					}
+
+					fe++;
+					bqwOgq3h0P = Environment.TickCount;
+				}
+				return;
+			}
+
+			if (Environment.TickCount - bqwOgq3h0P <= IdVOaEKFb9().TourBoardInterval)
+				return;
+
+			// Moving on takes two waits: the focused board is unfocused first, then after another
+			// TourBoardInterval the next board gets focus.
+			if (XEFZq67tyZ.Boards.Focused)
+				XEFZq67tyZ.Boards.UnFocus();
+			else
+			{
+				// In a circular layout the index stays unchanged.
+				if (XEFZq67tyZ.Boards.CurrentLayoutEngine.Circular)
+					XEFZq67tyZ.Boards.RotateFormation(1);
+				else 
+				{
+					if (++KDXOjgCO8X >= XEFZq67tyZ.Boards.Count)
+						KDXOjgCO8X = 0;
+				}
+
+				board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+				board.Focus();
+				fe = 0;
+				board.SetThumbnailsLevel(fe);
+			}
+
+			bqwOgq3h0P = Environment.TickCount;
+		}
+
+		private void showDescriptionMenuItem_Click(object sender, ItemEventArgs e)
+		{
+			StopTour();
+		}
+
+		private void showThumbnailsToolStripMenuItem_Scroll(object sender, ScrollEventArgs e)
+		{
+			StopTour();
+		}
+
+		private void showPictureToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			StopTour();
+			XEFZq67tyZ.Boards.UnFocus();
+		}
+
+		private void thumbnailContextMenuBtn_Click(object sender, EventArgs e) 
+		{
+			Dranefen.GUI.General.OpenControlContextMenu(gVgH3AxRwC, fz, 0, -1, 0, -1);
+		}
+
+		private void showPhotomanagerMenuItem_Click(object sender, EventArgs e)
+		{
+			Board board = K3LqtU0nL(sender);
+			if (board != null && XEFZq67tyZ.EKnJuEW90(board))
+				XEFZq67tyZ.iT8x6fKVl(board);
+		}
+
+        private void showExplorerContextMenuItem_Click(object sender, EventArgs e)
+        {
+            Board board = K3LqtU0nL(sender);
+			if (XEFZq67tyZ.EKnJuEW90(board))
+			{
+				string filename = XEFZq67tyZ.af(board);
+				try
+				{
+					Process.Start(filename);
+				}
+				catch { }
+			}
+        }
+
+		private void showDescriptionToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			ff = !ff;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (wkEOpd2e0o != null))
+				wkEOpd2e0o.Dispose();
+
+			base.Dispose(disposing);
+		}
+
+		#endregion
+	}
+}
