@@ -22,7 +22,7 @@ namespace Dranefen.Update
 
         public SerializableVersion(int major, int minor, int build, int revision)
         {
-            this._version = new Version(major, minor, revision, build);
+            this._version = new Version(major, minor, build, revision);
         }
 
         public int CompareTo(object obj)
@@ -32,8 +32,8 @@ namespace Dranefen.Update
                 throw new ArgumentException("");
             }
             SerializableVersion serializableVersion = obj as SerializableVersion;
-            Version version = new Version(this.Major, this.Minor, this.Revision, this.Build);
-            Version version2 = new Version(serializableVersion.Major, serializableVersion.Minor, serializableVersion.Revision, serializableVersion.Build);
+            Version version = new Version(this.Major, this.Minor, this.Build, this.Revision);
+            Version version2 = new Version(serializableVersion.Major, serializableVersion.Minor, serializableVersion.Build, serializableVersion.Revision);
             return version.CompareTo(version2);
         }
 

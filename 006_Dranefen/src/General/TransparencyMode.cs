@@ -12,6 +12,10 @@ namespace Dranefen.General
 		/// <summary>
 		/// The color key is opaque
 		/// </summary>
-		ColorKeyOpaque = 1
+		ColorKeyOpaque = 1,
+		/// <summary>
+		/// The color key is transparent
+		/// </summary>
+		Key = ColorKeyTransparent
 	}
 }

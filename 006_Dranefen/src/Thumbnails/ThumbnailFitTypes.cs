@@ -25,6 +25,16 @@ namespace Dranefen.Thumbnails
 		/// <summary>
 		/// Do not resize the picture horizontally or vertically but respect the picture dimensions. Pads transparent backgrounds to the sides to match the required size. No distortion.
 		/// </summary>
-		NoResize
+		NoResize,
+
+		/// <summary>
+		/// Same as FitWithoutStretch.
+		/// </summary>
+		Fit = FitWithoutStretch,
+
+		/// <summary>
+		/// Same as StretchToFit.
+		/// </summary>
+		Fill = StretchToFit
 	}
 }

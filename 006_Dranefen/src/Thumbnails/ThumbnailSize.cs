@@ -28,6 +28,26 @@ namespace Dranefen.Thumbnails
 		/// <summary>
 		/// Very High Size
 		/// </summary>
-		VeryHigh = 1024
+		VeryHigh = 1024,
+		/// <summary>
+		/// 64 pixels
+		/// </summary>
+		Size64 = VeryLow,
+		/// <summary>
+		/// 128 pixels
+		/// </summary>
+		Size128 = Low,
+		/// <summary>
+		/// 256 pixels
+		/// </summary>
+		Size256 = Normal,
+		/// <summary>
+		/// 512 pixels
+		/// </summary>
+		Size512 = High,
+		/// <summary>
+		/// 1024 pixels
+		/// </summary>
+		Size1024 = VeryHigh
 	}
 }

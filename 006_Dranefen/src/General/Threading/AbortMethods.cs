@@ -15,5 +15,17 @@ namespace Dranefen.General.Threading
 		/// Should abort by setting a flag
 		/// </summary>
 		Soft,
+		/// <summary>
+		/// Should let the running commands complete, ignoring their errors, without waiting for them
+		/// </summary>
+		ComparleIgnoreErrorsDontWait,
+		/// <summary>
+		/// Should abort the running commands using the Abort method and wait for them
+		/// </summary>
+		OnlyCurrentCommand,
+		/// <summary>
+		/// Should abort using the Abort method without waiting
+		/// </summary>
+		Immediate,
 	}
 }

@@ -1,0 +1,6 @@
+namespace Dranefen.Update
+{
+    public interface IVersionComparable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dranefen.Update
+{
+    public enum ReleaseStage
+    {
+        Beta,
+        ReleaseCandidate,
+        Final
+    }
+}

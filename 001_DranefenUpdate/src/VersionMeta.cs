@@ -1,0 +1,9 @@
+namespace Dranefen.Update
+{
+    using System;
+
+    [Serializable]
+    public sealed class VersionMeta
+    {
+    }
+}

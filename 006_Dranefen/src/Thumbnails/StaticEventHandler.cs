@@ -1,0 +1,6 @@
+using System;
+
+namespace Dranefen.Thumbnails
+{
+	public delegate void StaticEventHandler(EventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Dranefen.Thumbnails
+{
+	public delegate void StaticThumbnailDataEventHandler(ThumbnailDataEventArgs e);
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Dranefen.Thumbnails;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+    public class ThumbnailsTests
+    {
+        [Fact]
+        public void ThumbnailCacheMakesKeepsRenewsAndClearsThumbnails()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string image = folder.Image("photo.jpg", 400, 300, Color.Blue);
+                ThumbnailData thumbnail = ThumbnailsManager.GetThumbnail(image, new Size(128, 128));
+                Assert.True(thumbnail.ProcessedNow);
+                using (Bitmap made = new Bitmap(thumbnail.ThumbnailPath))
+                    Assert.Equal(new Size(128, 96), made.Size);
+
+                Assert.False(ThumbnailsManager.GetThumbnail(image, new Size(128, 128)).ProcessedNow);
+                File.SetLastWriteTime(image, DateTime.Now.AddMinutes(5));
+                Assert.True(ThumbnailsManager.GetThumbnail(image, new Size(128, 128)).ProcessedNow);
+
+                ThumbnailsManager.SaveThumbnailsData();
+                ThumbnailsManager.LoadThumbnailsData();
+                ThumbnailData reloaded = ThumbnailsManager.GetThumbnail(image, new Size(128, 128));
+                Assert.Equal(thumbnail.ThumbnailPath, reloaded.ThumbnailPath);
+                Assert.False(reloaded.ProcessedNow);
+
+                ThumbnailsManager.ClearThumbnailsData();
+                Assert.False(File.Exists(thumbnail.ThumbnailPath));
+                ThumbnailsManager.LoadThumbnailsData();
+                Assert.NotEqual(thumbnail.ThumbnailPath, ThumbnailsManager.GetThumbnail(image, new Size(128, 128)).ThumbnailPath);
+            }
+        }
+    }
+}
