@@ -1,0 +1,10 @@
+/// <summary>
+/// One of the helpers that hide strings: it leaves hidden strings as they are (DEVELOPERS.md).
+/// </summary>
+internal static class Tools
+{
+    internal static string string_DecryptCtString(string value)
+    {
+        return value;
+    }
+}
