@@ -29,5 +29,25 @@ namespace Dranefen.FlickrServices
                 return false;
             }
         }
+
+        public static CacheItem Deserialize(string targetFolder, string url)
+        {
+            string path = GetFilePath(targetFolder, url);
+            if (!File.Exists(path))
+            {
+                return null;
+            }
+            return new CacheItem(url, File.ReadAllText(path));
+        }
+
+        public void Delete(string targetFolder)
+        {
+            File.Delete(GetFilePath(targetFolder, this.Url));
+        }
+
+        private static string GetFilePath(string targetFolder, string url)
+        {
+            return Path.Combine(targetFolder, Formatting.Helpers.ComputeMd5Hex(url) + Formatting.Helpers.CacheExtension);
+        }
     }
 }

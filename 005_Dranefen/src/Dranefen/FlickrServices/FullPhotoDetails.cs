@@ -14,5 +14,8 @@ namespace Dranefen.FlickrServices
 
         [XmlElement("dates")]
         public PhotoDates Dates = new PhotoDates();
+
+        [XmlElement("originalurl")]
+        public string OriginalUrl;
     }
 }
