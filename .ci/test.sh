@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Builds the whole suite and runs its tests under Mono on a virtual display.
-# Installs what the machine lacks (Debian: mono-devel, xvfb, xauth, libgdiplus).
+# Installs what the machine lacks (Debian: mono-devel, xvfb, xauth, libgdiplus; openbox and xdotool for the window tests).
 set -eo pipefail
 cd "$(dirname "$0")/.."
 need=""
-for package in mono-devel xvfb xauth libgdiplus; do
+for package in mono-devel xvfb xauth libgdiplus openbox xdotool; do
     dpkg -s "$package" >/dev/null 2>&1 || need="$need $package"
 done
 if [ -n "$need" ]; then

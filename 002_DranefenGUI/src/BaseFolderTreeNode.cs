@@ -243,7 +243,7 @@ namespace Dranefen.GUI
                 // previously loaded FolderData can survive here.
                 if (System.IO.Directory.Exists(parent.Path))
                 {
-                    parent.FolderData = new FolderData(parent.Path, parent.Patterns);
+                    parent.FolderData = new ExtendedFolderData(parent.Path, parent.Patterns);
                 }
             }
             if (parent.FolderData != null)

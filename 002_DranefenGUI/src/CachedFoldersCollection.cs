@@ -12,7 +12,7 @@ namespace Dranefen.GUI
     /// This class caches FolderData per folder and pattern set. Each entry may also have a file
     /// under the cache folder.
     /// </summary>
-    public class CachedFoldersCollection
+    public partial class CachedFoldersCollection
     {
         private Dictionary<FolderKey, FolderData> m_CachedFiles = new Dictionary<FolderKey, FolderData>();
         /// <summary>

@@ -18,5 +18,7 @@ namespace Dranefen.GUI {
 		YesToAll,
 		No,
 		NoToAll,
+		YesAndDontAskAgain = YesToAll,
+		NoAndDontAskAgain = NoToAll,
 	}
 }

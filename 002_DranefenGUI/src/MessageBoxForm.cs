@@ -230,9 +230,10 @@ namespace Dranefen.GUI {
 		/// This method is the same as ShowDialog() but supposed to be called from non-GUI thread.
 		/// </summary>
 		public DialogResultType Show(IWin32Window owner) {
+			dialogResultType = DialogResultType.None;
 			InvokeManager.ShowDialogForm(this, owner);
 			// dialogResultType is set only by the button handlers, so closing any other way
-			// returns whatever value it held before.
+			// returns None.
 			return dialogResultType;
 		}
 		#endregion

@@ -203,6 +203,7 @@ namespace Dranefen.GUI {
 				                  0x00080000 | // WS_SYSMENU
 				                  0x00020000   // WS_MINIMIZEBOX
 				                 );
+				cParams.ExStyle &= ~0x00000001; // WS_EX_DLGMODALFRAME (from ShowIcon = false): Mono cuts 6 px off a borderless window for it
 				
 				return cParams;
 			}

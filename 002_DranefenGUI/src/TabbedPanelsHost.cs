@@ -352,13 +352,30 @@ namespace Dranefen.GUI
 			{
 				// The switch goes through InvokeManager, because the idle event may not be raised
 				// on the UI thread.
-				InvokeManager.Generic.InvokeMethod(this, new General.InvokeHandler(this.SelectTab));
+				InvokeManager.Generic.InvokeMethod(this, new Dranefen.General.InvokeHandler(this.SelectTab));
 			}
 		}
 
 		private void SelectTab()
 		{
 			this.SelectedPanel = this.m_SelectedTab.RelatedPanel;
+		}
+
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			if(e.Control is HostedPanel)
+			{
+				HostedPanel host = e.Control as HostedPanel;
+				TabButton tab = new TabButton();
+				tab.RelatedPanel = host;
+				tab.Click += new EventHandler(this.handleTabButton_Click);
+				tab.KeyUp += new KeyEventHandler(this.panels_TabPages_OnKeyUp);
+				host.EnabledChanged += new EventHandler(this.host_EnabledChanged);
+				this.TabButtons.Add(host, tab);
+				this.Controls.Add(tab);
+			}
+			base.OnControlAdded(e);
+			this.RepositionControls();
 		}
 
 		protected override void OnControlRemoved(ControlEventArgs e)

@@ -236,7 +236,7 @@ namespace Dranefen.ImageViewer
 
 			if (actions != null)
 			{
-                BatchProcessDialog frmExec = new BatchProcessDialog(new string[] { e.FileInfo.FullName }, true);
+                BatchProcessDialog frmExec = new BatchProcessDialog(new string[] { e.FileInfo.FullName }, actions, true);
 
                 DialogResult dr = frmExec.ShowDialog();
 				// Only an OK result counts as handled. Cancel or close leaves Handled false.

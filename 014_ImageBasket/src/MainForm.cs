@@ -1184,7 +1184,7 @@ namespace ImageBasket
 
         private void OnBasketDragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(typeof(SelectionDropEventArgs)) ||
+            if (e.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs)) ||
                 e.Data.GetDataPresent(typeof(List<string>)))
             {
                 e.Effect = DragDropEffects.Link;
@@ -1208,20 +1208,20 @@ namespace ImageBasket
         private void OnBasketDragDrop(object sender, DragEventArgs e)
         {
             //handle dropped data
-            if (e.Data.GetDataPresent(typeof(SelectionDropEventArgs)))
+            if (e.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs)))
             {
-                SelectionDropEventArgs dataHolder = e.Data.GetData(typeof(SelectionDropEventArgs)) as
-                    SelectionDropEventArgs;
+                GraphicTreeDragNodeEventArgs dataHolder = e.Data.GetData(typeof(GraphicTreeDragNodeEventArgs)) as
+                    GraphicTreeDragNodeEventArgs;
 
-                ImagesFolderNodeSelectionList nodes;
-                nodes = dataHolder.DroppedNodes;
+                GraphicTreeNodeSelectionCollection nodes;
+                nodes = dataHolder.Collection;
 
-                foreach (ImagesFolderNode node in nodes)
+                foreach (FolderTreeNode node in nodes)
                 {
-                    DirectoryInfo info = node.Info;
+                    DirectoryInfo info = new DirectoryInfo(node.LogicalNode.Path);
                     string path = info.FullName;
 
-                    string[] filters = node.Host.SearchPatterns;
+                    string[] filters = node.LogicalNode.Patterns;
 
                     List<string> fileNames = Dranefen.General.Files.ListFilesRaw(path, filters, SearchOption.TopDirectoryOnly);
 

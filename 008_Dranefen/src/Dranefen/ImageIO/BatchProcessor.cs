@@ -121,6 +121,15 @@ namespace Dranefen.ImageIO
         }
 
         /// <summary>
+        /// Starts applying the action to the regions of the image in a separate thread.
+        /// </summary>
+        public void Apply(IBatchFilterAction action, Rectangle[] regions)
+        {
+            this.filterThread = new Thread(ApplyBatchActions);
+            this.filterThread.Start(new object[] { action, regions });
+        }
+
+        /// <summary>
         /// Aborts the action taken by the <see cref="BatchProcessor"/>.
         /// </summary>
         /// <remarks>

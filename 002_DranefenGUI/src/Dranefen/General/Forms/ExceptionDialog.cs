@@ -158,6 +158,12 @@ namespace Dranefen.General.Forms
             DialogResult = DialogResult.Abort; Close();
         }
 
+        private void saveButton_Click(object sender, EventArgs e)
+        {
+            postThread = new Thread(Send);
+            postThread.Start();
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             pProgress.SelectedPanel = pInformation;

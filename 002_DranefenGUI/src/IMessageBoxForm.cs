@@ -2,9 +2,9 @@ namespace Dranefen.GUI {
 	/// <summary>
 	/// Pairs an invoke-required check with a show call that takes an owner window.
 	/// </summary>
-	internal interface IAsyncShowable {
+	internal interface IMessageBoxForm {
 		bool AsyncInvokeRequired { get; }
 
-		void ShowAsync(System.Windows.Forms.IWin32Window owner);
+		void ShowModal(System.Windows.Forms.IWin32Window owner);
 	}
 }

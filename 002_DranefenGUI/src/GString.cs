@@ -1,0 +1,8 @@
+/// <summary>
+/// Leaves hidden strings as they are: S returns its argument unchanged (DEVELOPERS.md).
+/// </summary>
+public static class GString {
+	public static string S(string value) {
+		return value;
+	}
+}
