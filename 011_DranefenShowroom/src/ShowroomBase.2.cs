@@ -108,7 +108,7 @@ namespace Dranefen.Showroom
                     X3NE3gtcJ();
 
                     // If we're in Idle style, then invalidate so we can render again
-                    mRsTIC6ge.Touch();
+                    resizeIdleCommand.Touch();
                 }
             }
         }
@@ -144,8 +144,8 @@ namespace Dranefen.Showroom
 
             if (i8jadUTI3v != null && !i8jadUTI3v.Disposed)
                 Memory.DisposeObject(i8jadUTI3v);
-            Memory.DisposeObject(hVZmmMDxhL);
-            Memory.DisposeObject(bp);
+            Memory.DisposeObject(texture8);
+            Memory.DisposeObject(texture9);
             Memory.DisposeObject(Q0Za8ETAV5);
             Memory.DisposeObject(tPiaImMx1y);
             Memory.DisposeObject(OC3aRfbLa4);
@@ -160,9 +160,9 @@ namespace Dranefen.Showroom
 
             if (kZnmLOfyvm != null)
             {
-                foreach (KeyValuePair<int, ymRsICC6gepT7C5ahH> entry in kZnmLOfyvm)
+                foreach (KeyValuePair<int, TextureInfo> entry in kZnmLOfyvm)
                 {
-                    Memory.DisposeObject(entry.Value.cg());
+                    Memory.DisposeObject(entry.Value.GetInternalTexture());
                 }
                 kZnmLOfyvm.Clear();
                 kZnmLOfyvm = null;
@@ -222,10 +222,10 @@ namespace Dranefen.Showroom
             ASTm3tX0BO = true;
             InitializeDevice();                      // Set up the DirectX environment
             SetupDeviceStates();                     // Setup D3D states like blending, filters and lighting
-            K5v1mI88o();
-            jgvSndn3u();
-            t3V3rO1Lf();
-            bz();
+            InitializeResources();
+            InitializeScene();
+            CreateBoardMesh();
+            Start();
 
             ASTm3tX0BO = false;
             JO2mf57JDX = true;
@@ -244,7 +244,7 @@ namespace Dranefen.Showroom
             {
                 int adapterOrdinal = adca5o2bAf;
                 if (SlimDX.Direct3D9.Direct3D.CheckDeviceMultisampleType(adapterOrdinal, SlimDX.Direct3D9.DeviceType.Hardware, SlimDX.Direct3D9.Format.D16, true, (MultisampleType)nAACount))
-                    AQpzXfYVl.Add((SlimDX.Direct3D9.MultisampleType)nAACount);
+                    multisampleCapabilities.Add((SlimDX.Direct3D9.MultisampleType)nAACount);
             }
 
             SlimDX.Direct3D9.Capabilities adapterCaps = SlimDX.Direct3D9.Direct3D.GetDeviceCaps(adca5o2bAf, SlimDX.Direct3D9.DeviceType.Hardware);

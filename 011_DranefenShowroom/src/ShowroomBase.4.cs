@@ -5,7 +5,7 @@ using SlimDX;
 using SlimDX.Direct3D9;
 using SZtMR20BEwcdGof0ll;
 using Dranefen.General;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using te8QyFeKNIw5gsEZjO;
 
 namespace Dranefen.Showroom
@@ -14,11 +14,11 @@ namespace Dranefen.Showroom
 	{
 		private void InitializeScene()
 		{
-			this.bg = new OvaooPllS8EiQjxfSU();
+			this.Mv4A8UaPy = new OvaooPllS8EiQjxfSU();
 			wLrdhV7dF3CyvgDxX9 timeline = new wLrdhV7dF3CyvgDxX9();
-			timeline.K5v1mI88o = TweenType.InOut;
-			timeline.rPbfY7v32 = 4;
-			this.bg.x(timeline);
+			timeline.DefaultEase = TweenType.InOut;
+			timeline.EasePower = 4;
+			this.Mv4A8UaPy.x(timeline);
 			Camera camera = new Camera();
 			camera.Fov = (float)Math.PI / 4f;
 			// Float division, so a zero Height gives an infinite or NaN aspect ratio instead of
@@ -43,20 +43,16 @@ namespace Dranefen.Showroom
 			cO6JbOnOuoQIwtx4SM closeUpTrack = new cO6JbOnOuoQIwtx4SM();
 			// The camera positions sit on the z axis at 80 and 10, and the target stays at the
 			// origin, so the camera moves straight toward the origin.
-			Ym5vHgOIBRVP0nBpJO.c closeUpMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(new Vector3(0f, 0f, 10f), default(Vector3)));
-			Ym5vHgOIBRVP0nBpJO.c distantMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
-			Ym5vHgOIBRVP0nBpJO.c targetMove = new Ym5vHgOIBRVP0nBpJO.c(camera.TargetItem, new Ym5vHgOIBRVP0nBpJO.c.PXaUkJLo9FKBgsK5vm(default(Vector3), default(Vector3)));
-			introTrack.Y7sOR4KS3 = 0;
-			introTrack.z.NEraBVW1m(distantMove);
-			introTrack.z.NEraBVW1m(targetMove);
-			closeUpTrack.Y7sOR4KS3 = 25;
-			closeUpTrack.z.NEraBVW1m(closeUpMove);
-			timeline.IBRjVP0nB.NEraBVW1m(introTrack);
-			timeline.IBRjVP0nB.NEraBVW1m(closeUpTrack);
-		}
-
-		private void UpdateScene()
-		{
+			Ym5vHgOIBRVP0nBpJO.c closeUpMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 10f), default(Vector3)));
+			Ym5vHgOIBRVP0nBpJO.c distantMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
+			Ym5vHgOIBRVP0nBpJO.c targetMove = new Ym5vHgOIBRVP0nBpJO.c(camera.TargetItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(default(Vector3), default(Vector3)));
+			introTrack.Start = 0;
+			introTrack.Vertices.Enqueue(distantMove);
+			introTrack.Vertices.Enqueue(targetMove);
+			closeUpTrack.Start = 25;
+			closeUpTrack.Vertices.Enqueue(closeUpMove);
+			timeline.Timers.Enqueue(introTrack);
+			timeline.Timers.Enqueue(closeUpTrack);
 		}
 
 		private void ReleaseResources()
@@ -116,7 +112,7 @@ namespace Dranefen.Showroom
 			}
 		}
 
-		private void CheckDeviceState()
+		private void NFEsPdkDP()
 		{
 			// The flag is cleared on every check, so it reflects only the latest result.
 			y7CxCCtdg = false;

@@ -5,28 +5,31 @@ using System.Diagnostics;
 using SlimDX;
 using Dranefen.Showroom.Items;
 using Dranefen.Introduction.Items;
+using Power = SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9;
+using Scene = te8QyFeKNIw5gsEZjO.cO6JbOnOuoQIwtx4SM;
+using Source2D = Ym5vHgOIBRVP0nBpJO.c;
 
 namespace Dranefen.Showroom {
 	public partial class ShowroomBase : Control, ITextureManager {
 
 		private void Render(object sender, EventArgs e) {
 			const float twoPi = 6.2831855f;
-			Power v = Presentation.GetPower();
-			lock (yi9mHovGEQ) {
-				Camera currentCamera = v.Cameras.CurrentCamera;
+			Power v = Mv4A8UaPy.Jo9VFKBgs();
+			lock (syncRoot2) {
+				Camera currentCamera = v.DEYHm5vHg.CurrentCamera;
 				int now = v.Progress;
 				if (now <= v.MaxProgress) {
 					if (KdRaBO9cLp == 0) KdRaBO9cLp = Environment.TickCount;
 					// running
-					dYXaY4gmKe = true;
+					isAnimating = true;
 					// update everything
-					for (int ka = 0; ka < v.Scenes.Count; ka++) {
-						Scene scene = v.Scenes.GetScene(ka);
+					for (int ka = 0; ka < v.Timers.Count; ka++) {
+						Scene scene = v.Timers.GetScene(ka);
 						if (scene == null || scene.Start > now) continue;
 
 						// Tweens all items
-						for (int kat = 0; kat < scene.Sources.Count; kat++) {
-							Source2D x = scene.Sources.GetSource(kat);
+						for (int kat = 0; kat < scene.Vertices.Count; kat++) {
+							Source2D x = scene.Vertices.GetSource(kat);
 							// Dragged items are left untouched. Items with no next keyframe snap
 							// to their own state.
 							if (x.Next == null || x.Item.Dragged) {  // Don't update dragged item
@@ -111,9 +114,9 @@ namespace Dranefen.Showroom {
 					if (v.Progress != v.MaxProgress) {
 						// Update to next frame.
 						float deltat = Environment.TickCount - KdRaBO9cLp;
-						// Progress follows wall-clock time. 2000 ms elapsed with lYna7I7Ku9 = 25
+						// Progress follows wall-clock time. 2000 ms elapsed with fps = 25
 						// gives 50.
-						v.Progress = (int)((deltat * lYna7I7Ku9) / 1000f);
+						v.Progress = (int)((deltat * fps) / 1000f);
 						// Clamp so the last frame is always drawn at exactly MaxProgress.
 						if (v.Progress > v.MaxProgress) {
 							v.Progress = v.MaxProgress;
@@ -129,7 +132,7 @@ namespace Dranefen.Showroom {
 					v.EmpgyStackAndAdd();
 					// Zero restarts the clock on the next playback.
 					KdRaBO9cLp = 0;
-					dYXaY4gmKe = false;
+					isAnimating = false;
 
 					// Keep redrawing while the camera swings, even after playback ends.
 					if (!(currentCamera.SwingBaseDefinition.IsSwinging)) { // Only when the camera is not swinging we can stop
@@ -139,7 +142,7 @@ namespace Dranefen.Showroom {
 					}
 				}
 			}
-			Draw();
+			RenderScene();
 		}
 
 		private void Trace() {

@@ -55,7 +55,7 @@ namespace Dranefen.Showroom {
 				if (gyLamIoHoA) {
 
 					SvH8YfqMK.VertexDeclaration = bj;
-					mVYaCU2Ztv.SetValue("RenderAmbient", IBRjVP0nB(viewPos));
+					mVYaCU2Ztv.SetValue("RenderAmbient", ToVector4(viewPos));
 					mVYaCU2Ztv.SetValue(a.l("TABpAGcAaAB0AFAAbwB3AGUAcgA="), ambient);
 					mVYaCU2Ztv.SetValue(a.l("QwBhAG0AZQByAGEAVgBpAGUAdwBQAHIAbwBqAGUAYwB0AGkAbwBuAA=="), camera.ViewMatrix * camera.ProjectionMatrix);
 					mVYaCU2Ztv.SetValue(a.l("VABlAHgAdAB1AHIAZQBkAA=="), true);
@@ -163,7 +163,7 @@ namespace Dranefen.Showroom {
 
 			if (jWFa0AZ4me == null) {
 
-				rPbfY7v32();
+				LoadMesh();
 
 			}
 

@@ -5,8 +5,6 @@ using SlimDX.Direct3D9;
 using System.Windows.Forms;
 using Dranefen.General;
 using System.Drawing;
-using Dranefen.General.Gui;
-using Dranefen.General.Gui.Toolbars;
 
 namespace Dranefen.Showroom
 {
@@ -61,7 +59,7 @@ namespace Dranefen.Showroom
 
                 float testDist;
                 // When the board is missed, none of its thumbnails are tested either.
-                if (!bo.Intersects(new Ray(rayS, rayD), out testDist)) { continue; }
+                if (!boardMesh.Intersects(new Ray(rayS, rayD), out testDist)) { continue; }
 
                 // Strict less-than: on equal distances the item tested first is kept.
                 if (testDist < dist)
@@ -140,22 +138,22 @@ namespace Dranefen.Showroom
                 switch (item.Type)
                 {
                     case ItemTypes.Thumbnail:
-                        HoverThumbnail(itemArgs.Item as Thumbnail);
+                        of0XllOva(itemArgs.Item as Thumbnail);
                         break;
 
                     default:
-                        HoverThumbnail(null);
+                        of0XllOva(null);
                         break;
                 }
             }
             else
             {
-                HoverThumbnail(null);
+                of0XllOva(null);
             }
 
             if (bm)
             {
-                OnMouseScroll(e);
+                LassoMouseMove(e);
             }
 
             // Last cursor position; the drag timer gathers the ring around it.
@@ -305,7 +303,7 @@ namespace Dranefen.Showroom
                 ShowroomBase showroom = this;
                 showroom.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
             }
-            HoverThumbnail(null);
+            of0XllOva(null);
 
             base.OnMouseLeave(e);
         }

@@ -161,12 +161,12 @@ namespace Dranefen.Showroom
 
 
         // stores the clicked thumbnail and starts or stops the idle command
-        private void onIdleChangeThumbnailBorder(Thumbnail t)
+        private void of0XllOva(Thumbnail t)
         {
-            if (QuhablTU43 == t)
+            if (hoverThumbnail == t)
                 return;
 
-            QuhablTU43 = t;
+            hoverThumbnail = t;
 
             // dispose the texture of the selection thumbnail
             if ((i8jadUTI3v != null) &&
@@ -175,10 +175,10 @@ namespace Dranefen.Showroom
                 Memory.DisposeObject(i8jadUTI3v);
             }
 
-            if ((t != null) && HOCaU8r3DW)
-                wJ9aMgtpmA.Touch();
+            if ((t != null) && showImagePreview)
+                previewInitCommand.Touch();
             else
-                wJ9aMgtpmA.Stop();
+                previewInitCommand.Stop();
 
             UpdateScene();
         }
@@ -310,7 +310,7 @@ namespace Dranefen.Showroom
         // Removes a texture from the showroom.
         private void RemoveTexture(int key, TextureInfo texture)
         {
-            lock (PlSmV1xT2o)
+            lock (syncRoot3)
             {
                 TextureInfo t = texture;
 

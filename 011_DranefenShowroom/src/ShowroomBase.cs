@@ -23,45 +23,45 @@ namespace Dranefen.Showroom
         private int thumbnailMipMappingLevel = 0;
         private Font titleFont;
         private Font smallFont;
-        private Device device;
-        private bool deviceFlag;
-        private PresentParameters presentParameters;
-        private int adapterOrdinal;
-        private AdapterInformation adapterInformation;
-        private bool shadersSupported;
+        private Device SvH8YfqMK;
+        private bool y7CxCCtdg;
+        private PresentParameters JBqKAIOlu;
+        private int adca5o2bAf;
+        private AdapterInformation pciaa9w0dh;
+        private bool gyLamIoHoA;
         private bool renderFlag;
-        private bool isFullScreen;
+        private bool sMTaLffLAV;
         private List<MultisampleType> multisampleCapabilities = new List<MultisampleType>();
         private bool optionFlag;
-        private Thread workerThread;
+        private Thread bf;
 
-        private string infoText = string.Empty;
-        private VertexBuffer vertexBuffer;
-        private OvaooPllS8EiQjxfSU scene;
+        private string PZOtV0LcR = string.Empty;
+        private VertexBuffer reAa1Vrw0G;
+        private OvaooPllS8EiQjxfSU Mv4A8UaPy;
         private BoardCollection boards;
         private int stateCounter;
-        private ManualResetEvent resetEvent = new ManualResetEvent(false);
+        private ManualResetEvent rleajefQnR = new ManualResetEvent(false);
         private bool isAnimating;
-        private Mesh sceneMesh;
-        private Material[] sceneMaterials;
-        private Texture[] sceneTextures;
-        private Light light = new Light();
-        private Effect effect;
-        private VertexDeclaration vertexDeclaration;
-        private Texture texture1;
-        private Texture texture2;
-        private Texture texture3;
-        private Texture texture4;
-        private Texture texture5;
-        private Texture texture6;
-        private Texture texture7;
+        private Mesh jWFa0AZ4me;
+        private Material[] okRalgC74F;
+        private Texture[] CV9arr2i7O;
+        private Light UwRa46FAOA = new Light();
+        private Effect mVYaCU2Ztv;
+        private VertexDeclaration bj;
+        private Texture eYFaqxdRhH;
+        private Texture BTXaZuxlIg;
+        private Texture tPiaImMx1y;
+        private Texture OC3aRfbLa4;
+        private Texture QxlawfcJJJ;
+        private Texture mepaP60Y6L;
+        private Texture yWYaJwF4m5;
         private int textureCounter;
         private Size lastSize;
         private Thumbnail hoverThumbnail;
-        private int positionX;
-        private int positionY;
-        private Sprite sprite;
-        private Texture spriteTexture;
+        private int clcaF07op4;
+        private int dj2agvdC8Z;
+        private Sprite bl;
+        private Texture i8jadUTI3v;
         public ShowroomBase()
         {
             this.InitializeShowroom();
@@ -70,7 +70,7 @@ namespace Dranefen.Showroom
         private ShowroomMenuStrip generalContextMenu;
         private ShowroomMenuStrip boardContextMenu;
         private ShowroomMenuStrip thumbnailContextMenu;
-        private fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[] slotItems = new fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[0x24];
+        private fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[] iFTafF8GoB = new fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[0x24];
         private ReferencedThumbnailCollection selectedThumbnails = new ReferencedThumbnailCollection();
         private ReferencedBoardCollection selectedBoards = new ReferencedBoardCollection();
         private ReferencedThumbnailCollection draggedItems = new ReferencedThumbnailCollection();
@@ -78,54 +78,54 @@ namespace Dranefen.Showroom
         private List<string> fileList = new List<string>();
         private int fps = 100;
         private bool showSkyBox = true;
-        private bool isLassoing = false;
-        private Point lastPoint;
-        private Rectangle selectionRectangle = new Rectangle();
-        private ThreadQueueManager loadQueue = new ThreadQueueManager(1);
+        private bool bm = false;
+        private Point MaWatg7FIF;
+        private Rectangle bn = new Rectangle();
+        private ThreadQueueManager w55m2ShoVW = new ThreadQueueManager(1);
         private OnIdleCommand previewInitCommand = new OnIdleCommand(500);
         private bool showImagePreview = true;
         private int thumbnailsPreviewInitTime = 500;
-        private ThreadQueueManager imageQueue = new ThreadQueueManager(1, 0xf4240);
-        private Mesh auxiliaryMesh;
+        private ThreadQueueManager fdiaoDxN56 = new ThreadQueueManager(1, 0xf4240);
+        private Mesh Q0Za8ETAV5;
         private Mesh boardMesh;
-        private Control parentControl;
-        private DockStyle parentDock;
-        private System.Windows.Forms.Timer firstTimer = new System.Windows.Forms.Timer();
+        private Control jE4aKwWlq2;
+        private DockStyle PZWazjHjMW;
+        private System.Windows.Forms.Timer ietaDDuVRv = new System.Windows.Forms.Timer();
         private ImagePreviewSizes imagePreviewSize = ImagePreviewSizes.Large;
         private Texture texture8;
         private bool fitBoardsWidthToScreen = true;
         private float maximalBoardRatio = 1.33f;
         private Texture texture9;
-        private bool initialized;
-        private bool initializing;
-        private Control hostControl;
-        private Form hostForm;
+        private bool JO2mf57JDX;
+        private bool ASTm3tX0BO;
+        private Control tT9m5QYh8d;
+        private Form bs;
         private bool showImagesTitles = true;
-        private Form fullScreenForm;
+        private Form TiQmaYr87J;
         private ThreadQueueManager workerQueue;
-        private Dictionary<int, ymRsICC6gepT7C5ahH> itemMap = new Dictionary<int, ymRsICC6gepT7C5ahH>();
+        private Dictionary<int, TextureInfo> kZnmLOfyvm = new Dictionary<int, TextureInfo>();
         private System.Windows.Forms.Timer secondTimer = new System.Windows.Forms.Timer();
         private int valueX;
         private int valueY;
         private bool stateFlag = true;
-        private int lastValue;
-        private bool pendingFlag;
+        private int dytmW8hdsF;
+        private bool be;
 
         private ContextMenuShow generalMenuShow;
         private ContextMenuShow boardMenuShow;
         private ContextMenuShow imageMenuShow;
-        internal object syncRoot1 = new object();
+        internal object HMVm1AGe4m = new object();
         internal object syncRoot2 = new object();
         internal object syncRoot3 = new object();
         private object syncRoot4 = new object();
         private object syncRoot5 = new object();
         private PaintEventHandler paintHandler;
-        private ItemEventHandler itemHandler1;
-        private ItemEventHandler itemHandler2;
-        private ItemEventHandler itemHandler3;
-        private ItemEventHandler itemHandler4;
-        private ItemEventHandler itemHandler5;
-        private ItemEventHandler itemHandler6;
+        private ItemEventHandler bv;
+        private ItemEventHandler Vcym027Em3;
+        private ItemEventHandler nLNmlhSK5o;
+        private ItemEventHandler WW6mrBqPX7;
+        private ItemEventHandler AoWmClMHo6;
+        private ItemEventHandler wZOmieeN27;
         private EventHandler eventHandler1;
         private EventHandler eventHandler2;
         private EventHandler eventHandler3;
@@ -252,7 +252,7 @@ namespace Dranefen.Showroom
         internal void CreateBoardMesh()
         {
             Dranefen.General.Memory.DisposeObject(this.boardMesh);
-            this.boardMesh = Mesh.CreateBox(this.device, this.Boards.BoardWidth, this.Boards.BoardHeight, this.Boards.BoardDepth);
+            this.boardMesh = Mesh.CreateBox(this.SvH8YfqMK, this.Boards.BoardWidth, this.Boards.BoardHeight, this.Boards.BoardDepth);
         }
 
         [Browsable(false)]
@@ -260,7 +260,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.shadersSupported;
+                return this.gyLamIoHoA;
             }
         }
 
@@ -280,7 +280,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.device;
+                return this.SvH8YfqMK;
             }
         }
 
@@ -289,7 +289,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.scene;
+                return this.Mv4A8UaPy;
             }
         }
 
@@ -361,7 +361,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.isLassoing;
+                return this.bm;
             }
         }
 
@@ -399,7 +399,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.isFullScreen;
+                return this.sMTaLffLAV;
             }
         }
 
@@ -417,7 +417,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.initialized;
+                return this.JO2mf57JDX;
             }
         }
 
@@ -426,7 +426,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.initializing;
+                return this.ASTm3tX0BO;
             }
         }
 
@@ -439,9 +439,9 @@ namespace Dranefen.Showroom
         {
             get
             {
-                if (this.presentParameters != null)
+                if (this.JBqKAIOlu != null)
                 {
-                    return this.presentParameters.Multisample;
+                    return this.JBqKAIOlu.Multisample;
                 }
                 return MultisampleType.None;
             }
@@ -449,9 +449,9 @@ namespace Dranefen.Showroom
             {
                 // A value set before the device exists is ignored and not stored. Setting the
                 // value already in use does nothing, so cb runs only on an actual change.
-                if ((this.presentParameters != null) && (value != this.presentParameters.Multisample))
+                if ((this.JBqKAIOlu != null) && (value != this.JBqKAIOlu.Multisample))
                 {
-                    this.presentParameters.Multisample = value;
+                    this.JBqKAIOlu.Multisample = value;
                     this.cb();
                 }
             }

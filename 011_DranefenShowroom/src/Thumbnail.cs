@@ -8,6 +8,8 @@ using SlimDX.Direct3D9;
 using Dranefen.Showroom;
 using SlimDX;
 using System.Reflection;
+using AnimationTimer = te8QyFeKNIw5gsEZjO.cO6JbOnOuoQIwtx4SM;
+using AnimationVertex = Ym5vHgOIBRVP0nBpJO.c;
 
 namespace Dranefen.Showroom
 {
@@ -202,7 +204,7 @@ namespace Dranefen.Showroom
 		/// <summary>Gets a <see cref="Board"/> of this thumbnail.</summary>
 		public Board Board { get { return this.ThumbnailCollection.Board; } }
 
-		internal Board.BoardBoundingSphere BoardBoundingSphere { get { return this.Board.BoardBoundingSphere; } }
+		internal SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 BoardBoundingSphere { get { return this.Board.BoardBoundingSphere; } }
 
 		public ShowroomBase Showroom { get { return this.thumbnailCollection.Showroom; } }
 
@@ -269,10 +271,10 @@ namespace Dranefen.Showroom
 				this.Position = new Vector3(transformed_position.X, transformed_position.Y, transformed_position.Z);
 				this.Rotation = this.Rotation + (this.ThumbnailCollection.Board.Rotation - board.Rotation);
 			}
+			this.thumbnailCollection = board.Thumbnails;
 			board.Thumbnails.Add(this, index);
 			if (selected)
 				this.Select();
-			this.thumbnailCollection = board.Thumbnails;
 		}
 
 		///<summary>Creates copy of this thumbnail on another board.</summary>
@@ -328,8 +330,8 @@ namespace Dranefen.Showroom
 		public bool InScreenRectangle(Rectangle screenRectangle)
 		{
 			var vp = this.BoardCollection.Device.Viewport;
-			var project = this.BoardCollection.BoardsPlane.Cameras.CurrentCamera.ProjectionMatrix;
-			var view = this.BoardCollection.BoardsPlane.Cameras.CurrentCamera.ViewMatrix;
+			var project = this.BoardCollection.BoardsPlane.DEYHm5vHg.CurrentCamera.ProjectionMatrix;
+			var view = this.BoardCollection.BoardsPlane.DEYHm5vHg.CurrentCamera.ViewMatrix;
 			var world = this.Board.WorldMatrix;
 			var p = Vector3.Project(this.Position, vp, project, view, world);
 			if ((p.X >= screenRectangle.X) && (p.X <= screenRectangle.Right) && (p.Y >= screenRectangle.Y) && (p.Y <= screenRectangle.Bottom))

@@ -43,6 +43,76 @@ namespace SlimDX
             return result;
         }
 
+        // Turns about the X axis; a positive angle turns +Y towards +Z.
+        public static Matrix RotationX(float angle)
+        {
+            float cos = (float)Math.Cos(angle);
+            float sin = (float)Math.Sin(angle);
+            Matrix result = Identity;
+            result.M22 = cos;
+            result.M23 = sin;
+            result.M32 = -sin;
+            result.M33 = cos;
+            return result;
+        }
+
+        // Turns about the Z axis; a positive angle turns +X towards +Y.
+        public static Matrix RotationZ(float angle)
+        {
+            float cos = (float)Math.Cos(angle);
+            float sin = (float)Math.Sin(angle);
+            Matrix result = Identity;
+            result.M11 = cos;
+            result.M12 = sin;
+            result.M21 = -sin;
+            result.M22 = cos;
+            return result;
+        }
+
+        // Roll first, then pitch, then yaw, as Direct3D does.
+        public static Matrix RotationYawPitchRoll(float yaw, float pitch, float roll)
+        {
+            return RotationZ(roll) * RotationX(pitch) * RotationY(yaw);
+        }
+
+        public static Matrix Translation(float x, float y, float z)
+        {
+            Matrix result = Identity;
+            result.M41 = x;
+            result.M42 = y;
+            result.M43 = z;
+            return result;
+        }
+
+        // A left-handed view: the eye looks along +Z of view space.
+        public static Matrix LookAtLH(Vector3 eye, Vector3 target, Vector3 up)
+        {
+            Vector3 zAxis = Vector3.Normalize(target - eye);
+            Vector3 xAxis = Vector3.Normalize(Vector3.Cross(up, zAxis));
+            Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
+            Matrix result = Identity;
+            result.M11 = xAxis.X; result.M12 = yAxis.X; result.M13 = zAxis.X;
+            result.M21 = xAxis.Y; result.M22 = yAxis.Y; result.M23 = zAxis.Y;
+            result.M31 = xAxis.Z; result.M32 = yAxis.Z; result.M33 = zAxis.Z;
+            result.M41 = -Vector3.Dot(xAxis, eye);
+            result.M42 = -Vector3.Dot(yAxis, eye);
+            result.M43 = -Vector3.Dot(zAxis, eye);
+            return result;
+        }
+
+        // A left-handed perspective that maps the depth from znear to zfar onto 0..1.
+        public static Matrix PerspectiveFovLH(float fov, float aspect, float znear, float zfar)
+        {
+            float yScale = (float)(1.0 / Math.Tan(fov / 2.0));
+            Matrix result = new Matrix();
+            result.M11 = yScale / aspect;
+            result.M22 = yScale;
+            result.M33 = zfar / (zfar - znear);
+            result.M34 = 1f;
+            result.M43 = -znear * zfar / (zfar - znear);
+            return result;
+        }
+
         public static Matrix Multiply(Matrix left, Matrix right)
         {
             double[,] a = ToArray(left);

@@ -23,6 +23,22 @@ namespace SlimDX
             return new Vector3(left.X - right.X, left.Y - right.Y, left.Z - right.Z);
         }
 
+        public static float Dot(Vector3 left, Vector3 right)
+        {
+            return left.X * right.X + left.Y * right.Y + left.Z * right.Z;
+        }
+
+        public static Vector3 Cross(Vector3 left, Vector3 right)
+        {
+            return new Vector3(left.Y * right.Z - left.Z * right.Y, left.Z * right.X - left.X * right.Z, left.X * right.Y - left.Y * right.X);
+        }
+
+        public static Vector3 Normalize(Vector3 vector)
+        {
+            float length = (float)Math.Sqrt(Dot(vector, vector));
+            return length == 0f ? vector : (1f / length) * vector;
+        }
+
         // The point as a row vector (x, y, z, 1) times the matrix; w is not divided out.
         public static Vector4 Transform(Vector3 vector, Matrix transform)
         {

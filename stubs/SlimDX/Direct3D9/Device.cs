@@ -6,7 +6,7 @@ namespace SlimDX.Direct3D9
     // Accepts every state and draw call and draws nothing.
     public class Device : IDisposable
     {
-        private readonly PresentParameters presentParameters;
+        private PresentParameters presentParameters;
 
         public Device(int adapter, DeviceType deviceType, IntPtr controlHandle, CreateFlags createFlags, PresentParameters presentParameters)
         {
@@ -78,6 +78,16 @@ namespace SlimDX.Direct3D9
         }
 
         public void SetTexture(int sampler, Texture texture)
+        {
+        }
+
+        // Takes the new back buffer size and multisampling.
+        public void Reset(PresentParameters presentParameters)
+        {
+            this.presentParameters = presentParameters;
+        }
+
+        public void DrawPrimitives(PrimitiveType primitiveType, int startIndex, int primitiveCount)
         {
         }
 

@@ -114,7 +114,30 @@ namespace SlimDX.Direct3D9
 
     public enum Usage
     {
+        None = 0,
         WriteOnly = 8
+    }
+
+    public enum Filter
+    {
+        None = 1,
+        Linear = 3
+    }
+
+    public enum PrimitiveType
+    {
+        TriangleList = 4
+    }
+
+    public enum MeshFlags
+    {
+        Managed = 0x220
+    }
+
+    [Flags]
+    public enum SpriteFlags
+    {
+        AlphaBlend = 16
     }
 
     public enum Pool

@@ -6,3 +6,13 @@ namespace SlimDX.Direct3D9
     {
     }
 }
+
+namespace SlimDX.Direct3D9
+{
+    // A material of a loaded mesh and the file name of its texture.
+    public struct ExtendedMaterial
+    {
+        public Material MaterialD3D { get; set; }
+        public string TextureFileName { get; set; }
+    }
+}

@@ -1,5 +1,6 @@
 // Stand-in for the SlimDX renderer library: it draws nothing (its math is real).
 using System;
+using System.IO;
 
 namespace SlimDX.Direct3D9
 {
@@ -16,6 +17,17 @@ namespace SlimDX.Direct3D9
         public static Mesh CreateBox(Device device, float width, float height, float depth)
         {
             return new Mesh(new Vector3(width / 2f, height / 2f, depth / 2f));
+        }
+
+        // The data is not read: the mesh has no subsets and no materials.
+        public static Mesh FromStream(Device device, Stream stream, MeshFlags flags)
+        {
+            return new Mesh(new Vector3());
+        }
+
+        public ExtendedMaterial[] GetMaterials()
+        {
+            return new ExtendedMaterial[0];
         }
 
         // Slab test in the box's own space. The distance is the ray parameter t of the nearest

@@ -9,6 +9,20 @@ namespace SlimDX.Direct3D9
         {
         }
 
+        public Matrix Transform { get; set; }
+
+        public void Begin(SpriteFlags flags)
+        {
+        }
+
+        public void Draw(Texture texture, Color4 color)
+        {
+        }
+
+        public void End()
+        {
+        }
+
         public void Dispose()
         {
         }

@@ -1,0 +1,61 @@
+using SlimDX.Direct3D9;
+
+namespace Dranefen.Showroom
+{
+	/// <summary>A board of the showroom: a panel holding a grid of thumbnails, shown one level of the grid at a time.</summary>
+	public class Board : Item
+	{
+		private readonly BoardCollection boardCollection;
+		private readonly ThumbnailCollection thumbnails;
+
+		public Board(BoardCollection boardCollection)
+		{
+			this.boardCollection = boardCollection;
+			this.thumbnails = new ThumbnailCollection(this);
+			this.ThumbnailWidth = 1f;
+			this.ThumbnailHeight = 1f;
+			this.ThumbnailDepth = 0.05f;
+			this.XSpacing = 0.2f;
+		}
+
+		public override ItemTypes Type { get { return ItemTypes.Board; } }
+
+		public override int Index { get { return this.boardCollection.IndexOf(this); } }
+
+		public ThumbnailCollection Thumbnails { get { return this.thumbnails; } }
+
+		public BoardCollection BoardCollection { get { return this.boardCollection; } }
+
+		public ShowroomBase Showroom { get { return this.boardCollection.Showroom; } }
+
+		public Device Device { get { return this.boardCollection.Device; } }
+
+		/// <summary>The timeline that animates the board's thumbnails.</summary>
+		public SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 BoardBoundingSphere { get { return this.boardCollection.BoardsPlane; } }
+
+		public PositioningTypes PositioningType { get; set; }
+
+		/// <summary>The level of the grid shown; thumbnails of other levels are hidden.</summary>
+		public int ThumbnailsLevel { get; set; }
+
+		public float ThumbnailWidth { get; set; }
+		public float ThumbnailHeight { get; set; }
+		public float ThumbnailDepth { get; set; }
+
+		/// <summary>The space between neighbouring thumbnails.</summary>
+		public float XSpacing { get; set; }
+
+		/// <summary>The number of thumbnails that fit across the board.</summary>
+		public int Columns { get { return System.Math.Max(1, (int)(this.boardCollection.BoardWidth / (this.ThumbnailWidth + this.XSpacing))); } }
+
+		/// <summary>The number of thumbnails that fit down the board.</summary>
+		public int Rows { get { return System.Math.Max(1, (int)(this.boardCollection.BoardHeight / (this.ThumbnailHeight + this.XSpacing))); } }
+
+		public enum PositioningTypes
+		{
+			Board,
+			Circle,
+			Cards
+		}
+	}
+}

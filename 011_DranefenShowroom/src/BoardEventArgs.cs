@@ -1,0 +1,9 @@
+using System;
+
+namespace Dranefen.Showroom
+{
+	public class BoardEventArgs : EventArgs
+	{
+		public Board Board;
+	}
+}

@@ -1,0 +1,4 @@
+namespace Dranefen.Showroom
+{
+	public delegate void BoardEventEventHandler(object sender, BoardEventArgs e);
+}

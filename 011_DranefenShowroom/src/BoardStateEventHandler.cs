@@ -1,0 +1,4 @@
+namespace Dranefen.Showroom
+{
+	public delegate void BoardStateEventHandler(object sender, BoardStateEventArgs e);
+}

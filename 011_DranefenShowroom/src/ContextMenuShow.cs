@@ -1,0 +1,4 @@
+namespace Dranefen.Showroom
+{
+	public delegate void ContextMenuShow(ShowroomBase sender, ContextItemEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Dranefen.Showroom
+{
+	public delegate void ItemEventHandler(object sender, ItemEventArgs e);
+}

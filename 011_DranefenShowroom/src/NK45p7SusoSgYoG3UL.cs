@@ -1,0 +1,29 @@
+using SlimDX;
+
+namespace fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN
+{
+	/// <summary>A vertex with a position, a normal and one pair of texture coordinates (32 bytes).</summary>
+	public struct NK45p7SusoSgYoG3UL
+	{
+		public const int SizeInBytes = 32;
+
+		public Vector3 Position;
+		public Vector3 Normal;
+		public float Tu;
+		public float Tv;
+
+		public NK45p7SusoSgYoG3UL(Vector3 position, Vector3 normal, float tu, float tv)
+		{
+			this.Position = position;
+			this.Normal = normal;
+			this.Tu = tu;
+			this.Tv = tv;
+		}
+
+		/// <summary>The size of one vertex in bytes, the stride of a vertex stream.</summary>
+		public static int pJO4PXaUk()
+		{
+			return SizeInBytes;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace Dranefen.Showroom
+{
+	public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);
+}

@@ -1,0 +1,246 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using SlimDX;
+using SlimDX.Direct3D9;
+using Dranefen.General;
+using Dranefen.General.Threading;
+
+namespace Dranefen.Showroom
+{
+    public partial class ShowroomBase : Control, ITextureManager
+    {
+        private EventHandler tEwBJfpBc;
+        private int KdRaBO9cLp;
+        private bool B2MaHe1d58;
+        private bool HLYauywQBU;
+
+        public event ItemEventHandler ItemClicked { add { bv += value; } remove { bv -= value; } }
+        public event ItemEventHandler ItemDoubleClicked { add { Vcym027Em3 += value; } remove { Vcym027Em3 -= value; } }
+        public event ItemEventHandler ItemEntered { add { nLNmlhSK5o += value; } remove { nLNmlhSK5o -= value; } }
+        public event ItemEventHandler ItemMouseDown { add { WW6mrBqPX7 += value; } remove { WW6mrBqPX7 -= value; } }
+        public event ItemEventHandler ItemMouseUp { add { AoWmClMHo6 += value; } remove { AoWmClMHo6 -= value; } }
+        public event ItemEventHandler ItemMouseWheel { add { wZOmieeN27 += value; } remove { wZOmieeN27 -= value; } }
+        public event ContextMenuShow GeneralContextItemSelecting { add { generalMenuShow += value; } remove { generalMenuShow -= value; } }
+        public event ContextMenuShow BoardContextItemSelecting { add { boardMenuShow += value; } remove { boardMenuShow -= value; } }
+        public event ContextMenuShow ThumbnailContextItemSelecting { add { imageMenuShow += value; } remove { imageMenuShow -= value; } }
+        public event EventHandler FullScreenModeChanged;
+        public event EventHandler ThumbnailsSelectionChanged;
+        public event EventHandler ResourcesLoaded;
+
+        /// <summary>
+        /// The device, resources, scene and render thread start once the control has a window,
+        /// and only once: re-parenting (full screen) keeps them.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (DesignMode || JO2mf57JDX || ASTm3tX0BO)
+                return;
+            ietaDDuVRv.Tick += new EventHandler(OnDragTimerTick);
+            Initialize();
+            foreach (Board board in Boards)
+                Mv4A8UaPy.Jo9VFKBgs().pJO4PXaUk.Add(board);
+        }
+
+        /// <summary>Adds a board holding one thumbnail for each image of the folder.</summary>
+        public Board AddFolder(string path)
+        {
+            Board board = new Board(Boards);
+            Boards.Add(board);
+            board.Thumbnails.SuspendAnimation();
+            foreach (string file in Files.ListFilesRaw(path, "*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff".Split(';'), SearchOption.TopDirectoryOnly))
+                board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
+            board.Thumbnails.ResumeAnimation();
+            return board;
+        }
+
+        // Resets the device with the present parameters (new back buffer size or multisampling).
+        private void cb()
+        {
+            lock (HMVm1AGe4m)
+            {
+                SvH8YfqMK.Reset(JBqKAIOlu);
+                SetupDeviceStates();
+            }
+            y7CxCCtdg = false;
+            UpdateScene();
+        }
+
+        // Stops what could still call back into a disposed control.
+        private void ca()
+        {
+            resizeIdleCommand.Stop();
+            previewInitCommand.Stop();
+            ietaDDuVRv.Dispose();
+        }
+
+        // Asks for a frame after the view changed.
+        private void X3NE3gtcJ()
+        {
+            UpdateScene();
+        }
+
+        // The worker queue has finished: show what it did.
+        private void ce(object sender, EventArgs e)
+        {
+            UpdateScene();
+        }
+
+        internal Texture LoadTextureFromImage(Bitmap image, ImageFormat format, int mipLevels, Format textureFormat)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                image.Save(stream, format);
+                stream.Position = 0;
+                return Texture.FromStream(SvH8YfqMK, stream, image.Width, image.Height, mipLevels, Usage.None, textureFormat, Pool.Managed, Filter.Linear, Filter.Linear, 0);
+            }
+        }
+
+        private Mesh LoadMeshFromResource(byte[] data, ref Material[] materials, ref Texture[] textures)
+        {
+            using (MemoryStream stream = new MemoryStream(data))
+            {
+                Mesh mesh = Mesh.FromStream(SvH8YfqMK, stream, MeshFlags.Managed);
+                ExtendedMaterial[] extendedMaterials = mesh.GetMaterials();
+                materials = new Material[extendedMaterials.Length];
+                textures = new Texture[extendedMaterials.Length];
+                for (int i = 0; i < extendedMaterials.Length; i++)
+                {
+                    materials[i] = extendedMaterials[i].MaterialD3D;
+                    if (!string.IsNullOrEmpty(extendedMaterials[i].TextureFileName))
+                        textures[i] = Texture.FromFile(SvH8YfqMK, extendedMaterials[i].TextureFileName);
+                }
+                return mesh;
+            }
+        }
+
+        private void OnResourcesLoaded()
+        {
+            if (ResourcesLoaded != null)
+                ResourcesLoaded(this, EventArgs.Empty);
+        }
+
+        // Draws a board as the cube scaled to the board size.
+        private void UNflGARP8(Board board)
+        {
+            DrawBox(Matrix.Scaling(Boards.BoardWidth, Boards.BoardHeight, Boards.BoardDepth) * board.WorldMatrix, tPiaImMx1y);
+        }
+
+        // Draws a thumbnail; one without a texture is queued for loading.
+        private void reXrtbiPU(Thumbnail thumbnail)
+        {
+            Texture texture = thumbnail.Texture;
+            if (thumbnail.TextureLoadingState == Thumbnail.TextureLoadingStates.Unloaded)
+            {
+                thumbnail.LoadTextureAsync();
+                w55m2ShoVW.EnqueueThread(LoadThumbnailTextures);
+            }
+            DrawBox(thumbnail.Dragged ? thumbnail.WorldMatrix : thumbnail.WorldMatrix * thumbnail.Board.WorldMatrix, texture);
+        }
+
+        private void DrawBox(Matrix world, Texture texture)
+        {
+            if (gyLamIoHoA)
+            {
+                mVYaCU2Ztv.SetValue(a.l("VwBvAHIAbABkAA=="), world);
+                mVYaCU2Ztv.SetValue(a.l("QwBvAGwAbwByAGUAZABUAGUAeAB0AHUAcgBlAA=="), texture);
+                mVYaCU2Ztv.CommitChanges();
+            }
+            else
+            {
+                SvH8YfqMK.SetTransform(TransformState.World, world);
+                SvH8YfqMK.SetTexture(0, texture);
+            }
+            SvH8YfqMK.DrawPrimitives(PrimitiveType.TriangleList, 0, 12);
+        }
+
+        // Loads the textures of the thumbnails queued in UntexturedThumbnails, on the load queue.
+        private void LoadThumbnailTextures(QueuedThreadState state)
+        {
+            while (true)
+            {
+                Thumbnail thumbnail;
+                lock (UntexturedThumbnails)
+                {
+                    if (UntexturedThumbnails.Count == 0)
+                        return;
+                    thumbnail = UntexturedThumbnails[0];
+                    UntexturedThumbnails.Remove(ref thumbnail);
+                }
+                if (thumbnail.TextureLoadingState == Thumbnail.TextureLoadingStates.Started)
+                    thumbnail.LoadTexture();
+            }
+        }
+
+        // The lasso rectangle.
+        private void TgdvhhPI0()
+        {
+            if (bm)
+                DrawOverlay(QxlawfcJJJ, bn);
+        }
+
+        // The preview of the thumbnail under the cursor.
+        private void cc()
+        {
+            if (showImagePreview && hoverThumbnail != null && i8jadUTI3v != null && !i8jadUTI3v.Disposed)
+                DrawOverlay(i8jadUTI3v, new Rectangle(clcaF07op4, dj2agvdC8Z, (int)imagePreviewSize, (int)imagePreviewSize));
+        }
+
+        // A mark on the centre of each selected thumbnail.
+        private void B7gCNK45p()
+        {
+            foreach (Thumbnail thumbnail in SelectedThumbnails.ToArray())
+            {
+                if (!thumbnail.InScene || thumbnail.Dragged)
+                    continue;
+                Vector3 centre = Vector3.Project(new Vector3(), SvH8YfqMK.Viewport, CurrentCamera.ProjectionMatrix, CurrentCamera.ViewMatrix, thumbnail.WorldMatrix * thumbnail.Board.WorldMatrix);
+                DrawOverlay(yWYaJwF4m5, new Rectangle((int)centre.X - 8, (int)centre.Y - 8, 16, 16));
+            }
+        }
+
+        // Draws the texture stretched over a rectangle of the control.
+        private void DrawOverlay(Texture texture, Rectangle rectangle)
+        {
+            SurfaceDescription size = texture.GetLevelDescription(0);
+            if (size.Width == 0 || size.Height == 0)
+                return;
+            bl.Begin(SpriteFlags.AlphaBlend);
+            bl.Transform = Matrix.Scaling((float)rectangle.Width / size.Width, (float)rectangle.Height / size.Height, 1f) * Matrix.Translation(rectangle.X, rectangle.Y, 0f);
+            bl.Draw(texture, new Color4(Color.White));
+            bl.End();
+        }
+
+        private void OnShowGeneralMenu(ShowroomBase sender, ContextItemEventArgs e)
+        {
+            if (generalMenuShow != null)
+                generalMenuShow(sender, e);
+        }
+
+        private void ShowBoardMenu(ShowroomBase sender, ContextItemEventArgs e)
+        {
+            if (boardMenuShow != null)
+                boardMenuShow(sender, e);
+        }
+
+        private void ShowThumbnailMenu(ShowroomBase sender, ContextItemEventArgs e)
+        {
+            if (imageMenuShow != null)
+                imageMenuShow(sender, e);
+        }
+
+        protected virtual void OnFullScreenModeChanged(object sender, EventArgs e)
+        {
+            if (FullScreenModeChanged != null)
+                FullScreenModeChanged(sender, e);
+        }
+
+        internal void OnThumbnailsSelectionChanged(object sender, EventArgs e)
+        {
+            if (ThumbnailsSelectionChanged != null)
+                ThumbnailsSelectionChanged(sender, e);
+        }
+    }
+}

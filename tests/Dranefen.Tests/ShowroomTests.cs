@@ -1,0 +1,229 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Dranefen.Showroom;
+using Dranefen.Thumbnails;
+using SlimDX;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+    /// <summary>The 3-D showroom on the SlimDX stand-in, in a form on the display (Xvfb).</summary>
+    public class ShowroomTests
+    {
+        private sealed class TestShowroom : ShowroomBase
+        {
+            public void Mouse(MouseButtons button, Point p, bool down)
+            {
+                MouseEventArgs e = new MouseEventArgs(button, 1, p.X, p.Y, 0);
+                if (button == MouseButtons.None) OnMouseMove(e);
+                else if (down) OnMouseDown(e);
+                else OnMouseClick(e);
+            }
+
+            // The centre of an item on screen; thumbnails sit in their board's space.
+            public Point Centre(Item item, Vector3 local)
+            {
+                Thumbnail thumbnail = item as Thumbnail;
+                Matrix world = thumbnail == null ? item.WorldMatrix : item.WorldMatrix * thumbnail.Board.WorldMatrix;
+                Vector3 p = Vector3.Project(local, Device.Viewport, CurrentCamera.ProjectionMatrix, CurrentCamera.ViewMatrix, world);
+                return new Point((int)p.X, (int)p.Y);
+            }
+        }
+
+        private static void Pump(Func<bool> until)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!until() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(until());
+        }
+
+        // Shows a showroom and waits until its intro has brought the camera to z = 10 and the resize refit has run.
+        private static TestShowroom Open(Form form)
+        {
+            TestShowroom showroom = new TestShowroom { Dock = DockStyle.Fill };
+            form.ClientSize = new Size(640, 480);
+            form.Controls.Add(showroom);
+            form.Show();
+            Pump(() => showroom.Initialized && showroom.CurrentCamera.PositionItem.Position.Z == 10f);
+            Thread.Sleep(400);
+            Application.DoEvents();
+            return showroom;
+        }
+
+        private static Board AddFolder(TestShowroom showroom, TempFolder folder, string prefix, int images)
+        {
+            for (int i = 0; i < images; i++)
+                folder.Image(prefix + i + ".jpg", 64, 64, Color.Blue);
+            return showroom.AddFolder(folder.Path);
+        }
+
+        [Fact]
+        public void StartsDeviceSceneAndRenderThreadAndStopsThemOnDispose()
+        {
+            Form form = new Form();
+            TestShowroom showroom = Open(form);
+            Thread render = (Thread)typeof(ShowroomBase).GetField("bf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(showroom);
+            Assert.NotNull(showroom.Device);
+            Assert.Equal(showroom.ClientSize.Width, showroom.Device.Viewport.Width);
+            Assert.True(render.IsAlive);
+            form.Dispose();
+            Assert.True(render.Join(5000));
+        }
+
+        [Fact]
+        public void FolderGivesBoardOfTexturedThumbnailsAndFormationsLayBoardsOut()
+        {
+            using (TempFolder first = new TempFolder())
+            using (TempFolder second = new TempFolder())
+            using (Form form = new Form())
+            {
+                TestShowroom showroom = Open(form);
+                Board board = AddFolder(showroom, first, "a", 3);
+                AddFolder(showroom, second, "b", 1);
+                Assert.Equal(3, board.Thumbnails.Count);
+                Pump(() => board.Thumbnails.All(t => t.Texture != null));
+                Assert.All(board.Thumbnails, t => Assert.True(File.Exists(t.ThumbnailPath) && t.ThumbnailPath.StartsWith(ThumbnailsManager.ThumbnailsFolder)));
+
+                showroom.Boards.SuspendAnimation();
+                var layouts = Enum.GetValues(typeof(BoardCollection.FormationTypes)).Cast<BoardCollection.FormationTypes>()
+                    .Select(f => { showroom.BoardsFormation = f; return showroom.Boards[1].Position + "/" + showroom.Boards[1].Rotation; }).ToList();
+                Assert.Equal(layouts.Count, layouts.Distinct().Count());
+                Vector3 before = board.Position;
+                showroom.Boards.RotateFormation(1);
+                Assert.NotEqual(before, board.Position);
+            }
+        }
+
+        [Fact]
+        public void PickClickLassoAndContextMenusFindTheItemsUnderTheCursor()
+        {
+            using (TempFolder folder = new TempFolder())
+            using (Form form = new Form())
+            {
+                TestShowroom showroom = Open(form);
+                Board board = AddFolder(showroom, folder, "p", 3);
+                Thumbnail[] thumbnails = board.Thumbnails.ToArray();
+                Point centre = showroom.Centre(thumbnails[0], new Vector3());
+                Assert.Same(thumbnails[0], showroom.Pick(centre).Item);
+
+                showroom.ItemClicked += (s, e) => ((Thumbnail)e.Item).Select();
+                showroom.Mouse(MouseButtons.Left, centre, false);
+                Assert.Equal(new[] { thumbnails[0] }, showroom.SelectedThumbnails.ToArray());
+                thumbnails[0].Deselect();
+
+                Point next = showroom.Centre(thumbnails[1], new Vector3());
+                showroom.StartLassoing(new Point(centre.X - 20, centre.Y - 20));
+                showroom.Mouse(MouseButtons.None, new Point(next.X + 5, next.Y + 5), false);
+                showroom.SelectThumbnailsInRectangle(showroom.StopLassoing(), false);
+                Assert.Equal(thumbnails.Take(2), showroom.SelectedThumbnails.OrderBy(t => t.Index));
+
+                showroom.GeneralContextMenu = new ShowroomMenuStrip();
+                showroom.BoardContextMenu = new ShowroomMenuStrip();
+                showroom.ThumbnailContextMenu = new ShowroomMenuStrip();
+                Item selecting = board;
+                showroom.GeneralContextItemSelecting += (s, e) => selecting = e.Item;
+                Point corner = new Point(1, 1);
+                Assert.Null(showroom.Pick(corner).Item);
+                showroom.Mouse(MouseButtons.Right, corner, true);
+                Assert.True(showroom.GeneralContextMenu.Visible);
+                Assert.Null(selecting);
+                showroom.Mouse(MouseButtons.Right, showroom.Centre(board, new Vector3(0, -3, 0)), true);
+                Assert.True(showroom.BoardContextMenu.Visible);
+                Assert.Same(board, showroom.BoardContextMenu.ClickedItem);
+                showroom.Mouse(MouseButtons.Right, centre, true);
+                Assert.True(showroom.ThumbnailContextMenu.Visible);
+                Assert.Same(thumbnails[0], showroom.ThumbnailContextMenu.ClickedItem);
+            }
+        }
+
+        [Fact]
+        public void DragFocusLevelsSizesAndCameraSwing()
+        {
+            using (TempFolder first = new TempFolder())
+            using (TempFolder second = new TempFolder())
+            using (Form form = new Form())
+            {
+                TestShowroom showroom = Open(form);
+                Board board = AddFolder(showroom, first, "d", 6);
+                Board other = AddFolder(showroom, second, "e", 1);
+                Thumbnail dragged = board.Thumbnails[0];
+                showroom.StartDrag(dragged);
+                Assert.True(showroom.IsDragging);
+                dragged.MoveToBoard(other);
+                Assert.False(dragged.Dragged || showroom.IsDragging);
+                Assert.Equal(new[] { 5, 2 }, new[] { board.Thumbnails.Count, other.Thumbnails.Count });
+                Assert.Same(other, dragged.Board);
+
+                Camera camera = showroom.CurrentCamera;
+                showroom.Boards.Focus(other);
+                Assert.Same(other, showroom.Boards.FocusedBoard);
+                Vector4 front = Vector3.Transform(new Vector3(0, 0, 1), other.WorldMatrix);
+                Vector3 normal = new Vector3(front.X, front.Y, front.Z) - other.Position;
+                Pump(() => camera.TargetItem.Position == other.Position && Vector3.Dot(Vector3.Normalize(camera.PositionItem.Position - other.Position), normal) > 0.999f);
+                showroom.Boards.UnFocus();
+                Pump(() => camera.PositionItem.Position == new Vector3(0, 0, 10));
+
+                Vector3 place = board.Thumbnails[1].Position;
+                board.ThumbnailWidth = 6f;
+                board.ThumbnailHeight = 3f;
+                board.Thumbnails.SuspendAnimation();
+                board.Thumbnails.Reposition();
+                Assert.NotEqual(place, board.Thumbnails[1].Position);
+                Assert.Equal(4, board.Columns * board.Rows);
+                Assert.False(board.Thumbnails[4].InScene);
+                board.ThumbnailsLevel = 1;
+                board.Thumbnails.Reposition();
+                Assert.True(board.Thumbnails[4].InScene && !board.Thumbnails[0].InScene);
+
+                Assert.False(showroom.IsSwinging);
+                showroom.ToggleCameraSwing();
+                Assert.True(showroom.IsSwinging);
+                showroom.ToggleCameraSwing();
+                Assert.False(showroom.IsSwinging);
+            }
+        }
+
+        [Fact]
+        public void FullScreenReparentsIntoFullScreenFormAndBack()
+        {
+            using (Form form = new Form())
+            {
+                TestShowroom showroom = Open(form);
+                Form fullScreen = null;
+                bool wasFullScreen = false;
+                DockStyle dock = DockStyle.None;
+                int changes = 0;
+                showroom.FullScreenModeChanged += (s, e) => changes++;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    fullScreen = showroom.FindForm();
+                    wasFullScreen = showroom.IsFullScreen;
+                    dock = showroom.Dock;
+                    showroom.ExitFullScreen();
+                };
+                timer.Start();
+                showroom.EnterFullScreen();
+                Assert.True(wasFullScreen);
+                Assert.NotSame(form, fullScreen);
+                Assert.Equal(DockStyle.Fill, dock);
+                Assert.Equal(FormBorderStyle.None, fullScreen.FormBorderStyle);
+                Assert.Same(form, showroom.Parent);
+                Assert.Equal(DockStyle.Fill, showroom.Dock);
+                Assert.False(showroom.IsFullScreen);
+                Assert.Equal(2, changes);
+            }
+        }
+    }
+}
