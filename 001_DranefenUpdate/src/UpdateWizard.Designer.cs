@@ -20,7 +20,6 @@ namespace Dranefen.Update
             this.labelError = new System.Windows.Forms.Label();
             this.panelButtons = new System.Windows.Forms.Panel();
             this.buttonClose = new Dranefen.GUI.Button();
-            this.checkWorker = new System.ComponentModel.BackgroundWorker();
             this.ContainerPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize) (this.pictureBoxWizard)).BeginInit();
             this.panelsHost.SuspendLayout();
@@ -151,11 +150,6 @@ namespace Dranefen.Update
             this.buttonClose.TabIndex = 0;
             this.buttonClose.Text = "Close";
             this.buttonClose.Click += new System.EventHandler(this.OnCloseClick);
-            // 
-            // checkWorker
-            // 
-            this.checkWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.OnCheckWork);
-            this.checkWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.OnCheckCompleted);
             // 
             // UpdateWizard
             // 

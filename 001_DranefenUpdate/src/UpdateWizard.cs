@@ -1,7 +1,6 @@
 namespace Dranefen.Update
 {
     using System;
-    using System.ComponentModel;
     using System.Diagnostics;
     using System.Windows.Forms;
     using Dranefen.GUI;
@@ -26,7 +25,6 @@ namespace Dranefen.Update
         private Label labelError;
         private Panel panelButtons;
         private Dranefen.GUI.Button buttonClose;
-        private BackgroundWorker checkWorker;
 
         private UpdateServerDetails _serverDetails;
         private ReleaseStage _minimumStage;
@@ -51,7 +49,7 @@ namespace Dranefen.Update
         {
             if (this._newVersion == null)
             {
-                this.checkWorker.RunWorkerAsync();
+                new System.Threading.Thread(this.Check) { IsBackground = true }.Start();
             }
             else
             {
@@ -60,24 +58,34 @@ namespace Dranefen.Update
             base.OnLoad(e);
         }
 
-        private void OnCheckWork(object sender, DoWorkEventArgs e)
+        private void Check()
         {
-            e.Result = UpdateInfoManager.GetLatestVersionDetails(this._serverDetails, this._currentVersion.ProductName, this._minimumStage);
+            ProductVersion latest = null;
+            Exception error = null;
+            try
+            {
+                latest = UpdateInfoManager.GetLatestVersionDetails(this._serverDetails, this._currentVersion.ProductName, this._minimumStage);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+            base.BeginInvoke(new MethodInvoker(delegate { this.OnCheckCompleted(latest, error); }));
         }
 
-        private void OnCheckCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void OnCheckCompleted(ProductVersion latest, Exception error)
         {
             if (base.IsDisposed)
             {
                 return;
             }
-            if (e.Error != null)
+            if (error != null)
             {
-                this.labelError.Text = string.Format("The check for updates failed.\n\nError: {0}", e.Error.Message);
+                this.labelError.Text = string.Format("The check for updates failed.\n\nError: {0}", error.Message);
                 this.panelsHost.SelectedPanel = this.panelError;
                 return;
             }
-            this._newVersion = e.Result as ProductVersion;
+            this._newVersion = latest;
             this.ShowVersions();
         }
 

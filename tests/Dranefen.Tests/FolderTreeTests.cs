@@ -94,6 +94,8 @@ namespace Dranefen.Tests
                     Assert.True(Wait(() => data.LargeImage != null));
                     for (int i = 0; i < 9; i++)
                         AssertColor(colors[i], data.LargeImage, 21 + 42 * (i % 3), 21 + 42 * (i / 3));
+                    ExtendedFolderData b = (ExtendedFolderData)((FolderTreeNode)top.Nodes[1]).LogicalNode.FolderData;
+                    Assert.True(Wait(() => b.LargeImage != null));
 
                     top.Collapse();
                     Assert.True(Wait(() => !a.IsVisible));
