@@ -152,7 +152,7 @@ namespace Dranefen.Showroom {
 					be = false;
 					Invoke(new EventHandler(Render));
 					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.
-				} else if (be || sMTaLffLAV || y7CxCCtdg) {
+				} else if ((be || sMTaLffLAV || y7CxCCtdg) && IsHandleCreated) {
 					be = false;
 					Invoke(new EventHandler(Render));
 					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.

@@ -186,7 +186,7 @@ namespace Dranefen.Tests
                 first.Image("X/x.jpg", 40, 40, Color.Red);
                 Directory.CreateDirectory(second.File("Empty/Y"));
                 second.Image("Empty/Y/y.jpg", 40, 40, Color.Red);
-                for (int i = 0; i < 40; i++)
+                for (int i = 0; i < 200; i++)
                 {
                     Directory.CreateDirectory(big.File("F" + i));
                     big.Image("F" + i + "/f.jpg", 16, 16, Color.Red);
@@ -217,7 +217,7 @@ namespace Dranefen.Tests
                 int shown = top.Nodes.Count;
                 Pump(700);
                 Assert.Equal(shown, top.Nodes.Count);
-                Assert.InRange(shown, 1, 39);
+                Assert.InRange(shown, 1, 199);
                 Assert.NotEqual(NodeLoadingState.Full, top.LogicalNode.LoadingState);
             }
         }

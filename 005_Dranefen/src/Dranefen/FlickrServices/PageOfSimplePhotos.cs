@@ -18,5 +18,8 @@ namespace Dranefen.FlickrServices
 
         [XmlAttribute("total")]
         public long Total;
+
+        [XmlElement("photo")]
+        public SimplePhoto[] Photos;
     }
 }
