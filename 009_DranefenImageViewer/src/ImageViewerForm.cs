@@ -288,7 +288,7 @@ namespace Dranefen.ImageViewer {
 
 			int val = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
 
-			if (val == 0) {
+			if (val <= 0) {
 				val = this.m_FilesList.Count - 1;
 			}
 			else {
@@ -336,6 +336,7 @@ namespace Dranefen.ImageViewer {
 			Configuration.DisplayNextPrevious = this.tsmiDisplayPreviewImages.Checked;
 
 			Configuration.ShowControlsPanel = this.pnlControls.Visible;
+			Configuration.SaveConfiguration();
 		}
 
 		private void ResetControls() {
@@ -379,8 +380,8 @@ namespace Dranefen.ImageViewer {
 		private void SetStatusText() {
 			// The file size is in bytes, so 2048 bytes shows as 2.0 KB.
 			float sizeInKB = this.m_CurrentFileInfo.Length / 1024f;
-			float conversionRate = (float) (float) UnitsUpDown.GetConvertionRate(Units.cm, Dranefen.General.MainApplication.Configuration.PrintUnits);
-			// Pixels divided by dpi, then scaled by the rate from cm to the configured print
+			float conversionRate = (float) (float) UnitsUpDown.GetConvertionRate(Units.inches, Dranefen.General.MainApplication.Configuration.PrintUnits);
+			// Pixels divided by dpi give inches, then scaled by the rate from inches to the configured print
 			// units. This is the printed size shown in the status line.
 			SizeF size = new SizeF((float) (this.m_CurrentImage.Width / this.m_CurrentImage.HorizontalResolution * conversionRate), (float) (this.m_CurrentImage.Height / this.m_CurrentImage.VerticalResolution * conversionRate));
 

@@ -6,8 +6,9 @@ namespace Dranefen.ImageViewer
 	public enum QuickEditActions
 	{
 		/// <summary>
-		/// Member order sets the underlying values 0 to 11. Program's quick-edit handler maps each
-		/// name to one batch action.
+		/// Member order sets the underlying values 0 to 14. Program's quick-edit handler maps each
+		/// of the first twelve names to one batch action; the showroom maps the last three to the
+		/// automatic fixes.
 		/// </summary>
 		RotateClockwise,
 		RotateCounterclockwise,
@@ -20,6 +21,9 @@ namespace Dranefen.ImageViewer
 		ReduceBy50,
 		FixBrightness,
 		FixLevels,
-		RemoveNoise
+		RemoveNoise,
+		AutoFixNormal,
+		AutoFixStrong,
+		AutoFixStrongest
 	}
 }

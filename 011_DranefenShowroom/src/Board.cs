@@ -38,6 +38,45 @@ namespace Dranefen.Showroom
 		/// <summary>The level of the grid shown; thumbnails of other levels are hidden.</summary>
 		public int ThumbnailsLevel { get; set; }
 
+		/// <summary>The last level that holds thumbnails.</summary>
+		public int MaxThumbnailsLevel { get { return System.Math.Max(0, this.thumbnails.Count - 1) / (this.Columns * this.Rows); } }
+
+		public string Title { get; set; }
+		public string Subtitle { get; set; }
+
+		/// <summary>What the board shows (a folder path or an album index), kept in the saved board states.</summary>
+		public string Identifier { get; set; }
+
+		public void SetThumbnailsLevel(int level)
+		{
+			this.SetThumbnailsLevel(level, true);
+		}
+
+		/// <summary>Shows another level of the grid, moving the thumbnails there or at once.</summary>
+		public void SetThumbnailsLevel(int level, bool animate)
+		{
+			this.ThumbnailsLevel = System.Math.Max(0, System.Math.Min(this.MaxThumbnailsLevel, level));
+			if (animate)
+				this.thumbnails.Reposition();
+			else
+				this.thumbnails.RepositionWithoutAnimation();
+		}
+
+		public void NextThumbnailLevel()
+		{
+			this.SetThumbnailsLevel(this.ThumbnailsLevel + 1);
+		}
+
+		public void PreviousThumbnailLevel()
+		{
+			this.SetThumbnailsLevel(this.ThumbnailsLevel - 1);
+		}
+
+		public void Focus()
+		{
+			this.boardCollection.Focus(this);
+		}
+
 		public float ThumbnailWidth { get; set; }
 		public float ThumbnailHeight { get; set; }
 		public float ThumbnailDepth { get; set; }

@@ -20,7 +20,16 @@ namespace Dranefen.Showroom
 		private FormationTypes formation = FormationTypes.Cylinder;
 		private Board focusedBoard;
 		private bool animationSuspended;
+		private bool repositionSuspended;
 		private int rotation;
+		private readonly Vector3[] cameraOffsets = new Vector3[6];
+		private List<string> boardsState = new List<string>();
+
+		public event BoardEventEventHandler BoardAdded;
+		public event BoardEventEventHandler BoardRemoved;
+		public event BoardEventEventHandler FocusedChanged;
+		/// <summary>Raised for each saved board state; setting Remove drops it.</summary>
+		public event BoardStateEventHandler ValidateBoardState;
 
 		public BoardCollection(ShowroomBase showroom)
 		{
@@ -61,6 +70,16 @@ namespace Dranefen.Showroom
 
 		public LayoutEngine CurrentLayoutEngine { get { return this.layoutEngine; } }
 
+		// One engine lays out every formation.
+		public LayoutEngine CylinderLayoutEngine { get { return this.layoutEngine; } }
+		public LayoutEngine ColosseumLayoutEngine { get { return this.layoutEngine; } }
+		public LayoutEngine HorizontalWheelLayoutEngine { get { return this.layoutEngine; } }
+		public LayoutEngine VerticalWheelLayoutEngine { get { return this.layoutEngine; } }
+		public LayoutEngine DiscsLayoutEngine { get { return this.layoutEngine; } }
+		public LayoutEngine CarouselLayoutEngine { get { return this.layoutEngine; } }
+
+		public FocusTypes FocusType { get; set; }
+
 		public int Count { get { return this.boards.Count; } }
 
 		public Board this[int index] { get { return this.boards[index]; } }
@@ -83,6 +102,130 @@ namespace Dranefen.Showroom
 			if (this.BoardsPlane != null)
 				this.BoardsPlane.pJO4PXaUk.Add(board);
 			this.Reposition();
+			if (this.BoardAdded != null)
+				this.BoardAdded(this, new BoardEventArgs { Board = board });
+		}
+
+		/// <summary>Takes a board out of the formation and releases its thumbnails.</summary>
+		public void Remove(Board board)
+		{
+			if (this.focusedBoard == board)
+				this.UnFocus();
+			this.boards.Remove(board);
+			this.showroom.SelectedBoards.Remove(board);
+			foreach (Thumbnail thumbnail in new List<Thumbnail>(board.Thumbnails))
+			{
+				thumbnail.Deselect();
+				thumbnail.Dispose();
+			}
+			this.Reposition();
+			if (this.BoardRemoved != null)
+				this.BoardRemoved(this, new BoardEventArgs { Board = board });
+		}
+
+		public void SelectAll()
+		{
+			foreach (Board board in this.boards)
+				if (!board.Selected)
+				{
+					board.Selected = true;
+					this.showroom.SelectedBoards.Add(board);
+				}
+			this.showroom.UpdateScene();
+		}
+
+		public void ClearSelection()
+		{
+			foreach (Board board in this.boards)
+				board.Selected = false;
+			this.showroom.SelectedBoards.Clear();
+			this.showroom.UpdateScene();
+		}
+
+		public void ClearThumbnailsSelection()
+		{
+			foreach (Board board in this.boards)
+				board.Thumbnails.ClearSelection();
+		}
+
+		public int GetTotalThumbnailsCount()
+		{
+			int count = 0;
+			foreach (Board board in this.boards)
+				count += board.Thumbnails.Count;
+			return count;
+		}
+
+		/// <summary>Holds Reposition back while many boards change.</summary>
+		public void SuspendReposition()
+		{
+			this.repositionSuspended = true;
+		}
+
+		public void ResumeReposition(bool reposition)
+		{
+			this.repositionSuspended = false;
+			if (reposition)
+				this.Reposition();
+		}
+
+		/// <summary>The camera offsets of the formations, in the order of the formation types' names below.</summary>
+		public void SetCameraOffsets(Vector3 cylinder, Vector3 colosseum, Vector3 horizontalWheel, Vector3 verticalWheel, Vector3 discs, Vector3 carousel)
+		{
+			this.cameraOffsets[(int)FormationTypes.Cylinder] = cylinder;
+			this.cameraOffsets[(int)FormationTypes.Colosseum] = colosseum;
+			this.cameraOffsets[(int)FormationTypes.HorizontalWheel] = horizontalWheel;
+			this.cameraOffsets[(int)FormationTypes.VerticalWheel] = verticalWheel;
+			this.cameraOffsets[(int)FormationTypes.Discs] = discs;
+			this.cameraOffsets[(int)FormationTypes.Carousel] = carousel;
+			this.RepositionCamera();
+		}
+
+		public void GetCameraOffsets(out Vector3 cylinder, out Vector3 colosseum, out Vector3 horizontalWheel, out Vector3 verticalWheel, out Vector3 discs, out Vector3 carousel)
+		{
+			cylinder = this.cameraOffsets[(int)FormationTypes.Cylinder];
+			colosseum = this.cameraOffsets[(int)FormationTypes.Colosseum];
+			horizontalWheel = this.cameraOffsets[(int)FormationTypes.HorizontalWheel];
+			verticalWheel = this.cameraOffsets[(int)FormationTypes.VerticalWheel];
+			discs = this.cameraOffsets[(int)FormationTypes.Discs];
+			carousel = this.cameraOffsets[(int)FormationTypes.Carousel];
+		}
+
+		/// <summary>Puts the camera of the current formation back to its place, moving it there or at once.</summary>
+		public void ResetFormationCameraOffset(bool animate)
+		{
+			this.cameraOffsets[(int)this.formation] = new Vector3();
+			bool suspended = this.animationSuspended;
+			this.animationSuspended = suspended || !animate;
+			this.RepositionCamera();
+			this.animationSuspended = suspended;
+		}
+
+		/// <summary>Keeps the saved board states (board identifiers) that are still valid.</summary>
+		public void LoadBoardsState(string[] states)
+		{
+			this.boardsState = new List<string>(states);
+			this.CleanBoardsState();
+		}
+
+		/// <summary>The saved board states with those of the boards shown added.</summary>
+		public string[] SaveBoardsState()
+		{
+			foreach (Board board in this.boards)
+				if (board.Identifier != null && !this.boardsState.Contains(board.Identifier))
+					this.boardsState.Add(board.Identifier);
+			return this.boardsState.ToArray();
+		}
+
+		public void CleanBoardsState()
+		{
+			this.boardsState.RemoveAll(delegate(string state)
+			{
+				BoardStateEventArgs e = new BoardStateEventArgs { Identifier = state };
+				if (this.ValidateBoardState != null)
+					this.ValidateBoardState(this, e);
+				return e.Remove;
+			});
 		}
 
 		public void SuspendAnimation()
@@ -107,17 +250,27 @@ namespace Dranefen.Showroom
 		{
 			this.focusedBoard = board;
 			this.RepositionCamera();
+			this.OnFocusedChanged(board);
 		}
 
 		public void UnFocus()
 		{
 			this.focusedBoard = null;
 			this.RepositionCamera();
+			this.OnFocusedChanged(null);
+		}
+
+		private void OnFocusedChanged(Board board)
+		{
+			if (this.FocusedChanged != null)
+				this.FocusedChanged(this, new BoardEventArgs { Board = board });
 		}
 
 		/// <summary>Moves every board to its place in the formation.</summary>
 		public void Reposition()
 		{
+			if (this.repositionSuspended)
+				return;
 			int count = this.boards.Count;
 			for (int i = 0; i < count; i++)
 			{
@@ -136,7 +289,7 @@ namespace Dranefen.Showroom
 			if (this.BoardsPlane == null)
 				return;
 			Camera camera = this.showroom.CurrentCamera;
-			Vector3 position = new Vector3(0, 0, 10), target = new Vector3();
+			Vector3 position = new Vector3(0, 0, 10) + this.cameraOffsets[(int)this.formation], target = new Vector3();
 			if (this.Focused)
 			{
 				float distance = Math.Max(this.BoardHeight, this.BoardWidth / camera.AspectRatio) / 2f / (float)Math.Tan(camera.Fov / 2f);
@@ -228,6 +381,14 @@ namespace Dranefen.Showroom
 			Carousel
 		}
 
+		public enum FocusTypes
+		{
+			ClickToFocus,
+			FocusWithMouseover,
+			Camera,
+			NoCamera
+		}
+
 		/// <summary>Orders the boards for drawing.</summary>
 		public class LayoutEngine
 		{
@@ -237,6 +398,12 @@ namespace Dranefen.Showroom
 			{
 				this.boards = boards;
 			}
+
+			/// <summary>Whether the formation can lay out the boards; it can with any number.</summary>
+			public bool CanLayout { get { return true; } }
+
+			/// <summary>Whether the boards stand on a ring, so that turning passes from the last board to the first.</summary>
+			public bool Circular { get { return this.boards.formation != FormationTypes.Discs; } }
 
 			/// <summary>The board drawn in the given turn: the farthest from the camera first.</summary>
 			public int GetIndex(int index)

@@ -29,5 +29,11 @@ namespace Dranefen.Showroom
 		{
 			return this.IndexOf(thumbnail);
 		}
+
+		/// <summary>The image files of the thumbnails, in order.</summary>
+		public string[] GetFileNames()
+		{
+			return this.ConvertAll(delegate(Thumbnail thumbnail) { return thumbnail.Info.FullName; }).ToArray();
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -66,6 +67,37 @@ namespace Dranefen.Showroom
 			foreach (Thumbnail thumbnail in this.thumbnails.ToArray())
 				thumbnail.Reposition();
 			this.Showroom.UpdateScene();
+		}
+
+		public void RepositionWithoutAnimation()
+		{
+			bool suspended = this.animationSuspended;
+			this.animationSuspended = true;
+			this.Reposition();
+			this.animationSuspended = suspended;
+		}
+
+		public void Sort(Comparison<Thumbnail> comparison)
+		{
+			this.thumbnails.Sort(comparison);
+			this.Reposition();
+		}
+
+		public void SelectAll()
+		{
+			foreach (Thumbnail thumbnail in this.thumbnails)
+				thumbnail.Select();
+		}
+
+		public void ClearSelection()
+		{
+			foreach (Thumbnail thumbnail in this.thumbnails)
+				thumbnail.Deselect();
+		}
+
+		public bool ContainsSelectedThumbnails()
+		{
+			return this.thumbnails.Exists(delegate(Thumbnail thumbnail) { return thumbnail.Selected; });
 		}
 
 		public IEnumerator<Thumbnail> GetEnumerator()

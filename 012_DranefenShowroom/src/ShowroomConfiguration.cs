@@ -93,7 +93,7 @@ namespace Dranefen.Showroom
             base.Parameters.SetDefaultParameter(animateThumbnailsSizeChangeKey, bool.TrueString);
             base.Parameters.SetDefaultParameter(loadedBoardsKey, new string[0]);
             base.Parameters.SetDefaultParameter(boardsStateKey, "");
-            base.Parameters.SetDefaultEnumParameter<BoardCollection.FormationTypes>(boardsFormationTypesKey, BoardCollection.FormationTypes.Cylindrical);
+            base.Parameters.SetDefaultEnumParameter<BoardCollection.FormationTypes>(boardsFormationTypesKey, BoardCollection.FormationTypes.Cylinder);
             base.Parameters.SetDefaultParameter(cylinderCameraPositionOffsetKey, new Vector3().ToString());
             base.Parameters.SetDefaultParameter(colosseumCameraPositionOffsetKey, new Vector3().ToString());
             base.Parameters.SetDefaultParameter(vistaStyleCameraPositionOffsetKey, new Vector3().ToString());

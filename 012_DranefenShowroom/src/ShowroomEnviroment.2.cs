@@ -26,27 +26,27 @@ namespace Dranefen.Showroom
                 switch( e.KeyCode )
                 {
                     case Keys.D1:
-                        he( BoardCollection.FormationTypes.Cylinder );
+                        ChangeFormationTo( BoardCollection.FormationTypes.Cylinder );
                         break;
 
                     case Keys.D2:
-                        he( BoardCollection.FormationTypes.Colosseum );
+                        ChangeFormationTo( BoardCollection.FormationTypes.Colosseum );
                         break;
 
                     case Keys.D3:
-                        he( BoardCollection.FormationTypes.Discs );
+                        ChangeFormationTo( BoardCollection.FormationTypes.Discs );
                         break;
 
                     case Keys.D4:
-                        he( BoardCollection.FormationTypes.VerticalWheel );
+                        ChangeFormationTo( BoardCollection.FormationTypes.VerticalWheel );
                         break;
 
                     case Keys.D5:
-                        he( BoardCollection.FormationTypes.HorizontalWheel );
+                        ChangeFormationTo( BoardCollection.FormationTypes.HorizontalWheel );
                         break;
 
                     case Keys.D6:
-                        he( BoardCollection.FormationTypes.Carousel );
+                        ChangeFormationTo( BoardCollection.FormationTypes.Carousel );
                         break;
 
                     case Keys.T:
@@ -64,16 +64,16 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            m1Zmji6hfn( focusedBoard );
+                            StartBoardSlideshow( focusedBoard );
                         }
                         else
                         {
-                            hh();
+                            StartSlideshowOfAllBoards();
                         }
                         break;
                     }
                     case Keys.R:
-                        YVbyY45on();
+                        CloseSelectedBoards();
                         break;
                     case Keys.B:
                         iiWGppKsq();
@@ -129,7 +129,7 @@ namespace Dranefen.Showroom
                         else
                         {
                             // With no focused board, Shift+Delete does the same as Ctrl+R.
-                            YVbyY45on();
+                            CloseSelectedBoards();
                         }
                         break;
                     }
@@ -143,7 +143,7 @@ namespace Dranefen.Showroom
         public void PerformKeyUp(KeyEventArgs e)
         {
             XEFZq67tyZ.CameraControlMode = false;
-            XEFZq67tyZ.kXfaIGyjTV();
+            XEFZq67tyZ.UpdateScene();
             // Marks the key up as handled, so OnShowroomKeyUp does not repeat it for the same key.
             QhoOVmIJQn = true;
         }
@@ -282,7 +282,7 @@ namespace Dranefen.Showroom
 
             // Called after every key down and in PerformKeyUp, so the view reflects the handled
             // key.
-            XEFZq67tyZ.kXfaIGyjTV();
+            XEFZq67tyZ.UpdateScene();
 
             // PerformKeyDown sets this flag to true. If it was already called for this key from
             // elsewhere, it is skipped here so the same shortcut does not fire twice. The flag is
@@ -317,7 +317,7 @@ namespace Dranefen.Showroom
             SuspendLayout();
 
             XEFZq67tyZ.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
-            XEFZq67tyZ.GAIm1ORVjw = IdVOaEKFb9().BoardsFormationTypes;
+            XEFZq67tyZ.BoardsFormation = IdVOaEKFb9().BoardsFormationTypes;
             XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
             XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
             XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
@@ -339,7 +339,7 @@ namespace Dranefen.Showroom
             XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
             Camera camera = XEFZq67tyZ.CurrentCamera;
             camera.SwingEnabled = IdVOaEKFb9().CameraSwing;
-            q6XOBRIWp7.Text = IdVOaEKFb9().CameraSwing ? rDhOHZtFLG : G51OZ4BZim;
+            tsmiSwingOff.Text = IdVOaEKFb9().CameraSwing ? OFF_SWING : ON_SWING;
 
             // The argument order here must match the out order of GetCameraOffsets in
             // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,

@@ -84,7 +84,7 @@ namespace Dranefen.Showroom
 		{
 			// All three menu refreshes run before the enable flags below, which depend only on
 			// whether a board is present.
-			gMomPBH29H();
+			BoardsFormation();
 			soWmxamyYD();
 			RBVmCmQWsk();
 
@@ -227,17 +227,17 @@ namespace Dranefen.Showroom
 		#region Showitng any images in boards.
 		private void showroom_Boards_FocusedChanged(object sender, BoardEventArgs e)
 		{
-			gMomPBH29H();
+			BoardsFormation();
 		}
 
 		private void showroom_Boards_BoardAdded(object sender, BoardEventArgs e)
 		{
-			gMomPBH29H();
+			BoardsFormation();
 		}
 		
 		private void showroom_Boards_BoardRemoved(object sender, BoardEventArgs e)
 		{
-			gMomPBH29H();
+			BoardsFormation();
 
 			xWUOIHeQ71.Touch();
 		}
@@ -398,7 +398,7 @@ namespace Dranefen.Showroom
 
 		private void btnTouring_Click(object sender, System.EventArgs e)
 		{
-			osRmQe6gnH();
+			ToggleTour();
 		}
 		
 		#endregion

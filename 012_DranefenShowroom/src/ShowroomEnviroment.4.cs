@@ -25,7 +25,7 @@ namespace Dranefen.Showroom
             this.tsmiTour.Image = this.IsTouring ? Resources.TourStop : Resources.TourPlay;
 
             // With no boards there is nothing to tour, so the tour item is disabled.
-            this.tsmiTour.Enabled = this.Showroom.Boards.Count > 0;
+            this.tsmiTour.Enabled = this.XEFZq67tyZ.Boards.Count > 0;
 
             Dranefen.GUI.General.OpenControlContextMenu(this.btnFormationType, this.cmsFormationsTypes);
 
@@ -46,7 +46,7 @@ namespace Dranefen.Showroom
 
             // The formation is rotated by one step; the sign of the argument picks the direction,
             // with +1 here and -1 for counter-clockwise.
-            this.Showroom.Boards.RotateFormation(1);
+            this.XEFZq67tyZ.Boards.RotateFormation(1);
 
         }
 
@@ -55,7 +55,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.Showroom.Boards.RotateFormation(-1);
+            this.XEFZq67tyZ.Boards.RotateFormation(-1);
 
         }
 
@@ -68,10 +68,10 @@ namespace Dranefen.Showroom
 
             // Each click toggles full screen; BoardsPanel is the control that is taken full
             // screen.
-            if (this.Showroom.IsFullScreen) {
-                this.Showroom.ExitFullScreen();
+            if (this.XEFZq67tyZ.IsFullScreen) {
+                this.XEFZq67tyZ.ExitFullScreen();
             } else {
-                this.Showroom.EnterFullScreen(this.BoardsPanel);
+                this.XEFZq67tyZ.EnterFullScreen(this.contentPanel);
             }
 
         }
@@ -102,12 +102,12 @@ namespace Dranefen.Showroom
         {
 
             // Gets the focused board or, if only one exists, gets it.
-            Board board = this.Showroom.Boards.FocusedBoard;
+            Board board = this.XEFZq67tyZ.Boards.FocusedBoard;
 
             // A single board is used even if nothing is focused. It also overrides any focused
             // board.
-            if (this.Showroom.Boards.Count == 1) {
-                board = this.Showroom.Boards[0];
+            if (this.XEFZq67tyZ.Boards.Count == 1) {
+                board = this.XEFZq67tyZ.Boards[0];
             }
 
             // There is no target when several boards exist and none is focused. The call is
@@ -137,11 +137,11 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.tbControlSpeed.Value;
+            int value = this.LTWZ89gKak.Value;
 
             // Each scroll event steps the speed back by one LargeChange. For example, with value
             // 10 and LargeChange 5 the result is 5.
-            this.tbControlSpeed.Value = value - this.tbControlSpeed.LargeChange;
+            this.LTWZ89gKak.Value = value - this.LTWZ89gKak.LargeChange;
 
         }
 
@@ -150,17 +150,17 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.tbControlSpeed.Value;
+            int value = this.LTWZ89gKak.Value;
 
             // A click steps the speed forward by one LargeChange.
-            this.tbControlSpeed.Value = value + this.tbControlSpeed.LargeChange;
+            this.LTWZ89gKak.Value = value + this.LTWZ89gKak.LargeChange;
 
         }
 
         private void tsmiResetView_Click(object sender, EventArgs e)
         {
 
-            this.Showroom.ResetView();
+            this.XEFZq67tyZ.ResetView();
 
         }
 
@@ -214,10 +214,10 @@ namespace Dranefen.Showroom
         {
 
             // Turn ON/OFF Camera Swing.
-            this.Showroom.ToggleCameraSwing();
+            this.XEFZq67tyZ.ToggleCameraSwing();
 
             // The state is read back after the toggle, so the cached flag follows Showroom.
-            this.swing = this.Showroom.IsSwinging;
+            this.swing = this.XEFZq67tyZ.IsSwinging;
 
             // The label shows the action a click would take: OFF_SWING while swinging, ON_SWING
             // otherwise.
@@ -236,7 +236,7 @@ namespace Dranefen.Showroom
 
             // true and false select the two ways the camera offset is reset; the decrease item
             // passes false.
-            this.Showroom.Boards.ResetFormationCameraOffset(true);
+            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(true);
 
         }
 
@@ -245,7 +245,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.Showroom.Boards.ResetFormationCameraOffset(false);
+            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(false);
 
         }
 
@@ -259,7 +259,7 @@ namespace Dranefen.Showroom
         private void tsmiTourStop_Click(object sender, EventArgs e)
         {
 
-            this.EndTour();
+            this.StopTour();
 
         }
 
@@ -284,7 +284,7 @@ namespace Dranefen.Showroom
         private void tsmiEditImage_Click(object sender, EventArgs e)
         {
 
-            Board focusedBoard = this.Showroom.Boards.FocusedBoard;
+            Board focusedBoard = this.XEFZq67tyZ.Boards.FocusedBoard;
 
             this.ResetSelectedBoard(focusedBoard);
 
@@ -295,7 +295,7 @@ namespace Dranefen.Showroom
 
             Thumbnail currentThumbnail = null;
 
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateLeft);
+            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateCounterclockwise);
 
         }
 
@@ -304,7 +304,7 @@ namespace Dranefen.Showroom
 
             Thumbnail currentThumbnail = null;
 
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateRight);
+            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateClockwise);
 
         }
 
@@ -313,7 +313,7 @@ namespace Dranefen.Showroom
 
             Thumbnail currentThumbnail = null;
 
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipVertical);
+            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipVertically);
 
         }
 
@@ -322,7 +322,7 @@ namespace Dranefen.Showroom
 
             Thumbnail currentThumbnail = null;
 
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipHorizontal);
+            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipHorizontally);
 
         }
 
@@ -336,7 +336,7 @@ namespace Dranefen.Showroom
         {
 
             // Tour controls are updated before button visibility.
-            this.UpdateTourControls();
+            this.UpdateBoardsDependentItem();
 
             this.CommandButtonVisibility();
 
@@ -349,27 +349,27 @@ namespace Dranefen.Showroom
 
             // If the current formation cannot lay out, Cylinder is tried. If Cylinder cannot lay
             // out either, the formation stays as it was.
-            if (ValidateBoardFormation(this.Showroom.Boards.Formation) == false) {
+            if (ValidateBoardFormation(this.XEFZq67tyZ.Boards.Formation) == false) {
                 this.ChangeFormationTo(BoardCollection.FormationTypes.Cylinder);
             }
 
             // A tour with no boards left is stopped.
-            if (this.Showroom.Boards.Count == 0 && this.IsTouring) {
+            if (this.XEFZq67tyZ.Boards.Count == 0 && this.IsTouring) {
                 this.StopTour();
             }
 
-            this.BoardsCameraFormation();
+            this.ViewFormationButton();
 
-            this.ThumbnailsLevelInt();
+            this.UpdateThumbnailsLevelControls();
 
             this.CommandButtonVisibility();
 
-            this.CameraSwingsSpeedInt();
+            this.UpdateThumbnailSizeTrackBar();
 
-            this.ScrollButtonsRotate();
+            this.UpdateNavigationButtons();
 
             // The idle command is touched last, after every control has been updated.
-            this.onIdleCommand.Touch();
+            this.xWUOIHeQ71.Touch();
 
         }
 
@@ -382,7 +382,7 @@ namespace Dranefen.Showroom
             
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (!this.Showroom.Boards.CylinderLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -390,7 +390,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (!this.Showroom.Boards.ColosseumLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -398,7 +398,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (!this.Showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -406,7 +406,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (!this.Showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -414,7 +414,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (!this.Showroom.Boards.DiscsLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -422,7 +422,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (!this.Showroom.Boards.CarouselLayoutEngine.CanLayout) {
+                    if (!this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
                         return false;
 
                     }
@@ -443,48 +443,48 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (this.Showroom.Boards.CylinderLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
+                    if (this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (this.Showroom.Boards.ColosseumLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
+                    if (this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (this.Showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
+                    if (this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (this.Showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
+                    if (this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (this.Showroom.Boards.DiscsLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.Discs;
+                    if (this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Discs;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (this.Showroom.Boards.CarouselLayoutEngine.CanLayout) {
-                        this.Showroom.Boards.Formation = BoardCollection.FormationTypes.Carousel;
+                    if (this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
+                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Carousel;
                     }
 
                     break;
@@ -499,7 +499,7 @@ namespace Dranefen.Showroom
             string text = string.Empty;
             Bitmap image = null;
 
-            switch (this.Showroom.Boards.Formation) {
+            switch (this.XEFZq67tyZ.Boards.Formation) {
 
                 case BoardCollection.FormationTypes.Cylinder:
 
@@ -566,22 +566,22 @@ namespace Dranefen.Showroom
 
             // The value is held as a float, so the division below keeps its fraction instead of
             // truncating to an integer.
-            float value = this.tbControlSpeed.Value;
+            float value = this.LTWZ89gKak.Value;
 
             // Height and width both get this fraction, and depth is scaled from it. For example,
             // value 30 with MAX_ANGLE_SPEED 60 gives 0.5 for both, and depth is 0.5 *
             // MAX_DISPLAY_DEPTH.
-            float fraction = value / this.MAX_ANGLE_SPEED;
+            float fraction = value / this.ez;
 
             float angleScale = fraction;
             float scaleXZ = fraction;
             float displayThumbnailsDepths = fraction * this.MAX_DISPLAY_DEPTH;
 
             // First, adjust thumbnails scale for this board.
-            if (this.Showroom.Boards.Focused) {
+            if (this.XEFZq67tyZ.Boards.Focused) {
                 // When a board is focused, only that board is resized and the method returns. The
                 // loop below runs only when no board is focused.
-                Board boardIsFocused = this.Showroom.Boards.FocusedBoard;
+                Board boardIsFocused = this.XEFZq67tyZ.Boards.FocusedBoard;
 
                 boardIsFocused.ThumbnailHeight = angleScale;
                 boardIsFocused.ThumbnailWidth = scaleXZ;
@@ -589,7 +589,7 @@ namespace Dranefen.Showroom
 
                 // The animation setting is read on each change, so a new setting applies to the
                 // next resize.
-                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
+                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
 
                     boardIsFocused.Thumbnails.Reposition();
 
@@ -603,12 +603,12 @@ namespace Dranefen.Showroom
             }
 
             // Then, adjust remaining boards thumbnails scales.
-            foreach (Board board in this.Showroom.Boards) {
+            foreach (Board board in this.XEFZq67tyZ.Boards) {
                 board.ThumbnailHeight = angleScale;
                 board.ThumbnailWidth = scaleXZ;
                 board.ThumbnailDepth = displayThumbnailsDepths;
 
-                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
+                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
 
                     board.Thumbnails.Reposition();
 

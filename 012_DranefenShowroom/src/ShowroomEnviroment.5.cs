@@ -18,12 +18,12 @@ namespace Dranefen.Showroom {
 		#region Methods (15) 
 
 		private void UpdateFormationItems() {
-			yiLZYCHKKM.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Horizontal);			
-			ft.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Vertical);			
-			p6TZcNRCtj.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.TwoLinesOrColumns);
-			l1mZgHfSDg.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Uniform);
-			fu.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.TwoLinesOrColumns);
-			nDGHNG40Xk.Enabled = N3KmmZkeeF(BoardCollection.FormationTypes.Circular);
+			yiLZYCHKKM.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.HorizontalWheel);			
+			ft.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.VerticalWheel);			
+			p6TZcNRCtj.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
+			l1mZgHfSDg.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Discs);
+			fu.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
+			nDGHNG40Xk.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Cylinder);
 		}
 
 		private void UpdateBoardsDependentItem() {
@@ -62,17 +62,17 @@ namespace Dranefen.Showroom {
 				board = ((ShowroomBase)XEFZq67tyZ).Boards[0];
 			}
 			if (board != null && board.MaxThumbnailsLevel > 0) {
-				ShxZbOJhE4.Enabled = true;
+				vsbThumbnailsLevel.Enabled = true;
 				int maxThumbnailsLevel = board.MaxThumbnailsLevel;
 				// A scroll bar lets the user reach only Maximum - LargeChange + 1, so this makes
 				// MaxThumbnailsLevel the top reachable value. With a maximum level of 4 and
 				// LargeChange of 10, Maximum becomes 13 and the thumb stops at 4.
-				ShxZbOJhE4.Maximum = maxThumbnailsLevel + ShxZbOJhE4.LargeChange - 1;
-				ShxZbOJhE4.Value = board.ThumbnailsLevel;
+				vsbThumbnailsLevel.Maximum = maxThumbnailsLevel + vsbThumbnailsLevel.LargeChange - 1;
+				vsbThumbnailsLevel.Value = board.ThumbnailsLevel;
 				cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = true;
 				return;
 			}
-			ShxZbOJhE4.Enabled = cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = false;
+			vsbThumbnailsLevel.Enabled = cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = false;
 		}
 
 		private void UpdateThumbnailSizeTrackBar() {
@@ -89,7 +89,7 @@ namespace Dranefen.Showroom {
 			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !XEFZq67tyZ.RBVmCmQWsk();
 		}
 
-		private void UpdateBoardCommands() {
+		private void CommandButtonVisibility() {
 			// Every board command shares one flag: at least one board is loaded.
 			bool enabled = (DlxOLlPA0N.Enabled = (Ap6Oo7CUsv.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Count > 0));
 			bool enabled2 = (PvhO2FGlbR.Enabled = (bWAO7GVah9.Enabled = enabled));

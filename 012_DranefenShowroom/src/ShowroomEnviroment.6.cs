@@ -154,7 +154,7 @@ namespace Dranefen.Showroom
             }
         }
 
-        private void QuickEditThumbnails(Thumbnail e, QuickEditActions a)
+        private void SelectedBoardImageQuickEditAction(Thumbnail e, QuickEditActions a)
         {
             ShowroomPanel.hl = true;
             if (this.XEFZq67tyZ.SelectedThumbnails.Count > 0)
@@ -204,35 +204,35 @@ namespace Dranefen.Showroom
                     actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone);
                     break;
 
-                case QuickEditActions.RotateCounterClockwise:
+                case QuickEditActions.RotateCounterclockwise:
                     actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate270FlipNone);
                     break;
 
-                case QuickEditActions.FlipHorizontal:
+                case QuickEditActions.FlipHorizontally:
                     actionArray[0] = new RotateFlipBatchAction(RotateFlipType.RotateNoneFlipX);
                     break;
 
-                case QuickEditActions.FlipVertical:
+                case QuickEditActions.FlipVertically:
                     actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate180FlipX);
                     break;
 
-                case QuickEditActions.Resize800x600:
+                case QuickEditActions.ResizeTo800x600:
                     actionArray[0] = new ResizeBatchAction(800, 600);
                     break;
 
-                case QuickEditActions.Resize1024x768:
+                case QuickEditActions.ResizeTo1024x768:
                     actionArray[0] = new ResizeBatchAction(1024, 0x300);
                     break;
 
-                case QuickEditActions.Resize1920x1440:
+                case QuickEditActions.ResizeTo1920x1440:
                     actionArray[0] = new ResizeBatchAction(0x780, 0x5a0);
                     break;
 
-                case QuickEditActions.Double:
+                case QuickEditActions.IncreaseBy100:
                     actionArray[0] = new ResizeBatchAction(2f);
                     break;
 
-                case QuickEditActions.Half:
+                case QuickEditActions.ReduceBy50:
                     actionArray[0] = new ResizeBatchAction(0.5f);
                     break;
 
@@ -312,7 +312,7 @@ namespace Dranefen.Showroom
             this.qU0OChOLZN = new Font(this.Font.Name, 7f, FontStyle.Bold);
         }
 
-        private string TruncateLabel(string e)
+        private string AUJmWDBpgA(string e)
         {
             return this.TruncateText(e, this.fc, this.N1sOXGSieK);
         }

@@ -26,7 +26,7 @@ namespace Dranefen.Showroom
 				FolderTreeNode folderNode = node as FolderTreeNode;
 
 				if (folder)
-					XEFZq67tyZ.FcJIhtILJ(folderNode.LogicalNode.Path);
+					XEFZq67tyZ.AddFolder(folderNode.LogicalNode.Path);
 
 				// When subFolders is set but folder is not, only the descendants are added.
 				if (subFolders)
@@ -39,7 +39,7 @@ namespace Dranefen.Showroom
 			foreach (GraphicTreeNode node in nodes) 
 			{
 				FolderTreeNode folderNode = node as FolderTreeNode;
-				XEFZq67tyZ.FcJIhtILJ(folderNode.LogicalNode.Path);
+				XEFZq67tyZ.AddFolder(folderNode.LogicalNode.Path);
 				if (folderNode.Nodes.Count > 0)
 					AddFolders(folderNode.Nodes);
 			}
@@ -51,7 +51,7 @@ namespace Dranefen.Showroom
 
 		private void ShowPropertiesToolStripMenuItemClick(object sender, EventArgs e)
 		{
-			Board board = K3LqtU0nL(sender);
+			Board board = GetBoard(sender);
 
 			if (XEFZq67tyZ.EKnJuEW90(board))
 			{
@@ -73,7 +73,7 @@ namespace Dranefen.Showroom
 
 		private void showFileContextMenuItem_Click(object sender, EventArgs e)
 		{
-			Thumbnail thumbnail = IMSzRgwrW(sender);
+			Thumbnail thumbnail = GetThumbnail(sender);
 			string path = thumbnail.Info.FullName;
 			ShowroomPanel.DisplayFileProperties(path);
 			return;
@@ -239,14 +239,14 @@ namespace Dranefen.Showroom
 
 		private void showPhotomanagerMenuItem_Click(object sender, EventArgs e)
 		{
-			Board board = K3LqtU0nL(sender);
+			Board board = GetBoard(sender);
 			if (board != null && XEFZq67tyZ.EKnJuEW90(board))
 				XEFZq67tyZ.iT8x6fKVl(board);
 		}
 
         private void showExplorerContextMenuItem_Click(object sender, EventArgs e)
         {
-            Board board = K3LqtU0nL(sender);
+            Board board = GetBoard(sender);
 			if (XEFZq67tyZ.EKnJuEW90(board))
 			{
 				string filename = XEFZq67tyZ.af(board);

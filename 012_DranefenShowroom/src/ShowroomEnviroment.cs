@@ -41,16 +41,16 @@ namespace Dranefen.Showroom
 		/// <summary>
 		/// The image viewer form.
 		/// </summary>
-		private ImageViewerForm imageViewerForm;
+		private ImageViewerForm PGNOx2u8qt;
 
-		private StringFormat infoStringFormat;
+		private StringFormat EaLOl82D65;
 
-		private Font infoFont;
+		private Font qU0OChOLZN;
 
 		/// <summary>
 		/// Selected graphic tree nodes.
 		/// </summary>
-		private GraphicTreeNodeSelectionCollection selectedGraphicTreeNodes;
+		private GraphicTreeNodeSelectionCollection CCcOKxPvsC;
 
 		private System.Windows.Forms.Timer hideTimer;
 
@@ -62,13 +62,13 @@ namespace Dranefen.Showroom
 
 		private bool savedState;
 
-		private OnIdleCommand idleCommand = new OnIdleCommand();
+		private OnIdleCommand xWUOIHeQ71 = new OnIdleCommand();
 
-		private Keys tourKey = Keys.Space;
+		private Keys PPjO9QLouu = Keys.Space;
 
-		private int stepSize = 40;
+		private int fc = 40;
 
-		private bool optionEnabled = true;
+		private bool N1sOXGSieK = true;
 
 		private bool secondOptionEnabled = true;
 
@@ -76,11 +76,11 @@ namespace Dranefen.Showroom
 
 		#region Constants
 
-		private readonly string menuText = string.Empty;
+		private readonly string ON_SWING = string.Empty;
 
-		private readonly string menuActiveText = Encoding.Unicode.GetString(Convert.FromBase64String("UwB0AG8AcAAgAEMAYQBtAGUAcgBhACAAUwB3AGkAbgBnAA=="));
+		private readonly string OFF_SWING = Encoding.Unicode.GetString(Convert.FromBase64String("UwB0AG8AcAAgAEMAYQBtAGUAcgBhACAAUwB3AGkAbgBnAA=="));
 
-		private readonly float zoomScale = 100f;
+		private readonly float ez = 100f;
 
 		private readonly float zoomStep = 0.04f;
 
@@ -88,7 +88,7 @@ namespace Dranefen.Showroom
 
 		#region Designer variables
 
-		private IContainer components;
+		private IContainer wkEOpd2e0o;
 
 		private ShowroomMenuStrip showroomMenuStrip;
 		private ToolStripMenuItem showroomMenuItem1;
@@ -108,7 +108,7 @@ namespace Dranefen.Showroom
 		private ToolStripSeparator showroomMenuSeparator4;
 		private ToolStripMenuItem showroomMenuItem9;
 
-		private Dranefen.GUI.Components.ToolTip toolTip;
+		private Dranefen.GUI.Components.ToolTip IqVOAh1UHa;
 
 		private ContextMenuStrip optionsContextMenu;
 		private ToolStripMenuItem optionsMenuItem1;
@@ -159,9 +159,9 @@ namespace Dranefen.Showroom
 
 		private System.Windows.Forms.Panel mainPanel;
 		private SimplePanel contentPanel;
-		private VScrollBar vScrollBar;
-		private IconButton scrollButton1;
-		private IconButton scrollButton2;
+		private VScrollBar vsbThumbnailsLevel;
+		private IconButton cs8Z2YJWjL;
+		private IconButton aEwZiNNCj8;
 		private SimplePanel toolbarPanel;
 		private Dranefen.GUI.Controls.ControlHider controlHider;
 		private SimplePanel toolbarInnerPanel;
@@ -187,8 +187,8 @@ namespace Dranefen.Showroom
 		private IconButton zoomButton5;
 		private IconButton zoomButton6;
 		private IconButton zoomButton7;
-		internal ShowroomControl showroom;
-		private System.Windows.Forms.Label infoLabel;
+		internal ShowroomControl XEFZq67tyZ;
+		private System.Windows.Forms.Label Em5ZztPC2i;
 		private Separator toolbarSeparator3;
 
 		private ContextMenuStrip folderDragContextMenu;
@@ -234,15 +234,14 @@ namespace Dranefen.Showroom
 		{
 			InitializeComponent();
 			LoadSettings();
-			this.Configuration.ConfigurationSaved += new EventHandler(this.Configuration_ConfigurationSaved);
-			this.idleCommand.Idle += new EventHandler(this.idleCommand_Idle);
+			this.IdVOaEKFb9().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
+			this.xWUOIHeQ71.Idle += new EventHandler(this.OnUpdateRequested);
 		}
 
 		#region Accessor methods
 
-		private ShowroomConfiguration Configuration
+		private ShowroomConfiguration IdVOaEKFb9()
 		{
-			get
 			{
 				return ShowroomPanel.Configuration;
 			}
@@ -306,7 +305,7 @@ namespace Dranefen.Showroom
 					IDataObject data = e.Data;
 					string[] filePath = (string[])data.GetData(DataFormats.FileDrop);
 					foreach (string path in filePath)
-						this.showroom.AddFolder(path);
+						this.XEFZq67tyZ.AddFolder(path);
                     return;
 				}
 				else if (this.getSelectionData(e))
@@ -320,7 +319,7 @@ namespace Dranefen.Showroom
 					foreach (GraphicImage graphic in graphicImagesList)
 					{
 						Album album = graphic.Tag as Album;
-						this.showroom.NavigateToAlbum(album);
+						this.XEFZq67tyZ.NavigateToAlbum(album);
 					}
 				}
 				else if (this.getGraphicsNodeData(e))
@@ -346,7 +345,7 @@ namespace Dranefen.Showroom
 							this.folderDragChildFolders.Enabled = this.folderDragFolderOnly.Enabled = true;
 						}
 						
-						this.selectedGraphicTreeNodes = arg.Collection;
+						this.CCcOKxPvsC = arg.Collection;
 
 						menu.Show(new System.Drawing.Point(e.X, e.Y));
 					}
@@ -423,7 +422,7 @@ namespace Dranefen.Showroom
 
 		private void menuRefreshFocusedBoard_Click(object sender, EventArgs e)
 		{
-			Board board = ((ShowroomBase)this.showroom).Boards.FocusedBoard;
+			Board board = ((ShowroomBase)this.XEFZq67tyZ).Boards.FocusedBoard;
 			RefreshBoard(board);
 		}
 
@@ -434,12 +433,12 @@ namespace Dranefen.Showroom
 
 		private void menuSelectAllBoards_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.showroom).Boards.SelectAll();
+			((ShowroomBase)this.XEFZq67tyZ).Boards.SelectAll();
 		}
 
 		private void menuClearBoardSelection_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.showroom).Boards.ClearSelection();
+			((ShowroomBase)this.XEFZq67tyZ).Boards.ClearSelection();
 		}
 
 		private void menuCloseSelectedBoards_Click(object sender, EventArgs e)
@@ -456,14 +455,14 @@ namespace Dranefen.Showroom
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = false;
 			this.btnBoardFocusClickToFocus.Checked = true;
-			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
+			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
 		}
 
 		private void btnBoardFocusFocusFollowMouse_Click(object sender, EventArgs e)
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = true;
 			this.btnBoardFocusClickToFocus.Checked = false;
-			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
+			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
 		}
 
 		private void menuAnimation_Click(object sender, EventArgs e)
@@ -474,7 +473,7 @@ namespace Dranefen.Showroom
 		private void boardMenuFocus_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
+			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
 
 			if (boards.FocusedBoard == board)
 			{
@@ -513,7 +512,7 @@ namespace Dranefen.Showroom
 		private void boardMenuMaximize_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			this.showroom.MaximizeBoard(board);
+			this.XEFZq67tyZ.MaximizeBoard(board);
 		}
 
 		private void boardMenuSort_Click(object sender, EventArgs e)
@@ -530,7 +529,7 @@ namespace Dranefen.Showroom
 		private void boardMenuRemoveOthers_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			int count = ((ShowroomBase)this.showroom).Boards.Count - 1;
+			int count = ((ShowroomBase)this.XEFZq67tyZ).Boards.Count - 1;
 
 			#region Validation
 
@@ -548,14 +547,14 @@ namespace Dranefen.Showroom
 				return;
 			}
 
-			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
+			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
 			boards.SuspendReposition();
 
 			for (int i = 0; i < boards.Count; i++)
 			{
 				if (boards[i] != board)
 				{
-					this.showroom.RemoveBoard(boards[i]);
+					this.XEFZq67tyZ.RemoveBoard(boards[i]);
 					i--;
 				}
 			}

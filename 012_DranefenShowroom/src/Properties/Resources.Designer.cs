@@ -1,5 +1,5 @@
 namespace Dranefen.Showroom.Properties {
-    // Placeholder art: blank images and empty effect and mesh data (the SlimDX stand-in accepts them).
+    // Placeholder art: blank images and empty effect and mesh data (the SlimDX stand-in accepts them); strings named as the code reads them.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -98,6 +98,126 @@ namespace Dranefen.Showroom.Properties {
             get {
                 object obj = ResourceManager.GetObject("PhantomImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TourPlay {
+            get {
+                object obj = ResourceManager.GetObject("TourPlay", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TourStop {
+            get {
+                object obj = ResourceManager.GetObject("TourStop", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationCylinder {
+            get {
+                object obj = ResourceManager.GetObject("FormationCylinder", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationColosseum {
+            get {
+                object obj = ResourceManager.GetObject("FormationColosseum", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationHorizontalWheel {
+            get {
+                object obj = ResourceManager.GetObject("FormationHorizontalWheel", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationVerticalWheel {
+            get {
+                object obj = ResourceManager.GetObject("FormationVerticalWheel", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationDiscs {
+            get {
+                object obj = ResourceManager.GetObject("FormationDiscs", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FormationCarousel {
+            get {
+                object obj = ResourceManager.GetObject("FormationCarousel", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap PPmm6CGH57() {
+            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("PPmm6CGH57", resourceCulture)));
+        }
+        
+        internal static System.Drawing.Bitmap soWmxamyYD() {
+            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("soWmxamyYD", resourceCulture)));
+        }
+        
+        internal static System.Drawing.Bitmap xWUOIHeQ71() {
+            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("xWUOIHeQ71", resourceCulture)));
+        }
+        
+        internal static System.Drawing.Bitmap aEwZiNNCj8() {
+            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("aEwZiNNCj8", resourceCulture)));
+        }
+        
+        internal static string AddBoardsText {
+            get {
+                return ResourceManager.GetString("AddBoardsText", resourceCulture);
+            }
+        }
+        
+        internal static string EnterFullScreenMode {
+            get {
+                return ResourceManager.GetString("EnterFullScreenMode", resourceCulture);
+            }
+        }
+        
+        internal static string ExitFullScreenMode {
+            get {
+                return ResourceManager.GetString("ExitFullScreenMode", resourceCulture);
+            }
+        }
+        
+        internal static string GCCaptionStatement {
+            get {
+                return ResourceManager.GetString("GCCaptionStatement", resourceCulture);
+            }
+        }
+        
+        internal static string MemUsageAllocCaptionStatement {
+            get {
+                return ResourceManager.GetString("MemUsageAllocCaptionStatement", resourceCulture);
+            }
+        }
+        
+        internal static string Zoom_In {
+            get {
+                return ResourceManager.GetString("Zoom_In", resourceCulture);
+            }
+        }
+        
+        internal static string Zoom_Out {
+            get {
+                return ResourceManager.GetString("Zoom_Out", resourceCulture);
+            }
+        }
+        
+        internal static string Add_Album_to__0_ {
+            get {
+                return ResourceManager.GetString("Add_Album_to__0_", resourceCulture);
             }
         }
     }

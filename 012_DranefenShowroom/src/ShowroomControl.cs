@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Dranefen.GUI;
+using Dranefen.Showroom.Albums;
+
+namespace Dranefen.Showroom
+{
+	/// <summary>
+	/// The showroom of the environment: boards of folders and of albums, and the commands the
+	/// environment gives them.
+	/// </summary>
+	public class ShowroomControl : ShowroomBase
+	{
+		private readonly Dictionary<Board, Album> albumBoards = new Dictionary<Board, Album>();
+		private List<Thumbnail> clipboard = new List<Thumbnail>();
+		private bool clipboardCopy;
+
+		/// <summary>The albums the album boards' identifiers index.</summary>
+		internal AlbumsList Albums;
+
+		/// <summary>Texture memory (bytes) below which the status warns.</summary>
+		public int CaPmebFAZc;
+
+		public ShowroomControl()
+		{
+			this.ItemEntered += delegate(object sender, ItemEventArgs e)
+			{
+				Board board = e.Item as Board;
+				if (board != null && this.Boards.FocusType == BoardCollection.FocusTypes.FocusWithMouseover && this.Boards.FocusedBoard != board)
+					this.Boards.Focus(board);
+			};
+		}
+
+		/// <summary>Set while the camera key is held.</summary>
+		public bool CameraControlMode { get; set; }
+
+		/// <summary>Adds a board of the folder's images.</summary>
+		public new Board AddFolder(string path)
+		{
+			Board board = base.AddFolder(path);
+			board.Identifier = board.Subtitle = path;
+			board.Title = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar));
+			return board;
+		}
+
+		/// <summary>Shows the album's board, adding it when it is not shown yet.</summary>
+		public void NavigateToAlbum(Album album)
+		{
+			foreach (KeyValuePair<Board, Album> pair in this.albumBoards)
+				if (pair.Value == album)
+				{
+					this.Boards.Focus(pair.Key);
+					return;
+				}
+			Board board = new Board(this.Boards);
+			board.Title = album.Name;
+			board.Identifier = this.Albums == null ? null : this.Albums.IndexOf(album).ToString();
+			this.albumBoards.Add(board, album);
+			this.Boards.Add(board);
+			board.Thumbnails.SuspendAnimation();
+			foreach (string file in album.Images)
+				if (File.Exists(file))
+					board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
+			board.Thumbnails.ResumeAnimation();
+		}
+
+		/// <summary>Focuses the board and sizes its thumbnails so that all of them show at once.</summary>
+		public void MaximizeBoard(Board board)
+		{
+			int columns = 1;
+			while (columns * (int)(this.Boards.BoardHeight * columns / this.Boards.BoardWidth) < board.Thumbnails.Count)
+				columns++;
+			board.ThumbnailWidth = board.ThumbnailHeight = this.Boards.BoardWidth / columns * 0.999f - board.XSpacing;
+			board.ThumbnailsLevel = 0;
+			board.Thumbnails.Reposition();
+			this.Boards.Focus(board);
+		}
+
+		public void RemoveBoard(Board board)
+		{
+			this.albumBoards.Remove(board);
+			this.Boards.Remove(board);
+		}
+
+		/// <summary>Puts the camera back in front of the formation.</summary>
+		public void ResetView()
+		{
+			this.Boards.UnFocus();
+			this.Boards.ResetFormationCameraOffset(true);
+		}
+
+		/// <summary>Copies (true) or cuts (false) the selected thumbnails.</summary>
+		public void pKeaWbkGFP(bool copy)
+		{
+			foreach (Thumbnail thumbnail in this.clipboard)
+				thumbnail.MarkCut = false;
+			this.clipboard = new List<Thumbnail>(this.SelectedThumbnails);
+			this.clipboardCopy = copy;
+			foreach (Thumbnail thumbnail in this.clipboard)
+				thumbnail.MarkCut = !copy;
+		}
+
+		/// <summary>Pastes the copied or cut thumbnails onto the board.</summary>
+		public void LoAa77V7Hq(Board board)
+		{
+			foreach (Thumbnail thumbnail in this.clipboard)
+			{
+				thumbnail.MarkCut = false;
+				if (this.clipboardCopy)
+					thumbnail.CopyToBoard(board);
+				else
+					thumbnail.MoveToBoard(board);
+			}
+			if (!this.clipboardCopy)
+				this.clipboard.Clear();
+		}
+
+		/// <summary>Shows the boards of the identifiers: album indexes or folder paths.</summary>
+		public void ba(string[] boards, AlbumsList albums)
+		{
+			this.Albums = albums;
+			foreach (string identifier in boards)
+			{
+				int index;
+				if (int.TryParse(identifier, out index))
+				{
+					if (index >= 0 && index < albums.Count)
+						this.NavigateToAlbum(albums[index]);
+				}
+				else if (Directory.Exists(identifier))
+					this.AddFolder(identifier);
+			}
+		}
+
+		/// <summary>The identifiers of the boards shown.</summary>
+		public string[] bb()
+		{
+			List<string> identifiers = new List<string>();
+			foreach (Board board in this.Boards)
+				if (board.Identifier != null)
+					identifiers.Add(board.Identifier);
+			return identifiers.ToArray();
+		}
+
+		/// <summary>Whether the board shows a folder.</summary>
+		public bool EKnJuEW90(Board board)
+		{
+			return !this.albumBoards.ContainsKey(board);
+		}
+
+		/// <summary>Whether the board shows an album.</summary>
+		public bool sYotbUnjI(Board board)
+		{
+			return this.albumBoards.ContainsKey(board);
+		}
+
+		public Album n82RCPB94(Board board)
+		{
+			return this.albumBoards[board];
+		}
+
+		/// <summary>The folder a folder board shows.</summary>
+		public string af(Board board)
+		{
+			return board.Identifier;
+		}
+
+		/// <summary>Whether thumbnail textures are still loading.</summary>
+		public bool RBVmCmQWsk()
+		{
+			return this.UntexturedThumbnails.Count > 0;
+		}
+
+		/// <summary>Deletes the thumbnail's image file (asking first when ask is set) and takes the thumbnail off its board.</summary>
+		public void sdtaAooPZ8(Thumbnail thumbnail, bool ask)
+		{
+			if (ask && MsgBox.Show(string.Format("Delete {0}?", thumbnail.Info.Name), "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, this) != DialogResultType.Yes)
+				return;
+			string path = thumbnail.Info.FullName;
+			thumbnail.Deselect();
+			thumbnail.Board.Thumbnails.Remove(thumbnail);
+			thumbnail.Dispose();
+			File.Delete(path);
+		}
+
+		/// <summary>Stops the texture loading that is queued.</summary>
+		public void AyujtxMkq()
+		{
+			lock (this.UntexturedThumbnails)
+			{
+				foreach (Thumbnail thumbnail in this.UntexturedThumbnails)
+					thumbnail.AbortTextureLoading();
+				this.UntexturedThumbnails.Clear();
+			}
+		}
+
+		/// <summary>Opens the folder of a folder board with the system.</summary>
+		public void iT8x6fKVl(Board board)
+		{
+			Process.Start(this.af(board));
+		}
+	}
+}
