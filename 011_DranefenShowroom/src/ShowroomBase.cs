@@ -182,6 +182,9 @@ namespace Dranefen.Showroom
         /// </summary>
         private void OnResizeIdle(object e, EventArgs u)
         {
+            // Nothing to refit while the control has no window (disposed, or being re-parented).
+            if (!base.IsHandleCreated)
+                return;
             if (this.InvokeRequired)
             {
                 // Invoke is synchronous, so the caller waits until the refresh and refit have
