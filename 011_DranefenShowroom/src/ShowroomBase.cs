@@ -182,8 +182,8 @@ namespace Dranefen.Showroom
         /// </summary>
         private void OnResizeIdle(object e, EventArgs u)
         {
-            // Nothing to refit while the control has no window (disposed, or being re-parented).
-            if (!base.IsHandleCreated)
+            // A disposed control, or one whose window is being re-created, cannot be invoked on.
+            if (base.IsDisposed || (this.InvokeRequired && !base.IsHandleCreated))
                 return;
             if (this.InvokeRequired)
             {
