@@ -173,6 +173,7 @@ namespace Dranefen.Showroom {
 		public void Start() {
 			if (DesignMode) return;
 			bf = new Thread(new ThreadStart(Trace));
+			bf.IsBackground = true;  // The render loop never keeps the program running.
 			bf.Start();
 		}
 
