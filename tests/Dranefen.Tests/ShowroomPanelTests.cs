@@ -120,6 +120,7 @@ namespace Dranefen.Tests
             ToolStripItem menuItem = Field<ToolStripItem>(enviroment, item);
             if (clicked != null)
                 ((ShowroomMenuStrip)menuItem.Owner).ClickedItem = clicked;
+            Pump(() => menuItem.Enabled);  // commands follow the selection on the next idle update
             menuItem.PerformClick();
         }
 
