@@ -456,9 +456,10 @@ namespace ImageBasket
 
         private void OnCancelBasketLoadingClick(object sender, EventArgs e)
         {
-            UpdateBasketStatus();
-
             m_ThreadPool.Abort(AbortMethods.Immediate);
+
+            m_BasketLoadedImagesCount = m_BasketProcessedImagesCount;
+            UpdateBasketStatus();
         }
 
         private void OnBasketSizeChanged(object sender, EventArgs e)
@@ -770,6 +771,9 @@ namespace ImageBasket
             ThumbnailsManager.ThumbnailsQuality = quality;
             ThumbnailsManager.LoadThumbnailsData();
             UpdateCachedSortOptions();
+            RestoreWindow();
+            m_OnIdleCommand.Idle += delegate { if (IsHandleCreated) InvokeManager.Generic.InvokeMethod(this, ShowExtraDetails); };
+            new System.Threading.Thread(CheckForUpdatesPeriodically) { IsBackground = true }.Start();
         }
 
         #endregion
@@ -836,6 +840,8 @@ namespace ImageBasket
             if (m_FirstLoad)
             {
                 m_FirstLoad = false;
+
+                ShowPanel(m_DefaultPanel);
 
                 if (m_Splash != null)
                     m_Splash.Close();
@@ -1010,11 +1016,13 @@ namespace ImageBasket
 
             panelImageActionsMenuItem.Visible = panelImageActionsSeparator.Visible =
                 m_ActivePanel.BasketImageContextMenuStrip != null;
-            panelImageActionsMenuItem.DropDown = m_ActivePanel.BasketImageContextMenuStrip;
+            if (m_ActivePanel.BasketImageContextMenuStrip != null) // Mono's DropDown takes no null
+                panelImageActionsMenuItem.DropDown = m_ActivePanel.BasketImageContextMenuStrip;
 
             panelGeneralActionsMenuItem.Visible = panelGeneralActionsSeparator.Visible =
                 m_ActivePanel.BasketGeneralContextMenuStrip != null;
-            panelGeneralActionsMenuItem.DropDown = m_ActivePanel.BasketGeneralContextMenuStrip;
+            if (m_ActivePanel.BasketGeneralContextMenuStrip != null)
+                panelGeneralActionsMenuItem.DropDown = m_ActivePanel.BasketGeneralContextMenuStrip;
 
             RaiseActivePanelChanged(this, new ApplicationPanelEventArgs(m_ActivePanel));
         }

@@ -15,6 +15,13 @@ namespace Dranefen.General {
         }
 
         /// <summary>
+        /// Returns the bits per pixel of the format, as text
+        /// </summary>
+        public static string GetPixelFormatString(PixelFormat format) {
+            return Image.GetPixelFormatSize(format).ToString();
+        }
+
+        /// <summary>
         /// Turns the pixels of <paramref name="bounds"/> into a grey relief in place. Each pixel's relief is
         /// the brightness of the pixel <paramref name="size"/> up and left of it minus the one as far down and
         /// right, times <paramref name="emboss"/>, around mid grey; <paramref name="selection"/> is the share of
