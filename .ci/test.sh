@@ -16,6 +16,9 @@ runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 # Tests write only into temporary folders: HOME (and with it the configuration and thumbnail folders) is one.
 # No MONO_IOMAP: GDI+ saves the thumbnail cache under its backslash path as it is, so managed file access must too.
 export HOME="$(mktemp -d)"
+# Message boxes play system sounds: with no sound card Mono's player spins for ever on a thread-pool thread (one per box),
+# starving the timers and workers of later tests. ALSA's null device takes the sound.
+echo 'pcm.!default { type null }' > "$HOME/.asoundrc"
 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Dranefen.Tests.dll -noshadow -parallel none -xml "$HOME/results.xml" "$@" || status=$?
 python3 - "$HOME/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET

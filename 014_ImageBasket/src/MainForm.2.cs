@@ -61,7 +61,8 @@ namespace ImageBasket
         /// </summary>
         private void SwitchToDragHoverPanel(object sender, EventArgs e)
         {
-            InvokeManager.Generic.InvokeMethod(this, ShowPanelAction, new object[] { m_OnIdleCommandPanel });
+            if (IsHandleCreated) // the window may have closed meanwhile
+                InvokeManager.Generic.InvokeMethod(this, ShowPanelAction, new object[] { m_OnIdleCommandPanel });
         }
 
         #endregion
