@@ -77,10 +77,15 @@ namespace ImageBasket
 
             basketSizeTrackBar.Value = MainApplication.Configuration.BasketImagesSize;
 
-            foreach (string file in MainApplication.Configuration.BasketState)
-                AddImageToBasket(file);
+            // The images load once the start-up work has set up the thumbnails' quality and cache, which their worker uses
+            string[] files = MainApplication.Configuration.BasketState;
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                foreach (string file in files)
+                    AddImageToBasket(file);
 
-            UpdateBasketStatus();
+                UpdateBasketStatus();
+            }));
         }
 
         private void UpdateCachedSortOptions()
