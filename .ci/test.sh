@@ -19,7 +19,8 @@ export HOME="$(mktemp -d)"
 # Message boxes play system sounds: with no sound card Mono's player spins for ever on a thread-pool thread (one per box),
 # starving the timers and workers of later tests. ALSA's null device takes the sound.
 echo 'pcm.!default { type null }' > "$HOME/.asoundrc"
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Dranefen.Tests.dll -noshadow -parallel none -xml "$HOME/results.xml" "$@" || status=$?
+# A window test that hangs ends the run after 20 minutes (the whole run takes about one).
+timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Dranefen.Tests.dll -noshadow -parallel none -xml "$HOME/results.xml" "$@" || status=$?
 python3 - "$HOME/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

@@ -36,7 +36,6 @@ namespace Dranefen.Flickr
             this.pbProgress = new Dranefen.GUI.ProgressBar();
             this.btnUpload = new Dranefen.GUI.Button();
             this.btnClose = new Dranefen.GUI.Button();
-            this.bwUpload = new System.ComponentModel.BackgroundWorker();
             this.ContainerPanel.SuspendLayout();
             this.pnlAccounts.SuspendLayout();
             this.SuspendLayout();
@@ -191,13 +190,6 @@ namespace Dranefen.Flickr
             this.btnClose.Text = "Close";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
-            // bwUpload
-            // 
-            this.bwUpload.WorkerReportsProgress = true;
-            this.bwUpload.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bwUpload_DoWork);
-            this.bwUpload.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.bwUpload_ProgressChanged);
-            this.bwUpload.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bwUpload_RunWorkerCompleted);
-            // 
             // UploadPhotosDialog
             // 
             this.CanSize = false;
@@ -234,6 +226,5 @@ namespace Dranefen.Flickr
         private Dranefen.GUI.ProgressBar pbProgress;
         private Dranefen.GUI.Button btnUpload;
         private Dranefen.GUI.Button btnClose;
-        private System.ComponentModel.BackgroundWorker bwUpload;
     }
 }

@@ -1,8 +1,8 @@
 #region Using Directives
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Dranefen.GUI;
 #endregion
@@ -25,6 +25,10 @@ namespace Dranefen.Flickr
         /// Occurs when a photo failed to upload.
         /// </summary>
         public event EventHandler<PhotoUploadFailedEventArgs> PhotoUploadFailed;
+        #endregion
+
+        #region Private Members
+        private Thread uploadThread;
         #endregion
 
         #region Constructors
@@ -98,7 +102,9 @@ namespace Dranefen.Flickr
             }
             this.pbProgress.Value = 0;
             this.pnlAccounts.Enabled = this.btnUpload.Enabled = this.btnClose.Enabled = false;
-            this.bwUpload.RunWorkerAsync(new object[] { user.Token, photos.ToArray() });
+            // A thread of its own, which hands each result to this window (Mono's BackgroundWorker may lose them)
+            this.uploadThread = new Thread(this.Upload) { IsBackground = true };
+            this.uploadThread.Start(new object[] { user.Token, photos.ToArray() });
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -108,16 +114,16 @@ namespace Dranefen.Flickr
 
         private void UploadPhotosDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = this.bwUpload.IsBusy;
+            e.Cancel = this.uploadThread != null && this.uploadThread.IsAlive;
         }
 
         /// <summary>
         /// Uploads the photos one after the other; a failed photo does not stop the others.
         /// </summary>
-        private void bwUpload_DoWork(object sender, DoWorkEventArgs e)
+        private void Upload(object argument)
         {
-            string token = (string)((object[])e.Argument)[0];
-            PhotoUploadDetails[] photos = (PhotoUploadDetails[])((object[])e.Argument)[1];
+            string token = (string)((object[])argument)[0];
+            PhotoUploadDetails[] photos = (PhotoUploadDetails[])((object[])argument)[1];
             for (int i = 0; i < photos.Length; i++)
             {
                 PhotoUploadEventArgs result;
@@ -129,15 +135,15 @@ namespace Dranefen.Flickr
                 {
                     result = new PhotoUploadFailedEventArgs(photos[i].SourceImage, ex);
                 }
-                this.bwUpload.ReportProgress((i + 1) * 100 / photos.Length, new object[] { i, result });
+                this.BeginInvoke(new Action<int, int, PhotoUploadEventArgs>(this.ShowResult), i, (i + 1) * 100 / photos.Length, result);
             }
+            this.BeginInvoke(new MethodInvoker(this.UploadCompleted));
         }
 
-        private void bwUpload_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void ShowResult(int index, int percentage, PhotoUploadEventArgs result)
         {
-            ListViewItem item = this.lvPhotos.Items[(int)((object[])e.UserState)[0]];
-            PhotoUploadEventArgs result = (PhotoUploadEventArgs)((object[])e.UserState)[1];
-            this.pbProgress.Value = e.ProgressPercentage;
+            ListViewItem item = this.lvPhotos.Items[index];
+            this.pbProgress.Value = percentage;
             if (result is PhotoUploadFinishedEventArgs)
             {
                 item.SubItems[3].Text = "Uploaded, ID " + ((PhotoUploadFinishedEventArgs)result).PhotoID;
@@ -156,7 +162,7 @@ namespace Dranefen.Flickr
             }
         }
 
-        private void bwUpload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void UploadCompleted()
         {
             this.pnlAccounts.Enabled = this.btnUpload.Enabled = this.btnClose.Enabled = true;
         }
