@@ -4,16 +4,8 @@ namespace Dranefen.Update
 
     public class ItemUpdateEventArgs : EventArgs
     {
-        private IVersionComparable _currentItem;
-
         public ItemUpdateEventArgs(IVersionComparable currentItem)
         {
-            this._currentItem = currentItem;
-        }
-
-        public IVersionComparable CurrentItem
-        {
-            get { return this._currentItem; }
         }
     }
 }

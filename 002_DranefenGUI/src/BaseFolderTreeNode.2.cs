@@ -3,11 +3,6 @@ namespace Dranefen.GUI
 	public abstract partial class BaseFolderTreeNode
 	{
 		/// <summary>
-		/// The number of files found in the folder; 0 while the folder has no data
-		/// </summary>
-		private int countOfFiles;
-
-		/// <summary>
 		/// Reloads the file list and the child folders of the node
 		/// </summary>
 		/// <param name="node">The node to reload</param>
@@ -20,12 +15,11 @@ namespace Dranefen.GUI
 		}
 
 		/// <summary>
-		/// Counts the files of the folder
+		/// Tells that the folder's files changed
 		/// </summary>
-		/// <param name="notify">Whether ContentChanged is raised afterwards</param>
+		/// <param name="notify">Whether ContentChanged is raised</param>
 		internal void SetCountOfFiles(bool notify)
 		{
-			countOfFiles = FolderData == null ? 0 : FolderData.Files.Count;
 			if (notify)
 				OnContentChanged(this, new TreeNodeEventArgs(this));
 		}

@@ -22,8 +22,6 @@ namespace Dranefen.GUI
 		private bool m_threeState;
 
 		public event EventHandler CheckedChanged;
-		public event EventHandler CheckStateChanged;
-
 		public CheckBox()
 		{
 			TextAlign = ContentAlignment.MiddleLeft;
@@ -49,8 +47,6 @@ namespace Dranefen.GUI
 				Invalidate();
 				if (wasChecked != Checked && CheckedChanged != null)
 					CheckedChanged(this, EventArgs.Empty);
-				if (CheckStateChanged != null)
-					CheckStateChanged(this, EventArgs.Empty);
 			}
 		}
 

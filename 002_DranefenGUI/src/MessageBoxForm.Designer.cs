@@ -272,7 +272,6 @@ namespace Dranefen.GUI {
 			// 
 			// MessageBoxForm
 			// 
-			this.panelsHost.SelectedPanel = this.panelOk;
 			this.CanSize = false;
 			this.Name = "MessageBoxForm";
 			this.ShowInTaskbar = false;

@@ -103,8 +103,8 @@ namespace Dranefen.Flickr
             this.pbProgress.Value = 0;
             this.pnlAccounts.Enabled = this.btnUpload.Enabled = this.btnClose.Enabled = false;
             // A thread of its own, which hands each result to this window (Mono's BackgroundWorker may lose them)
-            this.uploadThread = new Thread(this.Upload) { IsBackground = true };
-            this.uploadThread.Start(new object[] { user.Token, photos.ToArray() });
+            this.uploadThread = new Thread(() => this.Upload(user.Token, photos.ToArray())) { IsBackground = true };
+            this.uploadThread.Start();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -120,10 +120,8 @@ namespace Dranefen.Flickr
         /// <summary>
         /// Uploads the photos one after the other; a failed photo does not stop the others.
         /// </summary>
-        private void Upload(object argument)
+        private void Upload(string token, PhotoUploadDetails[] photos)
         {
-            string token = (string)((object[])argument)[0];
-            PhotoUploadDetails[] photos = (PhotoUploadDetails[])((object[])argument)[1];
             for (int i = 0; i < photos.Length; i++)
             {
                 PhotoUploadEventArgs result;

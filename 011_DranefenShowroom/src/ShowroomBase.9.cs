@@ -18,17 +18,13 @@ namespace Dranefen.Showroom
         private bool HLYauywQBU;
 
         public event ItemEventHandler ItemClicked { add { bv += value; } remove { bv -= value; } }
-        public event ItemEventHandler ItemDoubleClicked { add { Vcym027Em3 += value; } remove { Vcym027Em3 -= value; } }
         public event ItemEventHandler ItemEntered { add { nLNmlhSK5o += value; } remove { nLNmlhSK5o -= value; } }
-        public event ItemEventHandler ItemMouseDown { add { WW6mrBqPX7 += value; } remove { WW6mrBqPX7 -= value; } }
-        public event ItemEventHandler ItemMouseUp { add { AoWmClMHo6 += value; } remove { AoWmClMHo6 -= value; } }
         public event ItemEventHandler ItemMouseWheel { add { wZOmieeN27 += value; } remove { wZOmieeN27 -= value; } }
         public event ContextMenuShow GeneralContextItemSelecting { add { generalMenuShow += value; } remove { generalMenuShow -= value; } }
         public event ContextMenuShow BoardContextItemSelecting { add { boardMenuShow += value; } remove { boardMenuShow -= value; } }
         public event ContextMenuShow ThumbnailContextItemSelecting { add { imageMenuShow += value; } remove { imageMenuShow -= value; } }
         public event EventHandler FullScreenModeChanged;
         public event EventHandler ThumbnailsSelectionChanged;
-        public event EventHandler ResourcesLoaded;
 
         /// <summary>
         /// The device, resources, scene and render thread start once the control has a window,
@@ -45,13 +41,15 @@ namespace Dranefen.Showroom
                 Mv4A8UaPy.Jo9VFKBgs().pJO4PXaUk.Add(board);
         }
 
-        /// <summary>Adds a board holding one thumbnail for each image of the folder.</summary>
+        /// <summary>Adds a board holding one thumbnail for each image of the folder, named after it.</summary>
         public Board AddFolder(string path)
         {
             Board board = new Board(Boards);
+            board.Identifier = board.Subtitle = path;
+            board.Title = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar));
             Boards.Add(board);
             board.Thumbnails.SuspendAnimation();
-            foreach (string file in Files.ListFilesRaw(path, "*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff".Split(';'), SearchOption.TopDirectoryOnly))
+            foreach (string file in Files.ListFilesRaw(path, MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
                 board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
             board.Thumbnails.ResumeAnimation();
             return board;
@@ -119,8 +117,6 @@ namespace Dranefen.Showroom
 
         private void OnResourcesLoaded()
         {
-            if (ResourcesLoaded != null)
-                ResourcesLoaded(this, EventArgs.Empty);
         }
 
         // Draws a board as the cube scaled to the board size.

@@ -37,15 +37,6 @@ namespace Dranefen.Showroom
 		/// <summary>Set while the camera key is held.</summary>
 		public bool CameraControlMode { get; set; }
 
-		/// <summary>Adds a board of the folder's images.</summary>
-		public new Board AddFolder(string path)
-		{
-			Board board = base.AddFolder(path);
-			board.Identifier = board.Subtitle = path;
-			board.Title = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar));
-			return board;
-		}
-
 		/// <summary>Shows the album's board, adding it when it is not shown yet.</summary>
 		public void NavigateToAlbum(Album album)
 		{

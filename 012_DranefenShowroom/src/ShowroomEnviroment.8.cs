@@ -83,7 +83,7 @@ namespace Dranefen.Showroom
 				thumbnail.Dispose();
 			}
 			if (XEFZq67tyZ.EKnJuEW90(board))
-				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.af(board), "*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff".Split(';'), SearchOption.TopDirectoryOnly))
+				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.af(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
 					if (!shown.Contains(file))
 						board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
 		}

@@ -33,7 +33,7 @@ namespace Dranefen.Showroom
 		{
 			this.foldersTree.Dock = DockStyle.Fill;
 			this.foldersTree.CacheFolder = Configuration.ImageFoldersCacheFolder;
-			this.foldersTree.AddRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff".Split(';'), 3, false);
+			this.foldersTree.AddRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), 3, false);
 			this.foldersTree.DoubleClick += delegate { this.enviroment.AddFolders(this.foldersTree.Selection, true, false); };
 			this.albumsPanel.Dock = DockStyle.Bottom;
 			this.albumsPanel.Height = 160;

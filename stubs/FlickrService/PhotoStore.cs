@@ -5,15 +5,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using System.Xml.Serialization;
 
 namespace FlickrService
 {
     internal class PhotoStore
     {
-        private static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
         private string folder;
         private XmlSerializer serializer = new XmlSerializer(typeof(PhotoRecord));
         private SortedDictionary<long, PhotoRecord> photos = new SortedDictionary<long, PhotoRecord>();
@@ -55,7 +52,7 @@ namespace FlickrService
         /// <summary>
         /// Stores a new photo of the owner and returns its record, or null when the data is not an image.
         /// </summary>
-        public PhotoRecord Add(string owner, string title, string description, string fileName, byte[] data)
+        public PhotoRecord Add(string owner, string title, string fileName, byte[] data)
         {
             long number = 1;
             foreach (long key in this.photos.Keys)
@@ -66,8 +63,6 @@ namespace FlickrService
             record.ID = number.ToString(CultureInfo.InvariantCulture);
             record.Owner = owner;
             record.Title = title ?? "";
-            record.Description = description ?? "";
-            record.Posted = Now();
             if (!this.Save(record, fileName, data))
             {
                 return null;
@@ -93,15 +88,9 @@ namespace FlickrService
             return true;
         }
 
-        public static long Now()
-        {
-            return (long)(DateTime.UtcNow - UnixEpoch).TotalSeconds;
-        }
-
         private bool Save(PhotoRecord record, string fileName, byte[] data)
         {
             bool hasGeo = false;
-            DateTime taken = UnixEpoch.AddSeconds(Now());
             // read from a file: libgdiplus gives the EXIF tags of a file, not of a stream
             string upload = Path.Combine(this.folder, record.ID + ".upload");
             File.WriteAllBytes(upload, data);
@@ -109,18 +98,9 @@ namespace FlickrService
             {
                 using (Image image = Image.FromFile(upload))
                 {
-                    // GPS latitude (0x0002) and longitude (0x0004) tags; date taken (0x9003)
+                    // GPS latitude (0x0002) and longitude (0x0004) tags
                     int[] ids = image.PropertyIdList;
                     hasGeo = Array.IndexOf(ids, 0x0002) >= 0 && Array.IndexOf(ids, 0x0004) >= 0;
-                    if (Array.IndexOf(ids, 0x9003) >= 0)
-                    {
-                        string text = Encoding.ASCII.GetString(image.GetPropertyItem(0x9003).Value).TrimEnd('\0');
-                        DateTime parsed;
-                        if (DateTime.TryParseExact(text, "yyyy:MM:dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed))
-                        {
-                            taken = parsed;
-                        }
-                    }
                 }
             }
             catch (Exception)
@@ -134,8 +114,6 @@ namespace FlickrService
                 extension = ".jpg";
             }
             record.FileName = record.ID + extension;
-            record.LastUpdate = Now();
-            record.Taken = taken;
             record.HasGeo = hasGeo;
             File.Delete(this.FilePath(record.FileName));
             File.Move(upload, this.FilePath(record.FileName));

@@ -1,8 +1,6 @@
 // Stand-in for the Flickr web service and its sign-in: answers one request with Flickr-style <rsp> XML (see Program.cs).
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Security;
@@ -63,13 +61,7 @@ namespace FlickrService
             string method = query["method"];
             if (method == "flickr.auth.getToken")
             {
-                string userName = query["username"];
-                if (string.IsNullOrEmpty(userName))
-                {
-                    Fail(context, 1, "User not found");
-                    return;
-                }
-                Ok(context, AuthXml(this.users.SignIn(userName)));
+                Ok(context, AuthXml(this.users.SignIn(query["username"])));
             }
             else if (method == "flickr.auth.checkToken")
             {
@@ -90,11 +82,7 @@ namespace FlickrService
                     return;
                 }
                 string url = context.Request.Url.GetLeftPart(UriPartial.Authority) + "/services/photos/" + photo.FileName;
-                Ok(context, "<photo id=\"" + photo.ID + "\" owner=\"" + Escape(photo.Owner) + "\">"
-                    + "<title>" + Escape(photo.Title) + "</title>"
-                    + "<description>" + Escape(photo.Description) + "</description>"
-                    + "<dates posted=\"" + photo.Posted + "\" lastupdate=\"" + photo.LastUpdate + "\" />"
-                    + "<originalurl>" + Escape(url) + "</originalurl></photo>");
+                Ok(context, "<photo id=\"" + photo.ID + "\"><originalurl>" + Escape(url) + "</originalurl></photo>");
             }
             else if (method == "flickr.photos.getWithGeoData")
             {
@@ -104,7 +92,7 @@ namespace FlickrService
                     Fail(context, 98, "Invalid auth token");
                     return;
                 }
-                this.WithGeoData(context, user, query);
+                this.WithGeoData(context, user);
             }
             else
             {
@@ -112,29 +100,16 @@ namespace FlickrService
             }
         }
 
-        private void WithGeoData(HttpListenerContext context, UserRecord user, NameValueCollection query)
+        // The owner's photos with a location (the project asks for no dates and takes one page of 100).
+        private void WithGeoData(HttpListenerContext context, UserRecord user)
         {
-            double minUpload = UnixTime(query["min_upload_date"], double.MinValue);
-            double maxUpload = UnixTime(query["max_upload_date"], double.MaxValue);
-            DateTime minTaken = UtcTime(query["min_taken_date"], DateTime.MinValue);
-            DateTime maxTaken = UtcTime(query["max_taken_date"], DateTime.MaxValue);
-            List<PhotoRecord> found = new List<PhotoRecord>();
+            StringBuilder xml = new StringBuilder("<photos>");
             foreach (PhotoRecord photo in this.photos.All)
             {
-                if (photo.Owner == user.NSID && photo.HasGeo && photo.Posted >= minUpload && photo.Posted <= maxUpload
-                    && photo.Taken >= minTaken && photo.Taken <= maxTaken)
+                if (photo.Owner == user.NSID && photo.HasGeo)
                 {
-                    found.Add(photo);
+                    xml.Append("<photo id=\"" + photo.ID + "\" title=\"" + Escape(photo.Title) + "\" />");
                 }
-            }
-            int perPage = Number(query["per_page"], 100);
-            int page = Number(query["page"], 1);
-            int pages = (found.Count + perPage - 1) / perPage;
-            StringBuilder xml = new StringBuilder();
-            xml.Append("<photos page=\"" + page + "\" pages=\"" + pages + "\" perpage=\"" + perPage + "\" total=\"" + found.Count + "\">");
-            for (int i = (page - 1) * perPage; i < found.Count && i < page * perPage; i++)
-            {
-                xml.Append("<photo id=\"" + found[i].ID + "\" owner=\"" + Escape(found[i].Owner) + "\" title=\"" + Escape(found[i].Title) + "\" />");
             }
             xml.Append("</photos>");
             Ok(context, xml.ToString());
@@ -153,7 +128,7 @@ namespace FlickrService
                 Fail(context, 2, "No photo specified");
                 return;
             }
-            PhotoRecord photo = this.photos.Add(user.NSID, Field(form, "title"), Field(form, "description"), form.FileName, form.FileData);
+            PhotoRecord photo = this.photos.Add(user.NSID, Field(form, "title"), form.FileName, form.FileData);
             if (photo == null)
             {
                 Fail(context, 4, "Filetype was not recognised");
@@ -174,11 +149,6 @@ namespace FlickrService
             if (photo == null || photo.Owner != user.NSID)
             {
                 Fail(context, 1, "Photo not found");
-                return;
-            }
-            if (!user.IsPro)
-            {
-                Fail(context, 3, "Not a Pro account");
                 return;
             }
             if (form.FileData == null)
@@ -228,36 +198,6 @@ namespace FlickrService
         {
             string value;
             return form.Fields.TryGetValue(name, out value) ? value : null;
-        }
-
-        private static double UnixTime(string text, double missing)
-        {
-            double value;
-            if (text != null && double.TryParse(text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-            {
-                return value;
-            }
-            return missing;
-        }
-
-        private static DateTime UtcTime(string text, DateTime missing)
-        {
-            DateTime value;
-            if (text != null && DateTime.TryParseExact(text, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
-            {
-                return value;
-            }
-            return missing;
-        }
-
-        private static int Number(string text, int missing)
-        {
-            int value;
-            if (text != null && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) && value > 0)
-            {
-                return value;
-            }
-            return missing;
         }
     }
 }

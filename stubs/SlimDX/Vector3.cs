@@ -50,23 +50,17 @@ namespace SlimDX
         }
 
         // Object space to screen space: v * world * view * projection, divided by w, then mapped
-        // onto the viewport (y grows downwards, z runs from MinZ to MaxZ).
+        // onto the viewport (y grows downwards, z runs from 0 to 1).
         public static Vector3 Project(Vector3 vector, Viewport viewport, Matrix projection, Matrix view, Matrix world)
         {
             Vector3 v = TransformCoordinate(vector, world * view * projection);
-            return new Vector3(
-                viewport.X + (1f + v.X) * 0.5f * viewport.Width,
-                viewport.Y + (1f - v.Y) * 0.5f * viewport.Height,
-                viewport.MinZ + v.Z * (viewport.MaxZ - viewport.MinZ));
+            return new Vector3((1f + v.X) * 0.5f * viewport.Width, (1f - v.Y) * 0.5f * viewport.Height, v.Z);
         }
 
         // The inverse of Project: screen space back to object space.
         public static Vector3 Unproject(Vector3 vector, Viewport viewport, Matrix projection, Matrix view, Matrix world)
         {
-            Vector3 v = new Vector3(
-                (vector.X - viewport.X) / viewport.Width * 2f - 1f,
-                1f - (vector.Y - viewport.Y) / viewport.Height * 2f,
-                (vector.Z - viewport.MinZ) / (viewport.MaxZ - viewport.MinZ));
+            Vector3 v = new Vector3(vector.X / viewport.Width * 2f - 1f, 1f - vector.Y / viewport.Height * 2f, vector.Z);
             return TransformCoordinate(v, Matrix.Invert(world * view * projection));
         }
 

@@ -21,13 +21,10 @@ namespace Dranefen.Thumbnails
 		}
 
 		/// <summary>
-		/// Makes a thumbnail of the first frame; with loadInMemory the file is read at once and not kept open
+		/// Makes a thumbnail of the first frame, reading the file at once so it is not kept open
 		/// </summary>
 		static public Bitmap FromFile(string path, ThumbnailAttributes attributes, bool loadInMemory)
 		{
-			if (!loadInMemory)
-				return FromFile(path, attributes, 0);
-
 			using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(path)))
 			using (Image image = Image.FromStream(stream))
 				return FromImage(image, attributes, 0);

@@ -22,15 +22,6 @@ namespace Dranefen.Showroom.Properties {
             }
         }
         
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
         internal static byte[] EffectData {
             get {
                 object obj = ResourceManager.GetObject("EffectData", resourceCulture);

@@ -33,7 +33,6 @@ namespace SlimDX.Direct3D9
                 Viewport viewport = new Viewport();
                 viewport.Width = presentParameters.BackBufferWidth;
                 viewport.Height = presentParameters.BackBufferHeight;
-                viewport.MaxZ = 1f;
                 return viewport;
             }
         }

@@ -41,26 +41,10 @@ namespace SlimDX.Direct3D9
         D16 = 80
     }
 
-    // Numbered 0..16 without gaps: the showroom walks them by index.
+    // Only None: the stand-in offers no multisampling.
     public enum MultisampleType
     {
-        None,
-        NonMaskable,
-        TwoSamples,
-        ThreeSamples,
-        FourSamples,
-        FiveSamples,
-        SixSamples,
-        SevenSamples,
-        EightSamples,
-        NineSamples,
-        TenSamples,
-        ElevenSamples,
-        TwelveSamples,
-        ThirteenSamples,
-        FourteenSamples,
-        FifteenSamples,
-        SixteenSamples
+        None
     }
 
     public enum SwapEffect
@@ -120,7 +104,6 @@ namespace SlimDX.Direct3D9
 
     public enum Filter
     {
-        None = 1,
         Linear = 3
     }
 

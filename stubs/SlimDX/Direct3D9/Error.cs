@@ -17,19 +17,9 @@ namespace SlimDX.Direct3D9
         }
     }
 
+    // The stand-in never throws it.
     public class Direct3D9Exception : Exception
     {
-        private readonly Result resultCode;
-
-        internal Direct3D9Exception(Result resultCode, string message)
-            : base(message)
-        {
-            this.resultCode = resultCode;
-        }
-
-        public Result ResultCode
-        {
-            get { return resultCode; }
-        }
+        public Result ResultCode { get; }
     }
 }

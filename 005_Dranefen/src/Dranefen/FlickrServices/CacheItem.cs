@@ -21,7 +21,7 @@ namespace Dranefen.FlickrServices
         {
             try
             {
-                File.WriteAllText(Path.Combine(targetFolder, Formatting.Helpers.ComputeMd5Hex(this.Url) + Formatting.Helpers.CacheExtension), this.Data);
+                File.WriteAllText(GetFilePath(targetFolder, this.Url), this.Data);
                 return true;
             }
             catch (IOException)

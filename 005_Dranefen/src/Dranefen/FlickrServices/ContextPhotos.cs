@@ -5,23 +5,8 @@ namespace Dranefen.FlickrServices
     /// </summary>
     public class ContextPhotos
     {
-        private ContextPhoto prevPhoto;
-        private ContextPhoto nextPhoto;
-
         public ContextPhotos(ContextPhoto prevPhoto, ContextPhoto nextPhoto)
         {
-            this.prevPhoto = prevPhoto;
-            this.nextPhoto = nextPhoto;
-        }
-
-        public ContextPhoto PrevPhoto
-        {
-            get { return this.prevPhoto; }
-        }
-
-        public ContextPhoto NextPhoto
-        {
-            get { return this.nextPhoto; }
         }
     }
 }

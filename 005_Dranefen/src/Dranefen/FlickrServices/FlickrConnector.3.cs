@@ -79,7 +79,7 @@ namespace Dranefen.FlickrServices
         #region Methods
 
         /// <summary>
-        /// Identifica a un usuario por su nombre. El token obtenido queda en el conector para las llamadas siguientes.
+        /// Identifica a un usuario por su nombre.
         /// </summary>
         /// <param name="username">Nombre del usuario</param>
         /// <returns>Token, nombre, ID y tipo de cuenta del usuario</returns>
@@ -97,8 +97,6 @@ namespace Dranefen.FlickrServices
             {
                 throw new FlickrException(response.Error);
             }
-            this.apiToken = response.Auth.Token;
-            this.caller = response.Auth.User;
             return response.Auth;
         }
 
@@ -202,14 +200,6 @@ namespace Dranefen.FlickrServices
             if (max_taken_date != DateTime.MinValue)
             {
                 methodParamaters.Add("max_taken_date", Formatting.Helpers.ToUtcTimestampString(max_taken_date));
-            }
-            if (sort != SortingOrder.None)
-            {
-                methodParamaters.Add("sort", sort.ToString());
-            }
-            if (privacy_filter != PrivacyFilters.None)
-            {
-                methodParamaters.Add("privacy_filter", ((int) privacy_filter).ToString());
             }
             if ((extras != null) && (extras != string.Empty))
             {

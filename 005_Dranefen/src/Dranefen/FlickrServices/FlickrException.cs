@@ -7,20 +7,9 @@ namespace Dranefen.FlickrServices
     /// </summary>
     public class FlickrException : Exception
     {
-        private ResponseError error;
-
         public FlickrException(ResponseError error)
             : base(error.Message)
         {
-            this.error = error;
-        }
-
-        /// <summary>
-        /// Error devuelto por Flickr (c&#243;digo y mensaje).
-        /// </summary>
-        public ResponseError Error
-        {
-            get { return this.error; }
         }
     }
 }

@@ -7,18 +7,6 @@ namespace Dranefen.FlickrServices
     /// </summary>
     public class PageOfSimplePhotos
     {
-        [XmlAttribute("page")]
-        public long Page;
-
-        [XmlAttribute("pages")]
-        public long Pages;
-
-        [XmlAttribute("perpage")]
-        public long PerPage;
-
-        [XmlAttribute("total")]
-        public long Total;
-
         [XmlElement("photo")]
         public SimplePhoto[] Photos;
     }

@@ -70,12 +70,10 @@ namespace Dranefen.General {
 
         public Units PrintUnits {
             get { return Parameters.GetEnumParameter<Units>(k_PrintUnits); }
-            set { Parameters.SetEnumParameter<Units>(k_PrintUnits, value); }
         }
 
         public Color SkinBaseColor {
             get { return Color.FromArgb(int.Parse(Parameters.GetParameter(k_SkinBaseColor))); }
-            set { Parameters.SetParameter(k_SkinBaseColor, value.ToArgb().ToString()); }
         }
 
         public bool CheckForUpdates {

@@ -14,7 +14,6 @@ namespace Dranefen.General.Forms
             this.label1 = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
             this.sinfoButton = new Dranefen.GUI.Button();
-            this.seButton = new Dranefen.GUI.Button();
             this.saveButton = new Dranefen.GUI.Button();
             this.cancelButton = new Dranefen.GUI.Button();
             this.ContainerPanel.SuspendLayout();
@@ -76,7 +75,6 @@ namespace Dranefen.General.Forms
             // panel1
             // 
             this.panel1.Controls.Add(this.sinfoButton);
-            this.panel1.Controls.Add(this.seButton);
             this.panel1.Controls.Add(this.saveButton);
             this.panel1.Controls.Add(this.cancelButton);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -93,14 +91,6 @@ namespace Dranefen.General.Forms
             this.sinfoButton.TabIndex = 0;
             this.sinfoButton.Text = "Show info";
             this.sinfoButton.Click += new System.EventHandler(this.sinfoButton_Click);
-            // 
-            // seButton
-            // 
-            this.seButton.Location = new System.Drawing.Point(104, 6);
-            this.seButton.Name = "seButton";
-            this.seButton.Size = new System.Drawing.Size(75, 23);
-            this.seButton.TabIndex = 1;
-            this.seButton.Visible = false;
             // 
             // saveButton
             // 

@@ -34,15 +34,9 @@ namespace Dranefen.ImageIO.Filtering
         /// <param name="plugin">Filter to apply.</param>
         /// <param name="parameters">Parameters of the filter.</param>
         /// <param name="regions">Regions of the image to change.</param>
-        /// <param name="wait">True to return when the filter is done; false to apply it in a separate thread.</param>
+        /// <param name="wait">Every caller waits: the filter is applied on the calling thread.</param>
         public void Apply(CommonFilteringPlugin plugin, FilterParameters parameters, Rectangle[] regions, bool wait)
         {
-            if (!wait)
-            {
-                new Thread(delegate() { this.Apply(plugin, parameters, regions, true); }).Start();
-                return;
-            }
-
             try
             {
                 OnFilterInitializing();

@@ -10,19 +10,12 @@ namespace Dranefen.PluginsInterface.Filtering
     /// </remarks>
     public abstract class CommonFilteringPlugin
     {
-        #region Fields
-
-        NonConfigurablePluginSettings settings;
-
-        #endregion
-
         /// <summary>
         /// Initializes a new instance of the <see cref="CommonFilteringPlugin"/> class.
         /// </summary>
         /// <param name="settings">Settings of the plugin.</param>
         protected CommonFilteringPlugin(NonConfigurablePluginSettings settings)
         {
-            this.settings = settings;
         }
 
         #region Filter
