@@ -7,6 +7,7 @@ using Dranefen.General;
 using Dranefen.General.Forms;
 using Dranefen.GUI;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -22,7 +23,7 @@ namespace Dranefen.Tests
             Assert.Equal(DialogResultType.No, Answer(() => MsgBox.Show("Delete it?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2, null),
                 box => Click(box, "buttonNo")));
             Assert.Equal(DialogResultType.YesAndDontAskAgain, Answer(() => MsgBox.Show("Exit?", "Exit", MessageBoxButtons.YesNo, "Don't ask again", false, true, null, MessageBoxIcon.Question, null),
-                box => { Find(box, "checkBoxForAll").GetType().GetProperty("Checked").SetValue(Find(box, "checkBoxForAll"), true, null); Click(box, "buttonYes"); }));
+                box => { Check(box, "checkBoxForAll", true); Click(box, "buttonYes"); }));
             // Closed by its close button after the earlier Yes, the box gives no answer.
             Assert.Equal(DialogResultType.None, Answer(() => MsgBox.Show("Exit?", "Exit", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (IWin32Window)null),
                 box =>
@@ -112,21 +113,6 @@ namespace Dranefen.Tests
             }
             if (failure != null)
                 throw failure;
-        }
-
-        static Form Open(string typeName)
-        {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.GetType().Name == typeName);
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).Single();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            ((IButtonControl)Find(parent, name)).PerformClick();
         }
     }
 }

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dranefen.Editor;
 using Dranefen.General;
 using Dranefen.Plugins.Filtering;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -124,7 +124,7 @@ namespace Dranefen.Tests
             Image before = Shown(panel);
             return new Func<bool>[]
             {
-                () => { panel.BeginInvoke(new MethodInvoker(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(WavesBox(panel), new object[] { EventArgs.Empty }))); return true; },
+                () => { panel.BeginInvoke(new MethodInvoker(() => Call(WavesBox(panel), "OnClick", EventArgs.Empty))); return true; },
                 () =>
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<WavesSettings>().Any());
@@ -172,17 +172,6 @@ namespace Dranefen.Tests
             Assert.Equal(steps.Length, step);
         }
 
-        static bool Answer(string button, Action<string> read)
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.GetType().Name == "MessageBoxForm");
-            if (box == null)
-                return false;
-            if (read != null)
-                read(Find(box, "labelText").Text);
-            Click(box, button);
-            return true;
-        }
-
         static Image Shown(EditorPanel panel)
         {
             return ((Dranefen.GUI.PictureBox)Find(panel, "imageBox")).Image;
@@ -191,16 +180,6 @@ namespace Dranefen.Tests
         static Control WavesBox(EditorPanel panel)
         {
             return Find(panel, "filtersPanel").Controls.Cast<Control>().Single(box => box.Tag is WavesFilter);
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).Single();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            ((IButtonControl)Find(parent, name)).PerformClick();
         }
 
         /// <summary>Writes a PNG whose pixels all differ.</summary>

@@ -9,30 +9,13 @@ using System.Windows.Forms;
 using Dranefen.GUI;
 using Dranefen.Thumbnails;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
     public class FolderTreeTests
     {
         private static readonly string[] Jpegs = { "*.jpg" };
-
-        /// <summary>Pumps the window messages until done() holds or 20 s pass.</summary>
-        private static bool Wait(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            Wait(() => DateTime.Now > end);
-        }
 
         private static FolderTreeView ShowTree(Form form, string cacheFolder)
         {
@@ -47,7 +30,7 @@ namespace Dranefen.Tests
         private static FolderTreeNode Loaded(FolderTreeView tree, int index, int children)
         {
             FolderTreeNode node = (FolderTreeNode)tree.Nodes[index];
-            Assert.True(Wait(() => node.LogicalNode.LoadingState == NodeLoadingState.Full && node.Nodes.Count == children));
+            Pump(() => node.LogicalNode.LoadingState == NodeLoadingState.Full && node.Nodes.Count == children);
             return node;
         }
 
@@ -80,25 +63,25 @@ namespace Dranefen.Tests
                     FolderTreeNode a = (FolderTreeNode)top.Nodes[0];
                     Assert.False(a.IsVisible);
                     top.Expand();
-                    Assert.True(Wait(() => a.IsVisible));
+                    Pump(() => a.IsVisible);
 
                     // 1, 4 and 9 thumbnails by tile size, in file order.
                     ExtendedFolderData data = (ExtendedFolderData)a.LogicalNode.FolderData;
-                    Assert.True(Wait(() => data.SmallImage != null));
+                    Pump(() => data.SmallImage != null);
                     AssertColor(colors[0], data.SmallImage, 16, 16);
                     tree.ItemHeight = 64;
-                    Assert.True(Wait(() => data.MediumImage != null));
+                    Pump(() => data.MediumImage != null);
                     for (int i = 0; i < 4; i++)
                         AssertColor(colors[i], data.MediumImage, 16 + 32 * (i % 2), 16 + 32 * (i / 2));
                     tree.ItemHeight = 128;
-                    Assert.True(Wait(() => data.LargeImage != null));
+                    Pump(() => data.LargeImage != null);
                     for (int i = 0; i < 9; i++)
                         AssertColor(colors[i], data.LargeImage, 21 + 42 * (i % 3), 21 + 42 * (i / 3));
                     ExtendedFolderData b = (ExtendedFolderData)((FolderTreeNode)top.Nodes[1]).LogicalNode.FolderData;
-                    Assert.True(Wait(() => b.LargeImage != null));
+                    Pump(() => b.LargeImage != null);
 
                     top.Collapse();
-                    Assert.True(Wait(() => !a.IsVisible));
+                    Pump(() => !a.IsVisible);
                     tree.FlushCacheChanges();
                 }
                 Assert.NotEmpty(Directory.GetFiles(cache.Path));
@@ -118,7 +101,7 @@ namespace Dranefen.Tests
                         FolderTreeNode a = (FolderTreeNode)top.Nodes[0];
                         Assert.NotNull(((ExtendedFolderData)a.LogicalNode.FolderData).LargeImage);
                         top.Expand();
-                        Assert.True(Wait(() => a.IsVisible));
+                        Pump(() => a.IsVisible);
                         Pump(500);
                     }
                 }
@@ -153,7 +136,7 @@ namespace Dranefen.Tests
                     FolderTreeNode top = Loaded(tree, 0, 2);
                     top.Expand();
                     // Without a cache folder, tiles are made too.
-                    Assert.True(Wait(() => ((ExtendedFolderData)((FolderTreeNode)top.Nodes[0]).LogicalNode.FolderData).SmallImage != null));
+                    Pump(() => ((ExtendedFolderData)((FolderTreeNode)top.Nodes[0]).LogicalNode.FolderData).SmallImage != null);
                     top.Nodes[0].Select(false);
                     top.Nodes[1].Select(true);
                     Assert.Equal(files, tree.GetSelectionFilesList().OrderBy(f => f));
@@ -165,7 +148,7 @@ namespace Dranefen.Tests
                     using (Process xdotool = Process.Start("xdotool", string.Format(
                         "mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {1} sleep 0.2 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1",
                         from.X, from.Y, from.X + 20, to.X, to.Y, to.X + 5)))
-                        Assert.True(Wait(() => dropped != null));
+                        Pump(() => dropped != null);
 
                     Assert.Same(top.Nodes[0], dropped.Node);
                     Assert.Equal(MouseButtons.Left, dropped.MouseEventArgs.Button);
@@ -211,7 +194,7 @@ namespace Dranefen.Tests
                 tree.AddRoot(big.Path, Jpegs, 5, false);
                 FolderTreeNode top = (FolderTreeNode)tree.Nodes[0];
                 top.LogicalNode.RequestingChildNodeDetails += (s, e) => Thread.Sleep(50);
-                Assert.True(Wait(() => top.Nodes.Count > 0));
+                Pump(() => top.Nodes.Count > 0);
                 tree.Abort();
                 Pump(300);
                 int shown = top.Nodes.Count;

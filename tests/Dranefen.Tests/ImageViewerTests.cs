@@ -12,6 +12,7 @@ using Dranefen.General;
 using Dranefen.GUI;
 using Dranefen.ImageViewer;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -187,7 +188,7 @@ namespace Dranefen.Tests
                     Run(() => viewer.ShowDialog(),
                         () => Later(viewer, () => Click(viewer, "icbRotateCW")),
                         () => Answer("buttonYes"),
-                        () => LaterDone && Later(viewer, () => { shown.Add(viewer.CurrentImage.Size); Item(viewer, "tsmiReduceBy50").PerformClick(); }),
+                        () => LaterDone && Later(viewer, () => { shown.Add(viewer.CurrentImage.Size); Field<ToolStripMenuItem>(viewer, "tsmiReduceBy50").PerformClick(); }),
                         () => Answer("buttonYes"),
                         () => LaterDone,
                         () => { shown.Add(viewer.CurrentImage.Size); viewer.Close(); return true; });
@@ -208,7 +209,7 @@ namespace Dranefen.Tests
                 using (ImageViewerForm viewer = new ImageViewerForm(new[] { file }, file, false))
                 {
                     Run(() => viewer.ShowDialog(),
-                        () => Later(viewer, () => Item(viewer, "tsmiEditMeta").PerformClick()),
+                        () => Later(viewer, () => Field<ToolStripMenuItem>(viewer, "tsmiEditMeta").PerformClick()),
                         () =>
                         {
                             Form editor = Open("ExifEditorDialog");
@@ -268,8 +269,8 @@ namespace Dranefen.Tests
                             Assert.Equal("b.jpg", Find(viewer, "pbxNext").Text);
                             Assert.Equal("c.jpg", Find(viewer, "pbxPrevious").Text);
                             Assert.NotNull(((Dranefen.GUI.PictureBox)Find(viewer, "pbxNext")).Image);
-                            Item(viewer, "tsmiDisplayPreviewImages").PerformClick();
-                            Item(viewer, "tsmiImageTracker").PerformClick();
+                            Field<ToolStripMenuItem>(viewer, "tsmiDisplayPreviewImages").PerformClick();
+                            Field<ToolStripMenuItem>(viewer, "tsmiImageTracker").PerformClick();
                             Assert.False(Find(viewer, "pnlNext").Visible);
                             Assert.False(viewer.ShowImageTracker);
                             viewer.Bounds = new Rectangle(40, 50, 900, 700);
@@ -448,18 +449,6 @@ namespace Dranefen.Tests
             Assert.Equal(steps.Length, step);
         }
 
-        /// <summary>Answers the open message box with the button, after handing its text to read.</summary>
-        static bool Answer(string button, Action<string> read = null)
-        {
-            Form box = Open("MessageBoxForm");
-            if (box == null)
-                return false;
-            if (read != null)
-                read(Find(box, "labelText").Text);
-            Click(box, button);
-            return true;
-        }
-
         /// <summary>Closes the print preview, or answers the no-printer message; gives the preview's title or the message.</summary>
         static string ClosePrintPreviewOrNoPrinterMessage()
         {
@@ -474,34 +463,9 @@ namespace Dranefen.Tests
             return message;
         }
 
-        static Form Open(string typeName)
-        {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.GetType().Name == typeName);
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).Single();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            ((IButtonControl)Find(parent, name)).PerformClick();
-        }
-
-        static ToolStripMenuItem Item(ImageViewerForm viewer, string name)
-        {
-            return (ToolStripMenuItem)typeof(ImageViewerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
-        }
-
         static void Key(Control control, Keys keys)
         {
             Call(control, "OnKeyDown", new KeyEventArgs(keys));
-        }
-
-        static void Call(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         #endregion

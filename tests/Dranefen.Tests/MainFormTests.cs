@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -18,6 +17,7 @@ using Dranefen.Showroom.Albums;
 using Dranefen.Thumbnails;
 using ImageBasket;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -70,7 +70,7 @@ namespace Dranefen.Tests
             ToolStripMenuItem imageActions = Field<ToolStripMenuItem>(form, "panelImageActionsMenuItem");
             foreach (string button in new[] { "editorButton", "sharingButton", "showroomButton" })
             {
-                ((IButtonControl)Find(form, button)).PerformClick();
+                Click(form, button);
                 Assert.True(((IconButton)Find(form, button)).Pushed);
                 Assert.Same(Field<PanelsHost>(form, "panelsHost").SelectedPanel.Controls[0], form.ActivePanel);
                 Assert.Equal(form.ActivePanel.BasketImageContextMenuStrip != null, imageActions.Available);
@@ -215,8 +215,8 @@ namespace Dranefen.Tests
                 Reset(conf => { conf.ApproveExitApplication = true; conf.BasketState = new[] { a }; });
                 MainForm form = Open();
                 Pump(() => form.BasketImagesCount == 1);
-                ((IButtonControl)Find(form, "sharingButton")).PerformClick();
-                ((IButtonControl)Find(form, "editorButton")).PerformClick();
+                Click(form, "sharingButton");
+                Click(form, "editorButton");
                 string configurations = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Dranefen", "Configuration");
                 string thumbnails = ThumbnailsManager.ThumbnailsFolder + ThumbnailsManager.DBFileName;
                 foreach (string file in Directory.GetFiles(configurations).Concat(new[] { thumbnails }))
@@ -304,51 +304,6 @@ namespace Dranefen.Tests
         {
             form.Close();
             Application.DoEvents();
-        }
-
-        static bool Check(Form box, string name, bool value)
-        {
-            Control check = box.Controls.Find(name, true).FirstOrDefault();
-            if (check != null)
-                check.GetType().GetProperty("Checked").SetValue(check, value);
-            return false;
-        }
-
-        static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(until());
-        }
-
-        static void Pump(int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            Pump(() => watch.ElapsedMilliseconds > milliseconds);
-        }
-
-        static T Field<T>(MainForm form, string name)
-        {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).First();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            ((IButtonControl)Find(parent, name)).PerformClick();
-        }
-
-        static void Call(Control control, string method, EventArgs e)
-        {
-            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
 
         #endregion

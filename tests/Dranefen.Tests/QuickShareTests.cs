@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Dranefen.Flickr;
 using Dranefen.General;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -194,16 +195,6 @@ namespace Dranefen.Tests
             if (failure != null)
                 throw failure;
             return shown;
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).Single();
-        }
-
-        static void Click(Control parent, string name)
-        {
-            ((IButtonControl)Find(parent, name)).PerformClick();
         }
 
         /// <summary>The Flickr stand-in (bin/FlickrService.exe) on a free port with its own folder; the Flickr configuration points at it.</summary>

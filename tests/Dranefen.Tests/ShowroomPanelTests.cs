@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -15,6 +14,7 @@ using Dranefen.Showroom.Albums;
 using Dranefen.Slideshow;
 using Dranefen.Thumbnails;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -42,28 +42,6 @@ namespace Dranefen.Tests
             public void UpdateExtraDetails(string caption, string content) { }
             public void UpdateExtraDetails(string imagePath) { }
             public void LaunchPreferencesPanel() { }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Call(object owner, string method, params object[] arguments)
-        {
-            try { owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        }
-
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(until());
         }
 
         /// <summary>Runs show (which opens a modal form) while a timer hands the form of the type to act, which closes it.</summary>
@@ -143,7 +121,7 @@ namespace Dranefen.Tests
                 using (Bitmap image = new Bitmap(8, 8))
                     image.Save(homeImage);
                 tree.Nodes[0].Select(false);
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
+                Call(tree, "OnDoubleClick", EventArgs.Empty);
                 Assert.Equal(new[] { first.Path, home }, showroom.bb());
                 Board other = AddFolder(enviroment, showroom, second, 1);
 
@@ -164,8 +142,8 @@ namespace Dranefen.Tests
                 string question = null;
                 Modal("MessageBoxForm", () => Click(enviroment, "RliHblBldL", other), box =>
                 {
-                    question = box.Controls.Find("labelText", true).Single().Text;
-                    ((IButtonControl)box.Controls.Find("buttonYes", true).Single()).PerformClick();
+                    question = Find(box, "labelText").Text;
+                    Ui.Click(box, "buttonYes"); // the file's own Click, for menu items, hides Ui's
                 });
                 Assert.Contains("2", question);
                 Assert.Same(other, showroom.Boards.Single());

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -10,6 +9,7 @@ using Dranefen.Showroom;
 using Dranefen.Thumbnails;
 using SlimDX;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -34,17 +34,6 @@ namespace Dranefen.Tests
                 Vector3 p = Vector3.Project(local, Device.Viewport, CurrentCamera.ProjectionMatrix, CurrentCamera.ViewMatrix, world);
                 return new Point((int)p.X, (int)p.Y);
             }
-        }
-
-        private static void Pump(Func<bool> until)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(until());
         }
 
         // Shows a showroom and waits until its intro has brought the camera to z = 10 and the resize refit has run.

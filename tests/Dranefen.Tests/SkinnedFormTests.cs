@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Dranefen.GUI;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -37,16 +38,6 @@ namespace Dranefen.Tests
                     OnPaint(new PaintEventArgs(graphics, ClientRectangle));
                 return bitmap;
             }
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return condition();
         }
 
         private static Color ScreenPixel(Point point)
@@ -85,7 +76,7 @@ namespace Dranefen.Tests
                 Assert.True(caption);
             }
             // On screen from the title bar to the right edge.
-            Assert.True(WaitFor(() => ScreenPixel(new Point(300, 103)) == bar && ScreenPixel(new Point(498, 200)) == bar));
+            Pump(() => ScreenPixel(new Point(300, 103)) == bar && ScreenPixel(new Point(498, 200)) == bar);
 
             form.SkinDesign.ApplyColorToAll(Color.FromArgb(200, 0, 0));
             using (Bitmap painted = form.PaintToBitmap())
@@ -107,7 +98,7 @@ namespace Dranefen.Tests
             {
                 Thread.Sleep(1500);
                 form.ClickButton(form.MaximizeRegion);
-                Assert.True(WaitFor(() => form.Size == Screen.PrimaryScreen.Bounds.Size));
+                Pump(() => form.Size == Screen.PrimaryScreen.Bounds.Size);
 
                 form.ClickButton(form.CloseRegion);
                 Assert.True(form.IsDisposed);
@@ -133,10 +124,10 @@ namespace Dranefen.Tests
                 Splash splash = new Splash();
                 splash.SplashImage = image;
                 splash.Show();
-                Assert.True(WaitFor(() => ScreenPixel(centre).ToArgb() == colour.ToArgb()));
+                Pump(() => ScreenPixel(centre).ToArgb() == colour.ToArgb());
 
                 splash.Close();
-                Assert.True(WaitFor(() => ScreenPixel(centre).ToArgb() != colour.ToArgb()));
+                Pump(() => ScreenPixel(centre).ToArgb() != colour.ToArgb());
             }
         }
     }

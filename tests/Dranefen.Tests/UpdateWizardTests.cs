@@ -1,10 +1,9 @@
 using System;
-using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Dranefen.General;
 using Dranefen.Update;
 using Xunit;
+using static Dranefen.Tests.Ui;
 
 namespace Dranefen.Tests
 {
@@ -19,14 +18,9 @@ namespace Dranefen.Tests
             UpdateWizard wizard = new UpdateWizard(ApplicationLocations.FromRunningApplication(), server,
                 Application.ProductName, new SerializableVersion("2.0.0.0"), ReleaseStage.ReleaseCandidate, true);
             wizard.Show();
-            for (int i = 0; i < 200 && !Find(wizard, "panelError").Visible; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(Find(wizard, "panelError").Visible);
+            Pump(() => Find(wizard, "panelError").Visible);
             Assert.StartsWith("The check for updates failed.", Find(wizard, "labelError").Text);
-            ((IButtonControl)Find(wizard, "buttonClose")).PerformClick();
+            Click(wizard, "buttonClose");
             Assert.True(wizard.IsDisposed);
         }
 
@@ -47,11 +41,6 @@ namespace Dranefen.Tests
                 Assert.Equal("Faster basket", Find(wizard, "textBoxContent").Text);
                 Assert.Equal("http://localhost/download", Find(wizard, "linkLabelDownload").Text);
             }
-        }
-
-        static Control Find(Control parent, string name)
-        {
-            return parent.Controls.Find(name, true).Single();
         }
     }
 }
