@@ -294,8 +294,9 @@ namespace Dranefen.GUI
 		}
 
 		/// <summary>
-		/// Makes the smoothly reduced copy of the image that is drawn while the zoom is below 1; at
-		/// 1 and above the image itself is drawn, its pixels enlarged as they are.
+		/// Makes the smoothly reduced copy of the image that is drawn while the zoom is at most 1 (at 1,
+		/// Mono leaves a large image drawn as it is blank on the double buffer); above 1 the image
+		/// itself is drawn, its pixels enlarged as they are.
 		/// </summary>
 		public void SetResampledImage()
 		{
@@ -304,7 +305,7 @@ namespace Dranefen.GUI
 			m_ResampledImage = null;
 
 			Size scaled = ScaledSize;
-			if (m_Image != null && m_Zoom < 1 && scaled.Width > 0 && scaled.Height > 0)
+			if (m_Image != null && m_Zoom <= 1 && scaled.Width > 0 && scaled.Height > 0)
 				m_ResampledImage = Resample(m_Image, scaled.Width, scaled.Height);
 			Invalidate();
 		}

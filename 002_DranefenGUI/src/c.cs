@@ -1,5 +1,5 @@
 /// <summary>
-/// Leaves hidden strings as they are: w returns its argument unchanged (DEVELOPERS.md).
+/// Leaves hidden strings as they are: w returns its argument unchanged (no decoding here).
 /// </summary>
 public static class c {
 	public static string w(string value) {

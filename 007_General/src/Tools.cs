@@ -1,5 +1,5 @@
 /// <summary>
-/// One of the helpers that hide strings: it leaves hidden strings as they are (DEVELOPERS.md).
+/// One of the helpers that hide strings: it leaves hidden strings as they are (no decoding here).
 /// </summary>
 internal static class Tools
 {

@@ -237,7 +237,8 @@ namespace ImageBasket
 
             if (image == null)
             {
-                m_Selection.Clear();
+                if (e.Button == MouseButtons.Left)
+                    m_Selection.Clear();
             }
             else if ((ModifierKeys & Keys.Control) == Keys.Control)
             {

@@ -136,6 +136,14 @@ namespace Dranefen.Tests
                         Assert.Equal(30, zoom.Value);
                         Click(viewer, "icbActualSize");
                         Assert.Equal(1f, box.Zoom);
+                        // The blue middle of the picture shows on the screen.
+                        box.Refresh();
+                        using (Bitmap pixel = new Bitmap(1, 1))
+                        {
+                            using (Graphics g = Graphics.FromImage(pixel))
+                                g.CopyFromScreen(box.PointToScreen(new Point(box.Width / 2, box.Height / 2)), Point.Empty, pixel.Size);
+                            Assert.True(pixel.GetPixel(0, 0).B > 200 && pixel.GetPixel(0, 0).R < 60);
+                        }
                         Key(viewer, Keys.Control | Keys.A);
                         Assert.Equal(fit, box.Zoom, 3);
 
@@ -190,12 +198,42 @@ namespace Dranefen.Tests
                         () => Answer("buttonYes"),
                         () => LaterDone && Later(viewer, () => { shown.Add(viewer.CurrentImage.Size); Field<ToolStripMenuItem>(viewer, "tsmiReduceBy50").PerformClick(); }),
                         () => Answer("buttonYes"),
+                        () => LaterDone && Later(viewer, () => { shown.Add(viewer.CurrentImage.Size); Click(viewer, "icbFlipHorizontally"); }),
+                        () => Answer("buttonYes"),
                         () => LaterDone,
-                        () => { shown.Add(viewer.CurrentImage.Size); viewer.Close(); return true; });
+                        () => { viewer.Close(); return true; });
                 }
                 Assert.Equal(new[] { new Size(80, 160), new Size(40, 80) }, shown);
                 using (Bitmap saved = new Bitmap(file))
+                {
                     Assert.Equal(new Size(40, 80), saved.Size);
+                    // The red corner, top-right after the rotation, is mirrored to the top left.
+                    Assert.True(saved.GetPixel(2, 2).R > 200 && saved.GetPixel(37, 2).B > 200);
+                }
+            }
+        }
+
+        [Fact]
+        public void CancelOrClosingTheProcessingDialogLeavesTheFileAsItWas()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string file = folder.Image("photo.jpg", 1600, 1200, Color.Blue);
+                byte[] before = File.ReadAllBytes(file);
+                Form dialog = null;
+                bool stayed = false;
+                using (ImageViewerForm viewer = Viewer(new[] { file }, file))
+                {
+                    // Cancel, then the close box, while Remove noise runs; the dialog closes once the running step is done.
+                    Func<Action<Form>, Func<bool>[]> edit = stop => new Func<bool>[] {
+                        () => LaterDone && Later(viewer, () => Field<ToolStripMenuItem>(viewer, "tsmiRemoveNoise").PerformClick()),
+                        () => Answer("buttonYes"),
+                        () => (dialog = Open("BatchProcessDialog")) != null && Later(dialog, () => { stop(dialog); stayed = dialog.Visible; }) };
+                    Run(() => viewer.ShowDialog(), edit(box => Click(box, "btnCancel")).Concat(edit(box => box.Close()))
+                        .Concat(new Func<bool>[] { () => LaterDone && !dialog.Visible, () => { viewer.Close(); return true; } }).ToArray());
+                }
+                Assert.True(stayed);
+                Assert.Equal(before, File.ReadAllBytes(file));
             }
         }
 

@@ -114,6 +114,12 @@ namespace Dranefen.Tests
                 basket.Selection.Add(basket.Images[1]);
                 Call(basket, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                 Assert.Equal(new[] { file, dir, album }, form.GetFilenamesFromBasket());
+                // A right press on empty space keeps the selection for the general menu's Remove selection.
+                basket.Selection.Add(basket.Images[0]);
+                basket.Selection.Add(basket.Images[1]);
+                Call(basket, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                Field<ToolStripMenuItem>(form, "basketMenuItem8").PerformClick();
+                Assert.Equal(new[] { album }, form.GetFilenamesFromBasket());
 
                 ((TrackBarBase)Find(form, "basketSizeTrackBar")).Value = 0;
                 Assert.Equal(0.46f, basket.ScaleFactor);

@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 namespace Dranefen.General {
     /// <summary>
     /// Provides the secure string helpers. DecodeString is one of the helpers that hide strings:
-    /// it leaves hidden strings as they are (DEVELOPERS.md).
+    /// it leaves hidden strings as they are (no decoding here).
     /// </summary>
     public static class Cryptography {
         public static string DecodeString(string value) {

@@ -66,6 +66,7 @@ namespace Dranefen.BatchProcessor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Processing Images";
             this.Shown += new System.EventHandler(this.BatchProcessDialog_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BatchProcessDialog_FormClosing);
             this.ResumeLayout(false);
         }
 

@@ -22,6 +22,7 @@ namespace Dranefen.BatchProcessor
         IBatchAction[] actions;
         bool           showErrors;
         volatile bool  cancelled;
+        bool           finished;
 
         #endregion
 
@@ -53,6 +54,16 @@ namespace Dranefen.BatchProcessor
         {
             this.btnCancel.Enabled = false;
             this.cancelled = true;
+        }
+
+        private void BatchProcessDialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Closing the dialog while it works cancels as the Cancel button does; the dialog closes once the worker is done.
+            if (!this.finished)
+            {
+                e.Cancel = true;
+                btnCancel_Click(sender, e);
+            }
         }
         #endregion
 
@@ -115,6 +126,10 @@ namespace Dranefen.BatchProcessor
                         image = result;
                     }
                 }
+                if (this.cancelled)
+                {
+                    return false;
+                }
 
                 using (FileStream output = File.Create(file))
                 {
@@ -146,6 +161,7 @@ namespace Dranefen.BatchProcessor
             {
                 this.pbProgress.Value = this.pbProgress.Maximum;
             }
+            this.finished = true;
             this.DialogResult = result;
         }
         #endregion

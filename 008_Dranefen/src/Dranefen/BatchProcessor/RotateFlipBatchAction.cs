@@ -16,8 +16,10 @@ namespace Dranefen.BatchProcessor
 
         public Bitmap Apply(Bitmap image)
         {
-            image.RotateFlip(this.rotateFlipType);
-            return image;
+            // libgdiplus leaves a bitmap copied with new Bitmap(image) as it is when flipping it in place: flip a clone.
+            Bitmap result = (Bitmap)image.Clone();
+            result.RotateFlip(this.rotateFlipType);
+            return result;
         }
     }
 }
