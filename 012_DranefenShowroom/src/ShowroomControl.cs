@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Dranefen.GUI;
@@ -17,6 +18,9 @@ namespace Dranefen.Showroom
 		private readonly Dictionary<Board, Album> albumBoards = new Dictionary<Board, Album>();
 		private List<Thumbnail> clipboard = new List<Thumbnail>();
 		private bool clipboardCopy;
+		private Item pressedItem;
+		private Point pressedLocation;
+		private bool pressMoved;
 
 		/// <summary>The albums the album boards' identifiers index.</summary>
 		internal AlbumsList Albums;
@@ -32,6 +36,104 @@ namespace Dranefen.Showroom
 				if (board != null && this.Boards.FocusType == BoardCollection.FocusTypes.FocusWithMouseover && this.Boards.FocusedBoard != board)
 					this.Boards.Focus(board);
 			};
+		}
+
+		/// <summary>A left press on a thumbnail may start a drag; elsewhere it starts the lasso.</summary>
+		protected override void OnMouseDown(object sender, ItemEventArgs e)
+		{
+			if (e.Mouse.Button == MouseButtons.Left)
+			{
+				this.pressedItem = e.Item;
+				this.pressedLocation = e.Mouse.Location;
+				this.pressMoved = false;
+				if (!(e.Item is Thumbnail))
+					this.StartLassoing(e.Mouse.Location);
+			}
+			base.OnMouseDown(sender, e);
+		}
+
+		/// <summary>Once the pressed mouse has moved, a press on a selected thumbnail drags the selection.</summary>
+		protected override void OnMouseMove(object sender, ItemEventArgs e)
+		{
+			Size drag = SystemInformation.DragSize;
+			if (e.Mouse.Button == MouseButtons.Left && !this.pressMoved &&
+				(Math.Abs(e.Mouse.X - this.pressedLocation.X) > drag.Width || Math.Abs(e.Mouse.Y - this.pressedLocation.Y) > drag.Height))
+			{
+				this.pressMoved = true;
+				Thumbnail thumbnail = this.pressedItem as Thumbnail;
+				if (thumbnail != null && thumbnail.Selected)
+					foreach (Thumbnail selected in this.SelectedThumbnails.ToArray())
+						this.StartDrag(selected);
+			}
+			base.OnMouseMove(sender, e);
+		}
+
+		/// <summary>The release selects what the lasso encloses (Ctrl toggles it), or drops the dragged thumbnails.</summary>
+		protected override void OnMouseUp(object sender, ItemEventArgs e)
+		{
+			if (this.IsLassoing)
+			{
+				Rectangle lasso = this.StopLassoing();
+				if (this.pressMoved)
+				{
+					bool toggle = (ModifierKeys & Keys.Control) == Keys.Control;
+					if (!toggle)
+						this.Boards.ClearThumbnailsSelection();
+					this.SelectThumbnailsInRectangle(lasso, toggle);
+				}
+			}
+			else if (this.IsDragging)
+			{
+				Thumbnail target = e.Item as Thumbnail;
+				this.Drop(target != null ? target.Board : e.Item as Board);
+			}
+			base.OnMouseUp(sender, e);
+		}
+
+		/// <summary>A click selects the thumbnail (Ctrl toggles it), elsewhere clears the selection, and focuses a board under click-to-focus.</summary>
+		protected override void OnMouseClick(object sender, ItemEventArgs e)
+		{
+			if (e.Mouse.Button == MouseButtons.Left && !this.pressMoved)
+			{
+				Thumbnail thumbnail = e.Item as Thumbnail;
+				bool toggle = (ModifierKeys & Keys.Control) == Keys.Control;
+				if (!toggle)
+					this.Boards.ClearThumbnailsSelection();
+				if (thumbnail != null && toggle && thumbnail.Selected)
+					thumbnail.Deselect();
+				else if (thumbnail != null)
+					thumbnail.Select();
+				Board board = e.Item as Board;
+				if (board != null && this.Boards.FocusType == BoardCollection.FocusTypes.ClickToFocus && this.Boards.FocusedBoard != board)
+					this.Boards.Focus(board);
+			}
+			base.OnMouseClick(sender, e);
+		}
+
+		/// <summary>Moves the dragged thumbnails to another board as paste does, and the files of folder boards into the
+		/// board's folder, asking first when the configuration says so; elsewhere they go back.</summary>
+		private void Drop(Board board)
+		{
+			Thumbnail[] dragged = this.DraggedItems.ToArray();
+			bool other = board != null && Array.Exists(dragged, delegate(Thumbnail thumbnail) { return thumbnail.Board != board; });
+			if (other && ShowroomPanel.Configuration.AskTransferFiles &&
+				MsgBox.Show(string.Format("Move {0} image(s) to {1}?", dragged.Length, board.Title), "Move", MessageBoxButtons.YesNo, MessageBoxIcon.Question, this) != DialogResultType.Yes)
+				other = false;
+			foreach (Thumbnail thumbnail in dragged)
+			{
+				if (other && thumbnail.Board != board)
+				{
+					bool files = this.EKnJuEW90(thumbnail.Board) && this.EKnJuEW90(board);
+					thumbnail.MoveToBoard(board);
+					if (files)
+					{
+						string path = Path.Combine(this.af(board), thumbnail.Info.Name);
+						File.Move(thumbnail.Info.FullName, path);
+						thumbnail.Info = new FileInfo(path);
+					}
+				}
+				this.StopDrag(thumbnail);
+			}
 		}
 
 		/// <summary>Set while the camera key is held.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -151,6 +152,37 @@ namespace Dranefen.Tests
                 Click(enviroment, "fi");
                 Assert.Equal(0, showroom.Boards.Count);
                 File.Delete(homeImage);
+            }
+        }
+
+        [Fact]
+        public void ClickOnAThumbnailEnablesTheSelectionCommandsAndUnderClickToFocusOnABoardFocusesIt()
+        {
+            using (TempFolder folder = new TempFolder())
+            using (Form form = new Form())
+            {
+                ShowroomEnviroment enviroment;
+                ShowroomControl showroom;
+                Open(form, out enviroment, out showroom);
+                Board board = AddFolder(enviroment, showroom, folder, 3);
+                // A click on the display at the first point of the showroom where the item is hit.
+                Action<Func<Item, bool>> click = hit =>
+                {
+                    Point at = Enumerable.Range(0, 40 * 30).Select(i => new Point(i % 40 * showroom.Width / 40, i / 40 * showroom.Height / 30)).First(p => hit(showroom.Pick(p).Item));
+                    at = showroom.PointToScreen(at);
+                    Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", at.X, at.Y)).WaitForExit();
+                };
+                // The selection commands (Quick edit among them) follow the selection on the next idle update.
+                ToolStripItem quickEdit = Field<ToolStripItem>(enviroment, "QGrZSijZbg");
+                Pump(() => !quickEdit.Enabled);
+                click(item => item is Thumbnail);
+                Pump(() => showroom.SelectedThumbnails.Count == 1);
+                Pump(() => quickEdit.Enabled);
+
+                Click(enviroment, "btnBoardFocusClickToFocus");
+                click(item => item == board);
+                Pump(() => showroom.Boards.FocusedBoard == board);
+                Assert.Empty(showroom.SelectedThumbnails);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -16,14 +17,31 @@ namespace Dranefen.Tests
     /// <summary>The 3-D showroom on the SlimDX stand-in, in a form on the display (Xvfb).</summary>
     public class ShowroomTests
     {
-        private sealed class TestShowroom : ShowroomBase
+        private sealed class TestShowroom : ShowroomControl
         {
-            public void Mouse(MouseButtons button, Point p, bool down)
+            // A press at from, a move to to and the release there, as the control gets them; the click follows the release.
+            public void Press(Point from, Point to, MouseButtons button = MouseButtons.Left)
             {
-                MouseEventArgs e = new MouseEventArgs(button, 1, p.X, p.Y, 0);
-                if (button == MouseButtons.None) OnMouseMove(e);
-                else if (down) OnMouseDown(e);
-                else OnMouseClick(e);
+                OnMouseDown(new MouseEventArgs(button, 1, from.X, from.Y, 0));
+                OnMouseMove(new MouseEventArgs(button, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(button, 1, to.X, to.Y, 0));
+                OnMouseClick(new MouseEventArgs(button, 1, to.X, to.Y, 0));
+            }
+
+            public void Press(Point at, MouseButtons button = MouseButtons.Left)
+            {
+                Press(at, at, button);
+            }
+
+            // Ctrl held (on the display, with the pointer over the showroom) while the action runs.
+            public void WithCtrl(Action action)
+            {
+                Point pointer = PointToScreen(new Point(Width / 2, Height / 2));
+                Process.Start("xdotool", string.Format("mousemove {0} {1} keydown ctrl", pointer.X, pointer.Y)).WaitForExit();
+                Pump(() => ModifierKeys == Keys.Control);
+                action();
+                Process.Start("xdotool", "keyup ctrl").WaitForExit();
+                Pump(() => ModifierKeys == Keys.None);
             }
 
             // The centre of an item on screen; thumbnails sit in their board's space.
@@ -105,31 +123,41 @@ namespace Dranefen.Tests
                 Point centre = showroom.Centre(thumbnails[0], new Vector3());
                 Assert.Same(thumbnails[0], showroom.Pick(centre).Item);
 
-                showroom.ItemClicked += (s, e) => ((Thumbnail)e.Item).Select();
-                showroom.Mouse(MouseButtons.Left, centre, false);
+                // A click selects, Ctrl toggles, and a click beside the thumbnails clears.
+                Point next = showroom.Centre(thumbnails[1], new Vector3()), corner = new Point(1, 1);
+                showroom.Press(next);
+                showroom.Press(centre);
                 Assert.Equal(new[] { thumbnails[0] }, showroom.SelectedThumbnails.ToArray());
-                thumbnails[0].Deselect();
-
-                Point next = showroom.Centre(thumbnails[1], new Vector3());
-                showroom.StartLassoing(new Point(centre.X - 20, centre.Y - 20));
-                showroom.Mouse(MouseButtons.None, new Point(next.X + 5, next.Y + 5), false);
-                showroom.SelectThumbnailsInRectangle(showroom.StopLassoing(), false);
+                showroom.WithCtrl(() => showroom.Press(next));
                 Assert.Equal(thumbnails.Take(2), showroom.SelectedThumbnails.OrderBy(t => t.Index));
+                showroom.WithCtrl(() => showroom.Press(centre));
+                Assert.Equal(new[] { thumbnails[1] }, showroom.SelectedThumbnails.ToArray());
+                showroom.Press(corner);
+                Assert.Empty(showroom.SelectedThumbnails);
+
+                // A lasso from empty space selects what it encloses; with Ctrl it toggles.
+                Point lasso = showroom.Centre(thumbnails[0], new Vector3(-0.7f, 0.7f, 0)), end = new Point(next.X + 5, next.Y + 5);
+                Assert.False(showroom.Pick(lasso).Item is Thumbnail);
+                thumbnails[2].Select();
+                showroom.Press(lasso, end);
+                Assert.False(showroom.IsLassoing);
+                Assert.Equal(thumbnails.Take(2), showroom.SelectedThumbnails.OrderBy(t => t.Index));
+                showroom.WithCtrl(() => showroom.Press(lasso, new Point(centre.X + 5, centre.Y + 5)));
+                Assert.Equal(new[] { thumbnails[1] }, showroom.SelectedThumbnails.ToArray());
 
                 showroom.GeneralContextMenu = new ShowroomMenuStrip();
                 showroom.BoardContextMenu = new ShowroomMenuStrip();
                 showroom.ThumbnailContextMenu = new ShowroomMenuStrip();
                 Item selecting = board;
                 showroom.GeneralContextItemSelecting += (s, e) => selecting = e.Item;
-                Point corner = new Point(1, 1);
                 Assert.Null(showroom.Pick(corner).Item);
-                showroom.Mouse(MouseButtons.Right, corner, true);
+                showroom.Press(corner, MouseButtons.Right);
                 Assert.True(showroom.GeneralContextMenu.Visible);
                 Assert.Null(selecting);
-                showroom.Mouse(MouseButtons.Right, showroom.Centre(board, new Vector3(0, -3, 0)), true);
+                showroom.Press(showroom.Centre(board, new Vector3(0, -3, 0)), MouseButtons.Right);
                 Assert.True(showroom.BoardContextMenu.Visible);
                 Assert.Same(board, showroom.BoardContextMenu.ClickedItem);
-                showroom.Mouse(MouseButtons.Right, centre, true);
+                showroom.Press(centre, MouseButtons.Right);
                 Assert.True(showroom.ThumbnailContextMenu.Visible);
                 Assert.Same(thumbnails[0], showroom.ThumbnailContextMenu.ClickedItem);
             }
@@ -140,27 +168,49 @@ namespace Dranefen.Tests
         {
             using (TempFolder first = new TempFolder())
             using (TempFolder second = new TempFolder())
+            using (TempFolder third = new TempFolder())
             using (Form form = new Form())
             {
                 TestShowroom showroom = Open(form);
                 Board board = AddFolder(showroom, first, "d", 6);
                 Board other = AddFolder(showroom, second, "e", 1);
+                // A third board and the camera farther back bring the other board into view beside the first.
+                AddFolder(showroom, third, "f", 1);
+                Vector3 far = new Vector3(0, 0, 30);
+                showroom.Boards.SetCameraOffsets(far, far, far, far, far, far);
+                Pump(() => other.Position.X > 6 && showroom.CurrentCamera.PositionItem.Position.Z == 40);
+                Point onOther = Enumerable.Range(0, 640).Select(x => new Point(x, 240)).First(p => showroom.Pick(p).Item == other);
+
+                // A selected thumbnail dragged onto empty space goes back; onto the other folder's board, it and its file move there once the user agrees.
                 Thumbnail dragged = board.Thumbnails[0];
-                showroom.StartDrag(dragged);
-                Assert.True(showroom.IsDragging);
-                dragged.MoveToBoard(other);
+                string file = dragged.Info.FullName, question = null;
+                dragged.Select();
+                showroom.Press(showroom.Centre(dragged, new Vector3()), new Point(1, 1));
+                Assert.False(dragged.Dragged || showroom.IsDragging);
+                Assert.Same(board, dragged.Board);
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    answer.Tick += (s, e) => Answer("buttonYes", shown => question = shown);
+                    answer.Start();
+                    showroom.Press(showroom.Centre(dragged, new Vector3()), onOther);
+                }
+                Assert.Equal("Move 1 image(s) to " + other.Title + "?", question);
                 Assert.False(dragged.Dragged || showroom.IsDragging);
                 Assert.Equal(new[] { 5, 2 }, new[] { board.Thumbnails.Count, other.Thumbnails.Count });
                 Assert.Same(other, dragged.Board);
+                Assert.Equal(second.File("d0.jpg"), dragged.Info.FullName);
+                Assert.True(File.Exists(dragged.Info.FullName) && !File.Exists(file));
 
+                // Under click-to-focus, a click on a board focuses it.
                 Camera camera = showroom.CurrentCamera;
-                showroom.Boards.Focus(other);
+                showroom.Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
+                showroom.Press(onOther);
                 Assert.Same(other, showroom.Boards.FocusedBoard);
                 Vector4 front = Vector3.Transform(new Vector3(0, 0, 1), other.WorldMatrix);
                 Vector3 normal = new Vector3(front.X, front.Y, front.Z) - other.Position;
                 Pump(() => camera.TargetItem.Position == other.Position && Vector3.Dot(Vector3.Normalize(camera.PositionItem.Position - other.Position), normal) > 0.999f);
                 showroom.Boards.UnFocus();
-                Pump(() => camera.PositionItem.Position == new Vector3(0, 0, 10));
+                Pump(() => camera.PositionItem.Position == new Vector3(0, 0, 10) + far);
 
                 Vector3 place = board.Thumbnails[1].Position;
                 board.ThumbnailWidth = 6f;
