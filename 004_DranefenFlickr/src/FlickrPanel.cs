@@ -25,7 +25,7 @@ namespace Dranefen.Flickr
         #region Events
         /// <summary>
         /// Occurs when a photo of the account has been downloaded to be edited; the arguments are
-        /// <see cref="UploadEventArgs"/>, with the downloaded file and the photo's ID.
+        /// <see cref="UploadEventArgs"/>, with the downloaded file and the photo's ID and title.
         /// </summary>
         public event EventHandler<BitmapEventArgs> EditFlickrPhotoRequested;
         #endregion
@@ -180,7 +180,7 @@ namespace Dranefen.Flickr
         }
 
         /// <summary>
-        /// Downloads the photo, named after its title, and asks the host to edit it.
+        /// Downloads the photo, named after its ID, and asks the host to edit it under its title.
         /// </summary>
         private void lvPhotos_ItemActivate(object sender, EventArgs e)
         {
@@ -188,13 +188,14 @@ namespace Dranefen.Flickr
             SimplePhoto photo = (SimplePhoto)this.lvPhotos.SelectedItems[0].Tag;
             try
             {
-                string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Flickr " + photo.ID)).FullName, photo.Title);
+                string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Flickr " + photo.ID)).FullName, photo.ID);
                 FullPhotoDetails details = CreateConnector(user.Token).Photos_Download(photo.ID, file);
                 string path = file + Path.GetExtension(details.OriginalUrl);
-                File.Copy(file, path, true);
+                File.Delete(path);
+                File.Move(file, path);
                 if (this.EditFlickrPhotoRequested != null)
                 {
-                    this.EditFlickrPhotoRequested(this, new UploadEventArgs(path, photo.ID));
+                    this.EditFlickrPhotoRequested(this, new UploadEventArgs(path, photo.ID, photo.Title));
                 }
             }
             catch (Exception ex)

@@ -1557,7 +1557,7 @@ namespace ImageBasket
                 GetOrCreateEditor().SetImage
                 (
                     upload.SourcePath,
-                    Path.GetFileNameWithoutExtension( upload.SourcePath ),
+                    upload.Title,
                     upload.FlickrPhotoID
                 );
 

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Dranefen.Editor;
 using Dranefen.Flickr;
+using Dranefen.FlickrServices;
 using Dranefen.General;
 using Dranefen.GUI;
 using Dranefen.GUI.ImageFoldersTreeView;
@@ -234,6 +235,41 @@ namespace Dranefen.Tests
                 Assert.False(File.Exists(thumbnails));
                 ArgumentException error = Assert.Throws<ArgumentException>(() => ShowroomPanel.Configuration.SaveConfiguration());
                 Assert.Contains("ShowroomEnviroment.showroom_AppSettingChanged", error.StackTrace);
+            }
+        }
+
+        [Fact]
+        public void APhotoOfTheSharingPanelOpensInTheEditorWhateverItsTitle()
+        {
+            using (TempFolder folder = new TempFolder())
+            using (QuickShareTests.StandIn flickr = new QuickShareTests.StandIn(folder.File("service")))
+            {
+                // The panel lists the photos with a location: an EXIF block with GPS latitude and longitude (tags 2 and 4).
+                byte[] jpeg = File.ReadAllBytes(folder.Image("a.jpg", 64, 48, Color.Blue)), exif = { 0xFF, 0xE1, 0, 88, 69, 120, 105, 102, 0, 0, 73, 73, 42, 0, 8, 0, 0, 0,
+                    1, 0, 0x25, 0x88, 4, 0, 1, 0, 0, 0, 26, 0, 0, 0, 0, 0, 0, 0, 2, 0, 2, 0, 5, 0, 3, 0, 0, 0, 56, 0, 0, 0, 4, 0, 5, 0, 3, 0, 0, 0, 56, 0, 0, 0, 0, 0, 0, 0 };
+                string photo = folder.File("geo.jpg");
+                File.WriteAllBytes(photo, jpeg.Take(2).Concat(exif).Concat(Enumerable.Repeat((byte)1, 24)).Concat(jpeg.Skip(2)).ToArray());
+                MainForm form = Start();
+                Click(form, "sharingButton");
+                Control sharing = form.ActivePanel;
+                foreach (string user in new[] { "ann", "pro" })
+                {
+                    string title = user == "ann" ? "" : "a/b";
+                    Auth auth = new FlickrConnector(FlickrPanel.Configuration.ServiceAddress, "", "", null, null).Auth_GetToken(user);
+                    string id = new FlickrConnector(FlickrPanel.Configuration.ServiceAddress, "", "", auth.Token, null).Photos_Upload(photo, title, null);
+                    Find(sharing, "txtUserName").Text = user;
+                    Click(sharing, "btnSignIn");
+                    ListView photos = (ListView)Find(sharing, "lvPhotos");
+                    photos.Items[0].Selected = true;
+                    Assert.Empty(Dialogs(() => Call(photos, "OnItemActivate", EventArgs.Empty)));
+                    Assert.Equal(title, Find(form.ActivePanel, "titleHeader").Text);
+                    Assert.Equal(new Size(64, 48), ((Dranefen.GUI.PictureBox)Find(form.ActivePanel, "imageBox")).Image.Size);
+                    string download = Path.Combine(Path.GetTempPath(), "Flickr " + id);
+                    Assert.Equal(new[] { id + ".jpg" }, Directory.GetFiles(download).Select(Path.GetFileName));
+                    Directory.Delete(download, true);
+                    Click(form, "sharingButton");
+                }
+                Close(form);
             }
         }
 

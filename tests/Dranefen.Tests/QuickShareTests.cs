@@ -198,7 +198,7 @@ namespace Dranefen.Tests
         }
 
         /// <summary>The Flickr stand-in (bin/FlickrService.exe) on a free port with its own folder; the Flickr configuration points at it.</summary>
-        sealed class StandIn : IDisposable
+        internal sealed class StandIn : IDisposable
         {
             public readonly string Folder;
             public readonly int Port;
