@@ -239,7 +239,7 @@ namespace Dranefen.Tests
         }
 
         [Fact]
-        public void APhotoOfTheSharingPanelOpensInTheEditorWhateverItsTitle()
+        public void APhotoOfTheSharingPanelOpensInTheEditorWhateverItsTitleAndItsSaveReplacesItForAProAccountOnly()
         {
             using (TempFolder folder = new TempFolder())
             using (QuickShareTests.StandIn flickr = new QuickShareTests.StandIn(folder.File("service")))
@@ -264,7 +264,23 @@ namespace Dranefen.Tests
                     Assert.Empty(Dialogs(() => Call(photos, "OnItemActivate", EventArgs.Empty)));
                     Assert.Equal(title, Find(form.ActivePanel, "titleHeader").Text);
                     Assert.Equal(new Size(64, 48), ((Dranefen.GUI.PictureBox)Find(form.ActivePanel, "imageBox")).Image.Size);
+                    EditorPanel editor = (EditorPanel)form.ActivePanel;
+                    // Waves (the only plug-in) as it is set, then save: the upload dialog sends the file as the photo's replacement.
+                    Dialogs(() => Call(Find(editor, "filtersPanel").Controls[0], "OnClick", EventArgs.Empty), box => { Click(box, "okButton"); return true; });
+                    Pump(() => Field<bool>(editor, "changed"));
+                    string row = null;
+                    Dialogs(() => Click(editor, "saveButton"), box =>
+                    {
+                        if ((row = ((ListView)Find(box, "lvPhotos")).Items[0].SubItems[3].Text) == "")
+                        {
+                            ((ComboBox)Find(box, "cmbAccounts")).SelectedIndex = FlickrPanel.Configuration.Users.Count - 1;
+                            Click(box, "btnUpload");
+                        }
+                        return !Find(box, "btnUpload").Enabled;
+                    });
                     string download = Path.Combine(Path.GetTempPath(), "Flickr " + id);
+                    Assert.Equal(user == "pro" ? "Uploaded, ID " + id : "Failed: " + new NotAProAccountException().Message, row);
+                    Assert.Equal(File.ReadAllBytes(user == "pro" ? Path.Combine(download, id + ".jpg") : photo), File.ReadAllBytes(Path.Combine(flickr.Folder, id + ".jpg")));
                     Assert.Equal(new[] { id + ".jpg" }, Directory.GetFiles(download).Select(Path.GetFileName));
                     Directory.Delete(download, true);
                     Click(form, "sharingButton");

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Dranefen.Flickr;
 using Dranefen.General;
 using Dranefen.GUI;
 using Dranefen.ImageIO.Filtering;
@@ -23,6 +24,7 @@ namespace Dranefen.Editor
         public static EditorConfiguration Configuration = new EditorConfiguration();
 
         string      path;
+        string      flickrPhotoId;
         ImageFormat format;
         Bitmap      image;
         bool        changed;
@@ -70,7 +72,7 @@ namespace Dranefen.Editor
             SetImage(path, Path.GetFileName(path), null);
         }
 
-        /// <param name="flickrPhotoId">The Flickr photo the image was downloaded from.</param>
+        /// <param name="flickrPhotoId">The Flickr photo the image was downloaded from; a save replaces it.</param>
         public void SetImage(string path, string title, string flickrPhotoId)
         {
             if (!UnloadPanel(false))
@@ -84,6 +86,7 @@ namespace Dranefen.Editor
                 ShowImage(new Bitmap(file));
             }
             this.path = path;
+            this.flickrPhotoId = flickrPhotoId;
             this.titleHeader.Text = title;
 
             // The previews are shown on the edited image (PreviewImageTypes.Image1, the only preview picture).
@@ -153,7 +156,7 @@ namespace Dranefen.Editor
             }
             else if (e.FileEventType == FileEventType.Changed)
             {
-                SetImage(this.path, this.titleHeader.Text, null);
+                SetImage(this.path, this.titleHeader.Text, this.flickrPhotoId);
             }
         }
 
@@ -239,6 +242,10 @@ namespace Dranefen.Editor
             this.image.Save(this.path, this.format);
             this.changed = false;
             RaiseFileEvent(new FileEventArgs(this.path, FileEventType.Changed));
+            if (this.flickrPhotoId != null)
+            {
+                FlickrPanel.UploadPhotos(new PhotoUploadDetails[] { new PhotoUploadDetails(this.path, this.flickrPhotoId) }, FindForm());
+            }
         }
 
         #endregion
