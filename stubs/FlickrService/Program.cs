@@ -7,12 +7,13 @@
 //             flickr.auth.getToken (username)  signs the user in by name (a new name makes a new account) and returns
 //                                              <auth><token/><user nsid username ispro/></auth>
 //             flickr.auth.checkToken            the same for the user of auth_token
-//             flickr.photos.download (photo_id) <photo id owner><title/><description/><dates posted lastupdate/><originalurl/></photo>
-//             flickr.photos.getWithGeoData      the caller's photos whose file has GPS position tags, filtered by
-//                                              min/max_upload_date, min/max_taken_date, paged by per_page/page
+//             flickr.photos.download (photo_id) <photo id><originalurl/></photo>
+//             flickr.photos.getWithGeoData      all the caller's photos whose file has GPS latitude and longitude tags, as
+//                                              <photos><photo id title/></photos> (no date filters, no paging)
 //             any other method                  err 112 (method not found)
-//   upload/   POST multipart/form-data: auth_token, title, description, photo (file) -> <photoid/>
-//   replace/  POST multipart/form-data: auth_token, photo_id, photo (file) -> <photoid/>; only the owner, only a Pro account
+//   upload/   POST multipart/form-data: auth_token, title, photo (file) -> <photoid/>; the description is not kept
+//   replace/  POST multipart/form-data: auth_token, photo_id, photo (file) -> <photoid/>; only the owner's photo, by any
+//             account (the program checks for a Pro account itself)
 //   photos/   GET the stored files (the originalurl of a photo)
 // An account is Pro when its user name contains "pro" (any case). Accounts and photos are kept in <folder>.
 // The api_key and api_sig parameters are not checked.
