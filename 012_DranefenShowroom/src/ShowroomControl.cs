@@ -111,26 +111,35 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Moves the dragged thumbnails to another board as paste does, and the files of folder boards into the
-		/// board's folder, asking first when the configuration says so; elsewhere they go back.</summary>
+		/// board's folder, asking first when the configuration says so; elsewhere they go back, and so does a thumbnail whose file cannot be moved.</summary>
 		private void Drop(Board board)
 		{
 			Thumbnail[] dragged = this.DraggedItems.ToArray();
-			bool other = board != null && Array.Exists(dragged, delegate(Thumbnail thumbnail) { return thumbnail.Board != board; });
+			int moving = board == null ? 0 : Array.FindAll(dragged, delegate(Thumbnail thumbnail) { return thumbnail.Board != board; }).Length;
+			bool other = moving > 0;
 			if (other && ShowroomPanel.Configuration.AskTransferFiles &&
-				MsgBox.Show(string.Format("Move {0} image(s) to {1}?", dragged.Length, board.Title), "Move", MessageBoxButtons.YesNo, MessageBoxIcon.Question, this) != DialogResultType.Yes)
+				MsgBox.Show(string.Format("Move {0} image(s) to {1}?", moving, board.Title), "Move", MessageBoxButtons.YesNo, MessageBoxIcon.Question, this) != DialogResultType.Yes)
 				other = false;
 			foreach (Thumbnail thumbnail in dragged)
 			{
 				if (other && thumbnail.Board != board)
 				{
-					bool files = this.EKnJuEW90(thumbnail.Board) && this.EKnJuEW90(board);
-					thumbnail.MoveToBoard(board);
-					if (files)
+					if (this.EKnJuEW90(thumbnail.Board) && this.EKnJuEW90(board))
 					{
 						string path = Path.Combine(this.af(board), thumbnail.Info.Name);
-						File.Move(thumbnail.Info.FullName, path);
-						thumbnail.Info = new FileInfo(path);
+						try
+						{
+							File.Move(thumbnail.Info.FullName, path);
+							thumbnail.Info = new FileInfo(path);
+						}
+						catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+						{
+							MsgBox.Show(string.Format("{0} could not be moved to {1}: {2}", thumbnail.Info.Name, board.Title, e.Message), "Move", MessageBoxIcon.Error, this);
+							this.StopDrag(thumbnail);
+							continue;
+						}
 					}
+					thumbnail.MoveToBoard(board);
 				}
 				this.StopDrag(thumbnail);
 			}

@@ -201,6 +201,28 @@ namespace Dranefen.Tests
                 Assert.Equal(second.File("d0.jpg"), dragged.Info.FullName);
                 Assert.True(File.Exists(dragged.Info.FullName) && !File.Exists(file));
 
+                // Onto a folder that holds a file of that name: the user is told, the thumbnail and both files stay, and the program goes on.
+                showroom.Boards.ClearThumbnailsSelection();
+                Thumbnail kept = board.Thumbnails[0];
+                string keptFile = kept.Info.FullName, told = null;
+                File.WriteAllText(second.File(kept.Info.Name), "other");
+                kept.Select();
+                question = null;
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    answer.Tick += (s, e) => Answer(question == null ? "buttonYes" : "buttonOk", shown => { if (question == null) question = shown; else told = shown; });
+                    answer.Start();
+                    showroom.Press(showroom.Centre(kept, new Vector3()), onOther);
+                }
+                Assert.Equal("Move 1 image(s) to " + other.Title + "?", question);
+                Assert.StartsWith(kept.Info.Name + " could not be moved to " + other.Title, told);
+                Assert.False(kept.Dragged || showroom.IsDragging);
+                Assert.Same(board, kept.Board);
+                Assert.Equal(new[] { 5, 2 }, new[] { board.Thumbnails.Count, other.Thumbnails.Count });
+                Assert.Equal(keptFile, kept.Info.FullName);
+                Assert.Equal("other", File.ReadAllText(second.File(kept.Info.Name)));
+                Assert.NotEqual("other", File.ReadAllText(keptFile));
+
                 // Under click-to-focus, a click on a board focuses it.
                 Camera camera = showroom.CurrentCamera;
                 showroom.Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
