@@ -292,10 +292,14 @@ namespace Dranefen.Showroom
 			Vector3 position = new Vector3(0, 0, 10) + this.cameraOffsets[(int)this.formation], target = new Vector3();
 			if (this.Focused)
 			{
+				// Aims at the board's place in the formation, where a queued move takes it.
+				int count = this.boards.Count;
+				Vector3 angles, scale = this.focusedBoard.Scale;
+				this.Place(((this.boards.IndexOf(this.focusedBoard) + this.rotation) % count + count) % count, count, out target, out angles);
+				Matrix world = Matrix.Scaling(scale.X, scale.Y, scale.Z) * Matrix.RotationYawPitchRoll(angles.Y, angles.X, angles.Z) * Matrix.Translation(target.X, target.Y, target.Z);
 				float distance = Math.Max(this.BoardHeight, this.BoardWidth / camera.AspectRatio) / 2f / (float)Math.Tan(camera.Fov / 2f);
-				Vector4 eye = Vector3.Transform(new Vector3(0, 0, distance), this.focusedBoard.WorldMatrix);
+				Vector4 eye = Vector3.Transform(new Vector3(0, 0, distance), world);
 				position = new Vector3(eye.X, eye.Y, eye.Z);
-				target = this.focusedBoard.Position;
 			}
 			this.Move(camera.PositionItem, position, new Vector3());
 			this.Move(camera.TargetItem, target, new Vector3());

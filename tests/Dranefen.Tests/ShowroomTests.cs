@@ -228,9 +228,18 @@ namespace Dranefen.Tests
                 showroom.Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
                 showroom.Press(onOther);
                 Assert.Same(other, showroom.Boards.FocusedBoard);
-                Vector4 front = Vector3.Transform(new Vector3(0, 0, 1), other.WorldMatrix);
-                Vector3 normal = new Vector3(front.X, front.Y, front.Z) - other.Position;
-                Pump(() => camera.TargetItem.Position == other.Position && Vector3.Dot(Vector3.Normalize(camera.PositionItem.Position - other.Position), normal) > 0.999f);
+                Func<bool> inFront = () =>
+                {
+                    Vector4 front = Vector3.Transform(new Vector3(0, 0, 1), other.WorldMatrix);
+                    Vector3 normal = new Vector3(front.X, front.Y, front.Z) - other.Position;
+                    return camera.TargetItem.Position == other.Position && Vector3.Dot(Vector3.Normalize(camera.PositionItem.Position - other.Position), normal) > 0.999f;
+                };
+                Pump(inFront);
+                // Turning the formation twice keeps the camera in front of the focused board at its new place.
+                Vector3 before = other.Position;
+                showroom.Boards.RotateFormation(1);
+                showroom.Boards.RotateFormation(1);
+                Pump(() => other.Position != before && inFront());
                 showroom.Boards.UnFocus();
                 Pump(() => camera.PositionItem.Position == new Vector3(0, 0, 10) + far);
 
