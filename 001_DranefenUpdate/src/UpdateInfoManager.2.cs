@@ -9,12 +9,13 @@ namespace Dranefen.Update
         public static SerializableVersion GetLatestVersionNumber(UpdateServerDetails serverDetails, string productName, ReleaseStage minimumStage)
         {
             string relativePath = UpdatesUrlFactory.GetLatestUpdatesInfoUrl(productName);
-            HttpWebResponse response = (HttpWebResponse) serverDetails.GetRequest(relativePath).GetResponse();
-            Stream stream = response.GetResponseStream();
-            XmlSerializer serializer = new XmlSerializer(typeof(ProductVersion[]));
-            ProductVersion[] versions = serializer.Deserialize(stream) as ProductVersion[];
-            stream.Close();
-            response.Close();
+            ProductVersion[] versions;
+            using (HttpWebResponse response = (HttpWebResponse) serverDetails.GetRequest(relativePath).GetResponse())
+            using (Stream stream = response.GetResponseStream())
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(ProductVersion[]));
+                versions = serializer.Deserialize(stream) as ProductVersion[];
+            }
             SerializableVersion latest = null;
             foreach (ProductVersion version in versions)
             {

@@ -8,21 +8,20 @@ namespace Dranefen.Update
     {
         public static ProductVersion GetProductVersionDetails(string filename)
         {
-            FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-            ProductVersion productVersionDetails = GetProductVersionDetails(stream);
-            stream.Close();
-            return productVersionDetails;
+            using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                return GetProductVersionDetails(stream);
+            }
         }
 
         public static ProductVersion GetProductVersionDetails(UpdateServerDetails serverDetails, string productName, SerializableVersion version)
         {
             string relativePath = UpdatesUrlFactory.GetUpdateInfoUrl(productName, version);
-            HttpWebResponse response = (HttpWebResponse) serverDetails.GetRequest(relativePath).GetResponse();
-            Stream stream = response.GetResponseStream();
-            ProductVersion productVersionDetails = GetProductVersionDetails(stream);
-            stream.Close();
-            response.Close();
-            return productVersionDetails;
+            using (HttpWebResponse response = (HttpWebResponse) serverDetails.GetRequest(relativePath).GetResponse())
+            using (Stream stream = response.GetResponseStream())
+            {
+                return GetProductVersionDetails(stream);
+            }
         }
 
         public static ProductVersion GetProductVersionDetails(Stream stream)

@@ -51,6 +51,7 @@ namespace Dranefen.Update
                 request.ContentLength = bytes.Length;
                 Stream requestStream = request.GetRequestStream();
                 requestStream.Write(bytes, 0, bytes.Length);
+                requestStream.Close();
             }
             if (request != null)
             {
