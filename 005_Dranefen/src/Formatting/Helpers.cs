@@ -54,6 +54,7 @@ namespace Formatting
             MD5 md5 = new MD5CryptoServiceProvider();
             Byte[] inputBytes  = Encoding.UTF8.GetBytes(input);
             Byte[] hashBytes   = md5.ComputeHash(inputBytes, 0, inputBytes.Length);
+            md5.Dispose();
             string hashText    = BitConverter.ToString(hashBytes);
             string hexString   = hashText.Replace(StringCodec.DecodeBase64Unicode("LQA="), ""); //"-" --> ""
             
@@ -83,7 +84,7 @@ namespace Formatting
             DateTime dateUTC = date.ToUniversalTime();
 
             TimeSpan duration = dateUTC.Subtract(UnixEpoch);
-            double totalSeconds = duration.TotalSeconds;
+            long totalSeconds = (long) duration.TotalSeconds;
             string secondsText = totalSeconds.ToString();
 
             return secondsText;
