@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using Dranefen.Thumbnails;
 using Xunit;
 
@@ -33,6 +34,34 @@ namespace Dranefen.Tests
                 Assert.False(File.Exists(thumbnail.ThumbnailPath));
                 ThumbnailsManager.LoadThumbnailsData();
                 Assert.NotEqual(thumbnail.ThumbnailPath, ThumbnailsManager.GetThumbnail(image, new Size(128, 128)).ThumbnailPath);
+            }
+        }
+
+        [Fact]
+        public void TwoThreadsAskingForTheSameNewThumbnailsBothGetThem()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string image = folder.Image("photo.png", 16, 12, Color.Blue, System.Drawing.Imaging.ImageFormat.Png);
+                Exception failure = null;
+                Barrier start = new Barrier(2);
+                ThreadStart work = () =>
+                {
+                    try
+                    {
+                        for (int width = 1; width <= 1000; width++)
+                        {
+                            start.SignalAndWait();
+                            ThumbnailsManager.GetThumbnail(image, new Size(width, 6));
+                        }
+                    }
+                    catch (Exception e) { failure = e; start.RemoveParticipant(); }
+                };
+                Thread other = new Thread(work);
+                other.Start();
+                work();
+                other.Join();
+                Assert.Null(failure);
             }
         }
     }

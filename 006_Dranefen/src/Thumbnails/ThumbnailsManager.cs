@@ -126,17 +126,22 @@ namespace Dranefen.Thumbnails
 		{
 			int key = string.Format("{0}[{1},{2}]", imagePath, size, frame).GetHashCode();
 
-			// Is it already in the collection
-			if (!_data.Data.ContainsKey(key))
+			ThumbnailData thumbnailData = null;
+			ThumbnailData storedThumbnailData;
+			lock (_thumbnailsLoadLock)
 			{
-				FileInfo fi = new FileInfo(imagePath);
-
-				ThumbnailData thumbnailData = new ThumbnailData(fi, size, frame);
-				lock (_thumbnailsLoadLock)
+				// Is it already in the collection
+				if (!_data.Data.TryGetValue(key, out storedThumbnailData))
 				{
+					FileInfo fi = new FileInfo(imagePath);
+
+					thumbnailData = new ThumbnailData(fi, size, frame);
 					_data.Data.Add(key, thumbnailData);
 				}
+			}
 
+			if (thumbnailData != null)
+			{
 				recreateThumbnail(thumbnailData);
 
 				OnThumbnailReceived(new ThumbnailDataEventArgs(thumbnailData));
@@ -146,7 +151,6 @@ namespace Dranefen.Thumbnails
 
 			DateTime imageStamp = File.GetLastWriteTime(imagePath);
 
-			ThumbnailData storedThumbnailData = _data.Data[key];
 			storedThumbnailData.ProcessedNow = false;
 
 			bool outOfDay = (imageStamp != storedThumbnailData.LastWrite);
@@ -209,29 +213,33 @@ namespace Dranefen.Thumbnails
 			attributes.BackgroundBrush = new SolidBrush(Color.Transparent);
 			attributes.UseNearestNeighborIfSmaller = true;
 
-			if ((originalThumbnail != null) &&
-				((originalThumbnail.Width >= thumbnailData.Size.Width) ||
-				(originalThumbnail.Height >= thumbnailData.Size.Height)))
+			try
 			{
-				resultImage = ThumbnailCreator.FromImage(originalThumbnail, attributes, thumbnailData.Frame);
+				if ((originalThumbnail != null) &&
+					((originalThumbnail.Width >= thumbnailData.Size.Width) ||
+					(originalThumbnail.Height >= thumbnailData.Size.Height)))
+				{
+					resultImage = ThumbnailCreator.FromImage(originalThumbnail, attributes, thumbnailData.Frame);
+				}
+				else
+					resultImage = ThumbnailCreator.FromFile(thumbnailData.Path, attributes, thumbnailData.Frame);
+
+				if (resultImage != null)
+					resultImage.Save(thumbnailData.ThumbnailPath, _thumbnailsEncoder, _encoderParams);
+
+				thumbnailData.ProcessedNow = true;
 			}
-			else
-				resultImage = ThumbnailCreator.FromFile(thumbnailData.Path, attributes, thumbnailData.Frame);
+			finally
+			{
+				attributes.Dispose();
 
-			if (resultImage != null)
-				resultImage.Save(thumbnailData.ThumbnailPath, _thumbnailsEncoder, _encoderParams);
+				if (resultImage != null)
+					resultImage.Dispose();
 
-			thumbnailData.ProcessedNow = true;
-
-
-			attributes.Dispose();
-
-			if (resultImage != null)
-				resultImage.Dispose();
-			
-			// May be null when the embedded thumbnail could not be loaded
-			if (originalThumbnail != null)
-				originalThumbnail.Dispose();
+				// May be null when the embedded thumbnail could not be loaded
+				if (originalThumbnail != null)
+					originalThumbnail.Dispose();
+			}
 
 			OnThumbnailImageProcessed(new ThumbnailDataEventArgs(thumbnailData));
 		}
@@ -254,10 +262,10 @@ namespace Dranefen.Thumbnails
 
 				MemoryStream ms = new MemoryStream(test.Length);
 				ms.Write(test, 0, test.Length);
+				ms.Position = 0;
 
+				// The image reads from its stream for as long as it lives, so the stream stays open
 				returnValue = Image.FromStream(ms);
-
-				ms.Dispose();
 			}
 			catch
 			{
