@@ -68,6 +68,25 @@ namespace Dranefen.Tests
             Assert.Contains("Disk is full.", information);
         }
 
+        [Fact]
+        public void ExceptionDialogAskedFromAWorkerThreadHandsTheAbortBack()
+        {
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                bool aborted = false;
+                System.Threading.Thread worker = new System.Threading.Thread(() => MainApplication.ShowExceptionDialog(new InvalidOperationException("Disk is full."), owner, ref aborted));
+                worker.Start();
+                Drive(() => Pump(() => !worker.IsAlive), () =>
+                {
+                    Form dialog = Open("ExceptionDialog");
+                    if (dialog != null)
+                        Click(dialog, "cancelButton");
+                });
+                Assert.True(aborted);
+            }
+        }
+
         static DialogResultType Answer(Func<DialogResultType> show, Action<Form> answer)
         {
             DialogResultType result = DialogResultType.None;

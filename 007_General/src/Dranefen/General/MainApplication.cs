@@ -47,7 +47,9 @@ namespace Dranefen.General {
         }
         public static void ShowExceptionDialog(Exception e, Control owner, ref bool requestedAbort) {
             if (owner != null && owner.InvokeRequired) {
-                owner.Invoke(new ShowExceptionDialogHandler(MainApplication.ShowExceptionDialog), e, owner, requestedAbort);
+                object[] arguments = new object[] { e, owner, requestedAbort };
+                owner.Invoke(new ShowExceptionDialogHandler(MainApplication.ShowExceptionDialog), arguments);
+                requestedAbort = (bool) arguments[2];
                 return;
             }
 
