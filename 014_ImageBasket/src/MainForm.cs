@@ -327,18 +327,21 @@ namespace ImageBasket
         {
             if (basketFlowPanel.Images.Count == 0)
             {
-                StringFormat sf = new StringFormat();
-                sf.Alignment = StringAlignment.Center;
-                sf.LineAlignment = StringAlignment.Center;
+                using (StringFormat sf = new StringFormat())
+                using (SolidBrush brush = new SolidBrush(Color.DarkGray))
+                {
+                    sf.Alignment = StringAlignment.Center;
+                    sf.LineAlignment = StringAlignment.Center;
 
-                e.Graphics.DrawString
-                (
-                    Dranefen.Visions.Properties.Resources.String_xEqE50sXxOJ0Io9t2LjUlQSeqC0QhYO2,
-                    this.Font,
-                    new SolidBrush(Color.DarkGray),
-                    basketFlowPanel.ClientRectangle,
-                    sf
-                );
+                    e.Graphics.DrawString
+                    (
+                        Dranefen.Visions.Properties.Resources.String_xEqE50sXxOJ0Io9t2LjUlQSeqC0QhYO2,
+                        this.Font,
+                        brush,
+                        basketFlowPanel.ClientRectangle,
+                        sf
+                    );
+                }
             }
         }
 
@@ -363,7 +366,7 @@ namespace ImageBasket
 
         private void ViewBasketImages()
         {
-            if (BasketSelectionCount == 1)
+            if (BasketSelectionCount <= 1)
             {
                 GetOrCreateShowroom().ViewImage(CurrentBasketFile,
                     new List<string>(GetFilenamesFromBasket()));
@@ -546,8 +549,8 @@ namespace ImageBasket
 
         private void OnTipsClick(object sender, EventArgs e)
         {
-            TipsForm tip = new TipsForm();
-            tip.ShowDialog(this);
+            using (TipsForm tip = new TipsForm())
+                tip.ShowDialog(this);
         }
 
         private void OnFirstTimeWizardClick(object sender, EventArgs e)
@@ -663,7 +666,7 @@ namespace ImageBasket
                     return;
 
                 //address the user and offer the update wizard
-                if ( !lastestVersion.Version.Equals(myVersion.Version) )
+                if ( lastestVersion.Version.CompareTo(myVersion.Version) > 0 )
                     ShowVersionUpdate( lastestVersion, myVersion );
             }
             catch ( Exception err )
@@ -911,7 +914,12 @@ namespace ImageBasket
                         bool unloaded = m_EditorPanel.UnloadPanel(false);
 
                         if (!unloaded)
+                        {
+                            // The program stays open: it keeps watching, loading and updating
                             e.Cancel = true;
+                            base.OnFormClosing(e);
+                            return;
+                        }
                     }
 
                     MainApplication.Configuration.DisableWatchers();
@@ -1151,7 +1159,9 @@ namespace ImageBasket
             m_PanelSwitchCommand.Stop();
 
             IconButton button = sender as IconButton;
-            button.Font = new Font(button.Font, FontStyle.Regular);
+            Font bold = button.Font;
+            button.Font = new Font(bold, FontStyle.Regular);
+            bold.Dispose();
         }
 
         private void OnEditorButtonDragDrop(object sender, DragEventArgs e)
@@ -1159,7 +1169,9 @@ namespace ImageBasket
             m_PanelSwitchCommand.Stop();
 
             IconButton button = sender as IconButton;
-            button.Font = new Font(button.Font, FontStyle.Regular);
+            Font bold = button.Font;
+            button.Font = new Font(bold, FontStyle.Regular);
+            bold.Dispose();
 
             if (e.Data.GetDataPresent(typeof(GraphicImagesList)))
             {
@@ -1311,10 +1323,9 @@ namespace ImageBasket
                     {
                         FileInfo fileInfo = new FileInfo( filePath );
 
-                        FileStream stream = File.OpenRead( filePath );
-                        Bitmap image = Image.FromStream( stream, true, false ) as Bitmap;
-                        stream.Dispose();
-                        stream = null;
+                        Bitmap image;
+                        using ( FileStream stream = File.OpenRead( filePath ) )
+                            image = Image.FromStream( stream, true, false ) as Bitmap;
 
                         StringBuilder details = new StringBuilder();
 
@@ -1367,7 +1378,12 @@ namespace ImageBasket
 
                         m_LastStatusText2 = details.ToString();
                     }
-                    catch { }
+                    catch ( Exception err )
+                    {
+                        // The details of this file cannot be read: say so, rather than keep the last file's
+                        m_LastStatusText = Path.GetFileName( filePath );
+                        m_LastStatusText2 = err.Message;
+                    }
                 }
                 finally
                 {

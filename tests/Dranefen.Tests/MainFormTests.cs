@@ -245,6 +245,30 @@ namespace Dranefen.Tests
         }
 
         [Fact]
+        public void ExitCancelledAtTheEditorsUnsavedChangesKeepsTheProgramWatchingItsSettings()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                Reset(conf => conf.BasketState = new[] { folder.Image("a.jpg", 64, 48, Color.Blue) });
+                MainForm form = Open();
+                Pump(() => form.BasketImagesCount == 1);
+                Call(Find(form, "basketFlowPanel"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+                Field<ToolStripMenuItem>(form, "basketMenuItem2").PerformClick();
+                typeof(EditorPanel).GetField("changed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form.ActivePanel, true);
+
+                Assert.Equal(new[] { "MessageBoxForm" }, Dialogs(form.Close, box => { Click(box, "buttonCancel"); return true; }));
+                Assert.True(form.Visible);
+                // Another program (the viewer) changes the settings: the main window takes them in.
+                General.GlobalConfiguration other = new General.GlobalConfiguration();
+                other.BasketImagesSize = MainApplication.Configuration.BasketImagesSize + 1;
+                other.SaveConfiguration();
+                Pump(() => MainApplication.Configuration.BasketImagesSize == other.BasketImagesSize);
+                Dialogs(form.Close, box => { Click(box, "buttonYesNoCancelNo"); return true; });
+                Assert.True(form.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void APhotoOfTheSharingPanelOpensInTheEditorWhateverItsTitleAndItsSaveReplacesItForAProAccountOnly()
         {
             using (TempFolder folder = new TempFolder())
