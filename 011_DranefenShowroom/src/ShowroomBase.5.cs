@@ -104,7 +104,7 @@ namespace Dranefen.Showroom {
 									x.Item.Rotation = setting;
 								}
 								if (x.State.Scale != orgScl) x.Item.Scale = x.State.Scale + perc * (orgScl - x.State.Scale);
-								x.Item.Alpha = (short)(x.Item.Alpha + (orgAlp - x.Item.Alpha) * perc);
+								x.Item.Alpha = (short)(x.State.Alpha + (orgAlp - x.State.Alpha) * perc);
 							}
 
 							// Step 3: Update World matrix
