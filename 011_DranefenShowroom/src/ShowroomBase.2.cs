@@ -21,7 +21,8 @@ namespace Dranefen.Showroom
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), rView);
+                using (SolidBrush brush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(brush, rView);
                 String text = String.Empty;
 
                 if (!string.IsNullOrEmpty(PZOtV0LcR))
@@ -45,7 +46,9 @@ namespace Dranefen.Showroom
                         }
                     }
                 }
-                e.Graphics.DrawString(text, Font , new SolidBrush(ForeColor), rView, format);
+                using (SolidBrush brush = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(text, Font , brush, rView, format);
+                format.Dispose();
             }
             if (!DesignMode && JO2mf57JDX && string.IsNullOrEmpty(PZOtV0LcR))
             {
