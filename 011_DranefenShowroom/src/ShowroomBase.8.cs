@@ -84,6 +84,7 @@ namespace Dranefen.Showroom
             this.OnFullScreenModeChanged(this, EventArgs.Empty);
 
             TiQmaYr87J.ShowDialog();
+            TiQmaYr87J.Dispose();
         }
 
         // handels when form is closing due to any reason
