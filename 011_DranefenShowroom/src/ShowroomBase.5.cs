@@ -159,7 +159,7 @@ namespace Dranefen.Showroom {
 				} else {
 					// Block until UpdateScene signals, when there is nothing to draw.
 					rleajefQnR.Reset();
-					rleajefQnR.WaitOne();
+					if (!be) rleajefQnR.WaitOne();
 				}
 			}
 		}
