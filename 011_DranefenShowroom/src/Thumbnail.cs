@@ -354,6 +354,7 @@ namespace Dranefen.Showroom
 			bool defaultRatio = oldRatio == new SizeF(1, 1);
 			SizeF newRatio = new SizeF(1, 1);
 			Thumbnails.ThumbnailSize quality = this.inSceneTextureQuality;
+			Bitmap bitmap = null;
 			if (this.textureManager.ContainsKey(this.inSceneTextureId))
 			{
 				this.textureManager.UpdateTextureCount(this.inSceneTextureId);
@@ -379,7 +380,7 @@ namespace Dranefen.Showroom
 						parameters.FastAddPattern(Properties.Resources.PhantomImage, new Thumbnails.ThumbnailAttributes(parameters.Size, Thumbnails.ThumbnailFitTypes.Fill));
 					}
 					this.thumbnailPath = string.Empty;
-					Bitmap bitmap = Dranefen.Thumbnails.ThumbnailCreator.FromFile(this.ThumbnailPath, parameters, true);
+					bitmap = Dranefen.Thumbnails.ThumbnailCreator.FromFile(this.ThumbnailPath, parameters, true);
 
 					if (bitmap.Width > bitmap.Height)
 					{
@@ -423,6 +424,7 @@ namespace Dranefen.Showroom
 				}
 				catch
 				{
+					if (bitmap != null) bitmap.Dispose();
 					textureLoadingState = TextureLoadingStates.Error;
 					return;
 				}
@@ -618,7 +620,7 @@ namespace Dranefen.Showroom
 			scaledPoint = this.MultiplyWithAspectRatio(scaledPoint);
 			if (scaledPoint != this.Scale) ChangeScale(scaledPoint);
 
-			if (this.Alpha == 0 && (bZ - this.Board.ThumbnailsLevel > 1 || this.Board.ThumbnailsLevel - bZ < -1))
+			if (this.Alpha == 0 && (bZ - this.Board.ThumbnailsLevel > 1 || this.Board.ThumbnailsLevel - bZ > 1))
 			{
 				this.Position = point;
 				this.Rotation = rotation;
