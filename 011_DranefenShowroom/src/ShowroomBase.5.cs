@@ -104,7 +104,7 @@ namespace Dranefen.Showroom {
 									x.Item.Rotation = setting;
 								}
 								if (x.State.Scale != orgScl) x.Item.Scale = x.State.Scale + perc * (orgScl - x.State.Scale);
-								x.Item.Alpha = (short)(x.Item.Alpha + (orgAlp - x.Item.Alpha) * perc);
+								x.Item.Alpha = (short)(x.State.Alpha + (orgAlp - x.State.Alpha) * perc);
 							}
 
 							// Step 3: Update World matrix
@@ -159,7 +159,7 @@ namespace Dranefen.Showroom {
 				} else {
 					// Block until UpdateScene signals, when there is nothing to draw.
 					rleajefQnR.Reset();
-					rleajefQnR.WaitOne();
+					if (!be) rleajefQnR.WaitOne();
 				}
 			}
 		}
