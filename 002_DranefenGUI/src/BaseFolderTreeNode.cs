@@ -197,10 +197,10 @@ namespace Dranefen.GUI
                             }
                             else
                             {
-                                // A node at the depth limit is marked Full even though its own
-                                // subfolders have not been turned into nodes. It holds only its
-                                // FolderData, including the names of its subfolders.
-                                newNode.LoadingState = NodeLoadingState.Full;
+                                // A node at the depth limit holds only its FolderData, including
+                                // the names of its subfolders; they are turned into nodes later, by
+                                // DoQuickEnumeration, since the node is not yet Full.
+                                newNode.LoadingState = NodeLoadingState.ClosestChildrenLoaded;
                                 newNode.OnNodeLoadedClosestChildren(this, new TreeNodeEventArgs(newNode));
                             }
                         }

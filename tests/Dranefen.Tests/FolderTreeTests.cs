@@ -158,6 +158,26 @@ namespace Dranefen.Tests
         }
 
         [Fact]
+        public void AFolderAtTheLoadingDepthLoadsItsSubfoldersOnceShown()
+        {
+            using (TempFolder root = new TempFolder())
+            using (Form form = new Form())
+            {
+                Directory.CreateDirectory(root.File("A/B"));
+                root.Image("A/a.jpg", 40, 40, Color.Red);
+                root.Image("A/B/b.jpg", 40, 40, Color.Blue);
+
+                FolderTreeView tree = ShowTree(form, null);
+                tree.AddRoot(root.Path, Jpegs, 1, false);
+                FolderTreeNode a = (FolderTreeNode)Loaded(tree, 0, 1).Nodes[0];
+                Assert.Equal(0, a.Nodes.Count);
+                tree.Nodes[0].Expand();
+                Pump(() => a.Nodes.Count == 1 && a.LogicalNode.LoadingState == NodeLoadingState.Full);
+                Assert.Equal("B", a.Nodes[0].Text);
+            }
+        }
+
+        [Fact]
         public void RootsAreAddedRemovedAndClearedAndAbortStopsLoading()
         {
             using (TempFolder first = new TempFolder())
