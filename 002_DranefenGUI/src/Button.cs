@@ -392,10 +392,14 @@ namespace Dranefen.GUI
 		protected override void OnMouseUp(MouseEventArgs mevent)
 		{
 			// The flag must be cleared before OnClick and OnMouseClick are called, or both would
-			// suppress their events for this click.
+			// suppress their events for this click. Only a left button released over the button
+			// clicks it.
 			IsMouseDown = false;
-			OnClick(mevent);
-			OnMouseClick(mevent);
+			if (mevent.Button == MouseButtons.Left && ClientRectangle.Contains(mevent.Location))
+			{
+				OnClick(mevent);
+				OnMouseClick(mevent);
+			}
 			base.OnMouseUp(mevent);
 		}
 		

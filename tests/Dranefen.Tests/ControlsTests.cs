@@ -14,10 +14,15 @@ namespace Dranefen.Tests
         /// <summary>Sends a left-button press and release at (x, y) through the control's message handling.</summary>
         private static void Click(Control control, int x, int y)
         {
+            Click(control, x, y, x);
+        }
+
+        /// <summary>Sends a left-button press at (x, y) and its release at (releaseX, y).</summary>
+        private static void Click(Control control, int x, int y, int releaseX)
+        {
             MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-            IntPtr point = (IntPtr)((y << 16) | x);
-            wndProc.Invoke(control, new object[] { Message.Create(control.Handle, 0x0201, (IntPtr)1, point) });
-            wndProc.Invoke(control, new object[] { Message.Create(control.Handle, 0x0202, IntPtr.Zero, point) });
+            wndProc.Invoke(control, new object[] { Message.Create(control.Handle, 0x0201, (IntPtr)1, (IntPtr)((y << 16) | x)) });
+            wndProc.Invoke(control, new object[] { Message.Create(control.Handle, 0x0202, IntPtr.Zero, (IntPtr)((y << 16) | releaseX)) });
             Application.DoEvents();
         }
 
@@ -111,6 +116,9 @@ namespace Dranefen.Tests
                     Assert.True(PaintedColours(control) > 2, control.GetType().Name + " paints");
 
                 Click(button, 16, 16);
+                Assert.Equal(1, clicks);
+                // Pressed on the button but released off it: no click.
+                Click(button, 16, 16, 100);
                 Assert.Equal(1, clicks);
 
                 Click(trackBar, 100, 13);
