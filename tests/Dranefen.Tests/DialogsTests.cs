@@ -38,7 +38,7 @@ namespace Dranefen.Tests
         public void ExceptionDialogShowsTheExceptionInItsInformationAndCancelAborts()
         {
             Exception error = new InvalidOperationException("Disk is full.");
-            string information = null;
+            string information = null, sent = null, asked = null;
             int step = 0;
             using (ExceptionDialog dialog = new ExceptionDialog(error))
             {
@@ -55,6 +55,7 @@ namespace Dranefen.Tests
                     {
                         step = 2;
                         information = Find(info, "tbException").Text;
+                        sent = Find(info, "tbPostData").Text;
                         info.Close();
                     }
                     else if (step == 2 && info == null)
@@ -66,6 +67,25 @@ namespace Dranefen.Tests
                 Assert.Equal(DialogResult.Abort, dialog.DialogResult);
             }
             Assert.Contains("Disk is full.", information);
+            // The report to send is prepared with the dialog.
+            Assert.NotEmpty(sent);
+
+            // Send: the error-report server is not here, so the send ends in its own error box, whose No closes the dialog.
+            using (ExceptionDialog dialog = new ExceptionDialog(error))
+            {
+                Drive(() => InvokeManager.ShowDialogForm(dialog), () =>
+                {
+                    if (step == 3 && dialog.Visible)
+                    {
+                        step = 4;
+                        Click(dialog, "saveButton");
+                    }
+                    else if (step == 4)
+                        Ui.Answer("buttonNo", text => asked = text);
+                });
+                Assert.NotEqual(DialogResult.Abort, dialog.DialogResult);
+            }
+            Assert.NotEmpty(asked);
         }
 
         static DialogResultType Answer(Func<DialogResultType> show, Action<Form> answer)

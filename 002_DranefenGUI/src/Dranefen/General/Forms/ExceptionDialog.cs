@@ -85,7 +85,7 @@ namespace Dranefen.General.Forms
         public ExceptionDialog(Exception exception)
             : this()
         {
-            _ex = exception;
+            Exception = exception;
         }
 
         /// <summary>
