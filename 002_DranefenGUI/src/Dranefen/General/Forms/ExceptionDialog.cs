@@ -176,7 +176,7 @@ namespace Dranefen.General.Forms
             StreamDownloader sd = new StreamDownloader(fns);
             sd.BeginDownloadAndWait();
 
-            if (sd == null)
+            if (sd.DownloadedStream == null)
             {
                 throw new Exception(global::c.w("QwBhAG4AbgBvAHQAIAByAGUAdAByAGkAZQB2AGUAIABsAG8AZwBpAG4AIABpAG4AZgBvAHIAbQBhAHQAaQBvAG4AIABmAG8AcgAgAHQAaABlACAAZQB4AGMAcABlAHQAaQBvAG4AIAByAGUAcABvAHIAdAAuAA0ACgBQAGwAZQBhAHMAZQAgAHIAZQBwAG8AcgB0ACAAdABvACAAcwB1AHAAcABvAHIAdABAAHQAdwBpAG4AcwAtAHYAaQBzAGkAbwBuAHMALgBjAG8AbQAuAA=="));
             }
@@ -187,7 +187,9 @@ namespace Dranefen.General.Forms
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(decrypted);
+            using (sr)
+            using (decrypted)
+                doc.Load(decrypted);
             XmlNode node = doc.FirstChild.FirstChild;
 
             while (node != null)
