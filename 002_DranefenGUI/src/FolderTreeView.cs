@@ -273,6 +273,8 @@ namespace Dranefen.GUI
 			onIdleUpdate.Cancel();
 
 			// Free memory.
+			Memory.DisposeObject(smallFont);
+			Memory.DisposeObject(mediumFont);
 			base.Dispose(disposing);
 		}
 
@@ -426,6 +428,7 @@ namespace Dranefen.GUI
 				if(d.FullName==folder.FullName)
 				{
 					Nodes.Remove(n);
+					(n.LogicalNode as RootFolderTreeNode).AbortLoading();
 					this.roots.Remove(n.LogicalNode as RootFolderTreeNode);
 					// The break ends the loop right after Remove, so the enumeration is not
 					// continued over the changed collection; only the first match is removed.
@@ -439,6 +442,8 @@ namespace Dranefen.GUI
 		/// </summary>
 		public void ClearRoots()
 		{
+			foreach(RootFolderTreeNode n in roots)
+				n.AbortLoading();
 			roots.Clear();
 			Nodes.Clear();
 		}
