@@ -17,7 +17,7 @@ namespace Dranefen.GUI
         private Dictionary<FolderKey, FolderData> m_CachedFiles = new Dictionary<FolderKey, FolderData>();
         /// <summary>
         /// This second map goes from a key's hash code to the first FolderKey built with that hash.
-        /// GetKey uses it to hand back that same key instance.
+        /// GetKey uses it to hand back that same key instance for an equal key.
         /// </summary>
         private Dictionary<int, FolderKey> m_FileNames = new Dictionary<int, FolderKey>();
         private string m_cacheFolder;
@@ -74,13 +74,13 @@ namespace Dranefen.GUI
             FolderKey key = null;
             key = new FolderKey(folder, patterns);
             int hashCode = key.GetHashCode();
-            // Two keys with equal hash codes resolve to whichever key was registered first, even
-            // if their folders or patterns differ.
+            // A key with the hash code of a registered but different key (other folder or
+            // patterns) stays its own key.
             if (!m_FileNames.ContainsKey(hashCode))
             {
                 m_FileNames.Add(hashCode, key);
             }
-            else
+            else if (m_FileNames[hashCode].Equals(key))
                 key = m_FileNames[hashCode];
             return key;
         }
