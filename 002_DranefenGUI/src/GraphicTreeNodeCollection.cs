@@ -55,9 +55,19 @@ namespace Dranefen.GUI
 			}
 			set
 			{
-				// The setter stores the node without setting its parent or tree or refreshing the
-				// owner, unlike Add and Insert.
+				// The replaced node leaves as in RemoveAt; the new one takes its parent and tree
+				// as in Insert.
+				GraphicTreeNode old = this.nodes[index];
+				old.Deselect(true);
+				old.parentNode = null;
+				old.treeView = null;
 				this.nodes[index] = value;
+				value.parentNode = this.Owner;
+				value.treeView = this.Owner.TreeView;
+				if (value.parentNode != null && value.parentNode.IsExpanded)
+				{
+					this.RefreshOwner();
+				}
 			}
 		}
 
@@ -104,14 +114,16 @@ namespace Dranefen.GUI
 		}
 
 		/// <summary>
-		/// Deselects every child before emptying, so no removed node stays in a selection;
-		/// refreshes the owner even when collapsed.
+		/// Deselects every child before emptying, so no removed node stays in a selection, and
+		/// clears their parent and tree; refreshes the owner even when collapsed.
 		/// </summary>
 		public void Clear()
 		{
 			foreach (GraphicTreeNode node in this.nodes)
 			{
 				node.Deselect(true);
+				node.parentNode = null;
+				node.treeView = null;
 			}
 			this.nodes.Clear();
 			this.RefreshOwner();
