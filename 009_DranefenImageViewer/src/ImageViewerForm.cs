@@ -322,13 +322,14 @@ namespace Dranefen.ImageViewer {
 		}
 
 		private void SaveSettings() {
-			Configuration.WindowState = this.WindowState;
-			// WindowSize holds the last size seen in the Normal state. A maximized session
-			// therefore still saves the restore size.
+			// A viewer closed while minimized opens in the Normal state next time.
+			Configuration.WindowState = this.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : this.WindowState;
+			// WindowSize holds the last size seen in the Normal state, and RestoreBounds the
+			// Normal-state location. A maximized or minimized session therefore still saves both.
 			Configuration.WindowWidth = this.WindowSize.Width;
 			Configuration.WindowHeight = this.WindowSize.Height;
-			Configuration.WindowLocationX = this.Location.X;
-			Configuration.WindowLocationY = this.Location.Y;
+			Configuration.WindowLocationX = this.WindowState == FormWindowState.Normal ? this.Location.X : this.RestoreBounds.X;
+			Configuration.WindowLocationY = this.WindowState == FormWindowState.Normal ? this.Location.Y : this.RestoreBounds.Y;
 
 			Configuration.ShowImageTracker = this.ShowImageTracker;
 			Configuration.ShowActualSize = this.ShowActualSize;

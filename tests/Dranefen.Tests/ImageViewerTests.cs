@@ -297,11 +297,15 @@ namespace Dranefen.Tests
             using (TempFolder folder = new TempFolder())
             {
                 string a = folder.Image("a.jpg", 64, 48, Color.Blue), b = folder.Image("b.jpg", 64, 48, Color.Green), c = folder.Image("c.jpg", 64, 48, Color.Gray);
+                // Minimizing is the window manager's work under X.
+                System.Diagnostics.Process windowManager = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                 try
                 {
+                    System.Threading.Thread.Sleep(1500);
                     using (ImageViewerForm viewer = new ImageViewerForm(new[] { a, b, c }, a, false))
                     {
-                        Run(() => viewer.ShowDialog(), () =>
+                        // Run as Program runs it: a modal viewer cannot be minimized here.
+                        Run(() => Application.Run(viewer), () =>
                         {
                             Assert.True(Find(viewer, "pnlNext").Visible);
                             Assert.Equal("b.jpg", Find(viewer, "pbxNext").Text);
@@ -312,13 +316,15 @@ namespace Dranefen.Tests
                             Assert.False(Find(viewer, "pnlNext").Visible);
                             Assert.False(viewer.ShowImageTracker);
                             viewer.Bounds = new Rectangle(40, 50, 900, 700);
-                            viewer.Close();
+                            // Closed while minimized, as from the taskbar.
+                            viewer.WindowState = FormWindowState.Minimized;
                             return true;
-                        });
+                        }, () => viewer.WindowState == FormWindowState.Minimized && Later(viewer, viewer.Close));
                     }
 
-                    // The next start reads the settings from the file.
+                    // The next start reads the settings from the file, and opens in the Normal state.
                     ImageViewerForm.Configuration = new ImageViewerConfiguration();
+                    Assert.Equal(FormWindowState.Normal, ImageViewerForm.Configuration.WindowState);
                     Rectangle bounds = Rectangle.Empty;
                     bool previews = true, tracker = true;
                     using (ImageViewerForm next = new ImageViewerForm(new[] { a, b, c }, a, false))
@@ -336,6 +342,8 @@ namespace Dranefen.Tests
                 }
                 finally
                 {
+                    windowManager.Kill();
+                    windowManager.WaitForExit();
                     File.Delete(settings);
                     ImageViewerForm.Configuration = new ImageViewerConfiguration();
                 }
