@@ -56,8 +56,9 @@ namespace Dranefen.ImageViewer
 					if (args[index].Trim() == "/image")
 					{
 						// The file path is the next argument. Advancing the index here keeps the
-						// loop from reading that path as a flag.
-						string fileName = args[++index];
+						// loop from reading that path as a flag. A relative path is made full, so
+						// its folder can be listed and the file found in that list.
+						string fileName = Path.GetFullPath(args[++index]);
 
 						if (bPrintImages == false)
 						{

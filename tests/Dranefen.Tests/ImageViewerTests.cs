@@ -63,6 +63,22 @@ namespace Dranefen.Tests
                 // Opened at a file that is not in its list, the previous image is the last one.
                 using (ImageViewerForm outside = new ImageViewerForm(new[] { a, b }, c, false))
                     Assert.Equal(1, outside.GetPreviousImageIndex());
+
+                // Given relative to the working folder, the file opens in its folder's list too.
+                string working = Environment.CurrentDirectory, next = null;
+                Environment.CurrentDirectory = folder.Path;
+                try
+                {
+                    Run(() => Main("/image", "b.png"),
+                        () => (viewer = Open("ImageViewerForm") as ImageViewerForm) != null,
+                        () => { Click(viewer, "icbNext"); next = viewer.Text; viewer.Close(); return true; });
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = working;
+                }
+                Assert.Equal(new[] { a, b, c }, viewer.FilesList);
+                Assert.Equal("Image Viewer - c.bmp", next);
             }
         }
 
