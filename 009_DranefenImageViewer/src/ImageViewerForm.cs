@@ -416,7 +416,10 @@ namespace Dranefen.ImageViewer {
 
 			if (this.m_TotalFrames > 1) {
 				// The up-down control counts frames from 1, so its maximum equals the frame count.
+				// A lower maximum clamps the value; the guard keeps that from selecting a frame.
+				this.m_SuspendNumericUpDownUpdate = true;
 				this.nudFrames.Maximum = this.m_TotalFrames;
+				this.m_SuspendNumericUpDownUpdate = false;
 			}
 		}
 
@@ -596,6 +599,8 @@ namespace Dranefen.ImageViewer {
 					this.LoadImage(this.m_CurrentFileInfo.FullName, false);
 				}
 				catch (Exception ex) {
+					// The file is shown again on failure too, so the viewer does not stay blank.
+					this.LoadImage(this.m_CurrentFileInfo.FullName, false);
 					MsgBox.Show(string.Format("Unable to {2} \"{0}\".\r\n\r\n({1})", this.m_CurrentFileInfo.Name, ex.Message, display.ToLower()), "Error", MessageBoxIcon.Error, this);
 				}
 			}
@@ -831,6 +836,7 @@ namespace Dranefen.ImageViewer {
 			dialog.AfterImageSaved += new EventHandler(this.dialog_AfterImageSaved);
 			dialog.AfterImageSaveFailed += new EventHandler(this.dialog_AfterImageSaveFailed);
 			dialog.ShowDialog(this);
+			dialog.Dispose();
 		}
 
 		private void dialog_AfterImageSaveFailed(object sender, EventArgs e) {
@@ -958,6 +964,7 @@ namespace Dranefen.ImageViewer {
 				format.LineAlignment = StringAlignment.Center;
 
 				e.Graphics.DrawString("No preview available.", this.m_LargePreviewFont, this.m_LargePreviewBrush, this.apbxViewer.ClientRectangle, format);
+				format.Dispose();
 			}
 		}
 
@@ -1017,6 +1024,7 @@ namespace Dranefen.ImageViewer {
 				format.LineAlignment = StringAlignment.Center;
 
 				e.Graphics.DrawString("No preview available.", this.m_SmallPreviewFont, this.m_SmallPreviewBrush, pbx.ClientRectangle, format);
+				format.Dispose();
 			}
 		}
 
