@@ -322,13 +322,14 @@ namespace Dranefen.ImageViewer {
 		}
 
 		private void SaveSettings() {
-			Configuration.WindowState = this.WindowState;
-			// WindowSize holds the last size seen in the Normal state. A maximized session
-			// therefore still saves the restore size.
+			// A viewer closed while minimized opens in the Normal state next time.
+			Configuration.WindowState = this.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : this.WindowState;
+			// WindowSize holds the last size seen in the Normal state, and RestoreBounds the
+			// Normal-state location. A maximized or minimized session therefore still saves both.
 			Configuration.WindowWidth = this.WindowSize.Width;
 			Configuration.WindowHeight = this.WindowSize.Height;
-			Configuration.WindowLocationX = this.Location.X;
-			Configuration.WindowLocationY = this.Location.Y;
+			Configuration.WindowLocationX = this.WindowState == FormWindowState.Normal ? this.Location.X : this.RestoreBounds.X;
+			Configuration.WindowLocationY = this.WindowState == FormWindowState.Normal ? this.Location.Y : this.RestoreBounds.Y;
 
 			Configuration.ShowImageTracker = this.ShowImageTracker;
 			Configuration.ShowActualSize = this.ShowActualSize;
@@ -415,7 +416,10 @@ namespace Dranefen.ImageViewer {
 
 			if (this.m_TotalFrames > 1) {
 				// The up-down control counts frames from 1, so its maximum equals the frame count.
+				// A lower maximum clamps the value; the guard keeps that from selecting a frame.
+				this.m_SuspendNumericUpDownUpdate = true;
 				this.nudFrames.Maximum = this.m_TotalFrames;
+				this.m_SuspendNumericUpDownUpdate = false;
 			}
 		}
 
@@ -595,6 +599,8 @@ namespace Dranefen.ImageViewer {
 					this.LoadImage(this.m_CurrentFileInfo.FullName, false);
 				}
 				catch (Exception ex) {
+					// The file is shown again on failure too, so the viewer does not stay blank.
+					this.LoadImage(this.m_CurrentFileInfo.FullName, false);
 					MsgBox.Show(string.Format("Unable to {2} \"{0}\".\r\n\r\n({1})", this.m_CurrentFileInfo.Name, ex.Message, display.ToLower()), "Error", MessageBoxIcon.Error, this);
 				}
 			}
@@ -830,6 +836,7 @@ namespace Dranefen.ImageViewer {
 			dialog.AfterImageSaved += new EventHandler(this.dialog_AfterImageSaved);
 			dialog.AfterImageSaveFailed += new EventHandler(this.dialog_AfterImageSaveFailed);
 			dialog.ShowDialog(this);
+			dialog.Dispose();
 		}
 
 		private void dialog_AfterImageSaveFailed(object sender, EventArgs e) {
@@ -957,6 +964,7 @@ namespace Dranefen.ImageViewer {
 				format.LineAlignment = StringAlignment.Center;
 
 				e.Graphics.DrawString("No preview available.", this.m_LargePreviewFont, this.m_LargePreviewBrush, this.apbxViewer.ClientRectangle, format);
+				format.Dispose();
 			}
 		}
 
@@ -1016,6 +1024,7 @@ namespace Dranefen.ImageViewer {
 				format.LineAlignment = StringAlignment.Center;
 
 				e.Graphics.DrawString("No preview available.", this.m_SmallPreviewFont, this.m_SmallPreviewBrush, pbx.ClientRectangle, format);
+				format.Dispose();
 			}
 		}
 
