@@ -238,13 +238,13 @@ namespace Dranefen.Showroom
                     case Keys.Add:
                     case Keys.Oemplus:
                     {
-                        LTWZ89gKak.Value += LTWZ89gKak.LargeChange;
+                        LTWZ89gKak.Value = System.Math.Min( LTWZ89gKak.Value + LTWZ89gKak.LargeChange, LTWZ89gKak.Maximum );
                         break;
                     }
                     case Keys.Subtract:
                     case Keys.OemMinus:
                     {
-                        LTWZ89gKak.Value -= LTWZ89gKak.LargeChange;
+                        LTWZ89gKak.Value = System.Math.Max( LTWZ89gKak.Value - LTWZ89gKak.LargeChange, LTWZ89gKak.Minimum );
                         break;
                     }
                 }

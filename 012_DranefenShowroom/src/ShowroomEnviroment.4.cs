@@ -139,9 +139,9 @@ namespace Dranefen.Showroom
 
             int value = this.LTWZ89gKak.Value;
 
-            // Each scroll event steps the speed back by one LargeChange. For example, with value
-            // 10 and LargeChange 5 the result is 5.
-            this.LTWZ89gKak.Value = value - this.LTWZ89gKak.LargeChange;
+            // Each scroll event steps the speed back by one LargeChange, down to Minimum. For
+            // example, with value 30 and LargeChange 10 the result is 20; from 15 it is 10.
+            this.LTWZ89gKak.Value = Math.Max(value - this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Minimum);
 
         }
 
@@ -152,8 +152,8 @@ namespace Dranefen.Showroom
 
             int value = this.LTWZ89gKak.Value;
 
-            // A click steps the speed forward by one LargeChange.
-            this.LTWZ89gKak.Value = value + this.LTWZ89gKak.LargeChange;
+            // A click steps the speed forward by one LargeChange, up to Maximum.
+            this.LTWZ89gKak.Value = Math.Min(value + this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Maximum);
 
         }
 

@@ -195,6 +195,15 @@ namespace Dranefen.Tests
                 ShowroomEnviroment enviroment;
                 ShowroomControl showroom;
                 Open(form, out enviroment, out showroom);
+                // With no boards yet, the size bar's steps stop at its ends: a scroll or Ctrl+- at its minimum, a click at its maximum.
+                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
+                size.Value = size.Minimum;
+                Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
+                enviroment.PerformKeyDown(new KeyEventArgs(Keys.Control | Keys.OemMinus));
+                Assert.Equal(size.Minimum, size.Value);
+                size.Value = size.Maximum;
+                Call(enviroment, "tbControlSpeed_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(size.Maximum, size.Value);
                 Board board = AddFolder(enviroment, showroom, folder, 6);
 
                 Click(enviroment, "p6TZcNRCtj");
@@ -220,7 +229,6 @@ namespace Dranefen.Tests
                 Assert.Equal(1, board.ThumbnailsLevel);
 
                 // The size bar sizes the focused board, then stops at AnimateThumbnailsSizeChange, whose key is a.j("").
-                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
                 Assert.Throws<FormatException>(() => size.Value = 200);
                 Assert.Equal(2f, board.ThumbnailWidth);
 
