@@ -291,9 +291,8 @@ namespace Dranefen.Showroom
 		
 		private void showroom_Boards_StartTouring(object sender, EventArgs e)
 		{
-			// The tour is stopped when it starts as well as when it stops, so a tour already
-			// running is ended before the new state applies.
-			this.StopTour();
+			// A tour already running starts again from the focused board.
+			this.StartTour();
 			xWUOIHeQ71.Touch();
 		}
 

@@ -238,6 +238,9 @@ namespace Dranefen.Tests
                 Assert.True(enviroment.IsTouring && showroom.Boards.FocusedBoard == board);
                 Click(enviroment, "PvhO2FGlbR");
                 Assert.False(enviroment.IsTouring);
+                Call(enviroment, "showroom_Boards_StartTouring", showroom.Boards, EventArgs.Empty);
+                Assert.True(enviroment.IsTouring);
+                enviroment.StopTour();
                 Pump(() => !showroom.IsAnimating);
                 Exception step = Assert.Throws<FormatException>(() => Call(enviroment, "TourTimerTick", null, EventArgs.Empty));
                 Assert.Contains("ShowroomConfiguration.get_Tour", step.StackTrace);
