@@ -546,8 +546,8 @@ namespace Dranefen.Showroom
                     break;
             }
 
-            this.btnConfigureView.Text = text;
-            this.btnConfigureView.Image = image;
+            this.btnFormationType.Text = text;
+            this.btnFormationType.Image = image;
 
         }
 

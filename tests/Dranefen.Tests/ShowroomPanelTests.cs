@@ -223,6 +223,7 @@ namespace Dranefen.Tests
                 board.ThumbnailWidth = board.ThumbnailHeight = 6f;
                 board.Thumbnails.Reposition();
                 showroom.Boards.Focus(board);
+                Assert.Equal("Carousel", Field<Control>(enviroment, "btnFormationType").Text);
                 VScrollBar level = Field<VScrollBar>(enviroment, "vsbThumbnailsLevel");
                 Assert.True(board.MaxThumbnailsLevel > 0 && level.Maximum - level.LargeChange + 1 == board.MaxThumbnailsLevel);
                 level.Value = 1;
