@@ -80,10 +80,10 @@ namespace Dranefen.Showroom
                     stage.SkipTo(startImagePath);
                 }
             }
-            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
             form.pvPGLeqd2();
             stage.Play();
             form.iy(this, this.IdVOaEKFb9().SlideshowFullScreen);
+            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
             form.Dispose();
         }
 
