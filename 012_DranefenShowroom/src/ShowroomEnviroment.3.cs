@@ -167,6 +167,7 @@ namespace Dranefen.Showroom
 				e.Graphics.DrawString(
 					Resources.AddBoardsText,
 					this.Font, Brushes.DimGray, showroomSize, format);
+				format.Dispose();
 			}
 
 			// The tour badge is drawn flush with the top-right corner, offset left by its own
@@ -183,11 +184,12 @@ namespace Dranefen.Showroom
 			// right after a reset, shows it.
 			if (wuJOwxEAPv != 100)
 			{
-				e.Graphics.DrawString(
-					String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
-					this.Font,
-					new SolidBrush(this.XEFZq67tyZ.ForeColor),
-					memTextStart);
+				using (SolidBrush brush = new SolidBrush(this.XEFZq67tyZ.ForeColor))
+					e.Graphics.DrawString(
+						String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
+						this.Font,
+						brush,
+						memTextStart);
 				// The 20-pixel step moves any later line below this caption so the two do not
 				// overlap.
 				memTextStart.Y += 20;

@@ -249,8 +249,9 @@ namespace Dranefen.Showroom
                     break;
             }
             ShowroomPanel.hl = true;
-            BatchProcessDialog dialog = new BatchProcessDialog(e, actionArray, r);
-            DialogResult result = dialog.ShowDialog(this);
+            DialogResult result;
+            using (BatchProcessDialog dialog = new BatchProcessDialog(e, actionArray, r))
+                result = dialog.ShowDialog(this);
             if (result == DialogResult.OK)
             {
                 for (int i = 0; i < e.Length; i++)
@@ -286,9 +287,9 @@ namespace Dranefen.Showroom
             contentRectangle.Height += 2;
             contentRectangle.Y--;
             contentRectangle.X--;
-            a.Graphics.FillRectangle(new SolidBrush(Color.White), contentRectangle);
-            Pen pen = new Pen(Color.LightGray);
-            a.Graphics.DrawLine(pen, contentRectangle.Left, contentRectangle.Bottom - 1, contentRectangle.Right, contentRectangle.Bottom - 1);
+            a.Graphics.FillRectangle(Brushes.White, contentRectangle);
+            using (Pen pen = new Pen(Color.LightGray))
+                a.Graphics.DrawLine(pen, contentRectangle.Left, contentRectangle.Bottom - 1, contentRectangle.Right, contentRectangle.Bottom - 1);
             int width = 5;
             contentRectangle.Width -= width;
             contentRectangle.X += width;
@@ -299,8 +300,11 @@ namespace Dranefen.Showroom
             contentRectangle.Y--;
             if (topLevelControl != null)
             {
-                a.Graphics.DrawString(item.Text, font, new SolidBrush(topLevelControl.SkinDesign.BasicBaseColor), contentRectangle, format);
+                using (SolidBrush brush = new SolidBrush(topLevelControl.SkinDesign.BasicBaseColor))
+                    a.Graphics.DrawString(item.Text, font, brush, contentRectangle, format);
             }
+            font.Dispose();
+            format.Dispose();
             a.Graphics.TextRenderingHint = textRenderingHint;
         }
 

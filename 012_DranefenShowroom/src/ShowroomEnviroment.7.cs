@@ -267,6 +267,8 @@ namespace Dranefen.Showroom
 		{
 			if (disposing && (wkEOpd2e0o != null))
 				wkEOpd2e0o.Dispose();
+			if (disposing && (X77OYfXDXE != null))
+				X77OYfXDXE.Dispose();
 
 			base.Dispose(disposing);
 		}

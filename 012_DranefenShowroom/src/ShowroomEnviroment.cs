@@ -583,12 +583,16 @@ namespace Dranefen.Showroom
 		private void thumbnailMenuExif_Click(object sender, EventArgs e)
 		{
 			ShowroomPanel.ModalDialogOpen = true;
-
-			Thumbnail thumbnail = this.GetThumbnail(sender);
-			ExifEditorDialog dialog = new ExifEditorDialog(thumbnail.Info.FullName);
-			dialog.ShowDialog(this);
-
-			ShowroomPanel.ModalDialogOpen = false;
+			try
+			{
+				Thumbnail thumbnail = this.GetThumbnail(sender);
+				using (ExifEditorDialog dialog = new ExifEditorDialog(thumbnail.Info.FullName))
+					dialog.ShowDialog(this);
+			}
+			finally
+			{
+				ShowroomPanel.ModalDialogOpen = false;
+			}
 		}
 		#endregion
 	}
