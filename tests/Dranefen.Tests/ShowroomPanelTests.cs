@@ -199,7 +199,7 @@ namespace Dranefen.Tests
                 TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
                 size.Value = size.Minimum;
                 Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
-                enviroment.PerformKeyDown(new KeyEventArgs(Keys.Control | Keys.OemMinus));
+                Call(enviroment, "OnShowroomKeyDown", showroom, new KeyEventArgs(Keys.Control | Keys.OemMinus));
                 Assert.Equal(size.Minimum, size.Value);
                 size.Value = size.Maximum;
                 Call(enviroment, "tbControlSpeed_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
