@@ -215,6 +215,7 @@ namespace Dranefen.Showroom
 			this.btnFormationType.Text = "Formation";
 			this.btnFormationType.Click += new System.EventHandler(this.btnFormationType_Click);
 			this.btnConfigureView = new IconButton();
+			this.btnConfigureView.Text = "Camera";
 			this.btnConfigureView.Click += new System.EventHandler(this.btnConfigureView_Click);
 			this.PlcZ0Sto9j = new IconButton();
 			this.PlcZ0Sto9j.Text = "<";
