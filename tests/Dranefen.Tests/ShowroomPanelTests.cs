@@ -195,6 +195,15 @@ namespace Dranefen.Tests
                 ShowroomEnviroment enviroment;
                 ShowroomControl showroom;
                 Open(form, out enviroment, out showroom);
+                // With no boards yet, the size bar's steps stop at its ends: a scroll or Ctrl+- at its minimum, a click at its maximum.
+                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
+                size.Value = size.Minimum;
+                Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
+                Call(enviroment, "OnShowroomKeyDown", showroom, new KeyEventArgs(Keys.Control | Keys.OemMinus));
+                Assert.Equal(size.Minimum, size.Value);
+                size.Value = size.Maximum;
+                Call(enviroment, "tbControlSpeed_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(size.Maximum, size.Value);
                 Board board = AddFolder(enviroment, showroom, folder, 6);
 
                 Click(enviroment, "p6TZcNRCtj");
@@ -214,13 +223,13 @@ namespace Dranefen.Tests
                 board.ThumbnailWidth = board.ThumbnailHeight = 6f;
                 board.Thumbnails.Reposition();
                 showroom.Boards.Focus(board);
+                Assert.Equal("Carousel", Field<Control>(enviroment, "btnFormationType").Text);
                 VScrollBar level = Field<VScrollBar>(enviroment, "vsbThumbnailsLevel");
                 Assert.True(board.MaxThumbnailsLevel > 0 && level.Maximum - level.LargeChange + 1 == board.MaxThumbnailsLevel);
                 level.Value = 1;
                 Assert.Equal(1, board.ThumbnailsLevel);
 
                 // The size bar sizes the focused board, then stops at AnimateThumbnailsSizeChange, whose key is a.j("").
-                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
                 Assert.Throws<FormatException>(() => size.Value = 200);
                 Assert.Equal(2f, board.ThumbnailWidth);
 
@@ -230,6 +239,9 @@ namespace Dranefen.Tests
                 Assert.True(enviroment.IsTouring && showroom.Boards.FocusedBoard == board);
                 Click(enviroment, "PvhO2FGlbR");
                 Assert.False(enviroment.IsTouring);
+                Call(enviroment, "showroom_Boards_StartTouring", showroom.Boards, EventArgs.Empty);
+                Assert.True(enviroment.IsTouring);
+                enviroment.StopTour();
                 Pump(() => !showroom.IsAnimating);
                 Exception step = Assert.Throws<FormatException>(() => Call(enviroment, "TourTimerTick", null, EventArgs.Empty));
                 Assert.Contains("ShowroomConfiguration.get_Tour", step.StackTrace);
