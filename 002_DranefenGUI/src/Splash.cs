@@ -104,8 +104,11 @@ namespace Dranefen.GUI
         /// </summary>
         public void Dispose()
         {
-            // Shares the lock with form creation and the fade loop, so Dispose waits until neither
-            // is running.
+            // Closes the splash and waits for its thread to end, so the form is disposed on the
+            // thread that created it and the lock below finds none left.
+            closePending = true;
+            if (thread != null)
+                thread.Join();
             lock (objLock)
             {
                 Memory.DisposeObject(imageForm);
@@ -165,6 +168,7 @@ namespace Dranefen.GUI
                 // on screen.
                 while (!closePending)
                 {
+                    Application.DoEvents();
                     Thread.Sleep(100);
                 }
             }
@@ -173,6 +177,7 @@ namespace Dranefen.GUI
                 imageForm.SetBitmap(SplashImage, 255);
                 while (!closePending)
                 {
+                    Application.DoEvents();
                     Thread.Sleep(100);
                 }
             }

@@ -126,8 +126,19 @@ namespace Dranefen.Tests
                 splash.Show();
                 Pump(() => ScreenPixel(centre).ToArgb() == colour.ToArgb());
 
+                // Closed and disposed at once after the fade, while the splash waits for Close.
+                Pump(500);
                 splash.Close();
+                splash.Dispose();
                 Pump(() => ScreenPixel(centre).ToArgb() != colour.ToArgb());
+
+                // Disposed without Close, it ends its thread too.
+                splash = new Splash();
+                splash.SplashImage = image;
+                splash.Show();
+                Pump(() => ScreenPixel(centre).ToArgb() == colour.ToArgb());
+                splash.Dispose();
+                Assert.True(Field<Thread>(splash, "thread").Join(5000));
             }
         }
     }
