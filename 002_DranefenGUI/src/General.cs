@@ -33,16 +33,6 @@ namespace Dranefen.GUI
 				return;
 			}
 
-			//Get the absolute position of the parent container panel
-			Rectangle parentAbsolutePosition = Rectangle.Empty;
-			if( control.Parent is SkinnedForm )
-			{
-				SkinnedForm parentForm = control.Parent as SkinnedForm;
-				// On a skinned form the controls sit inside an inner panel, so its offset is added
-				// later; otherwise the offset stays zero.
-				parentAbsolutePosition = parentForm.GetContainerPanelRectangle();
-			}
-
 			//Get the location of the top left side of the rectangle
 			Point menuLocation = Point.Empty;
 			menuLocation.X = menuLocation.X + (int)( control.Width * controlX );
@@ -58,16 +48,13 @@ namespace Dranefen.GUI
 			menuLocation.X = menuLocation.X + xPadding;
 			menuLocation.Y = menuLocation.Y + yPadding;
 
-			//Offset the location by the position of the parent's container panel
-			menuLocation.X = menuLocation.X + parentAbsolutePosition.X;
-			menuLocation.Y = menuLocation.Y + parentAbsolutePosition.Y;
-
 			//Remove half of the control's border size
 			menuLocation.X = menuLocation.X - ( control.Width - control.ClientRectangle.Width )/ 2;
 			// Example: Width 104 with ClientRectangle.Width 100 gives a 2 pixel shift left.
 			menuLocation.Y = menuLocation.Y - ( control.Height - control.ClientRectangle.Height )/ 2;
 
-			// The location is relative to the control, not the screen.
+			// The location is relative to the control, not the screen, so where the control sits in
+			// its parent (a skinned form's inner panel included) needs no offset.
 			menu.Show( control, menuLocation );
 		}
 	}

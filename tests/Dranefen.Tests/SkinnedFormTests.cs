@@ -78,6 +78,17 @@ namespace Dranefen.Tests
             // On screen from the title bar to the right edge.
             Pump(() => ScreenPixel(new Point(300, 103)) == bar && ScreenPixel(new Point(498, 200)) == bar);
 
+            // A control right on the form drops its menu down from its bottom left corner.
+            Panel onForm = new Panel { Bounds = new Rectangle(20, 40, 60, 20) };
+            form.Controls.Add(onForm);
+            using (ContextMenuStrip menu = new ContextMenuStrip())
+            {
+                menu.Items.Add("Item");
+                Dranefen.GUI.General.OpenControlContextMenu(onForm, menu);
+                Assert.Equal(onForm.PointToScreen(new Point(0, 20)), menu.Location);
+                menu.Close();
+            }
+
             form.SkinDesign.ApplyColorToAll(Color.FromArgb(200, 0, 0));
             using (Bitmap painted = form.PaintToBitmap())
             {
