@@ -1041,6 +1041,7 @@ namespace Dranefen.GUI {
 		#endregion
 		#region Dispose
 		protected override void Dispose(bool disposing) {
+			Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(SetFormSizesFixer_);
 			Memory.DisposeObject(SkinImage);
 
 			Memory.DisposeObject(DesignRegion);
