@@ -68,6 +68,7 @@ namespace Dranefen.GUI {
 				TaskPanel.Clear();
 				VerticalTrackBar.Clear();
 				Menu.Clear();
+				Header.Clear();
 			}
 			
 			public void ApplyColorToAll(Color color) {
@@ -558,6 +559,7 @@ namespace Dranefen.GUI {
 			MinimizeButton.Normal = LoadAnImage(image, new Rectangle(0, 0, 18, 20));
 			MinimizeButton.Hover = LoadAnImage(image, new Rectangle(0, 20, 18, 20));
 			MinimizeButton.Disabled = LoadAnImage(image, new Rectangle(0, 40, 18, 20));
+			image.Dispose();
 			
 			ButtonsInitialized = true;
 			
@@ -612,7 +614,9 @@ namespace Dranefen.GUI {
 			imgAtt.SetWrapMode(WrapMode.TileFlipXY);
 			#endregion
 			#region Draw Back Color
-			e.Graphics.FillRegion(new SolidBrush(SkinDesign.BasicBaseColor), DesignRegion);
+			using (SolidBrush back = new SolidBrush(SkinDesign.BasicBaseColor)) {
+				e.Graphics.FillRegion(back, DesignRegion);
+			}
 			#endregion
 			#region Draw Top left corner
 			e.Graphics.DrawImageUnscaled(SkinImages.TopLeft, new Point(0, 0));
@@ -729,7 +733,7 @@ namespace Dranefen.GUI {
 			//and now the center!
 			using (TextureBrush filler = new TextureBrush(SkinImages.Center, new Rectangle(new Point(0, 0), SkinImages.Center.Size))) {
 				filler.ResetTransform();
-				filler.TranslateTransform(ClientRectangle.Width - SkinImages.Right.Width, SkinImages.Top.Height);
+				filler.TranslateTransform(SkinImages.Left.Width, SkinImages.Top.Height);
 				e.Graphics.FillRectangle(filler, FormDesignRectangles.Center);
 			}
 			#endregion
@@ -753,7 +757,7 @@ namespace Dranefen.GUI {
 				if (captionIcon != null) {
 					e.Graphics.DrawIcon(captionIcon, new Rectangle(SkinImages.TopLeft.Width + iconSpacing, (SkinImages.Top.Height - iconSize) / 2, iconSize, iconSize));
 					
-					textRect.X += SkinImages.TopLeft.Width + iconSize + iconSpacing;
+					textRect.X += iconSize + iconSpacing;
 				}
 			}
 			
@@ -809,6 +813,7 @@ namespace Dranefen.GUI {
 				this.Region.Dispose();
 			this.Region = dsRegion;
 			
+			Memory.DisposeObject(DesignRegion);
 			DesignRegion = new Region(new Rectangle(Point.Empty, Size));
 			
 			try {
