@@ -392,11 +392,16 @@ namespace Dranefen.GUI
 
 				this.RepositionControls();
 			}
+			else
+			{
+				base.OnControlRemoved (e);
+			}
 		}
 
 		protected override void OnResize(EventArgs e)
 		{
 			this.RepositionControls();
+			base.OnResize (e);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -415,10 +420,13 @@ namespace Dranefen.GUI
 			{
 				// The whole control is first painted in the parent's colour, so the area around
 				// the tabs and margins blends with the parent.
-				e.Graphics.FillRectangle(new SolidBrush(this.Parent.BackColor), this.ClientRectangle);
+				using(SolidBrush parentBrush = new SolidBrush(this.Parent.BackColor))
+					e.Graphics.FillRectangle(parentBrush, this.ClientRectangle);
 			}
-			e.Graphics.FillRectangle(new SolidBrush(this.BackColor), rc);
-			e.Graphics.DrawRectangle(new Pen(this.BorderColor), rc);
+			using(SolidBrush backBrush = new SolidBrush(this.BackColor))
+				e.Graphics.FillRectangle(backBrush, rc);
+			using(Pen borderPen = new Pen(this.BorderColor))
+				e.Graphics.DrawRectangle(borderPen, rc);
 			base.OnPaint (e);
 		}
 
