@@ -388,6 +388,7 @@ namespace Dranefen.GUI
 				// no button is left behind for the removed panel.
 				this.Controls.Remove(this.TabButtons[host]);
 				this.TabButtons.Remove(host);
+				host.EnabledChanged -= new EventHandler(this.host_EnabledChanged);
 				base.OnControlRemoved (e);
 
 				this.RepositionControls();
