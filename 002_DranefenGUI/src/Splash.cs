@@ -91,8 +91,12 @@ namespace Dranefen.GUI
         /// </summary>
         public void Close()
         {
-            // Only sets the flag; the splash thread polls it and disposes the form itself.
+            // Sets the flag and waits for the splash thread, which polls it and disposes the form
+            // itself, so the form has left the open forms before the caller goes on (a dialog shown
+            // next walks them).
             closePending = true;
+            if (thread != null)
+                thread.Join();
         }
 
         #endregion
@@ -104,11 +108,9 @@ namespace Dranefen.GUI
         /// </summary>
         public void Dispose()
         {
-            // Closes the splash and waits for its thread to end, so the form is disposed on the
-            // thread that created it and the lock below finds none left.
-            closePending = true;
-            if (thread != null)
-                thread.Join();
+            // Close waits for the splash thread to end, so the form is disposed on the thread that
+            // created it and the lock below finds none left.
+            Close();
             lock (objLock)
             {
                 Memory.DisposeObject(imageForm);
