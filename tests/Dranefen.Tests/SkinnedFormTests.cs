@@ -78,6 +78,17 @@ namespace Dranefen.Tests
             // On screen from the title bar to the right edge.
             Pump(() => ScreenPixel(new Point(300, 103)) == bar && ScreenPixel(new Point(498, 200)) == bar);
 
+            // A control right on the form drops its menu down from its bottom left corner.
+            Panel onForm = new Panel { Bounds = new Rectangle(20, 40, 60, 20) };
+            form.Controls.Add(onForm);
+            using (ContextMenuStrip menu = new ContextMenuStrip())
+            {
+                menu.Items.Add("Item");
+                Dranefen.GUI.General.OpenControlContextMenu(onForm, menu);
+                Assert.Equal(onForm.PointToScreen(new Point(0, 20)), menu.Location);
+                menu.Close();
+            }
+
             form.SkinDesign.ApplyColorToAll(Color.FromArgb(200, 0, 0));
             using (Bitmap painted = form.PaintToBitmap())
             {
@@ -126,8 +137,19 @@ namespace Dranefen.Tests
                 splash.Show();
                 Pump(() => ScreenPixel(centre).ToArgb() == colour.ToArgb());
 
+                // Closed and disposed at once after the fade, while the splash waits for Close.
+                Pump(500);
                 splash.Close();
+                splash.Dispose();
                 Pump(() => ScreenPixel(centre).ToArgb() != colour.ToArgb());
+
+                // Disposed without Close, it ends its thread too.
+                splash = new Splash();
+                splash.SplashImage = image;
+                splash.Show();
+                Pump(() => ScreenPixel(centre).ToArgb() == colour.ToArgb());
+                splash.Dispose();
+                Assert.True(Field<Thread>(splash, "thread").Join(5000));
             }
         }
     }
