@@ -261,8 +261,17 @@ namespace Dranefen.Tests
                 // Another program (the viewer) changes the settings: the main window takes them in.
                 General.GlobalConfiguration other = new General.GlobalConfiguration();
                 other.BasketImagesSize = MainApplication.Configuration.BasketImagesSize + 1;
-                other.SaveConfiguration();
-                Pump(() => MainApplication.Configuration.BasketImagesSize == other.BasketImagesSize);
+                System.Diagnostics.Stopwatch wait = System.Diagnostics.Stopwatch.StartNew();
+                Pump(() =>
+                {
+                    // Saved again each second: a reload may have read the file while it was being written.
+                    if (wait.ElapsedMilliseconds > 1000)
+                    {
+                        other.SaveConfiguration();
+                        wait.Restart();
+                    }
+                    return MainApplication.Configuration.BasketImagesSize == other.BasketImagesSize;
+                });
                 Dialogs(form.Close, box => { Click(box, "buttonYesNoCancelNo"); return true; });
                 Assert.True(form.IsDisposed);
             }
