@@ -153,13 +153,13 @@ namespace Dranefen.Thumbnails
 
 			storedThumbnailData.ProcessedNow = false;
 
-			bool outOfDay = (imageStamp != storedThumbnailData.LastWrite);
+			bool outOfDate = (imageStamp != storedThumbnailData.LastWrite);
 
 			// Check file existance
-			if (outOfDay || !File.Exists(storedThumbnailData.ThumbnailPath))
+			if (outOfDate || !File.Exists(storedThumbnailData.ThumbnailPath))
 				recreateThumbnail(storedThumbnailData);
 
-			if (outOfDay)
+			if (outOfDate)
 				storedThumbnailData.LastWrite = imageStamp;
 
 			OnThumbnailReceived(new ThumbnailDataEventArgs(storedThumbnailData));
@@ -203,7 +203,7 @@ namespace Dranefen.Thumbnails
 			// First we load the image thumbnail, and create a proper thumbnail from that,
 			// if it is possible. If not - we draw a thumbnail from the original image
 			
-			Image originalThumbnail = loadImageFromFile(thumbnailData.Path);
+			Image originalThumbnail = loadEmbeddedThumbnail(thumbnailData.Path);
 
 			ThumbnailAttributes attributes = new ThumbnailAttributes();
 			attributes.FitType = ThumbnailFitTypes.ProportionalFit;
@@ -244,7 +244,7 @@ namespace Dranefen.Thumbnails
 			OnThumbnailImageProcessed(new ThumbnailDataEventArgs(thumbnailData));
 		}
 
-		private static Image loadImageFromFile(string path)
+		private static Image loadEmbeddedThumbnail(string path)
 		{
 			Image returnValue = null;
 
@@ -258,10 +258,10 @@ namespace Dranefen.Thumbnails
 				originalImage = Image.FromStream(fileStream, false, false);
 				PropertyItem pi = originalImage.GetPropertyItem(_thumbnailDataPropertyNumber);
 
-				byte[] test = pi.Value;
+				byte[] thumbnailBytes = pi.Value;
 
-				MemoryStream ms = new MemoryStream(test.Length);
-				ms.Write(test, 0, test.Length);
+				MemoryStream ms = new MemoryStream(thumbnailBytes.Length);
+				ms.Write(thumbnailBytes, 0, thumbnailBytes.Length);
 				ms.Position = 0;
 
 				// The image reads from its stream for as long as it lives, so the stream stays open
