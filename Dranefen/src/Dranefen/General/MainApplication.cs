@@ -63,7 +63,7 @@ namespace Dranefen.General {
         }
         #endregion
 
-        #region GetTempFilePath
+        #region GetTempFileName
         public static string GetTempFileName() {
             return GetTempFileName(null);
         }
@@ -76,8 +76,8 @@ namespace Dranefen.General {
             get {
                 if (string.IsNullOrEmpty(applicationLocation)) {
                     var appVersion = Registry.LocalMachine.OpenSubKey(Tools.string_DecryptCtString(@"SLqPT5OTX9GmPeAd4uSbxHwRMHrw2ja4ui+QMhDuv8k6A5SWNolnE6haKnaosHTd")).GetValue(TextUtilities.FromBase64Unicode("QQBjAHQAaQB2AGUAVgBlAHIAcwBpAG8AbgA=")) as String;
-                    var appLocation = Registry.LocalMachine.OpenSubKey(string.Format(@"SOFTWARE\{0}", appVersion));
-                    applicationLocation = appLocation.GetValue(TextUtilities.FromBase64Unicode("QQBwAHAAbABpAGMAYQB0AGkAbwBuAEwAbwBjAGEAdABpAG8AbgA=")) as string;
+                    var versionKey = Registry.LocalMachine.OpenSubKey(string.Format(@"SOFTWARE\{0}", appVersion));
+                    applicationLocation = versionKey.GetValue(TextUtilities.FromBase64Unicode("QQBwAHAAbABpAGMAYQB0AGkAbwBuAEwAbwBjAGEAdABpAG8AbgA=")) as string;
                 }
                 return applicationLocation;
             }
