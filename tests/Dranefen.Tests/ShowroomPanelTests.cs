@@ -283,9 +283,9 @@ namespace Dranefen.Tests
                         stage.Slides.Add(slide);
                     }
                     stage.SkipTo(green);
-                    slideshow.pvPGLeqd2();
+                    slideshow.FocusStage();
                     stage.Play();
-                    Modal("SlideshowForm", () => slideshow.iy(form, false), f =>
+                    Modal("SlideshowForm", () => slideshow.ShowSlideshow(form, false), f =>
                     {
                         Thread.Sleep(400);
                         Application.DoEvents();

@@ -80,9 +80,9 @@ namespace Dranefen.Showroom
                     stage.SkipTo(startImagePath);
                 }
             }
-            form.pvPGLeqd2();
+            form.FocusStage();
             stage.Play();
-            form.iy(this, this.IdVOaEKFb9().SlideshowFullScreen);
+            form.ShowSlideshow(this, this.IdVOaEKFb9().SlideshowFullScreen);
             this.XEFZq67tyZ.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
             form.Dispose();
         }

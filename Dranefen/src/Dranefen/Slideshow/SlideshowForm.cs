@@ -32,7 +32,7 @@ namespace Dranefen.Slideshow
         /// <summary>
         /// Gives the stage the keyboard.
         /// </summary>
-        public void pvPGLeqd2()
+        public void FocusStage()
         {
             this.ActiveControl = this.stage;
         }
@@ -40,7 +40,7 @@ namespace Dranefen.Slideshow
         /// <summary>
         /// Shows the slideshow modally, over the whole screen or in a window of the form's size.
         /// </summary>
-        public void iy(IWin32Window owner, bool fullScreen)
+        public void ShowSlideshow(IWin32Window owner, bool fullScreen)
         {
             if (fullScreen)
             {
