@@ -162,20 +162,19 @@ namespace Dranefen.ImageIO
 
             // State must be an object[] holding the IBatchFilterAction at index 0 and the
             // Rectangle[] regions at index 1.
-            object[] actions = state as object[];
-            IBatchFilterAction action = actions[0] as IBatchFilterAction;
-            Rectangle[] pieces = actions[1] as Rectangle[];
+            object[] arguments = state as object[];
+            IBatchFilterAction action = arguments[0] as IBatchFilterAction;
+            Rectangle[] regions = arguments[1] as Rectangle[];
 
-            Size pSize = batchBitmap.Size;
             // The whole image size is given so each action can scale its parameters to the full
             // picture, not to one region.
-            BatchFilterAction[] batchActions = action.GetFilterParameters(new GlobalBatchParams(pSize));
+            BatchFilterAction[] batchActions = action.GetFilterParameters(new GlobalBatchParams(batchBitmap.Size));
             // Actions run in returned order on the same bitmap, so each filter sees the output of
             // the one before it.
             foreach (BatchFilterAction batchAction in batchActions)
             {
                 this.filterProcessor.Apply(batchAction.Plugin, batchAction.Parameters,
-                                           pieces, true);
+                                           regions, true);
             }
 
             // Reached only when every action returns normally; an exception skips this event.
