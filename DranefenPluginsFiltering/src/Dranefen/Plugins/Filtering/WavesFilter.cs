@@ -8,7 +8,7 @@ namespace Dranefen.Plugins.Filtering
     {
         static readonly Guid PluginGuid = new Guid(Encoding.Unicode.GetString(Convert.FromBase64String("ZQBiAGQAOAA4ADYAMwBlAC0ANAA3ADAAZQAtADQAZgA2AGEALQA5ADkAMAAxAC0AOABiAGEAYQA5AGYAZQA0AGMAYQA2AGEA")));
         static readonly string PluginName = 
-            ((string) (""));
+            "";
 
         static readonly string PluginDescription = 
             Encoding.Unicode.GetString(Convert.FromBase64String("QQBwAHAAbAB5ACAAdwBhAHYAZQBzACAAZQBmAGYAZQBjAHQAIAB0AG8AIABpAG0AYQBnAGUA"));
@@ -16,15 +16,15 @@ namespace Dranefen.Plugins.Filtering
         static readonly Version PluginVersion = new Version(1, 0, 0, 0);
 
         static readonly string PluginCategory = 
-            ((string) (""));
+            "";
 
         static readonly string PluginAuthor = 
-            ((string) (""));
+            "";
 
         readonly DateTime PluginReleaseDate = new DateTime(2008, 4, 19);
 
         readonly string PluginWebSite = 
-            ((string) (""));
+            "";
 
         public WavesFilter()
             : base(new NonConfigurablePluginSettings())
@@ -46,7 +46,6 @@ namespace Dranefen.Plugins.Filtering
             get
             {
                 return
-                    (FilterParameters)
                     new WavesParameters(
                         4, // HortzWaves
                         4, // HortzAmplitude
