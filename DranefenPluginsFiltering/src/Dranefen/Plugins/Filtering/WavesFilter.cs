@@ -97,19 +97,15 @@ namespace Dranefen.Plugins.Filtering
         {
             WavesParameters wParams = (WavesParameters)parameters;
 
-            ProcessArguments pArgs =
-                   processArgs;
-
-            System.Drawing.Rectangle[] bounds = pArgs.Bounds;
+            System.Drawing.Rectangle[] bounds = processArgs.Bounds;
 
             System.Drawing.Color bgc = wParams.FillColor;
 
             double xAngle =
                 (2.0 * Math.PI) * (1.0 / target.Width);
 
-            int height = target.Height;
             double yAngle =
-                (2.0 * Math.PI) * (1.0 / height);
+                (2.0 * Math.PI) * (1.0 / target.Height);
 
             int hWaves =
                 wParams.HortzWaves;
@@ -133,14 +129,11 @@ namespace Dranefen.Plugins.Filtering
 
                 for (int x = bound.Left; x < bound.Right; x++)
                 {
-                    int i = partData.PartTop[b];
-                    int[] j = partData.PartBottom;
-
-                    for (; i < j[b]; i++)
+                    for (int y = partData.PartTop[b]; y < partData.PartBottom[b]; y++)
                     {
-                        int* destPtr = target.GetPixelPointerAsInt(x, i);
-                        int newX = (int)(x + vReverse * vAmp * Math.Sin(i * yAngle * vWaves));
-                        int newY = (int)(i + hReverse * hAmp * Math.Sin(x * xAngle * hWaves));
+                        int* destPtr = target.GetPixelPointerAsInt(x, y);
+                        int newX = (int)(x + vReverse * vAmp * Math.Sin(y * yAngle * vWaves));
+                        int newY = (int)(y + hReverse * hAmp * Math.Sin(x * xAngle * hWaves));
 
                         if (target.Bounds.Contains(newX, newY))
                         {
