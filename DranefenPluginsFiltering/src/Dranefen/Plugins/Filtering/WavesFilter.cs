@@ -8,7 +8,7 @@ namespace Dranefen.Plugins.Filtering
     {
         static readonly Guid PluginGuid = new Guid(Encoding.Unicode.GetString(Convert.FromBase64String("ZQBiAGQAOAA4ADYAMwBlAC0ANAA3ADAAZQAtADQAZgA2AGEALQA5ADkAMAAxAC0AOABiAGEAYQA5AGYAZQA0AGMAYQA2AGEA")));
         static readonly string PluginName = 
-            ((string) (""));
+            "";
 
         static readonly string PluginDescription = 
             Encoding.Unicode.GetString(Convert.FromBase64String("QQBwAHAAbAB5ACAAdwBhAHYAZQBzACAAZQBmAGYAZQBjAHQAIAB0AG8AIABpAG0AYQBnAGUA"));
@@ -16,15 +16,15 @@ namespace Dranefen.Plugins.Filtering
         static readonly Version PluginVersion = new Version(1, 0, 0, 0);
 
         static readonly string PluginCategory = 
-            ((string) (""));
+            "";
 
         static readonly string PluginAuthor = 
-            ((string) (""));
+            "";
 
         readonly DateTime PluginReleaseDate = new DateTime(2008, 4, 19);
 
         readonly string PluginWebSite = 
-            ((string) (""));
+            "";
 
         public WavesFilter()
             : base(new NonConfigurablePluginSettings())
@@ -46,7 +46,6 @@ namespace Dranefen.Plugins.Filtering
             get
             {
                 return
-                    (FilterParameters)
                     new WavesParameters(
                         4, // HortzWaves
                         4, // HortzAmplitude
@@ -98,19 +97,15 @@ namespace Dranefen.Plugins.Filtering
         {
             WavesParameters wParams = (WavesParameters)parameters;
 
-            ProcessArguments pArgs =
-                   processArgs;
-
-            System.Drawing.Rectangle[] bounds = pArgs.Bounds;
+            System.Drawing.Rectangle[] bounds = processArgs.Bounds;
 
             System.Drawing.Color bgc = wParams.FillColor;
 
             double xAngle =
                 (2.0 * Math.PI) * (1.0 / target.Width);
 
-            int height = target.Height;
             double yAngle =
-                (2.0 * Math.PI) * (1.0 / height);
+                (2.0 * Math.PI) * (1.0 / target.Height);
 
             int hWaves =
                 wParams.HortzWaves;
@@ -134,14 +129,11 @@ namespace Dranefen.Plugins.Filtering
 
                 for (int x = bound.Left; x < bound.Right; x++)
                 {
-                    int i = partData.PartTop[b];
-                    int[] j = partData.PartBottom;
-
-                    for (; i < j[b]; i++)
+                    for (int y = partData.PartTop[b]; y < partData.PartBottom[b]; y++)
                     {
-                        int* destPtr = target.GetPixelPointerAsInt(x, i);
-                        int newX = (int)(x + vReverse * vAmp * Math.Sin(i * yAngle * vWaves));
-                        int newY = (int)(i + hReverse * hAmp * Math.Sin(x * xAngle * hWaves));
+                        int* destPtr = target.GetPixelPointerAsInt(x, y);
+                        int newX = (int)(x + vReverse * vAmp * Math.Sin(y * yAngle * vWaves));
+                        int newY = (int)(y + hReverse * hAmp * Math.Sin(x * xAngle * hWaves));
 
                         if (target.Bounds.Contains(newX, newY))
                         {
