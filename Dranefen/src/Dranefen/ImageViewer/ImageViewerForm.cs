@@ -381,10 +381,10 @@ namespace Dranefen.ImageViewer {
 		private void SetStatusText() {
 			// The file size is in bytes, so 2048 bytes shows as 2.0 KB.
 			float sizeInKB = this.m_CurrentFileInfo.Length / 1024f;
-			float conversionRate = (float) (float) UnitsUpDown.GetConvertionRate(Units.inches, Dranefen.General.MainApplication.Configuration.PrintUnits);
+			float conversionRate = (float) UnitsUpDown.GetConvertionRate(Units.inches, Dranefen.General.MainApplication.Configuration.PrintUnits);
 			// Pixels divided by dpi give inches, then scaled by the rate from inches to the configured print
 			// units. This is the printed size shown in the status line.
-			SizeF size = new SizeF((float) (this.m_CurrentImage.Width / this.m_CurrentImage.HorizontalResolution * conversionRate), (float) (this.m_CurrentImage.Height / this.m_CurrentImage.VerticalResolution * conversionRate));
+			SizeF size = new SizeF(this.m_CurrentImage.Width / this.m_CurrentImage.HorizontalResolution * conversionRate, this.m_CurrentImage.Height / this.m_CurrentImage.VerticalResolution * conversionRate);
 
 			this.lblStatus.Text = string.Format("Size: {0:0.0} KB, Dimensions: {1} x {2} pixels, {3:0.0} x {4:0.0} {5}", 
 				sizeInKB, m_CurrentImage.Width, m_CurrentImage.Height, size.Width, size.Height, Dranefen.General.MainApplication.Configuration.PrintUnits);
