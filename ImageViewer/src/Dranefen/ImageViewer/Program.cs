@@ -121,32 +121,18 @@ namespace Dranefen.ImageViewer
         /// </summary>
         static string CreateImageListFromFolder(string path, SearchOption searchOption)
         {
-            string extensions = s_KnownImageExtensions;
+            string[] filters = s_KnownImageExtensions.Split(';');
 
-            string[] filters = extensions.Split(';');
-            List<string> filePaths = new List<string>();
-
-            filePaths.AddRange(Files.ListFilesRaw(path, filters, searchOption));
-
-            string[] files = new string[filePaths.Count];
-            filePaths.CopyTo(files);
+            string[] files = Files.ListFilesRaw(path, filters, searchOption).ToArray();
 
             return Files.SaveListToTemp(files);
         }
 
         static string[] GetFilesFromFolder(string path, SearchOption searchOption)
         {
-            string extensions = s_KnownImageExtensions;
+            string[] filters = s_KnownImageExtensions.Split(';');
 
-            string[] filters = extensions.Split(';');
-            List<string> filePaths = new List<string>();
-
-            filePaths.AddRange(Files.ListFilesRaw(path, filters, searchOption));
-
-            string[] files = new string[filePaths.Count];
-            filePaths.CopyTo(files);
-
-            return files;
+            return Files.ListFilesRaw(path, filters, searchOption).ToArray();
         }
 
 		static void PrintImages(string[] images)
