@@ -266,16 +266,16 @@ namespace Dranefen.ImageViewer {
 				return 0;
 			}
 
-			int val = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
+			int index = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
 
-			if (val == this.m_FilesList.Count - 1) {
-				val = 0;
+			if (index == this.m_FilesList.Count - 1) {
+				index = 0;
 			}
 			else {
-				val++;
+				index++;
 			}
 
-			return val;
+			return index;
 		}
 
 		/// <summary>
@@ -286,16 +286,16 @@ namespace Dranefen.ImageViewer {
 				return 0;
 			}
 
-			int val = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
+			int index = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
 
-			if (val <= 0) {
-				val = this.m_FilesList.Count - 1;
+			if (index <= 0) {
+				index = this.m_FilesList.Count - 1;
 			}
 			else {
-				val--;
+				index--;
 			}
 
-			return val;
+			return index;
 		}
 
 		private void LoadSettings() {
@@ -832,7 +832,7 @@ namespace Dranefen.ImageViewer {
 			ExifEditorDialog dialog = new ExifEditorDialog(this.m_CurrentFileInfo.FullName, this.m_CurrentImage);
 			// The dialog unloads the image before saving metadata so it can write the file, and
 			// the image is reloaded whether the save succeeds or fails.
-			dialog.BeforeImageSaved += new EventHandler(this.dialog_BeforeUnloadImage);
+			dialog.BeforeImageSaved += new EventHandler(this.dialog_BeforeImageSaved);
 			dialog.AfterImageSaved += new EventHandler(this.dialog_AfterImageSaved);
 			dialog.AfterImageSaveFailed += new EventHandler(this.dialog_AfterImageSaveFailed);
 			dialog.ShowDialog(this);
@@ -847,7 +847,7 @@ namespace Dranefen.ImageViewer {
 			this.LoadImage(this.m_CurrentFileInfo.FullName);
 		}
 
-		private void dialog_BeforeUnloadImage(object sender, EventArgs e) {
+		private void dialog_BeforeImageSaved(object sender, EventArgs e) {
 			this.UnloadImage();
 		}
 
