@@ -25,7 +25,7 @@ namespace Dranefen.ImageViewer {
 			this.cmsQuicks = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.tsmiResize = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiResize800x600 = new System.Windows.Forms.ToolStripMenuItem();
-			this.tmsiResize1024x768 = new System.Windows.Forms.ToolStripMenuItem();
+			this.tsmiResize1024x768 = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiResize1920x1440 = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiReduceBy50 = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiEnlargeBy100 = new System.Windows.Forms.ToolStripMenuItem();
@@ -54,7 +54,7 @@ namespace Dranefen.ImageViewer {
 			this.pnlMultiFrame = new System.Windows.Forms.Panel();
 			this.label1 = new System.Windows.Forms.Label();
 			this.nudFrames = new System.Windows.Forms.NumericUpDown();
-			this.icmPrevFrame = new Dranefen.GUI.IconButton();
+			this.icbPreviousFrame = new Dranefen.GUI.IconButton();
 			this.icbNextFrame = new Dranefen.GUI.IconButton();
 			this.pnlInnerControls = new System.Windows.Forms.Panel();
 			this.icbMoreQuicks = new Dranefen.GUI.IconButton();
@@ -195,7 +195,7 @@ namespace Dranefen.ImageViewer {
 			this.tsmiResize.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
 			this.tsmiResize.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.tsmiResize800x600,
-				this.tmsiResize1024x768,
+				this.tsmiResize1024x768,
 				this.tsmiResize1920x1440,
 				this.tsmiReduceBy50,
 				this.tsmiEnlargeBy100});
@@ -210,12 +210,12 @@ namespace Dranefen.ImageViewer {
 			this.tsmiResize800x600.Text = "Fit to 800x600";
 			this.tsmiResize800x600.Click += new System.EventHandler(this.tsmiResize800x600_Click);
 			// 
-			// tmsiResize1024x768
+			// tsmiResize1024x768
 			// 
-			this.tmsiResize1024x768.Name = "tmsiResize1024x768";
-			this.tmsiResize1024x768.Size = new System.Drawing.Size(184, 22);
-			this.tmsiResize1024x768.Text = "Fit to 1024x768";
-			this.tmsiResize1024x768.Click += new System.EventHandler(this.tmsiResize1024x768_Click);
+			this.tsmiResize1024x768.Name = "tsmiResize1024x768";
+			this.tsmiResize1024x768.Size = new System.Drawing.Size(184, 22);
+			this.tsmiResize1024x768.Text = "Fit to 1024x768";
+			this.tsmiResize1024x768.Click += new System.EventHandler(this.tsmiResize1024x768_Click);
 			// 
 			// tsmiResize1920x1440
 			// 
@@ -430,7 +430,7 @@ namespace Dranefen.ImageViewer {
 			// 
 			this.pnlMultiFrame.Controls.Add(this.label1);
 			this.pnlMultiFrame.Controls.Add(this.nudFrames);
-			this.pnlMultiFrame.Controls.Add(this.icmPrevFrame);
+			this.pnlMultiFrame.Controls.Add(this.icbPreviousFrame);
 			this.pnlMultiFrame.Controls.Add(this.icbNextFrame);
 			this.pnlMultiFrame.Dock = System.Windows.Forms.DockStyle.Right;
 			this.pnlMultiFrame.Location = new System.Drawing.Point(680, 0);
@@ -461,20 +461,20 @@ namespace Dranefen.ImageViewer {
 			this.nudFrames.Value = new decimal(new int[] { 1, 0, 0, 0 });
 			this.nudFrames.ValueChanged += new System.EventHandler(this.nudFrames_ValueChanged);
 			// 
-			// icmPrevFrame
+			// icbPreviousFrame
 			// 
-			this.icmPrevFrame.Anchor = System.Windows.Forms.AnchorStyles.None;
-			this.icmPrevFrame.Image = global::Dranefen.ImageViewer.Properties.Resources.ArrowLeft16;
-			this.icmPrevFrame.ImageAlignment = System.Drawing.StringAlignment.Center;
-			this.icmPrevFrame.Location = new System.Drawing.Point(9, 14);
-			this.icmPrevFrame.Name = "icmPrevFrame";
-			this.icmPrevFrame.Size = new System.Drawing.Size(24, 24);
-			this.icmPrevFrame.SkinPath = "Skin_Data_IconButton";
-			this.icmPrevFrame.TabIndex = 0;
-			this.icmPrevFrame.Text = "iconButton1";
-			this.icmPrevFrame.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-			this.ttTips.SetToolTipText(this.icmPrevFrame, "Show Previous Frame");
-			this.icmPrevFrame.Click += new System.EventHandler(this.icmPrevFrame_Click);
+			this.icbPreviousFrame.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.icbPreviousFrame.Image = global::Dranefen.ImageViewer.Properties.Resources.ArrowLeft16;
+			this.icbPreviousFrame.ImageAlignment = System.Drawing.StringAlignment.Center;
+			this.icbPreviousFrame.Location = new System.Drawing.Point(9, 14);
+			this.icbPreviousFrame.Name = "icbPreviousFrame";
+			this.icbPreviousFrame.Size = new System.Drawing.Size(24, 24);
+			this.icbPreviousFrame.SkinPath = "Skin_Data_IconButton";
+			this.icbPreviousFrame.TabIndex = 0;
+			this.icbPreviousFrame.Text = "iconButton1";
+			this.icbPreviousFrame.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+			this.ttTips.SetToolTipText(this.icbPreviousFrame, "Show Previous Frame");
+			this.icbPreviousFrame.Click += new System.EventHandler(this.icbPreviousFrame_Click);
 			// 
 			// icbNextFrame
 			// 
@@ -965,7 +965,7 @@ namespace Dranefen.ImageViewer {
 		private System.Windows.Forms.ToolStripMenuItem tsmiImageTracker;
 		private System.Windows.Forms.ToolStripMenuItem tsmiDisplayPreviewImages;
 		private System.Windows.Forms.Panel pnlMultiFrame;
-		private Dranefen.GUI.IconButton icmPrevFrame;
+		private Dranefen.GUI.IconButton icbPreviousFrame;
 		private Dranefen.GUI.IconButton icbNextFrame;
 		private System.Windows.Forms.NumericUpDown nudFrames;
 		private System.Windows.Forms.Label label1;
@@ -978,7 +978,7 @@ namespace Dranefen.ImageViewer {
 		private System.Windows.Forms.ContextMenuStrip cmsQuicks;
 		private System.Windows.Forms.ToolStripMenuItem tsmiResize;
 		private System.Windows.Forms.ToolStripMenuItem tsmiResize800x600;
-		private System.Windows.Forms.ToolStripMenuItem tmsiResize1024x768;
+		private System.Windows.Forms.ToolStripMenuItem tsmiResize1024x768;
 		private System.Windows.Forms.ToolStripMenuItem tsmiResize1920x1440;
 		private System.Windows.Forms.ToolStripMenuItem tsmiReduceBy50;
 		private System.Windows.Forms.ToolStripMenuItem tsmiEnlargeBy100;

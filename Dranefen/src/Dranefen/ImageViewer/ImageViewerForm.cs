@@ -863,7 +863,7 @@ namespace Dranefen.ImageViewer {
 			this.DoQuickEdit(QuickEditActions.ResizeTo800x600);
 		}
 
-		private void tmsiResize1024x768_Click(object sender, EventArgs e) {
+		private void tsmiResize1024x768_Click(object sender, EventArgs e) {
 			this.DoQuickEdit(QuickEditActions.ResizeTo1024x768);
 		}
 
@@ -974,7 +974,7 @@ namespace Dranefen.ImageViewer {
 			this.SetActiveFrame();
 		}
 
-		private void icmPrevFrame_Click(object sender, EventArgs e) {
+		private void icbPreviousFrame_Click(object sender, EventArgs e) {
 			this.m_CurrentFrame--;
 
 			if (this.m_CurrentFrame < 0) {
