@@ -52,7 +52,7 @@ namespace Dranefen.ImageViewer {
 			this.pnlControls = new System.Windows.Forms.Panel();
 			this.icbLaunchVisions = new Dranefen.GUI.IconButton();
 			this.pnlMultiFrame = new System.Windows.Forms.Panel();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblFrame = new System.Windows.Forms.Label();
 			this.nudFrames = new System.Windows.Forms.NumericUpDown();
 			this.icbPreviousFrame = new Dranefen.GUI.IconButton();
 			this.icbNextFrame = new Dranefen.GUI.IconButton();
@@ -82,8 +82,8 @@ namespace Dranefen.ImageViewer {
 			this.pbxNext = new Dranefen.GUI.PictureBox();
 			this.pnlPrevious = new System.Windows.Forms.Panel();
 			this.pbxPrevious = new Dranefen.GUI.PictureBox();
-			this.controlHider1 = new Dranefen.GUI.Controls.ControlHider();
-			this.panel1 = new System.Windows.Forms.Panel();
+			this.controlHider = new Dranefen.GUI.Controls.ControlHider();
+			this.pnlHider = new System.Windows.Forms.Panel();
 			this.ContainerPanel.SuspendLayout();
 			this.cmsImage.SuspendLayout();
 			this.cmsQuicks.SuspendLayout();
@@ -94,13 +94,13 @@ namespace Dranefen.ImageViewer {
 			this.pnlImages.SuspendLayout();
 			this.pnlNext.SuspendLayout();
 			this.pnlPrevious.SuspendLayout();
-			this.panel1.SuspendLayout();
+			this.pnlHider.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// ContainerPanel
 			// 
 			this.ContainerPanel.Controls.Add(this.pnlImages);
-			this.ContainerPanel.Controls.Add(this.panel1);
+			this.ContainerPanel.Controls.Add(this.pnlHider);
 			this.ContainerPanel.Controls.Add(this.pnlControls);
 			this.ContainerPanel.Size = new System.Drawing.Size(790, 568);
 			this.ttTips.SetToolTipText(this.ContainerPanel, null);
@@ -428,7 +428,7 @@ namespace Dranefen.ImageViewer {
 			// 
 			// pnlMultiFrame
 			// 
-			this.pnlMultiFrame.Controls.Add(this.label1);
+			this.pnlMultiFrame.Controls.Add(this.lblFrame);
 			this.pnlMultiFrame.Controls.Add(this.nudFrames);
 			this.pnlMultiFrame.Controls.Add(this.icbPreviousFrame);
 			this.pnlMultiFrame.Controls.Add(this.icbNextFrame);
@@ -440,15 +440,15 @@ namespace Dranefen.ImageViewer {
 			this.ttTips.SetToolTipText(this.pnlMultiFrame, null);
 			this.pnlMultiFrame.Visible = false;
 			// 
-			// label1
+			// lblFrame
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(37, 2);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(36, 13);
-			this.label1.TabIndex = 5;
-			this.label1.Text = "Frame";
-			this.ttTips.SetToolTipText(this.label1, null);
+			this.lblFrame.AutoSize = true;
+			this.lblFrame.Location = new System.Drawing.Point(37, 2);
+			this.lblFrame.Name = "lblFrame";
+			this.lblFrame.Size = new System.Drawing.Size(36, 13);
+			this.lblFrame.TabIndex = 5;
+			this.lblFrame.Text = "Frame";
+			this.ttTips.SetToolTipText(this.lblFrame, null);
 			// 
 			// nudFrames
 			// 
@@ -869,32 +869,32 @@ namespace Dranefen.ImageViewer {
 			this.pbxPrevious.Click += new System.EventHandler(this.icbPrevious_Click);
 			this.pbxPrevious.KeyDown += new System.Windows.Forms.KeyEventHandler(this.apbxViewer_KeyDown);
 			// 
-			// controlHider1
+			// controlHider
 			// 
-			this.controlHider1.Anchor = System.Windows.Forms.AnchorStyles.None;
-			this.controlHider1.Control = this.pnlControls;
-			this.controlHider1.HideDirection = Dranefen.GUI.Controls.ControlHider.HideDirectionTypes.Down;
-			this.controlHider1.Image = ((System.Drawing.Image) (resources.GetObject("controlHider1.Image")));
-			this.controlHider1.ImageAlignment = System.Drawing.StringAlignment.Center;
-			this.controlHider1.Location = new System.Drawing.Point(365, 2);
-			this.controlHider1.Name = "controlHider1";
-			this.controlHider1.Size = new System.Drawing.Size(60, 12);
-			this.controlHider1.SkinPath = "Skin_Data_ControlHider";
-			this.controlHider1.TabIndex = 4;
-			this.controlHider1.Text = "";
-			this.controlHider1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.controlHider1.TextTrimming = System.Drawing.StringTrimming.None;
-			this.ttTips.SetToolTipText(this.controlHider1, null);
+			this.controlHider.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.controlHider.Control = this.pnlControls;
+			this.controlHider.HideDirection = Dranefen.GUI.Controls.ControlHider.HideDirectionTypes.Down;
+			this.controlHider.Image = ((System.Drawing.Image) (resources.GetObject("controlHider1.Image")));
+			this.controlHider.ImageAlignment = System.Drawing.StringAlignment.Center;
+			this.controlHider.Location = new System.Drawing.Point(365, 2);
+			this.controlHider.Name = "controlHider";
+			this.controlHider.Size = new System.Drawing.Size(60, 12);
+			this.controlHider.SkinPath = "Skin_Data_ControlHider";
+			this.controlHider.TabIndex = 4;
+			this.controlHider.Text = "";
+			this.controlHider.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.controlHider.TextTrimming = System.Drawing.StringTrimming.None;
+			this.ttTips.SetToolTipText(this.controlHider, null);
 			// 
-			// panel1
+			// pnlHider
 			// 
-			this.panel1.Controls.Add(this.controlHider1);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.panel1.Location = new System.Drawing.Point(0, 509);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(790, 16);
-			this.panel1.TabIndex = 5;
-			this.ttTips.SetToolTipText(this.panel1, null);
+			this.pnlHider.Controls.Add(this.controlHider);
+			this.pnlHider.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlHider.Location = new System.Drawing.Point(0, 509);
+			this.pnlHider.Name = "pnlHider";
+			this.pnlHider.Size = new System.Drawing.Size(790, 16);
+			this.pnlHider.TabIndex = 5;
+			this.ttTips.SetToolTipText(this.pnlHider, null);
 			// 
 			// ImageViewerForm
 			// 
@@ -920,8 +920,8 @@ namespace Dranefen.ImageViewer {
 			this.pnlImages.ResumeLayout(false);
 			this.pnlNext.ResumeLayout(false);
 			this.pnlPrevious.ResumeLayout(false);
-			this.panel1.ResumeLayout(false);
-			this.panel1.PerformLayout();
+			this.pnlHider.ResumeLayout(false);
+			this.pnlHider.PerformLayout();
 			this.ResumeLayout(false);
 		}
 
@@ -968,7 +968,7 @@ namespace Dranefen.ImageViewer {
 		private Dranefen.GUI.IconButton icbPreviousFrame;
 		private Dranefen.GUI.IconButton icbNextFrame;
 		private System.Windows.Forms.NumericUpDown nudFrames;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblFrame;
 		private Dranefen.GUI.IconButton icbLaunchVisions;
 		private System.Windows.Forms.ToolStripMenuItem tsmiPrintImage;
 		private Dranefen.GUI.IconButton icbPrint;
@@ -993,7 +993,7 @@ namespace Dranefen.ImageViewer {
 		private System.Windows.Forms.ToolStripMenuItem tsmiFixLevels;
 		private System.Windows.Forms.ToolStripMenuItem tsmiRemoveNoise;
 		private System.Windows.Forms.Label lblStatus;
-		private System.Windows.Forms.Panel panel1;
-		private Dranefen.GUI.Controls.ControlHider controlHider1;
+		private System.Windows.Forms.Panel pnlHider;
+		private Dranefen.GUI.Controls.ControlHider controlHider;
 	}
 }
