@@ -266,16 +266,16 @@ namespace Dranefen.ImageViewer {
 				return 0;
 			}
 
-			int val = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
+			int index = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
 
-			if (val == this.m_FilesList.Count - 1) {
-				val = 0;
+			if (index == this.m_FilesList.Count - 1) {
+				index = 0;
 			}
 			else {
-				val++;
+				index++;
 			}
 
-			return val;
+			return index;
 		}
 
 		/// <summary>
@@ -286,16 +286,16 @@ namespace Dranefen.ImageViewer {
 				return 0;
 			}
 
-			int val = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
+			int index = this.m_FilesList.IndexOf(this.m_CurrentFileInfo.FullName);
 
-			if (val <= 0) {
-				val = this.m_FilesList.Count - 1;
+			if (index <= 0) {
+				index = this.m_FilesList.Count - 1;
 			}
 			else {
-				val--;
+				index--;
 			}
 
-			return val;
+			return index;
 		}
 
 		private void LoadSettings() {
@@ -381,10 +381,10 @@ namespace Dranefen.ImageViewer {
 		private void SetStatusText() {
 			// The file size is in bytes, so 2048 bytes shows as 2.0 KB.
 			float sizeInKB = this.m_CurrentFileInfo.Length / 1024f;
-			float conversionRate = (float) (float) UnitsUpDown.GetConvertionRate(Units.inches, Dranefen.General.MainApplication.Configuration.PrintUnits);
+			float conversionRate = (float) UnitsUpDown.GetConvertionRate(Units.inches, Dranefen.General.MainApplication.Configuration.PrintUnits);
 			// Pixels divided by dpi give inches, then scaled by the rate from inches to the configured print
 			// units. This is the printed size shown in the status line.
-			SizeF size = new SizeF((float) (this.m_CurrentImage.Width / this.m_CurrentImage.HorizontalResolution * conversionRate), (float) (this.m_CurrentImage.Height / this.m_CurrentImage.VerticalResolution * conversionRate));
+			SizeF size = new SizeF(this.m_CurrentImage.Width / this.m_CurrentImage.HorizontalResolution * conversionRate, this.m_CurrentImage.Height / this.m_CurrentImage.VerticalResolution * conversionRate);
 
 			this.lblStatus.Text = string.Format("Size: {0:0.0} KB, Dimensions: {1} x {2} pixels, {3:0.0} x {4:0.0} {5}", 
 				sizeInKB, m_CurrentImage.Width, m_CurrentImage.Height, size.Width, size.Height, Dranefen.General.MainApplication.Configuration.PrintUnits);
@@ -832,7 +832,7 @@ namespace Dranefen.ImageViewer {
 			ExifEditorDialog dialog = new ExifEditorDialog(this.m_CurrentFileInfo.FullName, this.m_CurrentImage);
 			// The dialog unloads the image before saving metadata so it can write the file, and
 			// the image is reloaded whether the save succeeds or fails.
-			dialog.BeforeImageSaved += new EventHandler(this.dialog_BeforeUnloadImage);
+			dialog.BeforeImageSaved += new EventHandler(this.dialog_BeforeImageSaved);
 			dialog.AfterImageSaved += new EventHandler(this.dialog_AfterImageSaved);
 			dialog.AfterImageSaveFailed += new EventHandler(this.dialog_AfterImageSaveFailed);
 			dialog.ShowDialog(this);
@@ -847,7 +847,7 @@ namespace Dranefen.ImageViewer {
 			this.LoadImage(this.m_CurrentFileInfo.FullName);
 		}
 
-		private void dialog_BeforeUnloadImage(object sender, EventArgs e) {
+		private void dialog_BeforeImageSaved(object sender, EventArgs e) {
 			this.UnloadImage();
 		}
 
@@ -863,7 +863,7 @@ namespace Dranefen.ImageViewer {
 			this.DoQuickEdit(QuickEditActions.ResizeTo800x600);
 		}
 
-		private void tmsiResize1024x768_Click(object sender, EventArgs e) {
+		private void tsmiResize1024x768_Click(object sender, EventArgs e) {
 			this.DoQuickEdit(QuickEditActions.ResizeTo1024x768);
 		}
 
@@ -974,7 +974,7 @@ namespace Dranefen.ImageViewer {
 			this.SetActiveFrame();
 		}
 
-		private void icmPrevFrame_Click(object sender, EventArgs e) {
+		private void icbPreviousFrame_Click(object sender, EventArgs e) {
 			this.m_CurrentFrame--;
 
 			if (this.m_CurrentFrame < 0) {
