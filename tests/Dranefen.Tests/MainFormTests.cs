@@ -119,18 +119,18 @@ namespace Dranefen.Tests
                 basket.Selection.Add(basket.Images[0]);
                 basket.Selection.Add(basket.Images[1]);
                 Call(basket, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
-                Field<ToolStripMenuItem>(form, "basketMenuItem8").PerformClick();
+                Field<ToolStripMenuItem>(form, "removeSelectionMenuItem").PerformClick();
                 Assert.Equal(new[] { album }, form.GetFilenamesFromBasket());
 
                 ((TrackBarBase)Find(form, "basketSizeTrackBar")).Value = 0;
                 Assert.Equal(0.46f, basket.ScaleFactor);
 
-                Field<ToolStripMenuItem>(form, "basketMenuItem9").PerformClick(); // clear basket
+                Field<ToolStripMenuItem>(form, "clearBasketMenuItem").PerformClick(); // clear basket
                 Assert.Equal(0, form.BasketImagesCount);
 
                 // Cancelling stops the loading (the image on the worker may still come in).
                 Call(basket, "OnDragDrop", new DragEventArgs(new DataObject(new List<string> { file, tree, dir, album }), 0, 0, 0, DragDropEffects.All, DragDropEffects.Link));
-                Field<ToolStripMenuItem>(form, "basketMenuItem11").PerformClick();
+                Field<ToolStripMenuItem>(form, "cancelLoadingMenuItem").PerformClick();
                 Pump(() => !Find(form, "progressBar").Visible);
                 Thread.Sleep(500);
                 Application.DoEvents();
@@ -155,15 +155,15 @@ namespace Dranefen.Tests
                 int photos = 0;
                 Func<string, List<string>> menu = item => Dialogs(() => Field<ToolStripMenuItem>(form, item).PerformClick(), box =>
                     (photos = box is UploadPhotosDialog ? ((ListView)Find(box, "lvPhotos")).Items.Count : photos) < 0);
-                Assert.Equal(new[] { "ImageViewerForm" }, menu("basketMenuItem1"));
-                Assert.Empty(menu("basketMenuItem2"));
+                Assert.Equal(new[] { "ImageViewerForm" }, menu("viewMenuItem"));
+                Assert.Empty(menu("editMenuItem"));
                 Assert.IsType<EditorPanel>(form.ActivePanel);
                 Assert.Equal("a.jpg", Find(form.ActivePanel, "titleHeader").Text);
-                Assert.Equal(new[] { "UploadPhotosDialog" }, menu("basketMenuItem3"));
+                Assert.Equal(new[] { "UploadPhotosDialog" }, menu("shareMenuItem"));
                 Assert.Equal(2, photos);
-                Assert.Equal(PrinterSettings.InstalledPrinters.Count > 0 ? "PrintPreviewDialog" : "MessageBoxForm", menu("basketMenuItem4").Single());
+                Assert.Equal(PrinterSettings.InstalledPrinters.Count > 0 ? "PrintPreviewDialog" : "MessageBoxForm", menu("printMenuItem").Single());
                 // The slideshow's engine type is a setting under a hidden key: reading it fails.
-                ArgumentException error = Assert.Throws<ArgumentException>(() => menu("basketMenuItem5"));
+                ArgumentException error = Assert.Throws<ArgumentException>(() => menu("slideshowMenuItem"));
                 Assert.Contains("ShowroomConfiguration.get_SlideshowEngineType", error.StackTrace);
                 Close(form);
             }
@@ -253,7 +253,7 @@ namespace Dranefen.Tests
                 MainForm form = Open();
                 Pump(() => form.BasketImagesCount == 1);
                 Call(Find(form, "basketFlowPanel"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
-                Field<ToolStripMenuItem>(form, "basketMenuItem2").PerformClick();
+                Field<ToolStripMenuItem>(form, "editMenuItem").PerformClick();
                 typeof(EditorPanel).GetField("changed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form.ActivePanel, true);
 
                 Assert.Equal(new[] { "MessageBoxForm" }, Dialogs(form.Close, box => { Click(box, "buttonCancel"); return true; }));

@@ -29,44 +29,44 @@ namespace ImageBasket
             this.editorHostedPanel = new HostedPanel();
             this.sharingHostedPanel = new HostedPanel();
             this.sideSimplePanel = new SimplePanel();
-            this.innerPanel1 = new System.Windows.Forms.Panel();
+            this.basketPanel = new System.Windows.Forms.Panel();
             this.basketFlowPanel = new ImagesFlowPanel();
             this.captionLabel = new System.Windows.Forms.Label();
             this.basketSizeTrackBar = new VerticalTrackBar();
             this.progressBar = new Dranefen.GUI.ProgressBar();
             this.secondaryPanelsHost = new PanelsHost();
             this.secondaryHostedPanel1 = new HostedPanel();
-            this.innerPanel2 = new System.Windows.Forms.Panel();
+            this.detailsPanel = new System.Windows.Forms.Panel();
             this.detailsTextBox = new System.Windows.Forms.TextBox();
             this.detailsHeader = new Header();
             this.secondaryHostedPanel2 = new HostedPanel();
             this.toolTip = new Dranefen.GUI.Components.ToolTip();
             this.optionsContextMenu = new ContextMenuStrip(this.components);
-            this.optionsMenuItem1 = new ToolStripMenuItem();
-            this.optionsMenuItem2 = new ToolStripMenuItem();
+            this.preferencesMenuItem = new ToolStripMenuItem();
+            this.checkForUpdatesMenuItem = new ToolStripMenuItem();
             this.helpContextMenu = new ContextMenuStrip(this.components);
-            this.helpMenuItem1 = new ToolStripMenuItem();
-            this.helpMenuItem2 = new ToolStripMenuItem();
-            this.helpMenuItem3 = new ToolStripMenuItem();
-            this.basketContextMenu1 = new ContextMenuStrip(this.components);
-            this.basketMenuItem1 = new ToolStripMenuItem();
-            this.basketMenuItem2 = new ToolStripMenuItem();
-            this.basketMenuItem3 = new ToolStripMenuItem();
-            this.basketMenuItem4 = new ToolStripMenuItem();
-            this.basketMenuItem5 = new ToolStripMenuItem();
+            this.helpMenuItem = new ToolStripMenuItem();
+            this.tellAFriendMenuItem = new ToolStripMenuItem();
+            this.aboutMenuItem = new ToolStripMenuItem();
+            this.basketImageContextMenu = new ContextMenuStrip(this.components);
+            this.viewMenuItem = new ToolStripMenuItem();
+            this.editMenuItem = new ToolStripMenuItem();
+            this.shareMenuItem = new ToolStripMenuItem();
+            this.printMenuItem = new ToolStripMenuItem();
+            this.slideshowMenuItem = new ToolStripMenuItem();
             this.panelImageActionsSeparator = new ToolStripSeparator();
             this.panelImageActionsMenuItem = new ToolStripMenuItem();
-            this.basketSeparator1 = new ToolStripSeparator();
-            this.basketMenuItem6 = new ToolStripMenuItem();
-            this.basketContextMenu2 = new ContextMenuStrip(this.components);
-            this.basketMenuItem7 = new ToolStripMenuItem();
+            this.removeFromBasketSeparator = new ToolStripSeparator();
+            this.removeFromBasketMenuItem = new ToolStripMenuItem();
+            this.basketGeneralContextMenu = new ContextMenuStrip(this.components);
+            this.slideshowAllMenuItem = new ToolStripMenuItem();
             this.panelGeneralActionsSeparator = new ToolStripSeparator();
             this.panelGeneralActionsMenuItem = new ToolStripMenuItem();
-            this.basketSeparator2 = new ToolStripSeparator();
-            this.basketMenuItem8 = new ToolStripMenuItem();
-            this.basketMenuItem9 = new ToolStripMenuItem();
-            this.basketMenuItem10 = new ToolStripMenuItem();
-            this.basketMenuItem11 = new ToolStripMenuItem();
+            this.removeSelectionSeparator = new ToolStripSeparator();
+            this.removeSelectionMenuItem = new ToolStripMenuItem();
+            this.clearBasketMenuItem = new ToolStripMenuItem();
+            this.removeAllImagesMenuItem = new ToolStripMenuItem();
+            this.cancelLoadingMenuItem = new ToolStripMenuItem();
             this.SuspendLayout();
             // 
             // ContainerPanel
@@ -195,27 +195,27 @@ namespace ImageBasket
             // 
             // sideSimplePanel: the basket and the details
             // 
-            this.sideSimplePanel.Controls.Add(this.innerPanel1);
+            this.sideSimplePanel.Controls.Add(this.basketPanel);
             this.sideSimplePanel.Controls.Add(this.secondaryPanelsHost);
             this.sideSimplePanel.Dock = DockStyle.Bottom;
             this.sideSimplePanel.Name = "sideSimplePanel";
             this.sideSimplePanel.Size = new Size(1000, 180);
             // 
-            // innerPanel1
+            // basketPanel
             // 
-            this.innerPanel1.Controls.Add(this.basketFlowPanel);
-            this.innerPanel1.Controls.Add(this.captionLabel);
-            this.innerPanel1.Controls.Add(this.basketSizeTrackBar);
-            this.innerPanel1.Controls.Add(this.progressBar);
-            this.innerPanel1.Dock = DockStyle.Fill;
-            this.innerPanel1.Name = "innerPanel1";
+            this.basketPanel.Controls.Add(this.basketFlowPanel);
+            this.basketPanel.Controls.Add(this.captionLabel);
+            this.basketPanel.Controls.Add(this.basketSizeTrackBar);
+            this.basketPanel.Controls.Add(this.progressBar);
+            this.basketPanel.Dock = DockStyle.Fill;
+            this.basketPanel.Name = "basketPanel";
             // 
             // basketFlowPanel
             // 
             this.basketFlowPanel.AllowDrop = true;
             this.basketFlowPanel.Dock = DockStyle.Fill;
-            this.basketFlowPanel.GeneralContextMenuStrip = this.basketContextMenu2;
-            this.basketFlowPanel.ImageContextMenuStrip = this.basketContextMenu1;
+            this.basketFlowPanel.GeneralContextMenuStrip = this.basketGeneralContextMenu;
+            this.basketFlowPanel.ImageContextMenuStrip = this.basketImageContextMenu;
             this.basketFlowPanel.Name = "basketFlowPanel";
             this.basketFlowPanel.ImagesChanged += new System.EventHandler(this.OnBasketImagesChanged);
             this.basketFlowPanel.ImagesChanged += new System.EventHandler(this.RaiseBasketChanged);
@@ -261,13 +261,13 @@ namespace ImageBasket
             this.secondaryPanelsHost.Dock = DockStyle.Right;
             this.secondaryPanelsHost.Name = "secondaryPanelsHost";
             this.secondaryPanelsHost.Size = new Size(300, 180);
-            this.secondaryHostedPanel1.Controls.Add(this.innerPanel2);
+            this.secondaryHostedPanel1.Controls.Add(this.detailsPanel);
             this.secondaryHostedPanel1.Name = "secondaryHostedPanel1";
             this.secondaryHostedPanel2.Name = "secondaryHostedPanel2";
-            this.innerPanel2.Controls.Add(this.detailsTextBox);
-            this.innerPanel2.Controls.Add(this.detailsHeader);
-            this.innerPanel2.Dock = DockStyle.Fill;
-            this.innerPanel2.Name = "innerPanel2";
+            this.detailsPanel.Controls.Add(this.detailsTextBox);
+            this.detailsPanel.Controls.Add(this.detailsHeader);
+            this.detailsPanel.Dock = DockStyle.Fill;
+            this.detailsPanel.Name = "detailsPanel";
             this.detailsTextBox.BorderStyle = BorderStyle.None;
             this.detailsTextBox.Dock = DockStyle.Fill;
             this.detailsTextBox.Multiline = true;
@@ -279,63 +279,63 @@ namespace ImageBasket
             // 
             // optionsContextMenu
             // 
-            this.optionsContextMenu.Items.Add(this.optionsMenuItem1);
+            this.optionsContextMenu.Items.Add(this.preferencesMenuItem);
             this.optionsContextMenu.Items.Add("First-time wizard...", null, new System.EventHandler(this.OnFirstTimeWizardClick));
-            this.optionsContextMenu.Items.Add(this.optionsMenuItem2);
-            this.optionsMenuItem1.Text = "Preferences...";
-            this.optionsMenuItem1.Click += new System.EventHandler(this.OnPreferencesClick);
-            this.optionsMenuItem2.Text = "Check for updates...";
-            this.optionsMenuItem2.Click += new System.EventHandler(this.OnCheckForUpdatesClick);
+            this.optionsContextMenu.Items.Add(this.checkForUpdatesMenuItem);
+            this.preferencesMenuItem.Text = "Preferences...";
+            this.preferencesMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
+            this.checkForUpdatesMenuItem.Text = "Check for updates...";
+            this.checkForUpdatesMenuItem.Click += new System.EventHandler(this.OnCheckForUpdatesClick);
             // 
             // helpContextMenu
             // 
-            this.helpContextMenu.Items.Add(this.helpMenuItem1);
+            this.helpContextMenu.Items.Add(this.helpMenuItem);
             this.helpContextMenu.Items.Add("Tips...", null, new System.EventHandler(this.OnTipsClick));
             this.helpContextMenu.Items.Add("Contact support", null, new System.EventHandler(this.OnContactSupportClick));
-            this.helpContextMenu.Items.Add(this.helpMenuItem2);
-            this.helpContextMenu.Items.Add(this.helpMenuItem3);
-            this.helpMenuItem1.Text = "Help";
-            this.helpMenuItem1.Click += new System.EventHandler(this.OnHelpClick);
-            this.helpMenuItem2.Text = "Tell a friend";
-            this.helpMenuItem2.Click += new System.EventHandler(this.OnTellAFriendClick);
-            this.helpMenuItem3.Text = "About...";
-            this.helpMenuItem3.Click += new System.EventHandler(this.OnAboutClick);
+            this.helpContextMenu.Items.Add(this.tellAFriendMenuItem);
+            this.helpContextMenu.Items.Add(this.aboutMenuItem);
+            this.helpMenuItem.Text = "Help";
+            this.helpMenuItem.Click += new System.EventHandler(this.OnHelpClick);
+            this.tellAFriendMenuItem.Text = "Tell a friend";
+            this.tellAFriendMenuItem.Click += new System.EventHandler(this.OnTellAFriendClick);
+            this.aboutMenuItem.Text = "About...";
+            this.aboutMenuItem.Click += new System.EventHandler(this.OnAboutClick);
             // 
-            // basketContextMenu1: the basket's image menu
+            // basketImageContextMenu: the basket's image menu
             // 
-            this.basketContextMenu1.Items.AddRange(new ToolStripItem[] {
-                this.basketMenuItem1, this.basketMenuItem2, this.basketMenuItem3, this.basketMenuItem4, this.basketMenuItem5,
-                this.panelImageActionsSeparator, this.panelImageActionsMenuItem, this.basketSeparator1, this.basketMenuItem6 });
-            this.basketMenuItem1.Text = "View";
-            this.basketMenuItem1.Click += new System.EventHandler(this.OnViewBasketImagesClick);
-            this.basketMenuItem2.Text = "Edit";
-            this.basketMenuItem2.Click += new System.EventHandler(this.OnEditBasketImageClick);
-            this.basketMenuItem3.Text = "Share on Flickr...";
-            this.basketMenuItem3.Click += new System.EventHandler(this.OnShareBasketImagesClick);
-            this.basketMenuItem4.Text = "Print...";
-            this.basketMenuItem4.Click += new System.EventHandler(this.OnPrintBasketImagesClick);
-            this.basketMenuItem5.Text = "Slideshow";
-            this.basketMenuItem5.Click += new System.EventHandler(this.OnBasketSlideshowClick);
+            this.basketImageContextMenu.Items.AddRange(new ToolStripItem[] {
+                this.viewMenuItem, this.editMenuItem, this.shareMenuItem, this.printMenuItem, this.slideshowMenuItem,
+                this.panelImageActionsSeparator, this.panelImageActionsMenuItem, this.removeFromBasketSeparator, this.removeFromBasketMenuItem });
+            this.viewMenuItem.Text = "View";
+            this.viewMenuItem.Click += new System.EventHandler(this.OnViewBasketImagesClick);
+            this.editMenuItem.Text = "Edit";
+            this.editMenuItem.Click += new System.EventHandler(this.OnEditBasketImageClick);
+            this.shareMenuItem.Text = "Share on Flickr...";
+            this.shareMenuItem.Click += new System.EventHandler(this.OnShareBasketImagesClick);
+            this.printMenuItem.Text = "Print...";
+            this.printMenuItem.Click += new System.EventHandler(this.OnPrintBasketImagesClick);
+            this.slideshowMenuItem.Text = "Slideshow";
+            this.slideshowMenuItem.Click += new System.EventHandler(this.OnBasketSlideshowClick);
             this.panelImageActionsMenuItem.Text = "Panel";
-            this.basketMenuItem6.Text = "Remove from basket";
-            this.basketMenuItem6.Click += new System.EventHandler(this.OnRemoveSelectionClick);
+            this.removeFromBasketMenuItem.Text = "Remove from basket";
+            this.removeFromBasketMenuItem.Click += new System.EventHandler(this.OnRemoveSelectionClick);
             // 
-            // basketContextMenu2: the basket's general menu
+            // basketGeneralContextMenu: the basket's general menu
             // 
-            this.basketContextMenu2.Items.AddRange(new ToolStripItem[] {
-                this.basketMenuItem7, this.panelGeneralActionsSeparator, this.panelGeneralActionsMenuItem, this.basketSeparator2,
-                this.basketMenuItem8, this.basketMenuItem9, this.basketMenuItem10, this.basketMenuItem11 });
-            this.basketMenuItem7.Text = "Slideshow";
-            this.basketMenuItem7.Click += new System.EventHandler(this.OnBasketSlideshowAllClick);
+            this.basketGeneralContextMenu.Items.AddRange(new ToolStripItem[] {
+                this.slideshowAllMenuItem, this.panelGeneralActionsSeparator, this.panelGeneralActionsMenuItem, this.removeSelectionSeparator,
+                this.removeSelectionMenuItem, this.clearBasketMenuItem, this.removeAllImagesMenuItem, this.cancelLoadingMenuItem });
+            this.slideshowAllMenuItem.Text = "Slideshow";
+            this.slideshowAllMenuItem.Click += new System.EventHandler(this.OnBasketSlideshowAllClick);
             this.panelGeneralActionsMenuItem.Text = "Panel";
-            this.basketMenuItem8.Text = "Remove selection";
-            this.basketMenuItem8.Click += new System.EventHandler(this.OnRemoveSelectionClick);
-            this.basketMenuItem9.Text = "Clear basket";
-            this.basketMenuItem9.Click += new System.EventHandler(this.OnClearBasketClick);
-            this.basketMenuItem10.Text = "Remove all images";
-            this.basketMenuItem10.Click += new System.EventHandler(this.OnClearBasketImagesClick);
-            this.basketMenuItem11.Text = "Cancel loading";
-            this.basketMenuItem11.Click += new System.EventHandler(this.OnCancelBasketLoadingClick);
+            this.removeSelectionMenuItem.Text = "Remove selection";
+            this.removeSelectionMenuItem.Click += new System.EventHandler(this.OnRemoveSelectionClick);
+            this.clearBasketMenuItem.Text = "Clear basket";
+            this.clearBasketMenuItem.Click += new System.EventHandler(this.OnClearBasketClick);
+            this.removeAllImagesMenuItem.Text = "Remove all images";
+            this.removeAllImagesMenuItem.Click += new System.EventHandler(this.OnClearBasketImagesClick);
+            this.cancelLoadingMenuItem.Text = "Cancel loading";
+            this.cancelLoadingMenuItem.Click += new System.EventHandler(this.OnCancelBasketLoadingClick);
             // 
             // MainForm
             // 
