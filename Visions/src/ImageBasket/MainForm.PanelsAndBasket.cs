@@ -62,7 +62,7 @@ namespace ImageBasket
         private void SwitchToDragHoverPanel(object sender, EventArgs e)
         {
             if (IsHandleCreated) // the window may have closed meanwhile
-                InvokeManager.Generic.InvokeMethod(this, ShowPanelAction, new object[] { m_OnIdleCommandPanel });
+                InvokeManager.Generic.InvokeMethod(this, ShowPanelAction, new object[] { m_DragHoverPanel });
         }
 
         #endregion

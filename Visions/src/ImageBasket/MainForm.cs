@@ -153,7 +153,7 @@ namespace ImageBasket
         private int m_BasketLoadedImagesCount;
         private int m_BasketProcessedImagesCount;
         private GraphicImage m_CurrentBasketImage;
-        private OnIdleCommand m_OnIdleCommand = new OnIdleCommand(20);
+        private OnIdleCommand m_ShowDetailsCommand = new OnIdleCommand(20);
 
         //active panel handling
         private ShowroomPanel m_ShowroomPanel;
@@ -161,7 +161,7 @@ namespace ImageBasket
         private EditorPanel m_EditorPanel;
         private BaseApplicationPanel m_ActivePanel;
         private ApplicationPanels m_DefaultPanel;
-        private ApplicationPanels m_OnIdleCommandPanel;
+        private ApplicationPanels m_DragHoverPanel;
         private OnIdleCommand m_PanelSwitchCommand;
         private string m_PanelArguments;
 
@@ -169,7 +169,7 @@ namespace ImageBasket
         private FormWindowState m_MainFormStateBackup;
 
         private string m_LastStatusText;
-        private string m_LastStatusText2;
+        private string m_LastStatusDetails;
 
         //splash screen
         Splash m_Splash;
@@ -775,7 +775,7 @@ namespace ImageBasket
             ThumbnailsManager.LoadThumbnailsData();
             UpdateCachedSortOptions();
             RestoreWindow();
-            m_OnIdleCommand.Idle += delegate { if (IsHandleCreated) InvokeManager.Generic.InvokeMethod(this, ShowExtraDetails); };
+            m_ShowDetailsCommand.Idle += delegate { if (IsHandleCreated) InvokeManager.Generic.InvokeMethod(this, ShowExtraDetails); };
             new System.Threading.Thread(CheckForUpdatesPeriodically) { IsBackground = true }.Start();
         }
 
@@ -926,7 +926,7 @@ namespace ImageBasket
 
                     m_ThreadPool.Abort(AbortMethods.Immediate);
 
-                    m_OnIdleCommand.Stop();
+                    m_ShowDetailsCommand.Stop();
 
                     if (m_ShowroomPanel != null)
                     {
@@ -1134,19 +1134,19 @@ namespace ImageBasket
 
             if (sender == showroomButton)
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Showroom;
+                m_DragHoverPanel = ApplicationPanels.Showroom;
                 m_PanelSwitchCommand.Touch();
             }
             else if (sender == editorButton)
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Editor;
+                m_DragHoverPanel = ApplicationPanels.Editor;
                 m_PanelSwitchCommand.Touch();
 
                 e.Effect = DragDropEffects.Link;
             }
             else
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Sharing;
+                m_DragHoverPanel = ApplicationPanels.Sharing;
                 m_PanelSwitchCommand.Touch();
             }
 
@@ -1309,8 +1309,8 @@ namespace ImageBasket
         public void UpdateExtraDetails(string title, string details)
         {
             m_LastStatusText = title;
-            m_LastStatusText2 = details;
-            m_OnIdleCommand.Touch();
+            m_LastStatusDetails = details;
+            m_ShowDetailsCommand.Touch();
         }
 
         public void UpdateExtraDetails( string filePath )
@@ -1376,13 +1376,13 @@ namespace ImageBasket
                             fileInfo.LastWriteTime.ToShortDateString(),
                             fileInfo.LastWriteTime.ToShortTimeString() );
 
-                        m_LastStatusText2 = details.ToString();
+                        m_LastStatusDetails = details.ToString();
                     }
                     catch ( Exception err )
                     {
                         // The details of this file cannot be read: say so, rather than keep the last file's
                         m_LastStatusText = Path.GetFileName( filePath );
-                        m_LastStatusText2 = err.Message;
+                        m_LastStatusDetails = err.Message;
                     }
                 }
                 finally
@@ -1391,18 +1391,18 @@ namespace ImageBasket
                 }
             }
 
-            m_OnIdleCommand.Touch();
+            m_ShowDetailsCommand.Touch();
         }
 
         private void ShowExtraDetails()
         {
-            if (m_LastStatusText == null || m_LastStatusText2 == null)
+            if (m_LastStatusText == null || m_LastStatusDetails == null)
                 return;
 
             detailsHeader.Text = m_LastStatusText;
-            detailsTextBox.Text = m_LastStatusText2;
+            detailsTextBox.Text = m_LastStatusDetails;
 
-            int numberLines = m_LastStatusText2.Split(
+            int numberLines = m_LastStatusDetails.Split(
                 new string[] { TextCodec.DecodeBase64Unicode("DQAKAA==") },
                 StringSplitOptions.None).Length;
 
