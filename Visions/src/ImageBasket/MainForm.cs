@@ -289,7 +289,7 @@ namespace ImageBasket
             ViewBasketImages();
         }
 
-        private void OnBasketImageRemoved(object host, ImageEventArgs e)
+        private void OnBasketImageRemoved(object sender, ImageEventArgs e)
         {
             string itemKey = ( e.Image.Tag as string );
 
@@ -513,9 +513,9 @@ namespace ImageBasket
 
         private void OnAboutClick(object sender, EventArgs e)
         {
-            using (About abw = new About())
+            using (About about = new About())
             {
-                DialogResult dr = abw.ShowDialog(this);
+                about.ShowDialog(this);
             }
         }
 
@@ -555,8 +555,8 @@ namespace ImageBasket
 
         private void OnFirstTimeWizardClick(object sender, EventArgs e)
         {
-            FirstTimeWizard ftw = new FirstTimeWizard();
-            ftw.ShowDialog(this);
+            FirstTimeWizard wizard = new FirstTimeWizard();
+            wizard.ShowDialog(this);
         }
 
         private void OnCheckForUpdatesClick(object sender, EventArgs e)
@@ -628,7 +628,7 @@ namespace ImageBasket
             if (!conf.CheckForUpdates)
                 return;
 
-            UpdateServerDetails srv = GetUpdateServerDetails();
+            UpdateServerDetails server = GetUpdateServerDetails();
 
             if (MainApplication.Configuration.LastUpdateCheck != DateTime.MinValue)
             {
@@ -643,21 +643,21 @@ namespace ImageBasket
             try
             {
                 //get the latest version details
-                ProductVersion lastestVersion = UpdateInfoManager.GetLatestVersionDetails
+                ProductVersion latestVersion = UpdateInfoManager.GetLatestVersionDetails
                 (
-                    srv,
+                    server,
                     Application.ProductName,
                     MainApplication.Configuration.CheckForNonFinalVersions
                         ? ReleaseStage.Beta : ReleaseStage.Final
                 );
 
                 //check for errors
-                if ( lastestVersion == null )
+                if ( latestVersion == null )
                     return;
 
                 ProductVersion myVersion = UpdateInfoManager.GetProductVersionDetails
                 (
-                    srv,
+                    server,
                     Application.ProductName,
                     new SerializableVersion(Application.ProductVersion)
                 );
@@ -666,8 +666,8 @@ namespace ImageBasket
                     return;
 
                 //address the user and offer the update wizard
-                if ( lastestVersion.Version.CompareTo(myVersion.Version) > 0 )
-                    ShowVersionUpdate( lastestVersion, myVersion );
+                if ( latestVersion.Version.CompareTo(myVersion.Version) > 0 )
+                    ShowVersionUpdate( latestVersion, myVersion );
             }
             catch ( Exception err )
             {
@@ -713,29 +713,29 @@ namespace ImageBasket
         {
             Bitmap watermarkedSplash = Dranefen.Visions.Properties.Resources.GetSplashImage();
 
-            using (Graphics dstG = Graphics.FromImage(watermarkedSplash))
+            using (Graphics graphics = Graphics.FromImage(watermarkedSplash))
             {
-                string finaltext = TextCodec.DecodeBase64Unicode("VgBlAHIAcwBpAG8AbgAgAA==") + GetVersionLabel();
-                finaltext = finaltext + TextCodec.DecodeBase64Unicode("DQAKAA0ACgBDAG8AcAB5AHIAaQBnAGgAdAAgAKkAIAAyADAAMAA4ACAAVAB3AGkAbgBzAC4AIABBAGwAbAAgAHIAaQBnAGgAdABzACAAcgBlAHMAZQByAHYAZQBkAC4ADQAKAA==");
+                string text = TextCodec.DecodeBase64Unicode("VgBlAHIAcwBpAG8AbgAgAA==") + GetVersionLabel();
+                text = text + TextCodec.DecodeBase64Unicode("DQAKAA0ACgBDAG8AcAB5AHIAaQBnAGgAdAAgAKkAIAAyADAAMAA4ACAAVAB3AGkAbgBzAC4AIABBAGwAbAAgAHIAaQBnAGgAdABzACAAcgBlAHMAZQByAHYAZQBkAC4ADQAKAA==");
 
                 StringFormat textFormat = new StringFormat();
                 textFormat.Alignment = StringAlignment.Near;
 
-                Font segoeFont = null;
+                Font font = null;
 
                 try
                 {
-                    segoeFont = new Font(TextCodec.DecodeBase64Unicode("VABhAGgAbwBtAGEA"), 7.25f);
+                    font = new Font(TextCodec.DecodeBase64Unicode("VABhAGgAbwBtAGEA"), 7.25f);
                 }
                 catch
                 {
-                    segoeFont = new Font(FontFamily.GenericSansSerif, 7.25f);
+                    font = new Font(FontFamily.GenericSansSerif, 7.25f);
                 }
 
-                dstG.DrawString
+                graphics.DrawString
                 (
-                    finaltext,
-                    segoeFont,
+                    text,
+                    font,
                     Brushes.White,
                     new Rectangle(93, 180, 420, 50),
                     textFormat
@@ -758,12 +758,12 @@ namespace ImageBasket
 
             if (conf.FirstTime)
             {
-                FirstTimeWizard ftw = new FirstTimeWizard();
+                FirstTimeWizard wizard = new FirstTimeWizard();
 
                 if (m_Splash != null)
                     m_Splash.Close();
 
-                ftw.ShowDialog(this);
+                wizard.ShowDialog(this);
 
                 MainApplication.Configuration.FirstTime = false;
             }
@@ -784,11 +784,11 @@ namespace ImageBasket
         private void OnLogoPanelPaint( object sender, PaintEventArgs e )
         {
             int panelWidth = logoPanel.Width;
-            Bitmap btm = Dranefen.Visions.Properties.Resources.GetLogoImage();
-            int logoWidth = btm.Width;
-            int num = panelWidth - logoWidth - 10;
+            Bitmap logo = Dranefen.Visions.Properties.Resources.GetLogoImage();
+            int logoWidth = logo.Width;
+            int logoX = panelWidth - logoWidth - 10;
             int panelHeight = logoPanel.Height;
-            Point point = new Point( num, ( panelHeight - Dranefen.Visions.Properties.Resources.GetLogoImage().Height ) / 2 );
+            Point point = new Point( logoX, ( panelHeight - Dranefen.Visions.Properties.Resources.GetLogoImage().Height ) / 2 );
 
             e.Graphics.DrawImage( Dranefen.Visions.Properties.Resources.GetLogoImage(), point );
 
@@ -796,7 +796,7 @@ namespace ImageBasket
 
             StringFormat sf = new StringFormat();
             FontFamily ff = this.Font.FontFamily;
-            Font hostedF = new Font( ff, 7 );
+            Font versionFont = new Font( ff, 7 );
 
             sf.Alignment = StringAlignment.Far;
             rect.Y += 26;
@@ -809,13 +809,13 @@ namespace ImageBasket
             e.Graphics.DrawString
             (
                 text,
-                hostedF,
+                versionFont,
                 new SolidBrush( Color.DimGray ),
                 rect, sf
             );
 
             sf.Dispose();
-            hostedF.Dispose();
+            versionFont.Dispose();
         }
 
         #region AbstractForm Overrides
@@ -1256,9 +1256,9 @@ namespace ImageBasket
                 {
                     List<string> files = e.Data.GetData(typeof(List<string>)) as List<string>;
 
-                    foreach (string File in files)
+                    foreach (string file in files)
                     {
-                        AddImageToBasket(File);
+                        AddImageToBasket(file);
                     }
                 }
                 else
@@ -1432,14 +1432,14 @@ namespace ImageBasket
             }
         }
 
-        public bool AddImageToBasket(string f)
+        public bool AddImageToBasket(string path)
         {
-            if (!File.Exists(f))
+            if (!File.Exists(path))
             {
                 return false;
             }
 
-            if (m_BasketItems.ContainsKey(f))
+            if (m_BasketItems.ContainsKey(path))
             {
                 return false;
             }
@@ -1448,7 +1448,7 @@ namespace ImageBasket
                 m_BasketLoadedImagesCount = m_BasketLoadedImagesCount + 1;
 
                 m_ThreadPool.EnqueueThread(new QueuedThreadStart(LoadBasketImage),
-                    new object[] { f });
+                    new object[] { path });
 
                 return true;
             }
@@ -1498,14 +1498,14 @@ namespace ImageBasket
             GraphicImagesList gimSelectedImages;
             gimSelectedImages = basketFlowPanel.Selection;
 
-            string[] selectedImagesRelPaths = new string[gimSelectedImages.Count];
+            string[] selectedFileNames = new string[gimSelectedImages.Count];
 
             int index = 0;
 
             foreach (GraphicImage gim in gimSelectedImages)
-                selectedImagesRelPaths[index++] = gim.Tag as string;
+                selectedFileNames[index++] = gim.Tag as string;
 
-            return selectedImagesRelPaths;
+            return selectedFileNames;
         }
 
         public void LaunchPreferencesPanel()
@@ -1564,7 +1564,7 @@ namespace ImageBasket
 
         #region Bag Event Handlers
 
-        private void OnEditFlickrPhotoRequested( object host, BitmapEventArgs e )
+        private void OnEditFlickrPhotoRequested( object sender, BitmapEventArgs e )
         {
             if ( e is UploadEventArgs )
             {
