@@ -541,8 +541,7 @@ namespace ImageBasket
                 string requestURI = Uri.EscapeUriString(
                     string.Format(mailFormat, subject, body));
 
-                System.Diagnostics.Process mailProcess
-                    = System.Diagnostics.Process.Start(requestURI);
+                Process.Start(requestURI);
             }
             catch { }
         }
@@ -570,7 +569,7 @@ namespace ImageBasket
 
         public static UpdateWizard CreateUpdateWizard(bool configureExpert)
         {
-            UpdateWizard updateWizard = new UpdateWizard(
+            return new UpdateWizard(
                     ApplicationLocations.FromRunningApplication(),
                     GetUpdateServerDetails(),
                     Application.ProductName,
@@ -578,8 +577,6 @@ namespace ImageBasket
                     CurrentReleaseStage,
                     configureExpert
             );
-
-            return updateWizard;
         }
 
         public static UpdateWizard CreateUpdateWizardForVersions(
@@ -587,17 +584,13 @@ namespace ImageBasket
             ProductVersion remoteVersion,
             bool allowCancel)
         {
-            UpdateWizard updateWizard;
-
-            updateWizard = new UpdateWizard(
+            return new UpdateWizard(
                 ApplicationLocations.FromRunningApplication(),
                 GetUpdateServerDetails(),
                 myVersion,
                 remoteVersion,
                 allowCancel
             );
-
-            return updateWizard;
         }
 
         private static UpdateServerDetails GetUpdateServerDetails()
@@ -770,8 +763,7 @@ namespace ImageBasket
 
             MainApplication.Configuration.EnableWatchers();
             PrepareBasket();
-            ThumbnailQuality quality = MainApplication.Configuration.ThumbnailsQuality;
-            ThumbnailsManager.ThumbnailsQuality = quality;
+            ThumbnailsManager.ThumbnailsQuality = MainApplication.Configuration.ThumbnailsQuality;
             ThumbnailsManager.LoadThumbnailsData();
             UpdateCachedSortOptions();
             RestoreWindow();
@@ -956,10 +948,8 @@ namespace ImageBasket
 
                     //save basket state
 
-                    ImagesFlowPanel ifp = basketFlowPanel;
-
                     string[] names =
-                        new string[ifp.Images.Count];
+                        new string[basketFlowPanel.Images.Count];
 
                     for (int i = 0; i < basketFlowPanel.Images.Count; i++)
                     {
@@ -1042,9 +1032,7 @@ namespace ImageBasket
 
         private void LaunchEditorPanel()
         {
-            string filename = null;
-
-            CreateEditorPanel(filename);
+            CreateEditorPanel(null);
         }
 
         private void ShowPanel(ApplicationPanels panel)
@@ -1274,7 +1262,7 @@ namespace ImageBasket
 
                                 foreach (string imgPath in album.Images)
                                 {
-                                    bool added = AddImageToBasket(imgPath);
+                                    AddImageToBasket(imgPath);
                                 }
                             }
                         }
@@ -1297,7 +1285,7 @@ namespace ImageBasket
 
                             foreach (FilenameBuilder fn in files)
                             {
-                                bool added = AddImageToBasket((string)fn);
+                                AddImageToBasket((string)fn);
                             }
                         }
 
@@ -1461,14 +1449,12 @@ namespace ImageBasket
 
         public void UpdateBasketFile(string basketItemPath)
         {
-            Dictionary<string, GraphicImage> gim = m_BasketItems;
-
-            if (gim.ContainsKey(basketItemPath))
+            if (m_BasketItems.ContainsKey(basketItemPath))
             {
                 ThumbnailData td = ThumbnailsManager.GetThumbnail(basketItemPath,
                     MainApplication.Configuration.ThumbnailsSize);
 
-                gim[basketItemPath].UpdateImage
+                m_BasketItems[basketItemPath].UpdateImage
                     (td.ThumbnailPath);
             }
         }
