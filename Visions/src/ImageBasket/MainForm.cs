@@ -52,35 +52,35 @@ namespace ImageBasket
         private PanelsHost secondaryPanelsHost;
         private HostedPanel secondaryHostedPanel1;
         private HostedPanel secondaryHostedPanel2;
-        private System.Windows.Forms.Panel innerPanel1;
-        private System.Windows.Forms.Panel innerPanel2;
+        private System.Windows.Forms.Panel basketPanel;
+        private System.Windows.Forms.Panel detailsPanel;
         private SimplePanel sideSimplePanel;
         private ContextMenuStrip optionsContextMenu;
-        private ToolStripMenuItem optionsMenuItem1;
-        private ToolStripMenuItem optionsMenuItem2;
+        private ToolStripMenuItem preferencesMenuItem;
+        private ToolStripMenuItem checkForUpdatesMenuItem;
         private ContextMenuStrip helpContextMenu;
-        private ToolStripMenuItem helpMenuItem1;
-        private ToolStripMenuItem helpMenuItem2;
-        private ToolStripMenuItem helpMenuItem3;
-        private ContextMenuStrip basketContextMenu1;
-        private ToolStripMenuItem basketMenuItem1;
-        private ToolStripMenuItem basketMenuItem2;
-        private ToolStripMenuItem basketMenuItem3;
-        private ToolStripMenuItem basketMenuItem4;
-        private ToolStripMenuItem basketMenuItem5;
+        private ToolStripMenuItem helpMenuItem;
+        private ToolStripMenuItem tellAFriendMenuItem;
+        private ToolStripMenuItem aboutMenuItem;
+        private ContextMenuStrip basketImageContextMenu;
+        private ToolStripMenuItem viewMenuItem;
+        private ToolStripMenuItem editMenuItem;
+        private ToolStripMenuItem shareMenuItem;
+        private ToolStripMenuItem printMenuItem;
+        private ToolStripMenuItem slideshowMenuItem;
         private ToolStripSeparator panelImageActionsSeparator;
-        private ToolStripSeparator basketSeparator1;
-        private ToolStripMenuItem basketMenuItem6;
-        private ContextMenuStrip basketContextMenu2;
-        private ToolStripMenuItem basketMenuItem7;
+        private ToolStripSeparator removeFromBasketSeparator;
+        private ToolStripMenuItem removeFromBasketMenuItem;
+        private ContextMenuStrip basketGeneralContextMenu;
+        private ToolStripMenuItem slideshowAllMenuItem;
         private ToolStripSeparator panelGeneralActionsSeparator;
-        private ToolStripMenuItem basketMenuItem8;
+        private ToolStripMenuItem removeSelectionMenuItem;
         private ToolStripMenuItem panelImageActionsMenuItem;
         private ToolStripMenuItem panelGeneralActionsMenuItem;
-        private ToolStripSeparator basketSeparator2;
-        private ToolStripMenuItem basketMenuItem9;
-        private ToolStripMenuItem basketMenuItem10;
-        private ToolStripMenuItem basketMenuItem11;
+        private ToolStripSeparator removeSelectionSeparator;
+        private ToolStripMenuItem clearBasketMenuItem;
+        private ToolStripMenuItem removeAllImagesMenuItem;
+        private ToolStripMenuItem cancelLoadingMenuItem;
 
         #endregion
 
@@ -153,7 +153,7 @@ namespace ImageBasket
         private int m_BasketLoadedImagesCount;
         private int m_BasketProcessedImagesCount;
         private GraphicImage m_CurrentBasketImage;
-        private OnIdleCommand m_OnIdleCommand = new OnIdleCommand(20);
+        private OnIdleCommand m_ShowDetailsCommand = new OnIdleCommand(20);
 
         //active panel handling
         private ShowroomPanel m_ShowroomPanel;
@@ -161,7 +161,7 @@ namespace ImageBasket
         private EditorPanel m_EditorPanel;
         private BaseApplicationPanel m_ActivePanel;
         private ApplicationPanels m_DefaultPanel;
-        private ApplicationPanels m_OnIdleCommandPanel;
+        private ApplicationPanels m_DragHoverPanel;
         private OnIdleCommand m_PanelSwitchCommand;
         private string m_PanelArguments;
 
@@ -169,7 +169,7 @@ namespace ImageBasket
         private FormWindowState m_MainFormStateBackup;
 
         private string m_LastStatusText;
-        private string m_LastStatusText2;
+        private string m_LastStatusDetails;
 
         //splash screen
         Splash m_Splash;
@@ -289,7 +289,7 @@ namespace ImageBasket
             ViewBasketImages();
         }
 
-        private void OnBasketImageRemoved(object host, ImageEventArgs e)
+        private void OnBasketImageRemoved(object sender, ImageEventArgs e)
         {
             string itemKey = ( e.Image.Tag as string );
 
@@ -513,9 +513,9 @@ namespace ImageBasket
 
         private void OnAboutClick(object sender, EventArgs e)
         {
-            using (About abw = new About())
+            using (About about = new About())
             {
-                DialogResult dr = abw.ShowDialog(this);
+                about.ShowDialog(this);
             }
         }
 
@@ -541,8 +541,7 @@ namespace ImageBasket
                 string requestURI = Uri.EscapeUriString(
                     string.Format(mailFormat, subject, body));
 
-                System.Diagnostics.Process mailProcess
-                    = System.Diagnostics.Process.Start(requestURI);
+                Process.Start(requestURI);
             }
             catch { }
         }
@@ -555,8 +554,8 @@ namespace ImageBasket
 
         private void OnFirstTimeWizardClick(object sender, EventArgs e)
         {
-            FirstTimeWizard ftw = new FirstTimeWizard();
-            ftw.ShowDialog(this);
+            FirstTimeWizard wizard = new FirstTimeWizard();
+            wizard.ShowDialog(this);
         }
 
         private void OnCheckForUpdatesClick(object sender, EventArgs e)
@@ -570,7 +569,7 @@ namespace ImageBasket
 
         public static UpdateWizard CreateUpdateWizard(bool configureExpert)
         {
-            UpdateWizard updateWizard = new UpdateWizard(
+            return new UpdateWizard(
                     ApplicationLocations.FromRunningApplication(),
                     GetUpdateServerDetails(),
                     Application.ProductName,
@@ -578,8 +577,6 @@ namespace ImageBasket
                     CurrentReleaseStage,
                     configureExpert
             );
-
-            return updateWizard;
         }
 
         public static UpdateWizard CreateUpdateWizardForVersions(
@@ -587,17 +584,13 @@ namespace ImageBasket
             ProductVersion remoteVersion,
             bool allowCancel)
         {
-            UpdateWizard updateWizard;
-
-            updateWizard = new UpdateWizard(
+            return new UpdateWizard(
                 ApplicationLocations.FromRunningApplication(),
                 GetUpdateServerDetails(),
                 myVersion,
                 remoteVersion,
                 allowCancel
             );
-
-            return updateWizard;
         }
 
         private static UpdateServerDetails GetUpdateServerDetails()
@@ -628,7 +621,7 @@ namespace ImageBasket
             if (!conf.CheckForUpdates)
                 return;
 
-            UpdateServerDetails srv = GetUpdateServerDetails();
+            UpdateServerDetails server = GetUpdateServerDetails();
 
             if (MainApplication.Configuration.LastUpdateCheck != DateTime.MinValue)
             {
@@ -643,21 +636,21 @@ namespace ImageBasket
             try
             {
                 //get the latest version details
-                ProductVersion lastestVersion = UpdateInfoManager.GetLatestVersionDetails
+                ProductVersion latestVersion = UpdateInfoManager.GetLatestVersionDetails
                 (
-                    srv,
+                    server,
                     Application.ProductName,
                     MainApplication.Configuration.CheckForNonFinalVersions
                         ? ReleaseStage.Beta : ReleaseStage.Final
                 );
 
                 //check for errors
-                if ( lastestVersion == null )
+                if ( latestVersion == null )
                     return;
 
                 ProductVersion myVersion = UpdateInfoManager.GetProductVersionDetails
                 (
-                    srv,
+                    server,
                     Application.ProductName,
                     new SerializableVersion(Application.ProductVersion)
                 );
@@ -666,8 +659,8 @@ namespace ImageBasket
                     return;
 
                 //address the user and offer the update wizard
-                if ( lastestVersion.Version.CompareTo(myVersion.Version) > 0 )
-                    ShowVersionUpdate( lastestVersion, myVersion );
+                if ( latestVersion.Version.CompareTo(myVersion.Version) > 0 )
+                    ShowVersionUpdate( latestVersion, myVersion );
             }
             catch ( Exception err )
             {
@@ -713,29 +706,29 @@ namespace ImageBasket
         {
             Bitmap watermarkedSplash = Dranefen.Visions.Properties.Resources.GetSplashImage();
 
-            using (Graphics dstG = Graphics.FromImage(watermarkedSplash))
+            using (Graphics graphics = Graphics.FromImage(watermarkedSplash))
             {
-                string finaltext = TextCodec.DecodeBase64Unicode("VgBlAHIAcwBpAG8AbgAgAA==") + GetVersionLabel();
-                finaltext = finaltext + TextCodec.DecodeBase64Unicode("DQAKAA0ACgBDAG8AcAB5AHIAaQBnAGgAdAAgAKkAIAAyADAAMAA4ACAAVAB3AGkAbgBzAC4AIABBAGwAbAAgAHIAaQBnAGgAdABzACAAcgBlAHMAZQByAHYAZQBkAC4ADQAKAA==");
+                string text = TextCodec.DecodeBase64Unicode("VgBlAHIAcwBpAG8AbgAgAA==") + GetVersionLabel();
+                text = text + TextCodec.DecodeBase64Unicode("DQAKAA0ACgBDAG8AcAB5AHIAaQBnAGgAdAAgAKkAIAAyADAAMAA4ACAAVAB3AGkAbgBzAC4AIABBAGwAbAAgAHIAaQBnAGgAdABzACAAcgBlAHMAZQByAHYAZQBkAC4ADQAKAA==");
 
                 StringFormat textFormat = new StringFormat();
                 textFormat.Alignment = StringAlignment.Near;
 
-                Font segoeFont = null;
+                Font font = null;
 
                 try
                 {
-                    segoeFont = new Font(TextCodec.DecodeBase64Unicode("VABhAGgAbwBtAGEA"), 7.25f);
+                    font = new Font(TextCodec.DecodeBase64Unicode("VABhAGgAbwBtAGEA"), 7.25f);
                 }
                 catch
                 {
-                    segoeFont = new Font(FontFamily.GenericSansSerif, 7.25f);
+                    font = new Font(FontFamily.GenericSansSerif, 7.25f);
                 }
 
-                dstG.DrawString
+                graphics.DrawString
                 (
-                    finaltext,
-                    segoeFont,
+                    text,
+                    font,
                     Brushes.White,
                     new Rectangle(93, 180, 420, 50),
                     textFormat
@@ -758,24 +751,23 @@ namespace ImageBasket
 
             if (conf.FirstTime)
             {
-                FirstTimeWizard ftw = new FirstTimeWizard();
+                FirstTimeWizard wizard = new FirstTimeWizard();
 
                 if (m_Splash != null)
                     m_Splash.Close();
 
-                ftw.ShowDialog(this);
+                wizard.ShowDialog(this);
 
                 MainApplication.Configuration.FirstTime = false;
             }
 
             MainApplication.Configuration.EnableWatchers();
             PrepareBasket();
-            ThumbnailQuality quality = MainApplication.Configuration.ThumbnailsQuality;
-            ThumbnailsManager.ThumbnailsQuality = quality;
+            ThumbnailsManager.ThumbnailsQuality = MainApplication.Configuration.ThumbnailsQuality;
             ThumbnailsManager.LoadThumbnailsData();
             UpdateCachedSortOptions();
             RestoreWindow();
-            m_OnIdleCommand.Idle += delegate { if (IsHandleCreated) InvokeManager.Generic.InvokeMethod(this, ShowExtraDetails); };
+            m_ShowDetailsCommand.Idle += delegate { if (IsHandleCreated) InvokeManager.Generic.InvokeMethod(this, ShowExtraDetails); };
             new System.Threading.Thread(CheckForUpdatesPeriodically) { IsBackground = true }.Start();
         }
 
@@ -784,11 +776,11 @@ namespace ImageBasket
         private void OnLogoPanelPaint( object sender, PaintEventArgs e )
         {
             int panelWidth = logoPanel.Width;
-            Bitmap btm = Dranefen.Visions.Properties.Resources.GetLogoImage();
-            int logoWidth = btm.Width;
-            int num = panelWidth - logoWidth - 10;
+            Bitmap logo = Dranefen.Visions.Properties.Resources.GetLogoImage();
+            int logoWidth = logo.Width;
+            int logoX = panelWidth - logoWidth - 10;
             int panelHeight = logoPanel.Height;
-            Point point = new Point( num, ( panelHeight - Dranefen.Visions.Properties.Resources.GetLogoImage().Height ) / 2 );
+            Point point = new Point( logoX, ( panelHeight - Dranefen.Visions.Properties.Resources.GetLogoImage().Height ) / 2 );
 
             e.Graphics.DrawImage( Dranefen.Visions.Properties.Resources.GetLogoImage(), point );
 
@@ -796,7 +788,7 @@ namespace ImageBasket
 
             StringFormat sf = new StringFormat();
             FontFamily ff = this.Font.FontFamily;
-            Font hostedF = new Font( ff, 7 );
+            Font versionFont = new Font( ff, 7 );
 
             sf.Alignment = StringAlignment.Far;
             rect.Y += 26;
@@ -809,13 +801,13 @@ namespace ImageBasket
             e.Graphics.DrawString
             (
                 text,
-                hostedF,
+                versionFont,
                 new SolidBrush( Color.DimGray ),
                 rect, sf
             );
 
             sf.Dispose();
-            hostedF.Dispose();
+            versionFont.Dispose();
         }
 
         #region AbstractForm Overrides
@@ -926,7 +918,7 @@ namespace ImageBasket
 
                     m_ThreadPool.Abort(AbortMethods.Immediate);
 
-                    m_OnIdleCommand.Stop();
+                    m_ShowDetailsCommand.Stop();
 
                     if (m_ShowroomPanel != null)
                     {
@@ -956,10 +948,8 @@ namespace ImageBasket
 
                     //save basket state
 
-                    ImagesFlowPanel ifp = basketFlowPanel;
-
                     string[] names =
-                        new string[ifp.Images.Count];
+                        new string[basketFlowPanel.Images.Count];
 
                     for (int i = 0; i < basketFlowPanel.Images.Count; i++)
                     {
@@ -1042,9 +1032,7 @@ namespace ImageBasket
 
         private void LaunchEditorPanel()
         {
-            string filename = null;
-
-            CreateEditorPanel(filename);
+            CreateEditorPanel(null);
         }
 
         private void ShowPanel(ApplicationPanels panel)
@@ -1134,19 +1122,19 @@ namespace ImageBasket
 
             if (sender == showroomButton)
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Showroom;
+                m_DragHoverPanel = ApplicationPanels.Showroom;
                 m_PanelSwitchCommand.Touch();
             }
             else if (sender == editorButton)
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Editor;
+                m_DragHoverPanel = ApplicationPanels.Editor;
                 m_PanelSwitchCommand.Touch();
 
                 e.Effect = DragDropEffects.Link;
             }
             else
             {
-                m_OnIdleCommandPanel = ApplicationPanels.Sharing;
+                m_DragHoverPanel = ApplicationPanels.Sharing;
                 m_PanelSwitchCommand.Touch();
             }
 
@@ -1256,9 +1244,9 @@ namespace ImageBasket
                 {
                     List<string> files = e.Data.GetData(typeof(List<string>)) as List<string>;
 
-                    foreach (string File in files)
+                    foreach (string file in files)
                     {
-                        AddImageToBasket(File);
+                        AddImageToBasket(file);
                     }
                 }
                 else
@@ -1274,7 +1262,7 @@ namespace ImageBasket
 
                                 foreach (string imgPath in album.Images)
                                 {
-                                    bool added = AddImageToBasket(imgPath);
+                                    AddImageToBasket(imgPath);
                                 }
                             }
                         }
@@ -1297,7 +1285,7 @@ namespace ImageBasket
 
                             foreach (FilenameBuilder fn in files)
                             {
-                                bool added = AddImageToBasket((string)fn);
+                                AddImageToBasket((string)fn);
                             }
                         }
 
@@ -1309,8 +1297,8 @@ namespace ImageBasket
         public void UpdateExtraDetails(string title, string details)
         {
             m_LastStatusText = title;
-            m_LastStatusText2 = details;
-            m_OnIdleCommand.Touch();
+            m_LastStatusDetails = details;
+            m_ShowDetailsCommand.Touch();
         }
 
         public void UpdateExtraDetails( string filePath )
@@ -1376,13 +1364,13 @@ namespace ImageBasket
                             fileInfo.LastWriteTime.ToShortDateString(),
                             fileInfo.LastWriteTime.ToShortTimeString() );
 
-                        m_LastStatusText2 = details.ToString();
+                        m_LastStatusDetails = details.ToString();
                     }
                     catch ( Exception err )
                     {
                         // The details of this file cannot be read: say so, rather than keep the last file's
                         m_LastStatusText = Path.GetFileName( filePath );
-                        m_LastStatusText2 = err.Message;
+                        m_LastStatusDetails = err.Message;
                     }
                 }
                 finally
@@ -1391,18 +1379,18 @@ namespace ImageBasket
                 }
             }
 
-            m_OnIdleCommand.Touch();
+            m_ShowDetailsCommand.Touch();
         }
 
         private void ShowExtraDetails()
         {
-            if (m_LastStatusText == null || m_LastStatusText2 == null)
+            if (m_LastStatusText == null || m_LastStatusDetails == null)
                 return;
 
             detailsHeader.Text = m_LastStatusText;
-            detailsTextBox.Text = m_LastStatusText2;
+            detailsTextBox.Text = m_LastStatusDetails;
 
-            int numberLines = m_LastStatusText2.Split(
+            int numberLines = m_LastStatusDetails.Split(
                 new string[] { TextCodec.DecodeBase64Unicode("DQAKAA==") },
                 StringSplitOptions.None).Length;
 
@@ -1432,14 +1420,14 @@ namespace ImageBasket
             }
         }
 
-        public bool AddImageToBasket(string f)
+        public bool AddImageToBasket(string path)
         {
-            if (!File.Exists(f))
+            if (!File.Exists(path))
             {
                 return false;
             }
 
-            if (m_BasketItems.ContainsKey(f))
+            if (m_BasketItems.ContainsKey(path))
             {
                 return false;
             }
@@ -1448,7 +1436,7 @@ namespace ImageBasket
                 m_BasketLoadedImagesCount = m_BasketLoadedImagesCount + 1;
 
                 m_ThreadPool.EnqueueThread(new QueuedThreadStart(LoadBasketImage),
-                    new object[] { f });
+                    new object[] { path });
 
                 return true;
             }
@@ -1461,14 +1449,12 @@ namespace ImageBasket
 
         public void UpdateBasketFile(string basketItemPath)
         {
-            Dictionary<string, GraphicImage> gim = m_BasketItems;
-
-            if (gim.ContainsKey(basketItemPath))
+            if (m_BasketItems.ContainsKey(basketItemPath))
             {
                 ThumbnailData td = ThumbnailsManager.GetThumbnail(basketItemPath,
                     MainApplication.Configuration.ThumbnailsSize);
 
-                gim[basketItemPath].UpdateImage
+                m_BasketItems[basketItemPath].UpdateImage
                     (td.ThumbnailPath);
             }
         }
@@ -1498,14 +1484,14 @@ namespace ImageBasket
             GraphicImagesList gimSelectedImages;
             gimSelectedImages = basketFlowPanel.Selection;
 
-            string[] selectedImagesRelPaths = new string[gimSelectedImages.Count];
+            string[] selectedFileNames = new string[gimSelectedImages.Count];
 
             int index = 0;
 
             foreach (GraphicImage gim in gimSelectedImages)
-                selectedImagesRelPaths[index++] = gim.Tag as string;
+                selectedFileNames[index++] = gim.Tag as string;
 
-            return selectedImagesRelPaths;
+            return selectedFileNames;
         }
 
         public void LaunchPreferencesPanel()
@@ -1564,7 +1550,7 @@ namespace ImageBasket
 
         #region Bag Event Handlers
 
-        private void OnEditFlickrPhotoRequested( object host, BitmapEventArgs e )
+        private void OnEditFlickrPhotoRequested( object sender, BitmapEventArgs e )
         {
             if ( e is UploadEventArgs )
             {
