@@ -10,8 +10,8 @@ namespace Dranefen.Update
     public sealed class PendingFileAction : IXmlSerializable
     {
         private string _action;
-        private string _temporaryPath;
-        private string _realPath;
+        private string _temporaryName;
+        private string _realName;
         private string _targetPath;
 
         public PendingFileAction()
@@ -21,8 +21,8 @@ namespace Dranefen.Update
         public PendingFileAction(string action, string temporaryName, string realName, string targetPath)
         {
             this._action = action;
-            this._temporaryPath = temporaryName;
-            this._realPath = realName;
+            this._temporaryName = temporaryName;
+            this._realName = realName;
             this._targetPath = targetPath;
         }
 
@@ -37,7 +37,7 @@ namespace Dranefen.Update
 
         public string RealName
         {
-            get { return this._realPath; }
+            get { return this._realName; }
         }
 
         public string TargetPath
@@ -47,7 +47,7 @@ namespace Dranefen.Update
 
         public string TemporaryName
         {
-            get { return this._temporaryPath; }
+            get { return this._temporaryName; }
         }
 
         public void WriteXml(XmlWriter writer)
@@ -56,10 +56,10 @@ namespace Dranefen.Update
             writer.WriteValue(this._action);
             writer.WriteEndElement();
             writer.WriteStartElement(Cryptography.DecodeString(""));
-            writer.WriteValue(this._temporaryPath);
+            writer.WriteValue(this._temporaryName);
             writer.WriteEndElement();
             writer.WriteStartElement(Cryptography.DecodeString("UgBlAGEAbABOAGEAbQBlAA=="));
-            writer.WriteValue(this._realPath);
+            writer.WriteValue(this._realName);
             writer.WriteEndElement();
             writer.WriteStartElement(Cryptography.DecodeString("VABhAHIAZwBlAHQAUABhAHQAaAA="));
             writer.WriteValue(this._targetPath);

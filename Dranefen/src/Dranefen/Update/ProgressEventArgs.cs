@@ -23,7 +23,7 @@ namespace Dranefen.Update
 
         public float PercentsCompleted
         {
-            get { return (((float) this._completedItems)/((float) this._totalItems))*100; }
+            get { return (((float) this._completedItems)/this._totalItems)*100; }
         }
     }
 }

@@ -31,10 +31,10 @@ namespace Dranefen.Update
             {
                 throw new ArgumentException("");
             }
-            SerializableVersion serializableVersion = obj as SerializableVersion;
+            SerializableVersion other = obj as SerializableVersion;
             Version version = new Version(this.Major, this.Minor, this.Build, this.Revision);
-            Version version2 = new Version(serializableVersion.Major, serializableVersion.Minor, serializableVersion.Build, serializableVersion.Revision);
-            return version.CompareTo(version2);
+            Version otherVersion = new Version(other.Major, other.Minor, other.Build, other.Revision);
+            return version.CompareTo(otherVersion);
         }
 
         public bool Equals(SerializableVersion other)

@@ -42,11 +42,11 @@ namespace Dranefen.Update
             else
             {
                 relativePath = relativePath.Replace('/', '\\');
-                string str2 = string.Format(Cryptography.DecodeString("ewAwAH0ALwB7ADEAfQA="), this._updateUrl, this._requestPage);
-                request = (HttpWebRequest) WebRequest.Create(str2);
+                string requestUriString = string.Format(Cryptography.DecodeString("ewAwAH0ALwB7ADEAfQA="), this._updateUrl, this._requestPage);
+                request = (HttpWebRequest) WebRequest.Create(requestUriString);
                 request.Method = Cryptography.DecodeString("UABPAFMAVAA=");
-                string s = string.Format(Cryptography.DecodeString("dQBzAGUAccIpZRMByBGzDK2EcnJbET8SMdDmQOCFdfJiDPfYxdPlCMKNRTV0KEPDeHFdOWBANOWvQOKVcBNkEPRVMXBDWOTIyCDaYJ1CijDzKQ7CGoL3HHPIPJBgROBZLFCmIGPDjgHaJMRPGEJqTV2XjfDcFT0T"), new object[] { Cryptography.SecureStringToString(this._userName), Cryptography.SecureStringToString(this._userPassword), relativePath, this._filesFolder });
-                byte[] bytes = Encoding.UTF8.GetBytes(s);
+                string postData = string.Format(Cryptography.DecodeString("dQBzAGUAccIpZRMByBGzDK2EcnJbET8SMdDmQOCFdfJiDPfYxdPlCMKNRTV0KEPDeHFdOWBANOWvQOKVcBNkEPRVMXBDWOTIyCDaYJ1CijDzKQ7CGoL3HHPIPJBgROBZLFCmIGPDjgHaJMRPGEJqTV2XjfDcFT0T"), Cryptography.SecureStringToString(this._userName), Cryptography.SecureStringToString(this._userPassword), relativePath, this._filesFolder);
+                byte[] bytes = Encoding.UTF8.GetBytes(postData);
                 request.ContentType = Cryptography.DecodeString("YQBwAHAAbABpAGMAYQB0AGkAbwBuAC8AeAAtAHcAdwB3AC0AZgBvAHIAbQAtAHUAcgBsAGUAbgBjAG8AZABlAGQA");
                 request.ContentLength = bytes.Length;
                 Stream requestStream = request.GetRequestStream();
@@ -79,8 +79,7 @@ namespace Dranefen.Update
 
         static UpdateServerDetails()
         {
-            string str = "TQBvAHoAaQBsAGwAYQAvADQALgAwACAAVgBpAHMAaQBvAG4AcwAgAFUAcABkAGEAdABlAFAAcgBvAGMAZQBzAHMAbwByACAAQQBQAEkAIAAoAGMAbwBtAHAAYQB0AGkAYgBsAGUAOwAgAE0AUwBJAEUAIAA2AC4AMAA7ACAAVwBpAG4AZABvAHcAcwAgAE4AVAAgADUALgAxACkA";
-            _userAgent = Cryptography.DecodeString(str);
+            _userAgent = Cryptography.DecodeString("TQBvAHoAaQBsAGwAYQAvADQALgAwACAAVgBpAHMAaQBvAG4AcwAgAFUAcABkAGEAdABlAFAAcgBvAGMAZQBzAHMAbwByACAAQQBQAEkAIAAoAGMAbwBtAHAAYQB0AGkAYgBsAGUAOwAgAE0AUwBJAEUAIAA2AC4AMAA7ACAAVwBpAG4AZABvAHcAcwAgAE4AVAAgADUALgAxACkA");
         }
     }
 }
