@@ -48,8 +48,7 @@ namespace QuickShare {
 		}
 
 		private static UploadPhotosDialog GenerateUploadForm(string[] filenames) {
-			PhotoUploadDetails[] fileInfo = null;
-			fileInfo = new PhotoUploadDetails[filenames.Length];
+			PhotoUploadDetails[] fileInfo = new PhotoUploadDetails[filenames.Length];
 			for (int i = 0; i < filenames.Length; ++i)
 				fileInfo[i] = new PhotoUploadDetails(filenames[i], Path.GetFileNameWithoutExtension(filenames[i]), string.Empty); //by defult, use filename as title and blank description
 
