@@ -127,8 +127,7 @@ namespace Dranefen.Flickr
                     // wins.
                     if (userToken == token)
                     {
-                        UserTokenDetails userDetails = this[i];
-                        return userDetails.UserName;
+                        return this[i].UserName;
                     }
                 }
             }
@@ -151,8 +150,7 @@ namespace Dranefen.Flickr
                 for (int i = 0; i < count; i++)
                 {
                     string userToken = this[i].Token;
-                    string reqToken = token;
-                    if (userToken == reqToken)
+                    if (userToken == token)
                     {
                         return this[i].ID;
                     }
