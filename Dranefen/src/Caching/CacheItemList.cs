@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using Dranefen.FlickrServices;
 
 namespace Caching
 {
-    [DefaultMember("Item")]
     internal class CacheItemList : CollectionBase
     {
         private string _targetFolder;
@@ -18,18 +16,18 @@ namespace Caching
 
         public bool ContainsUrl(string url)
         {
-            int num;
-            bool flag;
+            int index;
+            bool contains;
             try
             {
-                num = this.IndexOfUrl(url);
-                flag = num >= 0;
+                index = this.IndexOfUrl(url);
+                contains = index >= 0;
             }
             catch
             {
-                flag = false;
+                contains = false;
             }
-            return flag;
+            return contains;
         }
 
         public bool TryAddItem(CacheItem item, bool overwrite)

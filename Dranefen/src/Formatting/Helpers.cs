@@ -19,8 +19,7 @@ namespace Formatting
         
         static Helpers()
         {
-            Random r = new Random(Environment.TickCount);
-            _random = r;
+            _random = new Random(Environment.TickCount);
             _randomChars = StringCodec.DecodeBase64Unicode("QQBCAEMARABFAEYARwBIAEkASgBLAEwATQBOAE8AUABRAFIAUwBUAFUAVgBXAFgAWQBaAGEAYgBjAGQAZQBmAGcAaABpAGoAawBsAG0AbgBvAHAAcQByAHMAdAB1AHYAdwB4AHkAegAxADIAMwA0ADUANgA3ADgAOQAwAA==");
             UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
@@ -72,11 +71,11 @@ namespace Formatting
         /// <summary>
         /// Convert UNIX time to C# DateTime.
         /// </summary>
-        /// <param name="ulUnixTime">The UNIX time to convert.</param>
+        /// <param name="unixTime">The UNIX time to convert.</param>
         /// <returns>The converted time in local time.</returns>
-        static internal DateTime FromUnixTime(long ulUnixTime)
+        static internal DateTime FromUnixTime(long unixTime)
         {
-            return (UnixEpoch.AddSeconds(ulUnixTime)).ToLocalTime();
+            return (UnixEpoch.AddSeconds(unixTime)).ToLocalTime();
         }
 
         static internal string ToUnixTime(DateTime date)
@@ -85,9 +84,7 @@ namespace Formatting
 
             TimeSpan duration = dateUTC.Subtract(UnixEpoch);
             long totalSeconds = (long) duration.TotalSeconds;
-            string secondsText = totalSeconds.ToString();
-
-            return secondsText;
+            return totalSeconds.ToString();
         }
 
         static internal string ToUtcTimestampString(DateTime date)
@@ -115,9 +112,7 @@ namespace Formatting
         static internal string GenerateRandomString(int count)
         {
             StringBuilder builder = new StringBuilder(count);
-            Random rnd = _random;
-
-            lock (rnd)
+            lock (_random)
             {
                 for (int i = 0; i < count; i++)
                 {

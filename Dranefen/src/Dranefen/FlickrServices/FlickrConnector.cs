@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Xml;
 
 namespace Dranefen.FlickrServices
 {
@@ -146,9 +145,7 @@ namespace Dranefen.FlickrServices
 			if(r.Status != ResponseStatus.OK)
 				throw new FlickrException(r.Error);
 
-			XmlElement[] AllElements = r.AllElements;
-
-			return UploadStatus.ParseFromXml(AllElements[0]);
+			return UploadStatus.ParseFromXml(r.AllElements[0]);
 		}
 		
 		/// <summary>
@@ -224,10 +221,7 @@ namespace Dranefen.FlickrServices
 			ContextPhotosResponse r = (ContextPhotosResponse)this.FetchObject(args, typeof(ContextPhotosResponse));
 			if(r.Status == ResponseStatus.OK)
 			{
-				ContextPhoto prevPhoto = r.PrevPhoto;
-				ContextPhoto nextPhoto = r.NextPhoto;
-				return new ContextPhotos(prevPhoto, nextPhoto)
-				;
+				return new ContextPhotos(r.PrevPhoto, r.NextPhoto);
 			}
 			else
 				throw new FlickrException(r.Error);

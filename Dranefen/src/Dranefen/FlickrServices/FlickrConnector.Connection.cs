@@ -183,37 +183,37 @@ namespace Dranefen.FlickrServices
         public PageOfSimplePhotos Photos_GetWithGeoData(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, SortingOrder sort, PrivacyFilters privacy_filter, string extras, long per_page, long page)
         {
             PageOfSimplePhotosResponse response;
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add("method", "flickr.photos.getWithGeoData");
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add("method", "flickr.photos.getWithGeoData");
             if (min_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add("min_upload_date", Formatting.Helpers.ToUnixTime(min_upload_date));
+                methodParameters.Add("min_upload_date", Formatting.Helpers.ToUnixTime(min_upload_date));
             }
             if (max_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add("max_upload_date", Formatting.Helpers.ToUnixTime(max_upload_date));
+                methodParameters.Add("max_upload_date", Formatting.Helpers.ToUnixTime(max_upload_date));
             }
             if (min_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add("min_taken_date", Formatting.Helpers.ToUtcTimestampString(min_taken_date));
+                methodParameters.Add("min_taken_date", Formatting.Helpers.ToUtcTimestampString(min_taken_date));
             }
             if (max_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add("max_taken_date", Formatting.Helpers.ToUtcTimestampString(max_taken_date));
+                methodParameters.Add("max_taken_date", Formatting.Helpers.ToUtcTimestampString(max_taken_date));
             }
             if ((extras != null) && (extras != string.Empty))
             {
-                methodParamaters.Add("extras", extras);
+                methodParameters.Add("extras", extras);
             }
             if (per_page > 0L)
             {
-                methodParamaters.Add("per_page", per_page.ToString());
+                methodParameters.Add("per_page", per_page.ToString());
             }
             if (page > 0L)
             {
-                methodParamaters.Add("page", page.ToString());
+                methodParameters.Add("page", page.ToString());
             }
-            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosWithGeoData, Caller.ID);
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParameters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosWithGeoData, Caller.ID);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);

@@ -5,43 +5,42 @@ namespace Dranefen.FlickrServices
 
     public sealed partial class FlickrConnector
     {
-        // Methods
         public FullPhotoDetails Photos_GetInfo(string photo_id, string secret)
         {
             if ((photo_id == null) || (photo_id == string.Empty))
             {
                 throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
             }
-            Hashtable hashtable = new Hashtable();
-            hashtable.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A"));
-            hashtable.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            Hashtable args = new Hashtable();
+            args.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A"));
+            args.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
             if ((secret != null) && (secret != string.Empty))
             {
-                hashtable.Add(StringCodec.DecodeBase64Unicode("15"), secret);
+                args.Add(StringCodec.DecodeBase64Unicode("15"), secret);
             }
-            PhotosFullDetailsResponse objA = null;
+            PhotosFullDetailsResponse response = null;
             string data = null;
             if (this.cachingEnabled)
             {
-                data = this.RequestWithApiKey(hashtable, CachingModes.None, EntityTypes.PhotoFullDetails, photo_id);
-                objA = (PhotosFullDetailsResponse) this.DeserializeXml(data, typeof(PhotosFullDetailsResponse));
-                if (objA.Status != ResponseStatus.OK)
+                data = this.RequestWithApiKey(args, CachingModes.None, EntityTypes.PhotoFullDetails, photo_id);
+                response = (PhotosFullDetailsResponse) this.DeserializeXml(data, typeof(PhotosFullDetailsResponse));
+                if (response.Status != ResponseStatus.OK)
                 {
-                    throw new FlickrException(objA.Error);
+                    throw new FlickrException(response.Error);
                 }
             }
             else
             {
-                objA = (PhotosFullDetailsResponse) this.FetchEntity(hashtable, typeof(PhotosFullDetailsResponse), EntityTypes.PhotoFullDetails, photo_id);
-                if (objA.Status != ResponseStatus.OK)
+                response = (PhotosFullDetailsResponse) this.FetchEntity(args, typeof(PhotosFullDetailsResponse), EntityTypes.PhotoFullDetails, photo_id);
+                if (response.Status != ResponseStatus.OK)
                 {
-                    throw new FlickrException(objA.Error);
+                    throw new FlickrException(response.Error);
                 }
             }
             CallDetails details = cacheStore.GetCallDetails(EntityTypes.PhotoFullDetails, photo_id);
             if (details != null)
             {
-                DateTime lastUpdate = objA.PhotoDetails.Dates.LastUpdate;
+                DateTime lastUpdate = response.PhotoDetails.Dates.LastUpdate;
                 DateTime dateCalled = details.DateCalled;
                 if (lastUpdate > dateCalled)
                 {
@@ -61,12 +60,12 @@ namespace Dranefen.FlickrServices
                     cacheStore.RemoveEntity(EntityTypes.PhotosWithGeoData, Caller.ID);
                     if (this.cachingEnabled)
                     {
-                        CacheItem item = this.CreateCacheItem(this.BuildQueryString(hashtable, this.apiToken), data, CachingModes.Custom);
+                        CacheItem item = this.CreateCacheItem(this.BuildQueryString(args, this.apiToken), data, CachingModes.Custom);
                         cacheStore.StoreItem(item, this.BypassCache, cacheStore.BuildEntityKey(EntityTypes.PhotoFullDetails, photo_id));
                     }
                 }
             }
-            return objA.PhotoDetails;
+            return response.PhotoDetails;
         }
 
         public PageOfSimplePhotos Photos_GetUntagged()
@@ -87,41 +86,41 @@ namespace Dranefen.FlickrServices
         public PageOfSimplePhotos Photos_GetUntagged(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras, long per_page, long page)
         {
             PageOfSimplePhotosResponse response;
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("17"));
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("17"));
             if (min_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
             }
             if (max_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
             }
             if (min_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
             }
             if (max_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
             }
             if (privacy_filter != PrivacyFilters.None)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
             }
             if ((extras != null) && (extras != string.Empty))
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
             }
             if (per_page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
             }
             if (page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
             }
-            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosUntagged, Caller.ID);
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParameters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosUntagged, Caller.ID);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);
@@ -147,41 +146,41 @@ namespace Dranefen.FlickrServices
         public PageOfSimplePhotos Photos_GetNotInSet(DateTime min_upload_date, DateTime max_upload_date, DateTime min_taken_date, DateTime max_taken_date, PrivacyFilters privacy_filter, string extras, long per_page, long page)
         {
             PageOfSimplePhotosResponse response;
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("25"));
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("25"));
             if (min_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("17"), Formatting.Helpers.ToUnixTime(min_upload_date));
             }
             if (max_upload_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), Formatting.Helpers.ToUnixTime(max_upload_date));
             }
             if (min_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("18"), Formatting.Helpers.ToUtcTimestampString(min_taken_date));
             }
             if (max_taken_date != DateTime.MinValue)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("20"), Formatting.Helpers.ToUtcTimestampString(max_taken_date));
             }
             if (privacy_filter != PrivacyFilters.None)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("21"), privacy_filter);
             }
             if ((extras != null) && (extras != string.Empty))
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
             }
             if (per_page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
             }
             if (page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
             }
-            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosNotInSet, Caller.ID);
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParameters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotosNotInSet, Caller.ID);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);
@@ -195,10 +194,10 @@ namespace Dranefen.FlickrServices
             {
                 throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
             }
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFAAZQByAG0AcwA="));
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
-            PermissionsResponse response = (PermissionsResponse) this.FetchEntity(methodParamaters, typeof(PermissionsResponse), EntityTypes.PhotoPerms, photo_id);
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFAAZQByAG0AcwA="));
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            PermissionsResponse response = (PermissionsResponse) this.FetchEntity(methodParameters, typeof(PermissionsResponse), EntityTypes.PhotoPerms, photo_id);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);
@@ -219,21 +218,21 @@ namespace Dranefen.FlickrServices
         public PageOfSimplePhotos Photos_GetRecent(string extras, long per_page, long page)
         {
             PageOfSimplePhotosResponse response;
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("27"));
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("16"), StringCodec.DecodeBase64Unicode("27"));
             if ((extras != null) && (extras != string.Empty))
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("22"), extras);
             }
             if (per_page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("23"), per_page.ToString());
             }
             if (page > 0L)
             {
-                methodParamaters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
+                methodParameters.Add(StringCodec.DecodeBase64Unicode("24"), page.ToString());
             }
-            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParamaters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotoRecent, Caller.ID);
+            response = (PageOfSimplePhotosResponse) this.FetchEntity(methodParameters, typeof(PageOfSimplePhotosResponse), EntityTypes.PhotoRecent, Caller.ID);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);
@@ -247,10 +246,10 @@ namespace Dranefen.FlickrServices
             {
                 throw new ArgumentException(StringCodec.DecodeBase64Unicode("13"), StringCodec.DecodeBase64Unicode("13"));
             }
-            Hashtable methodParamaters = new Hashtable();
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFMAaQB6AGUAcwA="));
-            methodParamaters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
-            PhotoSizesResponse response = (PhotoSizesResponse) this.FetchEntity(methodParamaters, typeof(PhotoSizesResponse), EntityTypes.PhotoSizes, photo_id);
+            Hashtable methodParameters = new Hashtable();
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("12"), StringCodec.DecodeBase64Unicode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFMAaQB6AGUAcwA="));
+            methodParameters.Add(StringCodec.DecodeBase64Unicode("14"), photo_id);
+            PhotoSizesResponse response = (PhotoSizesResponse) this.FetchEntity(methodParameters, typeof(PhotoSizesResponse), EntityTypes.PhotoSizes, photo_id);
             if (response.Status != ResponseStatus.OK)
             {
                 throw new FlickrException(response.Error);
