@@ -18,7 +18,7 @@ namespace Dranefen.GUI
 		/// Tells that the folder's files changed
 		/// </summary>
 		/// <param name="notify">Whether ContentChanged is raised</param>
-		internal void SetCountOfFiles(bool notify)
+		internal void NotifyContentChanged(bool notify)
 		{
 			if (notify)
 				OnContentChanged(this, new TreeNodeEventArgs(this));

@@ -108,14 +108,14 @@ namespace Dranefen.GUI
         {
             get
             {
-                return fileList;
+                return folderData;
             }
             internal set
             {
-                fileList = value;
+                folderData = value;
             }
         }
-        private FolderData fileList;
+        private FolderData folderData;
 
 		/// <summary>
 		/// This recursive method creates the child nodes of the currentParent node, 
@@ -145,10 +145,10 @@ namespace Dranefen.GUI
                 // currentParent therefore gets the same depth as its empty parent would have had.
                 newNode.Depth = currentParent.Depth + 1;
 
-                // Despite its name, this flag means the metadata load did not throw. Any exception
+                // This flag tells that the metadata load did not throw. Any exception
                 // from AddChildFolderMetaData drops this subfolder silently, with no event and no
                 // retry.
-                bool isCircularPath = true;
+                bool metaDataLoaded = true;
                 try
                 {
                     // currentParent raises the request events, but newNode is the node that
@@ -157,21 +157,20 @@ namespace Dranefen.GUI
                 }
                 catch 
                 { 
-                    isCircularPath = false; 
+                    metaDataLoaded = false; 
                 }
 
-                if (isCircularPath)
+                if (metaDataLoaded)
                 {
-                    ChildFolderTreeNode child = newNode;
                     // FolderData stays null when no handler supplied data and the directory no
                     // longer exists on disk. Such a subfolder is skipped entirely.
-                    if (child.FolderData != null)
+                    if (newNode.FolderData != null)
                     {
                         // A folder with no matching files is shown only when LoadEmptyFolders is
                         // set. Otherwise its own subfolders are loaded straight into
                         // currentParent, so the empty level disappears from the tree. Subfolders
                         // are still followed when there are no files.
-                        if (child.FolderData.Files.Count > 0 || root.LoadEmptyFolders)
+                        if (newNode.FolderData.Files.Count > 0 || root.LoadEmptyFolders)
                         {
                             lock (this)
                             {
@@ -225,40 +224,40 @@ namespace Dranefen.GUI
         }
 
 		/// <summary>
-		/// Loads the file list (not child folders) for the parent,
-		/// and raises the state of the parent to MetaOnly
+		/// Loads the file list (not child folders) for the node,
+		/// and raises the state of the node to MetaOnly
 		/// </summary>
-		/// <param name="parent">The node whose state should be MetaOnly on completion</param>
-        internal void AddChildFolderMetaData(BaseFolderTreeNode parent)
+		/// <param name="node">The node whose state should be MetaOnly on completion</param>
+        internal void AddChildFolderMetaData(BaseFolderTreeNode node)
         {
             // A handler of RequestingChildNodeDetails may supply FolderData, for example from a
             // cache. The disk is read only when no handler sets it.
-            FolderDataEventArgs args = new FolderDataEventArgs(parent);
+            FolderDataEventArgs args = new FolderDataEventArgs(node);
             OnRequestingChildNodeDetails(this, args);
             if (args.FolderData != null)
-                parent.FolderData = args.FolderData;
+                node.FolderData = args.FolderData;
             else
             {
                 // A missing directory leaves FolderData unchanged rather than throwing, so a
                 // previously loaded FolderData can survive here.
-                if (System.IO.Directory.Exists(parent.Path))
+                if (System.IO.Directory.Exists(node.Path))
                 {
-                    parent.FolderData = new ExtendedFolderData(parent.Path, parent.Patterns);
+                    node.FolderData = new ExtendedFolderData(node.Path, node.Patterns);
                 }
             }
-            if (parent.FolderData != null)
+            if (node.FolderData != null)
             {
                 // The state is only ever raised here, never lowered. ChildNodeMetaDetailsLoaded
                 // fires only on the first move to MetaOnly, not on every reload.
-                if (parent.LoadingState < NodeLoadingState.MetaOnly)
+                if (node.LoadingState < NodeLoadingState.MetaOnly)
                 {
-                    parent.LoadingState = NodeLoadingState.MetaOnly;
-                    OnChildNodeMetaDetailsLoaded(this, new TreeNodeEventArgs(parent));
+                    node.LoadingState = NodeLoadingState.MetaOnly;
+                    OnChildNodeMetaDetailsLoaded(this, new TreeNodeEventArgs(node));
                 }
-                // SetCountOfFiles below is reached only when no FolderData could be obtained.
+                // NotifyContentChanged below is reached only when no FolderData could be obtained.
                 return;
             }
-            parent.SetCountOfFiles(true);
+            node.NotifyContentChanged(true);
         }
 		#region NodeRemoved
 		/// <summary>

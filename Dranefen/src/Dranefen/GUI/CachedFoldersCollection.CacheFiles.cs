@@ -17,7 +17,7 @@ namespace Dranefen.GUI
             {
                 FolderKey key = GetKey(folder, patterns);
                 FolderData data;
-                if (m_CachedFiles.TryGetValue(key, out data))
+                if (m_CachedFolders.TryGetValue(key, out data))
                     return data;
                 string fileName = Path.Combine(m_cacheFolder, key.GetFileName());
                 if (File.Exists(fileName) && File.GetLastWriteTimeUtc(fileName) >= Directory.GetLastWriteTimeUtc(folder))
@@ -40,7 +40,7 @@ namespace Dranefen.GUI
             lock (m_syncRoot)
             {
                 XmlSerializer serializer = GetSerializer();
-                foreach (FolderData data in m_CachedFiles.Values)
+                foreach (FolderData data in m_CachedFolders.Values)
                     using (FileStream stream = File.Create(data.fileName))
                         serializer.Serialize(stream, data);
             }

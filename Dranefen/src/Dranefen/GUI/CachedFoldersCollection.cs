@@ -14,12 +14,12 @@ namespace Dranefen.GUI
     /// </summary>
     public partial class CachedFoldersCollection
     {
-        private Dictionary<FolderKey, FolderData> m_CachedFiles = new Dictionary<FolderKey, FolderData>();
+        private Dictionary<FolderKey, FolderData> m_CachedFolders = new Dictionary<FolderKey, FolderData>();
         /// <summary>
         /// This second map goes from a key's hash code to the first FolderKey built with that hash.
         /// GetKey uses it to hand back that same key instance for an equal key.
         /// </summary>
-        private Dictionary<int, FolderKey> m_FileNames = new Dictionary<int, FolderKey>();
+        private Dictionary<int, FolderKey> m_KeysByHash = new Dictionary<int, FolderKey>();
         private string m_cacheFolder;
         private object m_syncRoot = new object();
 
@@ -31,15 +31,15 @@ namespace Dranefen.GUI
         /// <summary>
         /// Any existing entry and its file are removed before the fresh data is added. AddToCache
         /// skips keys that are already present, so without this removal the stale entry would
-        /// remain. The incoming folders argument is ignored.
+        /// remain. The incoming data argument is ignored.
         /// </summary>
-        private FolderData Load(string folder, string[] patterns, FolderKey key, string fileName, FolderData folders)
+        private FolderData Load(string folder, string[] patterns, FolderKey key, string fileName, FolderData data)
         {
-            folders = GetCachedFolder(folder, patterns);
+            data = GetCachedFolder(folder, patterns);
             DeleteFromCache(key, fileName);
-            folders.SetFileName(fileName);
-            AddToCache(key, folders);
-            return folders;
+            data.SetFileName(fileName);
+            AddToCache(key, data);
+            return data;
         }
 
         private void Delete(FolderKey key)
@@ -50,12 +50,12 @@ namespace Dranefen.GUI
 
         private void DeleteFromCache(FolderKey key, string fileName)
         {
-            if (m_CachedFiles.ContainsKey(key))
+            if (m_CachedFolders.ContainsKey(key))
             {
-                m_CachedFiles.Remove(key);
+                m_CachedFolders.Remove(key);
                 // This also drops the hash-to-key mapping, so the next GetKey registers a new key
                 // instance.
-                m_FileNames.Remove(key.GetHashCode());
+                m_KeysByHash.Remove(key.GetHashCode());
                 if (File.Exists(fileName))
                     File.Delete(fileName);
             }
@@ -63,25 +63,24 @@ namespace Dranefen.GUI
         
         private void AddToCache(FolderKey key, FolderData value)
         {
-            if (!m_CachedFiles.ContainsKey(key))
+            if (!m_CachedFolders.ContainsKey(key))
             {
-                m_CachedFiles.Add(key, value);
+                m_CachedFolders.Add(key, value);
             }
         }
 
         private FolderKey GetKey(string folder, string[] patterns)
         {
-            FolderKey key = null;
-            key = new FolderKey(folder, patterns);
+            FolderKey key = new FolderKey(folder, patterns);
             int hashCode = key.GetHashCode();
             // A key with the hash code of a registered but different key (other folder or
             // patterns) stays its own key.
-            if (!m_FileNames.ContainsKey(hashCode))
+            if (!m_KeysByHash.ContainsKey(hashCode))
             {
-                m_FileNames.Add(hashCode, key);
+                m_KeysByHash.Add(hashCode, key);
             }
-            else if (m_FileNames[hashCode].Equals(key))
-                key = m_FileNames[hashCode];
+            else if (m_KeysByHash[hashCode].Equals(key))
+                key = m_KeysByHash[hashCode];
             return key;
         }
         

@@ -18,11 +18,11 @@ namespace Dranefen.GUI
 
 		#region .Fields.
 		internal Bitmap smallImage=null,mediumImage=null,largeImage=null;              // Tiles of folder.
-		internal bool istSmallImageCreated=false;                                       // Small tile made.
+		internal bool isSmallImageCreated=false;                                        // Small tile made.
 		internal bool isMediumImageCreated=false;                                       // Medium tile made.
 		internal bool isLargeImageCreated=false;                                        // Large tile made.
 		internal bool isWaitingForImage=false;                                          // A tile is being made.
-		internal bool Default_enshure_visibility=false;                                 // Node may be given tiles.
+		internal bool canHaveImage=false;                                               // Node may be given tiles.
 		#endregion
 
 		#region .Constructors.
@@ -69,7 +69,7 @@ namespace Dranefen.GUI
 			invoke(delegate
 			{
 				Nodes.Add(node);
-				node.Default_enshure_visibility=true;
+				node.canHaveImage=true;
 			});
 		}
 
@@ -112,7 +112,7 @@ namespace Dranefen.GUI
 		/// Redraws the node after its image changed; callable from any thread.
 		/// </summary>
 		/// <param name="relayout">Lay the rows out again too.</param>
-		internal void Default_imageUpdate(bool relayout)
+		internal void RefreshImage(bool relayout)
 		{
 			GraphicTreeView treeView=TreeView;
 			if(treeView==null)return;

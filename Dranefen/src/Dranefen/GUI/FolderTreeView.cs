@@ -87,7 +87,7 @@ namespace Dranefen.GUI
 		private void createSmallImage(FolderTreeNode node)
 		{
 			// Already created?
-			if(node.istSmallImageCreated)return;
+			if(node.isSmallImageCreated)return;
 
 				// Create image.
 				Bitmap image=new Bitmap(TILE_SIZE_SMALL,TILE_SIZE_SMALL);
@@ -112,7 +112,7 @@ namespace Dranefen.GUI
 				}
 
 			// Save.
-			node.istSmallImageCreated=true;
+			node.isSmallImageCreated=true;
 			// The created flag is set before addImage, so a second call for the same node returns
 			// early and does not redo the work.
 			addImage(node);
@@ -208,7 +208,7 @@ namespace Dranefen.GUI
 			// The flag is cleared before the redraw request, so the next OnDrawNode skips the
 			// processing overlay; a node that was not visible also ends up here and is queued
 			// again the next time it is drawn.
-			node.Default_imageUpdate(false);
+			node.RefreshImage(false);
 		}
 
 		// Set image for folder.
@@ -216,7 +216,7 @@ namespace Dranefen.GUI
 		{
 			// Nodes without this flag are never given a tile and never queued for a background
 			// load.
-			if(!node.Default_enshure_visibility)return;
+			if(!node.canHaveImage)return;
 
 			// Select image.
 			Bitmap image=null;
@@ -404,7 +404,7 @@ namespace Dranefen.GUI
 			this.Nodes.Add(node);
 			// This is set after the node is added to Nodes and before BeginLoading, so the root
 			// can get a tile as soon as it is drawn.
-			node.Default_enshure_visibility=true;
+			node.canHaveImage=true;
 
 			// Start real loading.
 			rftNode.BeginLoading();
