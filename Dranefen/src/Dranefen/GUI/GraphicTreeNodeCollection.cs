@@ -78,9 +78,7 @@ namespace Dranefen.GUI
 
 		public GraphicTreeNode Add(string text)
 		{
-			string tsClicked = text;
-			GraphicTreeNode item;
-			item = new GraphicTreeNode(tsClicked);
+			GraphicTreeNode item = new GraphicTreeNode(text);
 			this.Add(item);
 			return item;
 		}
@@ -105,10 +103,9 @@ namespace Dranefen.GUI
 
 		public void AddRange(GraphicTreeNode[] nodes)
 		{
-			GraphicTreeNode[] odd = nodes;
-			for (int i = 0; i < odd.Length; i++)
+			for (int i = 0; i < nodes.Length; i++)
 			{
-				GraphicTreeNode node = odd[i];
+				GraphicTreeNode node = nodes[i];
 				this.Add(node);
 			}
 		}
@@ -136,11 +133,11 @@ namespace Dranefen.GUI
 
 		public void CopyTo(Array array, int index)
 		{
-			int num = 0;
-			while (num < this.nodes.Count)
+			int i = 0;
+			while (i < this.nodes.Count)
 			{
-				array.SetValue(this.nodes[num], num + index);
-				num++;
+				array.SetValue(this.nodes[i], i + index);
+				i++;
 			}
 		}
 
@@ -164,8 +161,7 @@ namespace Dranefen.GUI
 
 		public GraphicTreeNode Insert(int index, string text)
 		{
-			GraphicTreeNode node;
-			node = new GraphicTreeNode(this.Owner, text);
+			GraphicTreeNode node = new GraphicTreeNode(this.Owner, text);
 			this.Insert(index, node);
 			return node;
 		}
