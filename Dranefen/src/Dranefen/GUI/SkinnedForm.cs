@@ -139,7 +139,7 @@ namespace Dranefen.GUI {
 			SetStyle(ControlStyles.Opaque | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 			
 			// Get skin image
-			SkinImage = (Bitmap)Skin.Skin.Skin_Graphics_Form;
+			SkinImage = Skin.Skin.Skin_Graphics_Form;
 			
 			// Initialize image coordinations
 			InitializeImageCoordinations();
@@ -168,10 +168,10 @@ namespace Dranefen.GUI {
 			CalculateRegions();
 			
 			// Set fixed form sizes
-			SetFormSizesFixer();
+			SetMaximizedBounds();
 			
 			// Watch display configuration changes
-			Microsoft.Win32.SystemEvents.DisplaySettingsChanged += new EventHandler(SetFormSizesFixer_);
+			Microsoft.Win32.SystemEvents.DisplaySettingsChanged += new EventHandler(OnDisplaySettingsChanged);
 			
 			// Force region redraw
 			OnResize(EventArgs.Empty);
@@ -241,8 +241,7 @@ namespace Dranefen.GUI {
 			set {
 				if (value != _SkinPath) {
 					_SkinPath = value;
-					string filename = _SkinPath;
-					LoadSkin(filename);
+					LoadSkin(_SkinPath);
 				}
 			}
 		}
@@ -386,13 +385,10 @@ namespace Dranefen.GUI {
 		}
 		
 		private Bitmap LoadAnImage(Bitmap img, Rectangle rect) {
-			int FW = rect.Width;
-			int FH = rect.Height;
-			Bitmap bitmap;   /* Bitmap    */
 			// Create bitmap
-			bitmap = new Bitmap(FW, FH, PixelFormat.Format32bppPArgb);
-			using (Graphics graph = Graphics.FromImage((Image)bitmap)) {
-				graph.DrawImage((Image)img, new Rectangle(new Point(), rect.Size), rect, GraphicsUnit.Pixel);
+			Bitmap bitmap = new Bitmap(rect.Width, rect.Height, PixelFormat.Format32bppPArgb);
+			using (Graphics graph = Graphics.FromImage(bitmap)) {
+				graph.DrawImage(img, new Rectangle(new Point(), rect.Size), rect, GraphicsUnit.Pixel);
 			}
 			
 			// Return the complete bitmap
@@ -468,38 +464,36 @@ namespace Dranefen.GUI {
 		
 		private void InitializeImageCoordinations() {
 			int left = 5, top = 27, width = 108, height = 43;
-			Rectangle r45 = new Rectangle(left, top, width, height);
-			int x1 = r45.X - 0, x2 = 0 + 118 - (r45.X + r45.Width), y1 = r45.Y - 0, y2 = 0 + 75 - (r45.Y + r45.Height);
+			Rectangle center = new Rectangle(left, top, width, height);
+			int x1 = center.X, x2 = 118 - (center.X + center.Width), y1 = center.Y, y2 = 75 - (center.Y + center.Height);
 			ImageCoords.TopLeft     = new Rectangle(0           , 0, x1, y1);
-			ImageCoords.Top         = new Rectangle(0 + x1      , 0, r45.Width                  , y1);
-			ImageCoords.TopRight    = new Rectangle(r45.X + r45.Width, 0, x2                      , y1);
-			ImageCoords.Left        = new Rectangle(0      , y1,             x1, r45.Height);
-			ImageCoords.Center      = r45;
-			ImageCoords.Right       = new Rectangle(r45.X + r45.Width, y1,             x2, r45.Height);
-			ImageCoords.BottomLeft  = new Rectangle(0           , y1 + r45.Height, x1, y2      );
-			ImageCoords.Bottom      = new Rectangle(0 + x1      , y1 + r45.Height, r45.Width, y2      );
-			ImageCoords.BottomRight = new Rectangle(r45.X + r45.Width, y1 + r45.Height, x2, y2      );
+			ImageCoords.Top         = new Rectangle(0 + x1      , 0, center.Width                  , y1);
+			ImageCoords.TopRight    = new Rectangle(center.X + center.Width, 0, x2                      , y1);
+			ImageCoords.Left        = new Rectangle(0      , y1,             x1, center.Height);
+			ImageCoords.Center      = center;
+			ImageCoords.Right       = new Rectangle(center.X + center.Width, y1,             x2, center.Height);
+			ImageCoords.BottomLeft  = new Rectangle(0           , y1 + center.Height, x1, y2      );
+			ImageCoords.Bottom      = new Rectangle(0 + x1      , y1 + center.Height, center.Width, y2      );
+			ImageCoords.BottomRight = new Rectangle(center.X + center.Width, y1 + center.Height, x2, y2      );
 		}
 		
-		private void ProcessTagAndValue(System.Xml.XmlNode N, ControlSkinStructure X) {
-			for (System.Xml.XmlNode T = N.FirstChild; T != null; T = T.NextSibling) {
-				if (T.Name == GString.S("018061806306"))
-					X.Path = T.InnerText;
-				else if (T.Name == GString.S("010F180730051D1B081A0B160C0F"))
-					X.BaseColor = Conversions.ColorFromString(T.InnerText);
+		private void ProcessTagAndValue(System.Xml.XmlNode node, ControlSkinStructure skin) {
+			for (System.Xml.XmlNode child = node.FirstChild; child != null; child = child.NextSibling) {
+				if (child.Name == GString.S("018061806306"))
+					skin.Path = child.InnerText;
+				else if (child.Name == GString.S("010F180730051D1B081A0B160C0F"))
+					skin.BaseColor = Conversions.ColorFromString(child.InnerText);
 			}
 		}
 
-		private void SetFormSizesFixer_(object sender, EventArgs e) {
+		private void OnDisplaySettingsChanged(object sender, EventArgs e) {
 			OnResize(EventArgs.Empty);
 		}
-		private void SetFormSizesFixer() {
+		private void SetMaximizedBounds() {
 			Rectangle bounds = Screen.FromControl(this).WorkingArea;
 			bounds.Location = new Point();
 			if (SkinImages.Top != null) {
-				int cWidth = bounds.Width;
-				cWidth += SkinImages.Left.Width + SkinImages.Right.Width;
-				bounds.Width = cWidth;
+				bounds.Width += SkinImages.Left.Width + SkinImages.Right.Width;
 				bounds.X -= SkinImages.Left.Width;
 				bounds.Height += SkinImages.Bottom.Height;
 				bounds.Y -= 2;
@@ -535,12 +529,12 @@ namespace Dranefen.GUI {
 		
 		#region Events
 		protected override void OnLocationChanged(EventArgs e) {
-			SetFormSizesFixer();
+			SetMaximizedBounds();
 			base.OnLocationChanged(e);
 		}
 		
 		protected virtual void InitializeButtons() {
-			Bitmap image = (Bitmap)Skin.Skin.Skin_Graphics_Form_Buttons;
+			Bitmap image = Skin.Skin.Skin_Graphics_Form_Buttons;
 			
 			// get close button strips: normal, hover and disabled
 			CloseButton = default(GraphicButton);
@@ -590,11 +584,11 @@ namespace Dranefen.GUI {
 				}
 				
 				if (CanSize) {
-					x -= +MaximizeButton.Width;
+					x -= MaximizeButton.Width;
 					
 					MaximizeButtonRegion = new Rectangle(new Point(x, y), MaximizeButton.Size);
 					
-					x -= +MinimizeButton.Width;
+					x -= MinimizeButton.Width;
 					
 					MinimizeButtonRegion = new Rectangle(new Point(x, y), MinimizeButton.Size);
 				}
@@ -818,8 +812,8 @@ namespace Dranefen.GUI {
 			
 			try {
 				DesignRegion.Exclude(contRect);
-			} catch (Exception e_) {
-				throw new Exception(String.Format(GString.S("010C09090103050414210D190F1C1A1E08142415001A3C231A0E1C2E2D19591F081C00071C3E180B0C2D0A053926001F061E3C172E002A3006103F1017020A352C144839601D0F471F081C000716051B2D1E1F65001B2E1F3F060C0300003B04110A1823365A6F314B371601050708360C3A0215002B1407160B470B1600030026462D130B293D0B0816130D00461B032A0C2529293927051005191C291915102D2017030B13613C07160B3D2B2B0E31180318015201281D770015450F0B360D06091F0E192F2501071A032A3F324A0D3F15030B1146202730040C0508390207016400340A10034F1C153A051B0E099688AD0B"), e_.Message, contRect));
+			} catch (Exception ex) {
+				throw new Exception(String.Format(GString.S("010C09090103050414210D190F1C1A1E08142415001A3C231A0E1C2E2D19591F081C00071C3E180B0C2D0A053926001F061E3C172E002A3006103F1017020A352C144839601D0F471F081C000716051B2D1E1F65001B2E1F3F060C0300003B04110A1823365A6F314B371601050708360C3A0215002B1407160B470B1600030026462D130B293D0B0816130D00461B032A0C2529293927051005191C291915102D2017030B13613C07160B3D2B2B0E31180318015201281D770015450F0B360D06091F0E192F2501071A032A3F324A0D3F15030B1146202730040C0508390207016400340A10034F1C153A051B0E099688AD0B"), ex.Message, contRect));
 			}
 			
 			base.OnResize(e);
@@ -967,14 +961,13 @@ namespace Dranefen.GUI {
 		}
 		
 		public void UpdateChildrenSkin(Control parent) {
-			foreach (Control e in parent.Controls) {
-				if (e is BaseControl) {
-					BaseControl ctrl = (BaseControl) e;
-					ctrl.UpdateSkin();
+			foreach (Control control in parent.Controls) {
+				if (control is BaseControl) {
+					((BaseControl)control).UpdateSkin();
 				} else {
-					e.Invalidate();
+					control.Invalidate();
 				}
-				UpdateChildrenSkin(e);
+				UpdateChildrenSkin(control);
 			}
 		}
 		public void UpdateChildrenSkin() {
@@ -1046,7 +1039,7 @@ namespace Dranefen.GUI {
 		#endregion
 		#region Dispose
 		protected override void Dispose(bool disposing) {
-			Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(SetFormSizesFixer_);
+			Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(OnDisplaySettingsChanged);
 			Memory.DisposeObject(SkinImage);
 
 			Memory.DisposeObject(DesignRegion);
