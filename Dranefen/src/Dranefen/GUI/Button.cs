@@ -55,15 +55,13 @@ namespace Dranefen.GUI
 					// previous copy is disposed first. Setting null keeps the old copy, but
 					// OnPaint never draws it because Image is then null.
 					m_visibleImage = value.Clone() as Bitmap;
-					Bitmap img = m_visibleImage;
 					int size = 1;
 					float emboss = 0.75F;
 					float selection = 0.5F;
 					bool preserveBlack = false;
-					int X = 0, Y = 0, W = img.Width, H = m_visibleImage.Height;
 					// The copy is embossed over its full bounds with fixed settings. The stored
 					// Image is left untouched and is drawn while the button is enabled.
-					Imaging.ApplyEmboss(img, size, emboss, selection, preserveBlack, new Rectangle(X, Y, W, H));
+					Imaging.ApplyEmboss(m_visibleImage, size, emboss, selection, preserveBlack, new Rectangle(0, 0, m_visibleImage.Width, m_visibleImage.Height));
 				}
 				Invalidate();
 			}
@@ -236,7 +234,6 @@ namespace Dranefen.GUI
 		{
             if (this.Image != null)
             {
-                int h = TextRenderer.MeasureText(pevent.Graphics, text, this.Font).Height;
                 StringFormat format = this.TextFormat;
                 // Space for the image is taken out of the text rectangle in step with OnPaint.
                 // Text aligned Near gives up the bottom band of image height, and text aligned Far
@@ -266,7 +263,6 @@ namespace Dranefen.GUI
                 }
             }
             base.DrawText(text, pevent, location, textColor, font);
-            return;
 		}
 
 		protected override bool ProcessMnemonic(char charCode)
