@@ -193,7 +193,7 @@ namespace Dranefen.GUI {
 			this.buttonIgnore.Size = new System.Drawing.Size(75, 23);
 			this.buttonIgnore.TabIndex = 2;
 			this.buttonIgnore.Text = "Ignore";
-			this.buttonIgnore.Click += new System.EventHandler(this.OnIgoreButtonClick);
+			this.buttonIgnore.Click += new System.EventHandler(this.OnIgnoreButtonClick);
 			// 
 			// panelRetryCancel
 			// 

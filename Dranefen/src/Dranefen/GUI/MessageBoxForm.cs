@@ -167,11 +167,11 @@ namespace Dranefen.GUI {
 				// The form is sized from the wrapped label plus the fixed parts, but never below
 				// MinimumSize. Example: a 200x40 label with 120x90 of chrome gives 320x130, raised
 				// to 320x140 when a picture has set MinimumSize to 270x140.
-				var SizeInclLabel = labelText.Size + sizeMinimum;
-				SizeInclLabel.Height = (SizeInclLabel.Height > this.MinimumSize.Height) ? SizeInclLabel.Height : this.MinimumSize.Height;
-				SizeInclLabel.Width = (SizeInclLabel.Width > this.MinimumSize.Width) ? SizeInclLabel.Width : this.MinimumSize.Width;
+				var sizeInclLabel = labelText.Size + sizeMinimum;
+				sizeInclLabel.Height = (sizeInclLabel.Height > this.MinimumSize.Height) ? sizeInclLabel.Height : this.MinimumSize.Height;
+				sizeInclLabel.Width = (sizeInclLabel.Width > this.MinimumSize.Width) ? sizeInclLabel.Width : this.MinimumSize.Width;
 
-				this.Size = SizeInclLabel;
+				this.Size = sizeInclLabel;
 
 				// A label shorter than the icon column is centred vertically against the icon;
 				// otherwise it is pinned to the top.
@@ -210,10 +210,8 @@ namespace Dranefen.GUI {
         public Bitmap PictureImage {
             get { return pictureImage; }
             set {
-                try {
-                    pictureImage = value;
-                    UpdateImage();
-                } catch { throw; }
+                pictureImage = value;
+                UpdateImage();
             }
         }
 
@@ -361,7 +359,7 @@ namespace Dranefen.GUI {
 			}
 			Close();
 		}
-		private void OnIgoreButtonClick(object sender, EventArgs e) {
+		private void OnIgnoreButtonClick(object sender, EventArgs e) {
 			if (checkBoxForAll.Checked) {
 				dialogResultType = DialogResultType.IgnoreAll;
 			} else {
@@ -397,7 +395,7 @@ namespace Dranefen.GUI {
 		protected override void OnShown(EventArgs e) {
             // The sound follows the icon, and icons not covered here fall back to the default
             // beep.
-            if (icon == MessageBoxIcon.Hand || icon == MessageBoxIcon.Hand || icon == MessageBoxIcon.Hand) {
+            if (icon == MessageBoxIcon.Hand || icon == MessageBoxIcon.Error || icon == MessageBoxIcon.Stop) {
 				SystemSounds.Hand.Play();
             } else if (icon == MessageBoxIcon.Question) {
                 SystemSounds.Question.Play();
@@ -428,8 +426,7 @@ namespace Dranefen.GUI {
 				panelImageArea.Visible = false;
 
 				//set normal size
-				var minSize = new Size(270, 120);
-				this.MinimumSize = minSize;
+				this.MinimumSize = new Size(270, 120);
                 
 				return;
 			}
