@@ -71,7 +71,7 @@ namespace Dranefen.GUI
 		{
 			TabbedPanelsHost host = Parent as TabbedPanelsHost;
 			if (host != null && host.SelectTabOnDragEnter)
-				host.m_SelectedTab = this;
+				host.TabToSelect = this;
 			base.OnDragEnter(drgevent);
 		}
 	}

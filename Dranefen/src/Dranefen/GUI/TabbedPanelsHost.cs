@@ -30,17 +30,17 @@ namespace Dranefen.GUI
 
 		#endregion
 
-		private TabButton myRelatedTab;
+		private TabButton myTabToSelect;
 
-		internal TabButton m_SelectedTab
+		internal TabButton TabToSelect
 		{
 			get
 			{
-				return this.myRelatedTab;
+				return this.myTabToSelect;
 			}
 			set
 			{
-				this.myRelatedTab = value;
+				this.myTabToSelect = value;
 				if(null == value)
 				{
 					myTabCheckTimer.Stop();
@@ -262,7 +262,7 @@ namespace Dranefen.GUI
 		}
 
 		[Browsable(false)]
-		public List<HostedPanel> m_ActiveHostedPanels
+		public List<HostedPanel> ActiveHostedPanels
 		{
 			get
 			{
@@ -292,21 +292,21 @@ namespace Dranefen.GUI
 
 		private void panels_TabPages_OnKeyUp(object sender, KeyEventArgs e)
 		{
-			List<HostedPanel> panels = this.m_ActiveHostedPanels;
+			List<HostedPanel> panels = this.ActiveHostedPanels;
 
 			// The index stays 0 if the selected panel is not among the active ones, so Ctrl+Tab
 			// then moves to the second panel.
 			int panelIndex = 0;
-			int a = 0;
+			int index = 0;
 
 			foreach(HostedPanel hp in panels)
 			{
 				if(hp == this.SelectedPanel)
 				{
-					panelIndex = a;
+					panelIndex = index;
 				}
 
-				a++;
+				index++;
 			}
 
 			if(panels.Count > 0)
@@ -348,7 +348,7 @@ namespace Dranefen.GUI
 
 		private void myTabCheckTimer_Idle(object sender, EventArgs e)
 		{
-			if(this.m_SelectedTab != null)
+			if(this.TabToSelect != null)
 			{
 				// The switch goes through InvokeManager, because the idle event may not be raised
 				// on the UI thread.
@@ -358,7 +358,7 @@ namespace Dranefen.GUI
 
 		private void SelectTab()
 		{
-			this.SelectedPanel = this.m_SelectedTab.RelatedPanel;
+			this.SelectedPanel = this.TabToSelect.RelatedPanel;
 		}
 
 		protected override void OnControlAdded(ControlEventArgs e)
@@ -589,7 +589,7 @@ namespace Dranefen.GUI
 										// the sum measured for all counted tabs. For example, 40
 										// and 60 over 100 with 400 pixels to fill gives tabs of
 										// 160 and 240.
-										float width = ((float)System.Windows.Forms.TextRenderer.MeasureText(g, hp.Text, hp.Font, tb.ClientSize, tb.TextFormatFlags).Width + (float)imageWidth)/fitByTextWidth;
+										float width = (System.Windows.Forms.TextRenderer.MeasureText(g, hp.Text, hp.Font, tb.ClientSize, tb.TextFormatFlags).Width + imageWidth)/fitByTextWidth;
 										tb.Size = new Size((int)(width * (this.Width - this.Margin.Horizontal)), this.ItemSize.Height);
 									}
 									break;
