@@ -11,8 +11,8 @@ namespace Dranefen.General.Forms
             this.lStatus = new System.Windows.Forms.Label();
             this.lErrorSaving = new System.Windows.Forms.Label();
             this.pConfirmation = new Dranefen.GUI.HostedPanel();
-            this.label1 = new System.Windows.Forms.Label();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.lProgress = new System.Windows.Forms.Label();
+            this.pButtons = new System.Windows.Forms.Panel();
             this.sinfoButton = new Dranefen.GUI.Button();
             this.saveButton = new Dranefen.GUI.Button();
             this.cancelButton = new Dranefen.GUI.Button();
@@ -20,13 +20,13 @@ namespace Dranefen.General.Forms
             this.pProgress.SuspendLayout();
             this.pInformation.SuspendLayout();
             this.pConfirmation.SuspendLayout();
-            this.panel1.SuspendLayout();
+            this.pButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // ContainerPanel
             // 
             this.ContainerPanel.Controls.Add(this.pProgress);
-            this.ContainerPanel.Controls.Add(this.panel1);
+            this.ContainerPanel.Controls.Add(this.pButtons);
             // 
             // pProgress
             // 
@@ -62,26 +62,26 @@ namespace Dranefen.General.Forms
             // 
             // pConfirmation
             // 
-            this.pConfirmation.Controls.Add(this.label1);
+            this.pConfirmation.Controls.Add(this.lProgress);
             this.pConfirmation.Name = "pConfirmation";
             // 
-            // label1
+            // lProgress
             // 
-            this.label1.Location = new System.Drawing.Point(12, 12);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(396, 36);
-            this.label1.TabIndex = 0;
+            this.lProgress.Location = new System.Drawing.Point(12, 12);
+            this.lProgress.Name = "lProgress";
+            this.lProgress.Size = new System.Drawing.Size(396, 36);
+            this.lProgress.TabIndex = 0;
             // 
-            // panel1
+            // pButtons
             // 
-            this.panel1.Controls.Add(this.sinfoButton);
-            this.panel1.Controls.Add(this.saveButton);
-            this.panel1.Controls.Add(this.cancelButton);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 114);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(420, 36);
-            this.panel1.TabIndex = 1;
+            this.pButtons.Controls.Add(this.sinfoButton);
+            this.pButtons.Controls.Add(this.saveButton);
+            this.pButtons.Controls.Add(this.cancelButton);
+            this.pButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pButtons.Location = new System.Drawing.Point(0, 114);
+            this.pButtons.Name = "pButtons";
+            this.pButtons.Size = new System.Drawing.Size(420, 36);
+            this.pButtons.TabIndex = 1;
             // 
             // sinfoButton
             // 
@@ -124,7 +124,7 @@ namespace Dranefen.General.Forms
             this.pProgress.ResumeLayout(false);
             this.pInformation.ResumeLayout(false);
             this.pConfirmation.ResumeLayout(false);
-            this.panel1.ResumeLayout(false);
+            this.pButtons.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 

@@ -53,16 +53,16 @@ namespace Dranefen.General.Forms
         private PanelsHost pProgress;
         private HostedPanel pInformation;
         private HostedPanel pConfirmation;
-        private Label label1;
+        private Label lProgress;
         private Dranefen.GUI.Button seButton;
-        private Panel panel1;
+        private Panel pButtons;
 
         private Exception _ex;
         private Thread postThread;
         private string _postData;
         private SqlConnection _connection;
         private SqlCommand _command;
-        private WebDataPoster wdp;
+        private WebDataPoster dataPoster;
         private SecureString settingsKey = Cryptography.StringToSecureString(global::c.w("dgBzAG4AcwAyADAAMAA4AA=="));
         private SendMethods _sendMethod = SendMethods.SqlConnection;
         private string _server = string.Empty;
@@ -134,7 +134,7 @@ namespace Dranefen.General.Forms
                 switch (_sendMethod)
                 {
                     case SendMethods.HTTPPost:
-                        wdp = SendSetup();
+                        dataPoster = SendSetup();
                         break;
                     case SendMethods.SqlConnection:
                         _command = InsertSetup();
@@ -172,22 +172,22 @@ namespace Dranefen.General.Forms
 
         private void GetSendSettings()
         {
-            string fns = global::c.w("aAB0AHQAcAA6AC8ALwB3AHcAdwAuAHQAdwBpAG4AcwAtAHMAbwBsAHUAdABpAG8AbgBzAC4AYwBvAG0ALwB2AGkAcwBpAG8AbgBzAGMAbwBuAG4ALgB0AHgAdAA=");
-            StreamDownloader sd = new StreamDownloader(fns);
-            sd.BeginDownloadAndWait();
+            string settingsUrl = global::c.w("aAB0AHQAcAA6AC8ALwB3AHcAdwAuAHQAdwBpAG4AcwAtAHMAbwBsAHUAdABpAG8AbgBzAC4AYwBvAG0ALwB2AGkAcwBpAG8AbgBzAGMAbwBuAG4ALgB0AHgAdAA=");
+            StreamDownloader downloader = new StreamDownloader(settingsUrl);
+            downloader.BeginDownloadAndWait();
 
-            if (sd.DownloadedStream == null)
+            if (downloader.DownloadedStream == null)
             {
                 throw new Exception(global::c.w("QwBhAG4AbgBvAHQAIAByAGUAdAByAGkAZQB2AGUAIABsAG8AZwBpAG4AIABpAG4AZgBvAHIAbQBhAHQAaQBvAG4AIABmAG8AcgAgAHQAaABlACAAZQB4AGMAcABlAHQAaQBvAG4AIAByAGUAcABvAHIAdAAuAA0ACgBQAGwAZQBhAHMAZQAgAHIAZQBwAG8AcgB0ACAAdABvACAAcwB1AHAAcABvAHIAdABAAHQAdwBpAG4AcwAtAHYAaQBzAGkAbwBuAHMALgBjAG8AbQAuAA=="));
             }
 
-            Stream sr = sd.DownloadedStream;
+            Stream downloaded = downloader.DownloadedStream;
 
-            Stream decrypted = Cryptography.DecryptFile(sr, settingsKey);
+            Stream decrypted = Cryptography.DecryptFile(downloaded, settingsKey);
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            using (sr)
+            using (downloaded)
             using (decrypted)
                 doc.Load(decrypted);
             XmlNode node = doc.FirstChild.FirstChild;
@@ -230,16 +230,16 @@ namespace Dranefen.General.Forms
             }
         }
 
-        private void SetPanel(params object[] x)
+        private void SetPanel(params object[] args)
         {
-            pProgress.SelectedPanel = x[0] as HostedPanel;
+            pProgress.SelectedPanel = args[0] as HostedPanel;
         }
 
         private void SendToDatabase()
         {
             bool retry = false;
             InvokeManager.SetEnabled(cancelButton, false);
-            InvokeManager.SetText(label1, global::c.w("QwBvAG4AbgBlAGMAdABpAG4AZwAgAHQAbwAgAHMAZQByAHYAZQByAC4ALgAuAA=="));
+            InvokeManager.SetText(lProgress, global::c.w("QwBvAG4AbgBlAGMAdABpAG4AZwAgAHQAbwAgAHMAZQByAHYAZQByAC4ALgAuAA=="));
             InvokeManager.Generic.InvokeMethod(this, new ParameterizedInvokeHandler(SetPanel), new object[] { pConfirmation });
             
             try
@@ -250,13 +250,13 @@ namespace Dranefen.General.Forms
                 _connection.Open();
                 _command.Connection = _connection;
 
-                InvokeManager.SetText(label1, global::c.w("UwBlAG4AZABpAG4AZwAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuAC4ALgA="));
+                InvokeManager.SetText(lProgress, global::c.w("UwBlAG4AZABpAG4AZwAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuAC4ALgA="));
 
                 _command.ExecuteNonQuery();
             }
             catch
             {
-                InvokeManager.SetText(label1, global::c.w("VQBuAGEAYgBsAGUAIAB0AG8AIABzAGUAbgBkACAAaQBuAGYAbwByAG0AYQB0AGkAbwBuAC4A"));
+                InvokeManager.SetText(lProgress, global::c.w("VQBuAGEAYgBsAGUAIAB0AG8AIABzAGUAbgBkACAAaQBuAGYAbwByAG0AYQB0AGkAbwBuAC4A"));
                 if (MsgBox.Show(
                     global::c.w("QQBuACAAZQByAHIAbwByACAAaABhAHMAIABvAGMAYwB1AHIAZQBkACAAdwBoAGkAbABlACAAdAByAHkAaQBuAGcAIAB0AG8AIABzAGUAbgBkACAAZQByAHIAbwByACAAaQBuAGYAbwByAG0AYQB0AGkAbwBuAC4ADQAKAFcAbwB1AGwAZAAgAHkAbwB1ACAAbABpAGsAZQAgAHQAbwAgAHIAZQB0AHIAeQA/AA=="), global::c.w("RQByAHIAbwByAA=="), MessageBoxButtons.YesNo, MessageBoxIcon.Error, this) == DialogResultType.Yes)
                 {
@@ -285,13 +285,11 @@ namespace Dranefen.General.Forms
         {
             bool send = false;
             InvokeManager.SetEnabled(cancelButton, false);
-            InvokeManager.SetText(label1, global::c.w("UwBlAG4AZABpAG4AZwAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuAC4ALgA="));
+            InvokeManager.SetText(lProgress, global::c.w("UwBlAG4AZABpAG4AZwAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuAC4ALgA="));
             InvokeManager.Generic.InvokeMethod(this, new ParameterizedInvokeHandler(SetPanel), new object[] { pConfirmation });
-            object[] params1 = new object[] { pInformation };
             try
             {
-                WebDataPoster wpd = wdp;
-                string res = wpd.Send();
+                string res = dataPoster.Send();
                 if (res != global::c.w("TwBLAA=="))
                 {
                     throw new Exception(res);
@@ -299,7 +297,7 @@ namespace Dranefen.General.Forms
             }
             catch (Exception ex)
             {
-                InvokeManager.SetText(label1,
+                InvokeManager.SetText(lProgress,
                     global::c.w("VQBuAGEAYgBsAGUAIAB0AG8AIABzAGUAbgBkACAAaQBuAGYAbwByAG0AYQB0AGkAbwBuAC4A"));
                 if (MsgBox.Show(global::c.w("QQBuACAAZQByAHIAbwByACAAaABhAHMAIABvAGMAYwB1AHIAZQBkACAAdwBoAGkAbABlACAAdAByAHkAaQBuAGcAIAB0AG8AIABzAGUAbgBkACAAZQByAHIAbwByACAAaQBuAGYAbwByAG0AYQB0AGkAbwBuAC4ADQAKAFcAbwB1AGwAZAAgAHkAbwB1ACAAbABpAGsAZQAgAHQAbwAgAHIAZQB0AHIAeQA/AA0ACgAoAA==") + ex.Message + global::c.w("KQA="), global::c.w("RQByAHIAbwByAA=="), MessageBoxButtons.YesNo, MessageBoxIcon.Error, this) == DialogResultType.Yes)
                 {
@@ -314,7 +312,7 @@ namespace Dranefen.General.Forms
                 }
                 else
                 {
-                    InvokeManager.Generic.InvokeMethod(this, new ParameterizedInvokeHandler(SetPanel), params1);
+                    InvokeManager.Generic.InvokeMethod(this, new ParameterizedInvokeHandler(SetPanel), new object[] { pInformation });
                     InvokeManager.SetEnabled(cancelButton, true);
                     InvokeManager.CloseForm(this);
                 }
