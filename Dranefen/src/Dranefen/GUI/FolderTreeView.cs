@@ -338,18 +338,18 @@ namespace Dranefen.GUI
 				// Init fonts.
 				if(smallFont==null)
 				{
-					var ffamily=Font==null?this.Font.FontFamily:Font.FontFamily;
+					var fontFamily=Font==null?this.Font.FontFamily:Font.FontFamily;
 					var size=Font==null?this.Font.Size:Font.Size;
 					// The fonts are created once, on first use, and are kept for all later draws,
 					// so a later change to Font does not reach them.
-					smallFont=new Font(ffamily,size*1.1f);
+					smallFont=new Font(fontFamily,size*1.1f);
 				}
 
 				if(mediumFont==null)
 				{
-					var ffamily=node.Font==null?this.Font.FontFamily:node.Font.FontFamily;
+					var fontFamily=node.Font==null?this.Font.FontFamily:node.Font.FontFamily;
 					var size=Font==null?this.Font.Size:Font.Size;
-					mediumFont=new Font(ffamily,size*0.8f);
+					mediumFont=new Font(fontFamily,size*0.8f);
 				}
 				
 				// Draw.
@@ -389,25 +389,25 @@ namespace Dranefen.GUI
 		public void AddRoot(string root,string[] patterns,int maxLoadingDepth,bool loadAll)
 		{
 			// Create node.
-			RootFolderTreeNode rftNode;
+			RootFolderTreeNode rootNode;
 			
 			// Loading runs at below normal thread priority so the UI stays responsive.
-			rftNode=new RootFolderTreeNode(root,patterns,ThreadPriority.BelowNormal);
-			rftNode.MaxLoadingDepth=maxLoadingDepth;
-			rftNode.LoadEmptyFolders=loadAll;
+			rootNode=new RootFolderTreeNode(root,patterns,ThreadPriority.BelowNormal);
+			rootNode.MaxLoadingDepth=maxLoadingDepth;
+			rootNode.LoadEmptyFolders=loadAll;
 			
 			// Save object.
-			roots.Add(rftNode);
+			roots.Add(rootNode);
 
 			// Add node.
-			FolderTreeNode node=new FolderTreeNode(rftNode);
+			FolderTreeNode node=new FolderTreeNode(rootNode);
 			this.Nodes.Add(node);
 			// This is set after the node is added to Nodes and before BeginLoading, so the root
 			// can get a tile as soon as it is drawn.
 			node.canHaveImage=true;
 
 			// Start real loading.
-			rftNode.BeginLoading();
+			rootNode.BeginLoading();
 		}
 
 		/// <summary>

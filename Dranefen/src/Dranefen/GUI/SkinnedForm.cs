@@ -1000,8 +1000,8 @@ namespace Dranefen.GUI {
 				try {
 					if (!DesignMode) {
 						FileInfo fi = new FileInfo(filename);
-						Assembly a = Assembly.GetExecutingAssembly();
-						string path = a.Location;
+						Assembly assembly = Assembly.GetExecutingAssembly();
+						string path = assembly.Location;
 						
 						DirectoryInfo parent = new DirectoryInfo(path).Parent;
 						
