@@ -384,13 +384,13 @@ namespace Dranefen.Tests
                 Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
                 Assert.Same(board, showroom.Boards.Single());
 
-                Modal("dQZFcJshtILJMBhigD", () => list.ContextMenuStrip.Items[1].PerformClick(), dialog =>
+                Modal("AlbumPropertiesDialog", () => list.ContextMenuStrip.Items[1].PerformClick(), dialog =>
                 {
                     dialog.Controls.OfType<TextBox>().Single().Text = "Holidays";
                     dialog.AcceptButton.PerformClick();
                 });
                 Assert.Equal("Holidays", list.Items[0].ToString());
-                Modal("dQZFcJshtILJMBhigD", () => Click(enviroment, "fn", board), dialog => dialog.Close());
+                Modal("AlbumPropertiesDialog", () => Click(enviroment, "fn", board), dialog => dialog.Close());
 
                 AlbumsManager restarted = new AlbumsManager(ShowroomPanel.Configuration.AlbumsDataFilePath);
                 Assert.Equal("Holidays", restarted.Albums.Single().Name);

@@ -64,10 +64,10 @@ namespace Dranefen.Showroom
 			if (XEFZq67tyZ.sYotbUnjI(board)) 
 			{
 				Albums.Album album = XEFZq67tyZ.n82RCPB94(board);
-				B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD caform = new B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD(album);
-				caform.ShowDialog(this);
+				Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(album);
+				dialog.ShowDialog(this);
 				// A form shown with ShowDialog is not disposed when it closes.
-				caform.Dispose();
+				dialog.Dispose();
 			}
 		}
 

@@ -130,7 +130,7 @@ namespace Dranefen.Showroom
 			if (XEFZq67tyZ.EKnJuEW90(board))
 				ShowroomPanel.DisplayFileProperties(XEFZq67tyZ.af(board));
 			else
-				using (B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD dialog = new B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD(XEFZq67tyZ.n82RCPB94(board)))
+				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(XEFZq67tyZ.n82RCPB94(board)))
 					dialog.ShowDialog(this);
 		}
 

@@ -66,7 +66,7 @@ namespace Dranefen.Showroom.Albums
 			int index = this.list.SelectedIndex;
 			if (index < 0)
 				return;
-			using (B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD dialog = new B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD(this.SelectedAlbum))
+			using (AlbumPropertiesDialog dialog = new AlbumPropertiesDialog(this.SelectedAlbum))
 				dialog.ShowDialog(this);
 			this.list.Items[index] = this.list.Items[index];
 			this.albumsManager.SaveAlbums();

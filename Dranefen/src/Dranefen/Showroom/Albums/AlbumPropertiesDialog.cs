@@ -1,13 +1,12 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Dranefen.Showroom.Albums;
 
-namespace B3wxPc44IxaAr8CFGs
+namespace Dranefen.Showroom.Albums
 {
 	/// <summary>The properties of an album: its name (changed on OK) and its number of images.</summary>
-	public class dQZFcJshtILJMBhigD : Form
+	public class AlbumPropertiesDialog : Form
 	{
-		public dQZFcJshtILJMBhigD(Album album)
+		public AlbumPropertiesDialog(Album album)
 		{
 			TextBox name = new TextBox { Text = album.Name, Location = new Point(12, 12), Width = 260 };
 			Label images = new Label { Text = album.Images.Count + " images", Location = new Point(12, 44), AutoSize = true };
