@@ -123,7 +123,7 @@ namespace Dranefen.Tests
                     image.Save(homeImage);
                 tree.Nodes[0].Select(false);
                 Call(tree, "OnDoubleClick", EventArgs.Empty);
-                Assert.Equal(new[] { first.Path, home }, showroom.bb());
+                Assert.Equal(new[] { first.Path, home }, showroom.GetBoardsIdentifiers());
                 Board other = AddFolder(enviroment, showroom, second, 1);
 
                 first.Image("new.jpg", 64, 32, Color.Green);
@@ -379,7 +379,7 @@ namespace Dranefen.Tests
 
                 Call(list, "OnDoubleClick", EventArgs.Empty);
                 Board board = showroom.Boards.Single();
-                Assert.True(showroom.sYotbUnjI(board) && board.Title == album.Name && board.Thumbnails.Count == 2);
+                Assert.True(showroom.IsAlbumBoard(board) && board.Title == album.Name && board.Thumbnails.Count == 2);
                 GraphicImagesList dragged = new GraphicImagesList { new GraphicImage { Tag = album } };
                 Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
                 Assert.Same(board, showroom.Boards.Single());

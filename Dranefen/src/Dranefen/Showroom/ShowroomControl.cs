@@ -26,7 +26,7 @@ namespace Dranefen.Showroom
 		internal AlbumsList Albums;
 
 		/// <summary>Texture memory (bytes) below which the status warns.</summary>
-		public int CaPmebFAZc;
+		public int TextureMemoryWarningLimit;
 
 		public ShowroomControl()
 		{
@@ -124,9 +124,9 @@ namespace Dranefen.Showroom
 			{
 				if (other && thumbnail.Board != board)
 				{
-					if (this.EKnJuEW90(thumbnail.Board) && this.EKnJuEW90(board))
+					if (this.IsFolderBoard(thumbnail.Board) && this.IsFolderBoard(board))
 					{
-						string path = Path.Combine(this.af(board), thumbnail.Info.Name);
+						string path = Path.Combine(this.GetBoardFolder(board), thumbnail.Info.Name);
 						try
 						{
 							File.Move(thumbnail.Info.FullName, path);
@@ -195,7 +195,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Copies (true) or cuts (false) the selected thumbnails.</summary>
-		public void pKeaWbkGFP(bool copy)
+		public void CopyOrCutSelection(bool copy)
 		{
 			foreach (Thumbnail thumbnail in this.clipboard)
 				thumbnail.MarkCut = false;
@@ -206,7 +206,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Pastes the copied or cut thumbnails onto the board.</summary>
-		public void LoAa77V7Hq(Board board)
+		public void Paste(Board board)
 		{
 			foreach (Thumbnail thumbnail in this.clipboard)
 			{
@@ -221,7 +221,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Shows the boards of the identifiers: album indexes or folder paths.</summary>
-		public void ba(string[] boards, AlbumsList albums)
+		public void LoadBoards(string[] boards, AlbumsList albums)
 		{
 			this.Albums = albums;
 			foreach (string identifier in boards)
@@ -238,7 +238,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>The identifiers of the boards shown.</summary>
-		public string[] bb()
+		public string[] GetBoardsIdentifiers()
 		{
 			List<string> identifiers = new List<string>();
 			foreach (Board board in this.Boards)
@@ -248,36 +248,36 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Whether the board shows a folder.</summary>
-		public bool EKnJuEW90(Board board)
+		public bool IsFolderBoard(Board board)
 		{
 			return !this.albumBoards.ContainsKey(board);
 		}
 
 		/// <summary>Whether the board shows an album.</summary>
-		public bool sYotbUnjI(Board board)
+		public bool IsAlbumBoard(Board board)
 		{
 			return this.albumBoards.ContainsKey(board);
 		}
 
-		public Album n82RCPB94(Board board)
+		public Album GetBoardAlbum(Board board)
 		{
 			return this.albumBoards[board];
 		}
 
 		/// <summary>The folder a folder board shows.</summary>
-		public string af(Board board)
+		public string GetBoardFolder(Board board)
 		{
 			return board.Identifier;
 		}
 
 		/// <summary>Whether thumbnail textures are still loading.</summary>
-		public bool RBVmCmQWsk()
+		public bool IsLoadingTextures()
 		{
 			return this.UntexturedThumbnails.Count > 0;
 		}
 
 		/// <summary>Deletes the thumbnail's image file (asking first when ask is set) and takes the thumbnail off its board.</summary>
-		public void sdtaAooPZ8(Thumbnail thumbnail, bool ask)
+		public void DeleteThumbnail(Thumbnail thumbnail, bool ask)
 		{
 			if (ask && MsgBox.Show(string.Format("Delete {0}?", thumbnail.Info.Name), "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, this) != DialogResultType.Yes)
 				return;
@@ -289,7 +289,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Stops the texture loading that is queued.</summary>
-		public void AyujtxMkq()
+		public void StopTextureLoading()
 		{
 			lock (this.UntexturedThumbnails)
 			{
@@ -300,9 +300,9 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Opens the folder of a folder board with the system.</summary>
-		public void iT8x6fKVl(Board board)
+		public void OpenBoardFolder(Board board)
 		{
-			Process.Start(this.af(board));
+			Process.Start(this.GetBoardFolder(board));
 		}
 	}
 }

@@ -219,7 +219,7 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            XEFZq67tyZ.LoAa77V7Hq( focusedBoard );
+                            XEFZq67tyZ.Paste( focusedBoard );
                         }
                         break;
                     }
@@ -227,12 +227,12 @@ namespace Dranefen.Showroom
                     {
                         // Copy passes true and cut passes false; paste only works with a focused
                         // board.
-                        XEFZq67tyZ.pKeaWbkGFP( true );
+                        XEFZq67tyZ.CopyOrCutSelection( true );
                         break;
                     }
                     case Keys.X:
                     {
-                        XEFZq67tyZ.pKeaWbkGFP( false );
+                        XEFZq67tyZ.CopyOrCutSelection( false );
                         break;
                     }
                     case Keys.Add:
@@ -329,7 +329,7 @@ namespace Dranefen.Showroom
             {
                 string[] preloadedBoards = IdVOaEKFb9().LoadedBoards;
                 AlbumsList preloadedAlbums = AlbumsPanel.AlbumsManager.Albums;
-                XEFZq67tyZ.ba( preloadedBoards, preloadedAlbums );
+                XEFZq67tyZ.LoadBoards( preloadedBoards, preloadedAlbums );
             }
 
             PMPmls69dt();
@@ -371,7 +371,7 @@ namespace Dranefen.Showroom
             // configuration.
             XEFZq67tyZ.Boards.CleanBoardsState();
             IdVOaEKFb9().BoardsState = XEFZq67tyZ.Boards.SaveBoardsState();
-            IdVOaEKFb9().LoadedBoards = XEFZq67tyZ.bb();
+            IdVOaEKFb9().LoadedBoards = XEFZq67tyZ.GetBoardsIdentifiers();
             IdVOaEKFb9().CameraSwing = XEFZq67tyZ.CurrentCamera.SwingEnabled;
             IdVOaEKFb9().BoardsFormationTypes = XEFZq67tyZ.Boards.Formation;
             IdVOaEKFb9().ShowSkyBox = XEFZq67tyZ.ShowSkyBox;

@@ -386,10 +386,10 @@ namespace Dranefen.Showroom
 			// These items are shown when either check on the board passes. The pair below needs
 			// the first check alone.
 			JqbHHwuFf9.Visible = fn.Visible =
-				XEFZq67tyZ.EKnJuEW90(selectedBoard) || XEFZq67tyZ.sYotbUnjI(selectedBoard);
+				XEFZq67tyZ.IsFolderBoard(selectedBoard) || XEFZq67tyZ.IsAlbumBoard(selectedBoard);
 			
 			xumHgmwIug.Visible = A88HuSRyM5.Visible =
-				XEFZq67tyZ.EKnJuEW90(selectedBoard);
+				XEFZq67tyZ.IsFolderBoard(selectedBoard);
 		}
 
 		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)

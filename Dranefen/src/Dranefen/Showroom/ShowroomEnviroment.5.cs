@@ -86,7 +86,7 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateStateDependentItems() {
-			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !XEFZq67tyZ.RBVmCmQWsk();
+			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !XEFZq67tyZ.IsLoadingTextures();
 		}
 
 		private void CommandButtonVisibility() {
@@ -116,8 +116,8 @@ namespace Dranefen.Showroom {
 				str = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
 			}
 			int availableMemory = ((ShowroomBase)XEFZq67tyZ).Device.AvailableTextureMemory;
-			// A warning is appended when available texture memory falls below CaPmebFAZc.
-			if (availableMemory < XEFZq67tyZ.CaPmebFAZc) {
+			// A warning is appended when available texture memory falls below TextureMemoryWarningLimit.
+			if (availableMemory < XEFZq67tyZ.TextureMemoryWarningLimit) {
 				str += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
 			}
 			int selectedCount = ((ShowroomBase)XEFZq67tyZ).SelectedThumbnails.Count;

@@ -126,7 +126,7 @@ namespace Dranefen.Showroom
                 List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(a.FileInfo.FullName);
                 if (thumbnail.Count > 0)
                 {
-                    this.XEFZq67tyZ.sdtaAooPZ8(thumbnail[0], false);
+                    this.XEFZq67tyZ.DeleteThumbnail(thumbnail[0], false);
                 }
             }
             catch

@@ -14,7 +14,7 @@ namespace Dranefen.Showroom
 		internal void CancelIdleUpdate()
 		{
 			xWUOIHeQ71.Stop();
-			XEFZq67tyZ.AyujtxMkq();
+			XEFZq67tyZ.StopTextureLoading();
 		}
 
 		public void AddFolders(GraphicTreeNodeSelectionCollection collection, bool folder, bool subFolders)
@@ -53,17 +53,17 @@ namespace Dranefen.Showroom
 		{
 			Board board = GetBoard(sender);
 
-			if (XEFZq67tyZ.EKnJuEW90(board))
+			if (XEFZq67tyZ.IsFolderBoard(board))
 			{
-				string path = XEFZq67tyZ.af(board);
+				string path = XEFZq67tyZ.GetBoardFolder(board);
 				ShowroomPanel.DisplayFileProperties(path);
 
 				return;
 			}
 
-			if (XEFZq67tyZ.sYotbUnjI(board)) 
+			if (XEFZq67tyZ.IsAlbumBoard(board)) 
 			{
-				Albums.Album album = XEFZq67tyZ.n82RCPB94(board);
+				Albums.Album album = XEFZq67tyZ.GetBoardAlbum(board);
 				Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(album);
 				dialog.ShowDialog(this);
 				// A form shown with ShowDialog is not disposed when it closes.
@@ -240,16 +240,16 @@ namespace Dranefen.Showroom
 		private void showPhotomanagerMenuItem_Click(object sender, EventArgs e)
 		{
 			Board board = GetBoard(sender);
-			if (board != null && XEFZq67tyZ.EKnJuEW90(board))
-				XEFZq67tyZ.iT8x6fKVl(board);
+			if (board != null && XEFZq67tyZ.IsFolderBoard(board))
+				XEFZq67tyZ.OpenBoardFolder(board);
 		}
 
         private void showExplorerContextMenuItem_Click(object sender, EventArgs e)
         {
             Board board = GetBoard(sender);
-			if (XEFZq67tyZ.EKnJuEW90(board))
+			if (XEFZq67tyZ.IsFolderBoard(board))
 			{
-				string filename = XEFZq67tyZ.af(board);
+				string filename = XEFZq67tyZ.GetBoardFolder(board);
 				try
 				{
 					Process.Start(filename);

@@ -82,8 +82,8 @@ namespace Dranefen.Showroom
 				board.Thumbnails.Remove(thumbnail);
 				thumbnail.Dispose();
 			}
-			if (XEFZq67tyZ.EKnJuEW90(board))
-				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.af(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
+			if (XEFZq67tyZ.IsFolderBoard(board))
+				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.GetBoardFolder(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
 					if (!shown.Contains(file))
 						board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
 		}
@@ -127,10 +127,10 @@ namespace Dranefen.Showroom
 
 		private void ShowBoardProperties(Board board)
 		{
-			if (XEFZq67tyZ.EKnJuEW90(board))
-				ShowroomPanel.DisplayFileProperties(XEFZq67tyZ.af(board));
+			if (XEFZq67tyZ.IsFolderBoard(board))
+				ShowroomPanel.DisplayFileProperties(XEFZq67tyZ.GetBoardFolder(board));
 			else
-				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(XEFZq67tyZ.n82RCPB94(board)))
+				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(XEFZq67tyZ.GetBoardAlbum(board)))
 					dialog.ShowDialog(this);
 		}
 
@@ -182,7 +182,7 @@ namespace Dranefen.Showroom
 		private void cUNBDD0vx(ReferencedThumbnailCollection thumbnails)
 		{
 			foreach (Thumbnail thumbnail in thumbnails.ToArray())
-				XEFZq67tyZ.sdtaAooPZ8(thumbnail, true);
+				XEFZq67tyZ.DeleteThumbnail(thumbnail, true);
 		}
 
 		/// <summary>Puts the selected thumbnails' images in the basket.</summary>
