@@ -78,7 +78,7 @@ namespace Dranefen.Tests
             form.Controls.Add(panel);
             form.Show();
             enviroment = Field<ShowroomEnviroment>(panel, "enviroment");
-            ShowroomControl control = showroom = Field<ShowroomControl>(enviroment, "XEFZq67tyZ");
+            ShowroomControl control = showroom = Field<ShowroomControl>(enviroment, "showroom");
             Pump(() => control.Initialized && control.CurrentCamera.PositionItem.Position.Z == 10f);
             // The refit after the form's first layout runs before the test goes on.
             Thread.Sleep(400);

@@ -11,11 +11,11 @@ namespace Dranefen.Showroom
     {
         public void PerformKeyDown( KeyEventArgs e )
         {
-            Board focusedBoard = XEFZq67tyZ.Boards.FocusedBoard;
+            Board focusedBoard = showroom.Boards.FocusedBoard;
 
             if( e.Modifiers == Keys.None && e.KeyCode == Keys.Escape )
             {
-                XEFZq67tyZ.StopDrag();
+                showroom.StopDrag();
                 StopTour();
             }
 
@@ -142,8 +142,8 @@ namespace Dranefen.Showroom
 
         public void PerformKeyUp(KeyEventArgs e)
         {
-            XEFZq67tyZ.CameraControlMode = false;
-            XEFZq67tyZ.UpdateScene();
+            showroom.CameraControlMode = false;
+            showroom.UpdateScene();
             // Marks the key up as handled, so OnShowroomKeyUp does not repeat it for the same key.
             QhoOVmIJQn = true;
         }
@@ -154,10 +154,10 @@ namespace Dranefen.Showroom
             // off.
             if( e.KeyCode == PPjO9QLouu )
             {
-                XEFZq67tyZ.CameraControlMode = true;
+                showroom.CameraControlMode = true;
             }
 
-            BoardCollection boards = XEFZq67tyZ.Boards;
+            BoardCollection boards = showroom.Boards;
             Board focusedBoard = boards.FocusedBoard;
 
             if( e.Modifiers == Keys.None )
@@ -169,20 +169,20 @@ namespace Dranefen.Showroom
                     case Keys.Left:
                     case Keys.Up:
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                        showroom.Boards.RotateFormation( 1 );
                         break;
                     }
                     case Keys.Right:
                     case Keys.Down:
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                        showroom.Boards.RotateFormation( -1 );
                         break;
                     }
                     case Keys.Delete:
                     {
                         // Plain Delete acts on the selected thumbnails, whichever board they are
                         // on.
-                        cUNBDD0vx( XEFZq67tyZ.SelectedThumbnails );
+                        cUNBDD0vx( showroom.SelectedThumbnails );
                         break;
                     }
                 }
@@ -199,7 +199,7 @@ namespace Dranefen.Showroom
                         }
                         else
                         {
-                            XEFZq67tyZ.Boards.SelectAll();
+                            showroom.Boards.SelectAll();
                         }
                         break;
                     }
@@ -211,7 +211,7 @@ namespace Dranefen.Showroom
                         }
                         else
                         {
-                            XEFZq67tyZ.Boards.ClearThumbnailsSelection();
+                            showroom.Boards.ClearThumbnailsSelection();
                         }
                         break;
                     }
@@ -219,7 +219,7 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            XEFZq67tyZ.Paste( focusedBoard );
+                            showroom.Paste( focusedBoard );
                         }
                         break;
                     }
@@ -227,12 +227,12 @@ namespace Dranefen.Showroom
                     {
                         // Copy passes true and cut passes false; paste only works with a focused
                         // board.
-                        XEFZq67tyZ.CopyOrCutSelection( true );
+                        showroom.CopyOrCutSelection( true );
                         break;
                     }
                     case Keys.X:
                     {
-                        XEFZq67tyZ.CopyOrCutSelection( false );
+                        showroom.CopyOrCutSelection( false );
                         break;
                     }
                     case Keys.Add:
@@ -262,7 +262,7 @@ namespace Dranefen.Showroom
                     }
                     else
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                        showroom.Boards.RotateFormation( 1 );
                     }
                     break;
                 }
@@ -274,7 +274,7 @@ namespace Dranefen.Showroom
                     }
                     else
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                        showroom.Boards.RotateFormation( -1 );
                     }
                     break;
                 }
@@ -282,7 +282,7 @@ namespace Dranefen.Showroom
 
             // Called after every key down and in PerformKeyUp, so the view reflects the handled
             // key.
-            XEFZq67tyZ.UpdateScene();
+            showroom.UpdateScene();
 
             // PerformKeyDown sets this flag to true. If it was already called for this key from
             // elsewhere, it is skipped here so the same shortcut does not fire twice. The flag is
@@ -316,43 +316,43 @@ namespace Dranefen.Showroom
             // only once, at the end.
             SuspendLayout();
 
-            XEFZq67tyZ.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
-            XEFZq67tyZ.BoardsFormation = IdVOaEKFb9().BoardsFormationTypes;
-            XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-            XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-            XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-            XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-            XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-            XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+            showroom.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
+            showroom.BoardsFormation = IdVOaEKFb9().BoardsFormationTypes;
+            showroom.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
+            showroom.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
+            showroom.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
+            showroom.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
+            showroom.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
+            showroom.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
 
             if( AlbumsPanel != null )
             {
                 string[] preloadedBoards = IdVOaEKFb9().LoadedBoards;
                 AlbumsList preloadedAlbums = AlbumsPanel.AlbumsManager.Albums;
-                XEFZq67tyZ.LoadBoards( preloadedBoards, preloadedAlbums );
+                showroom.LoadBoards( preloadedBoards, preloadedAlbums );
             }
 
             PMPmls69dt();
             Fnnm9AcBDO();
 
-            XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-            XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
-            Camera camera = XEFZq67tyZ.CurrentCamera;
+            showroom.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
+            showroom.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+            Camera camera = showroom.CurrentCamera;
             camera.SwingEnabled = IdVOaEKFb9().CameraSwing;
             tsmiSwingOff.Text = IdVOaEKFb9().CameraSwing ? OFF_SWING : ON_SWING;
 
             // The argument order here must match the out order of GetCameraOffsets in
             // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,
             // discs, carousel. Swapping two would store one formation's offset under another.
-            XEFZq67tyZ.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
+            showroom.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
             LTWZ89gKak.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
-            XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-            XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+            showroom.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
+            showroom.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
             // Both boxes and the focus type come from the same setting, so exactly one box is
             // checked and it matches the boards' focus type.
             oJnOJ9upDv.Checked = IdVOaEKFb9().BringBoardsToCamera;
             VV1OrYDjmU.Checked = !IdVOaEKFb9().BringBoardsToCamera;
-            XEFZq67tyZ.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
+            showroom.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
 
             bool showQuickEdit = IdVOaEKFb9().ShowQuickEdit;
             // The quick edit field and panel visibility are set together. SaveShowroomEnviroment
@@ -369,17 +369,17 @@ namespace Dranefen.Showroom
         {
             // The state is cleaned before it is saved, so only the cleaned state reaches the
             // configuration.
-            XEFZq67tyZ.Boards.CleanBoardsState();
-            IdVOaEKFb9().BoardsState = XEFZq67tyZ.Boards.SaveBoardsState();
-            IdVOaEKFb9().LoadedBoards = XEFZq67tyZ.GetBoardsIdentifiers();
-            IdVOaEKFb9().CameraSwing = XEFZq67tyZ.CurrentCamera.SwingEnabled;
-            IdVOaEKFb9().BoardsFormationTypes = XEFZq67tyZ.Boards.Formation;
-            IdVOaEKFb9().ShowSkyBox = XEFZq67tyZ.ShowSkyBox;
-            IdVOaEKFb9().AnimationDuration = XEFZq67tyZ.Boards.AnimationDuration;
-            IdVOaEKFb9().ShowroomMultiSampling = XEFZq67tyZ.MultiSample;
-            IdVOaEKFb9().ShowImagesTitles = XEFZq67tyZ.ShowImagesTitles;
-            IdVOaEKFb9().UseThumbnailMipMapping = XEFZq67tyZ.UseThumbnailMipMapping;
-            IdVOaEKFb9().ThumbnailMipMappingLevel = XEFZq67tyZ.ThumbnailMipMappingLevel;
+            showroom.Boards.CleanBoardsState();
+            IdVOaEKFb9().BoardsState = showroom.Boards.SaveBoardsState();
+            IdVOaEKFb9().LoadedBoards = showroom.GetBoardsIdentifiers();
+            IdVOaEKFb9().CameraSwing = showroom.CurrentCamera.SwingEnabled;
+            IdVOaEKFb9().BoardsFormationTypes = showroom.Boards.Formation;
+            IdVOaEKFb9().ShowSkyBox = showroom.ShowSkyBox;
+            IdVOaEKFb9().AnimationDuration = showroom.Boards.AnimationDuration;
+            IdVOaEKFb9().ShowroomMultiSampling = showroom.MultiSample;
+            IdVOaEKFb9().ShowImagesTitles = showroom.ShowImagesTitles;
+            IdVOaEKFb9().UseThumbnailMipMapping = showroom.UseThumbnailMipMapping;
+            IdVOaEKFb9().ThumbnailMipMappingLevel = showroom.ThumbnailMipMappingLevel;
 
             Vector3 cylinderOffest;
             Vector3 colosseumOffest;
@@ -389,7 +389,7 @@ namespace Dranefen.Showroom
             Vector3 carouselWheelOffest;
             // The out order must match the argument order of SetCameraOffsets in
             // LoadShowroomEnviroment.
-            XEFZq67tyZ.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
+            showroom.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
             IdVOaEKFb9().CylinderCameraPositionOffest = cylinderOffest;
             IdVOaEKFb9().ColosseumCameraPositionOffest = colosseumOffest;
             IdVOaEKFb9().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
@@ -399,10 +399,10 @@ namespace Dranefen.Showroom
             IdVOaEKFb9().ThumbnailSizeTrackbarValue = LTWZ89gKak.Value;
             // Any focus type other than Camera is saved as false. On load it then becomes
             // NoCamera.
-            IdVOaEKFb9().BringBoardsToCamera = XEFZq67tyZ.Boards.FocusType == BoardCollection.FocusTypes.Camera;
+            IdVOaEKFb9().BringBoardsToCamera = showroom.Boards.FocusType == BoardCollection.FocusTypes.Camera;
 
-            IdVOaEKFb9().ShowImagePreview = XEFZq67tyZ.ShowImagePreview;
-            IdVOaEKFb9().ImagePreviewSize = XEFZq67tyZ.ImagePreviewSize;
+            IdVOaEKFb9().ShowImagePreview = showroom.ShowImagePreview;
+            IdVOaEKFb9().ImagePreviewSize = showroom.ImagePreviewSize;
             IdVOaEKFb9().ShowQuickEdit = ff;
         }
 

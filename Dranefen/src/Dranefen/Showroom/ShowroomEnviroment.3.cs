@@ -24,19 +24,19 @@ namespace Dranefen.Showroom
 		#region Setup
 		private void showroom_AppSettingChanged(object sender, EventArgs e)
 		{
-			this.XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-			this.XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+			this.showroom.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
+			this.showroom.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
 			// The aspect ratio is refitted right after both inputs it depends on are assigned, so
 			// it never uses a stale width flag or ratio.
-			this.XEFZq67tyZ.FitBoardsAspectRatio();
-			this.XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-			this.XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
-			this.XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-			this.XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-			this.XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-			this.XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-			this.XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-			this.XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+			this.showroom.FitBoardsAspectRatio();
+			this.showroom.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
+			this.showroom.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+			this.showroom.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
+			this.showroom.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
+			this.showroom.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
+			this.showroom.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
+			this.showroom.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
+			this.showroom.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
 		}
 
 		private void showroom_StateChanged(object sender, EventArgs e)
@@ -63,7 +63,7 @@ namespace Dranefen.Showroom
 
 		private void showroom_ExitFullScreen(object sender, System.EventArgs e)
 		{
-			if (XEFZq67tyZ.IsFullScreen)
+			if (showroom.IsFullScreen)
 			{
 				this.hNZZv4iWk6.Image = Resources.PPmm6CGH57();
 			}
@@ -72,7 +72,7 @@ namespace Dranefen.Showroom
 				this.hNZZv4iWk6.Image = Resources.soWmxamyYD();
 			}
 			IqVOAh1UHa.SetToolTipText(hNZZv4iWk6,
-			                         XEFZq67tyZ.IsFullScreen ?
+			                         showroom.IsFullScreen ?
 			                         	Resources.EnterFullScreenMode : Resources.ExitFullScreenMode);
 		}
 		
@@ -147,16 +147,16 @@ namespace Dranefen.Showroom
 			
 			// if there are no boards draw information text
 			// and if there are any boards -> then we need to hide this ugly text
-			if ((XEFZq67tyZ != null) &&
-			    (XEFZq67tyZ.Boards != null) &&
-			    (XEFZq67tyZ.Boards.Count == 0))
+			if ((showroom != null) &&
+			    (showroom.Boards != null) &&
+			    (showroom.Boards.Count == 0))
 			{
 				// prepare boards text	
 				Rectangle showroomSize =
 					new Rectangle(0,
 					              0,
-					              this.XEFZq67tyZ.Width,
-					              XEFZq67tyZ.Height);
+					              this.showroom.Width,
+					              showroom.Height);
 				
 				// center text in middle
 				StringFormat format = new StringFormat();
@@ -176,7 +176,7 @@ namespace Dranefen.Showroom
 			{
 				e.Graphics.DrawImageUnscaled(
 					Resources.xWUOIHeQ71(),
-					new Point(this.XEFZq67tyZ.Width - Resources.xWUOIHeQ71().Width, 0));
+					new Point(this.showroom.Width - Resources.xWUOIHeQ71().Width, 0));
 			}
 			
 			Point memTextStart = new Point(10, 10);
@@ -184,7 +184,7 @@ namespace Dranefen.Showroom
 			// right after a reset, shows it.
 			if (wuJOwxEAPv != 100)
 			{
-				using (SolidBrush brush = new SolidBrush(this.XEFZq67tyZ.ForeColor))
+				using (SolidBrush brush = new SolidBrush(this.showroom.ForeColor))
 					e.Graphics.DrawString(
 						String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
 						this.Font,
@@ -203,7 +203,7 @@ namespace Dranefen.Showroom
 				
 				// The overlay is anchored to the bottom-right corner of the showroom, using the
 				// image size itself as the offset.
-				Point progressAligment = new Point(XEFZq67tyZ.Width - progressSize.Width, XEFZq67tyZ.Height - progressSize.Height);
+				Point progressAligment = new Point(showroom.Width - progressSize.Width, showroom.Height - progressSize.Height);
 				
 				Rectangle progrA = new Rectangle(progressAligment, progressSize);
 				
@@ -276,13 +276,13 @@ namespace Dranefen.Showroom
 		private void showroom_Boards_RequestUnfocusWindow(object sender, BoardEventArgs e)
 		{
 			// unfocus only when the focused board is the same as the one that requested it
-			if (this.XEFZq67tyZ.Boards.Focused && this.XEFZq67tyZ.Boards.FocusedBoard.Equals(e.Board))
+			if (this.showroom.Boards.Focused && this.showroom.Boards.FocusedBoard.Equals(e.Board))
 			{
-				this.XEFZq67tyZ.Boards.UnFocus();
+				this.showroom.Boards.UnFocus();
 			}
 			else
 			{
-				this.XEFZq67tyZ.Boards.Focus(e.Board);
+				this.showroom.Boards.Focus(e.Board);
 			}
 		}
 
@@ -371,7 +371,7 @@ namespace Dranefen.Showroom
 			
 			// The label reflects the toggle: zoom out if this board already has focus, zoom in
 			// otherwise.
-			c1oOdBjWHt.Text = XEFZq67tyZ.Boards.FocusedBoard == selectedBoard ?
+			c1oOdBjWHt.Text = showroom.Boards.FocusedBoard == selectedBoard ?
 				Resources.Zoom_Out : Resources.Zoom_In;
             t6ROhcg7V8.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
 			
@@ -379,22 +379,22 @@ namespace Dranefen.Showroom
 			fl.Enabled = ueMZ5Kh3tV.Enabled = 
 				selectedBoard.Thumbnails.ContainsSelectedThumbnails();
 
-            gc.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+            gc.Enabled = (showroom.SelectedBoards.Count > 0);
             // This is enabled only when at least two boards exist.
-            RliHblBldL.Enabled = (XEFZq67tyZ.Boards.Count > 1);
+            RliHblBldL.Enabled = (showroom.Boards.Count > 1);
 
 			// These items are shown when either check on the board passes. The pair below needs
 			// the first check alone.
 			JqbHHwuFf9.Visible = fn.Visible =
-				XEFZq67tyZ.IsFolderBoard(selectedBoard) || XEFZq67tyZ.IsAlbumBoard(selectedBoard);
+				showroom.IsFolderBoard(selectedBoard) || showroom.IsAlbumBoard(selectedBoard);
 			
 			xumHgmwIug.Visible = A88HuSRyM5.Visible =
-				XEFZq67tyZ.IsFolderBoard(selectedBoard);
+				showroom.IsFolderBoard(selectedBoard);
 		}
 
 		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)
 		{
-			fi.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+			fi.Enabled = (showroom.SelectedBoards.Count > 0);
 		}
 
 		private void btnTouring_Click(object sender, System.EventArgs e)

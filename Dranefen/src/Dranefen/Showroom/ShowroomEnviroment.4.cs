@@ -25,7 +25,7 @@ namespace Dranefen.Showroom
             this.tsmiTour.Image = this.IsTouring ? Resources.TourStop : Resources.TourPlay;
 
             // With no boards there is nothing to tour, so the tour item is disabled.
-            this.tsmiTour.Enabled = this.XEFZq67tyZ.Boards.Count > 0;
+            this.tsmiTour.Enabled = this.showroom.Boards.Count > 0;
 
             Dranefen.GUI.General.OpenControlContextMenu(this.btnFormationType, this.cmsFormationsTypes);
 
@@ -46,7 +46,7 @@ namespace Dranefen.Showroom
 
             // The formation is rotated by one step; the sign of the argument picks the direction,
             // with +1 here and -1 for counter-clockwise.
-            this.XEFZq67tyZ.Boards.RotateFormation(1);
+            this.showroom.Boards.RotateFormation(1);
 
         }
 
@@ -55,7 +55,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.XEFZq67tyZ.Boards.RotateFormation(-1);
+            this.showroom.Boards.RotateFormation(-1);
 
         }
 
@@ -68,10 +68,10 @@ namespace Dranefen.Showroom
 
             // Each click toggles full screen; BoardsPanel is the control that is taken full
             // screen.
-            if (this.XEFZq67tyZ.IsFullScreen) {
-                this.XEFZq67tyZ.ExitFullScreen();
+            if (this.showroom.IsFullScreen) {
+                this.showroom.ExitFullScreen();
             } else {
-                this.XEFZq67tyZ.EnterFullScreen(this.contentPanel);
+                this.showroom.EnterFullScreen(this.contentPanel);
             }
 
         }
@@ -102,12 +102,12 @@ namespace Dranefen.Showroom
         {
 
             // Gets the focused board or, if only one exists, gets it.
-            Board board = this.XEFZq67tyZ.Boards.FocusedBoard;
+            Board board = this.showroom.Boards.FocusedBoard;
 
             // A single board is used even if nothing is focused. It also overrides any focused
             // board.
-            if (this.XEFZq67tyZ.Boards.Count == 1) {
-                board = this.XEFZq67tyZ.Boards[0];
+            if (this.showroom.Boards.Count == 1) {
+                board = this.showroom.Boards[0];
             }
 
             // There is no target when several boards exist and none is focused. The call is
@@ -160,7 +160,7 @@ namespace Dranefen.Showroom
         private void tsmiResetView_Click(object sender, EventArgs e)
         {
 
-            this.XEFZq67tyZ.ResetView();
+            this.showroom.ResetView();
 
         }
 
@@ -214,10 +214,10 @@ namespace Dranefen.Showroom
         {
 
             // Turn ON/OFF Camera Swing.
-            this.XEFZq67tyZ.ToggleCameraSwing();
+            this.showroom.ToggleCameraSwing();
 
             // The state is read back after the toggle, so the cached flag follows Showroom.
-            this.swing = this.XEFZq67tyZ.IsSwinging;
+            this.swing = this.showroom.IsSwinging;
 
             // The label shows the action a click would take: OFF_SWING while swinging, ON_SWING
             // otherwise.
@@ -236,7 +236,7 @@ namespace Dranefen.Showroom
 
             // true and false select the two ways the camera offset is reset; the decrease item
             // passes false.
-            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(true);
+            this.showroom.Boards.ResetFormationCameraOffset(true);
 
         }
 
@@ -245,7 +245,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(false);
+            this.showroom.Boards.ResetFormationCameraOffset(false);
 
         }
 
@@ -284,7 +284,7 @@ namespace Dranefen.Showroom
         private void tsmiEditImage_Click(object sender, EventArgs e)
         {
 
-            Board focusedBoard = this.XEFZq67tyZ.Boards.FocusedBoard;
+            Board focusedBoard = this.showroom.Boards.FocusedBoard;
 
             this.ResetSelectedBoard(focusedBoard);
 
@@ -349,12 +349,12 @@ namespace Dranefen.Showroom
 
             // If the current formation cannot lay out, Cylinder is tried. If Cylinder cannot lay
             // out either, the formation stays as it was.
-            if (ValidateBoardFormation(this.XEFZq67tyZ.Boards.Formation) == false) {
+            if (ValidateBoardFormation(this.showroom.Boards.Formation) == false) {
                 this.ChangeFormationTo(BoardCollection.FormationTypes.Cylinder);
             }
 
             // A tour with no boards left is stopped.
-            if (this.XEFZq67tyZ.Boards.Count == 0 && this.IsTouring) {
+            if (this.showroom.Boards.Count == 0 && this.IsTouring) {
                 this.StopTour();
             }
 
@@ -382,7 +382,7 @@ namespace Dranefen.Showroom
             
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (!this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.CylinderLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -390,7 +390,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (!this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.ColosseumLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -398,7 +398,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (!this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -406,7 +406,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (!this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -414,7 +414,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (!this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.DiscsLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -422,7 +422,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (!this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.CarouselLayoutEngine.CanLayout) {
                         return false;
 
                     }
@@ -443,48 +443,48 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
+                    if (this.showroom.Boards.CylinderLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
+                    if (this.showroom.Boards.ColosseumLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
+                    if (this.showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
+                    if (this.showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Discs;
+                    if (this.showroom.Boards.DiscsLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Discs;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Carousel;
+                    if (this.showroom.Boards.CarouselLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Carousel;
                     }
 
                     break;
@@ -499,7 +499,7 @@ namespace Dranefen.Showroom
             string text = string.Empty;
             Bitmap image = null;
 
-            switch (this.XEFZq67tyZ.Boards.Formation) {
+            switch (this.showroom.Boards.Formation) {
 
                 case BoardCollection.FormationTypes.Cylinder:
 
@@ -578,10 +578,10 @@ namespace Dranefen.Showroom
             float displayThumbnailsDepths = fraction * this.MAX_DISPLAY_DEPTH;
 
             // First, adjust thumbnails scale for this board.
-            if (this.XEFZq67tyZ.Boards.Focused) {
+            if (this.showroom.Boards.Focused) {
                 // When a board is focused, only that board is resized and the method returns. The
                 // loop below runs only when no board is focused.
-                Board boardIsFocused = this.XEFZq67tyZ.Boards.FocusedBoard;
+                Board boardIsFocused = this.showroom.Boards.FocusedBoard;
 
                 boardIsFocused.ThumbnailHeight = angleScale;
                 boardIsFocused.ThumbnailWidth = scaleXZ;
@@ -603,7 +603,7 @@ namespace Dranefen.Showroom
             }
 
             // Then, adjust remaining boards thumbnails scales.
-            foreach (Board board in this.XEFZq67tyZ.Boards) {
+            foreach (Board board in this.showroom.Boards) {
                 board.ThumbnailHeight = angleScale;
                 board.ThumbnailWidth = scaleXZ;
                 board.ThumbnailDepth = displayThumbnailsDepths;

@@ -27,39 +27,39 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateBoardsDependentItem() {
-			qhdH4brJZP.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Count > 0;
+			qhdH4brJZP.Enabled = ((ShowroomBase)showroom).Boards.Count > 0;
 		}
 
 		private void UpdateNavigationButtons() {
-			kwKHRuGoiM.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Focused;
-			if (((ShowroomBase)XEFZq67tyZ).Boards.Focused) {
+			kwKHRuGoiM.Enabled = ((ShowroomBase)showroom).Boards.Focused;
+			if (((ShowroomBase)showroom).Boards.Focused) {
 				bool canGoPrevious = true;
 				bool canGoNext = true;
 				// A circular layout wraps around, so both directions stay enabled there. Otherwise
 				// the first and last boards close off one direction.
-				if (!((ShowroomBase)XEFZq67tyZ).Boards.CurrentLayoutEngine.Circular) {
-					Board focusedBoard = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
-					int index = ((ShowroomBase)XEFZq67tyZ).Boards.IndexOf(focusedBoard);
+				if (!((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular) {
+					Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
+					int index = ((ShowroomBase)showroom).Boards.IndexOf(focusedBoard);
 					if (index == 0) {
 						canGoPrevious = false;
-					} else if (index == ((ShowroomBase)XEFZq67tyZ).Boards.Count - 1) {
+					} else if (index == ((ShowroomBase)showroom).Boards.Count - 1) {
 						canGoNext = false;
 					}
 				}
 				PlcZ0Sto9j.Enabled = canGoPrevious;
 				MOrZyeJBgL.Enabled = canGoNext;
-			} else if (((ShowroomBase)XEFZq67tyZ).Boards.Count > 2) {
-				MOrZyeJBgL.Enabled = PlcZ0Sto9j.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.CurrentLayoutEngine.Circular;
+			} else if (((ShowroomBase)showroom).Boards.Count > 2) {
+				MOrZyeJBgL.Enabled = PlcZ0Sto9j.Enabled = ((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular;
 			} else {
 				PlcZ0Sto9j.Enabled = MOrZyeJBgL.Enabled = false;
 			}
 		}
 
 		private void UpdateThumbnailsLevelControls() {
-			Board board = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
+			Board board = ((ShowroomBase)showroom).Boards.FocusedBoard;
 			// A single board counts as the target even when it is not focused.
-			if (((ShowroomBase)XEFZq67tyZ).Boards.Count == 1) {
-				board = ((ShowroomBase)XEFZq67tyZ).Boards[0];
+			if (((ShowroomBase)showroom).Boards.Count == 1) {
+				board = ((ShowroomBase)showroom).Boards[0];
 			}
 			if (board != null && board.MaxThumbnailsLevel > 0) {
 				vsbThumbnailsLevel.Enabled = true;
@@ -76,9 +76,9 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateThumbnailSizeTrackBar() {
-			if (((ShowroomBase)XEFZq67tyZ).Boards.Focused) {
+			if (((ShowroomBase)showroom).Boards.Focused) {
 				this.gx();
-				Board focusedBoard = ((ShowroomBase)XEFZq67tyZ).Boards.FocusedBoard;
+				Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
 				// The width is scaled by ez and truncated toward zero by the cast.
 				this.LTWZ89gKak.Value = (int)(focusedBoard.ThumbnailWidth * this.ez);
 				this.gy();
@@ -86,12 +86,12 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateStateDependentItems() {
-			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !XEFZq67tyZ.IsLoadingTextures();
+			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !showroom.IsLoadingTextures();
 		}
 
 		private void CommandButtonVisibility() {
 			// Every board command shares one flag: at least one board is loaded.
-			bool enabled = (DlxOLlPA0N.Enabled = (Ap6Oo7CUsv.Enabled = ((ShowroomBase)XEFZq67tyZ).Boards.Count > 0));
+			bool enabled = (DlxOLlPA0N.Enabled = (Ap6Oo7CUsv.Enabled = ((ShowroomBase)showroom).Boards.Count > 0));
 			bool enabled2 = (PvhO2FGlbR.Enabled = (bWAO7GVah9.Enabled = enabled));
 			n0aZAO3u2e.Enabled = (TkdZtyWnKO.Enabled = (IqUZoxPKVc.Enabled = enabled2));
 		}
@@ -99,7 +99,7 @@ namespace Dranefen.Showroom {
 		private void UpdateSelectionCommands() {
 			// Only selected thumbnails enable these commands. Selected boards alone leave them
 			// disabled.
-			bool enabled = (gVgH3AxRwC.Enabled = ((ShowroomBase)XEFZq67tyZ).SelectedThumbnails.Count > 0);
+			bool enabled = (gVgH3AxRwC.Enabled = ((ShowroomBase)showroom).SelectedThumbnails.Count > 0);
 			SDWZ1JyeWH.Enabled = enabled;
 			bool enabled2 = (QGrZSijZbg.Enabled = (evQZ7IrVTj.Enabled = enabled));
 			ODjZEcIKsN.Enabled = enabled2;
@@ -108,24 +108,24 @@ namespace Dranefen.Showroom {
 
 		private void UpdateStatusText() {
 			string str;
-			if (((ShowroomBase)XEFZq67tyZ).Boards.Count > 0) {
+			if (((ShowroomBase)showroom).Boards.Count > 0) {
 				string format = global::a.j("ewAwAH0AIABiAG8AYQByAGQAKABzACkAIABsAG8AYQBkAGUAZAAgAHcAaQB0AGgAIAB7ADEAfQAgAGkAbQBhAGcAZQBzAA==");
-				int boardsCount = ((ShowroomBase)XEFZq67tyZ).Boards.Count;
-				str = string.Format(format, boardsCount, ((ShowroomBase)XEFZq67tyZ).Boards.GetTotalThumbnailsCount());
+				int boardsCount = ((ShowroomBase)showroom).Boards.Count;
+				str = string.Format(format, boardsCount, ((ShowroomBase)showroom).Boards.GetTotalThumbnailsCount());
 			} else {
 				str = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
 			}
-			int availableMemory = ((ShowroomBase)XEFZq67tyZ).Device.AvailableTextureMemory;
+			int availableMemory = ((ShowroomBase)showroom).Device.AvailableTextureMemory;
 			// A warning is appended when available texture memory falls below TextureMemoryWarningLimit.
-			if (availableMemory < XEFZq67tyZ.TextureMemoryWarningLimit) {
+			if (availableMemory < showroom.TextureMemoryWarningLimit) {
 				str += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
 			}
-			int selectedCount = ((ShowroomBase)XEFZq67tyZ).SelectedThumbnails.Count;
+			int selectedCount = ((ShowroomBase)showroom).SelectedThumbnails.Count;
 			string text;
 			// A selection line is added only when some images or boards are selected.
-			if (selectedCount + ((ShowroomBase)XEFZq67tyZ).SelectedBoards.Count > 0) {
+			if (selectedCount + ((ShowroomBase)showroom).SelectedBoards.Count > 0) {
 				string format = global::a.j("DQAKAHsAMQB9ACAAYgBvAGEAcgBkACgAcwApACAAYQBuAGQAIAB7ADAAfQAgAGkAbQBhAGcAZQAoAHMAKQAgAHMAZQBsAGUAYwB0AGUAZAA=");
-				text = string.Format(format, selectedCount, ((ShowroomBase)XEFZq67tyZ).SelectedBoards.Count);
+				text = string.Format(format, selectedCount, ((ShowroomBase)showroom).SelectedBoards.Count);
 			} else {
 				text = string.Empty;
 			}
@@ -135,9 +135,9 @@ namespace Dranefen.Showroom {
 		private void StartSlideshowOfAllBoards() {
 			// The array is sized from Count before enumerating, so the enumeration must yield
 			// exactly Count boards.
-			Board[] array = new Board[((ShowroomBase)XEFZq67tyZ).Boards.Count];
+			Board[] array = new Board[((ShowroomBase)showroom).Boards.Count];
 			int index = 0;
-			foreach (Board current in ((ShowroomBase)XEFZq67tyZ).Boards) {
+			foreach (Board current in ((ShowroomBase)showroom).Boards) {
 				array[index] = current;
 				index++;
 			}

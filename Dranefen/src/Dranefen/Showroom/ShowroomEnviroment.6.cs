@@ -23,14 +23,14 @@ namespace Dranefen.Showroom
         public void StartSlideshow(string[] collection, string startImagePath, EngineType engineType, bool transitions)
         {
             this.StopTour();
-            this.XEFZq67tyZ.ExitFullScreen();
+            this.showroom.ExitFullScreen();
             SlideshowForm form = new SlideshowForm();
-            if (this.XEFZq67tyZ.IsFullScreen)
+            if (this.showroom.IsFullScreen)
             {
-                this.XEFZq67tyZ.ExitFullScreen();
+                this.showroom.ExitFullScreen();
             }
-            this.flXOPiR7Rt = this.XEFZq67tyZ.CurrentCamera.SwingEnabled;
-            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = false;
+            this.flXOPiR7Rt = this.showroom.CurrentCamera.SwingEnabled;
+            this.showroom.CurrentCamera.SwingEnabled = false;
             SlideshowStage stage = form.Stage;
             stage.AllowPlaying = transitions;
             stage.EngineType = engineType;
@@ -83,7 +83,7 @@ namespace Dranefen.Showroom
             form.pvPGLeqd2();
             stage.Play();
             form.iy(this, this.IdVOaEKFb9().SlideshowFullScreen);
-            this.XEFZq67tyZ.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
+            this.showroom.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
             form.Dispose();
         }
 
@@ -126,7 +126,7 @@ namespace Dranefen.Showroom
                 List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(a.FileInfo.FullName);
                 if (thumbnail.Count > 0)
                 {
-                    this.XEFZq67tyZ.DeleteThumbnail(thumbnail[0], false);
+                    this.showroom.DeleteThumbnail(thumbnail[0], false);
                 }
             }
             catch
@@ -156,11 +156,11 @@ namespace Dranefen.Showroom
 
         private void SelectedBoardImageQuickEditAction(Thumbnail e, QuickEditActions a)
         {
-            ShowroomPanel.hl = true;
-            if (this.XEFZq67tyZ.SelectedThumbnails.Count > 0)
+            ShowroomPanel.QuickEditRunning = true;
+            if (this.showroom.SelectedThumbnails.Count > 0)
             {
                 List<string> collection = new List<string>();
-                foreach (Thumbnail thumbnail in this.XEFZq67tyZ.SelectedThumbnails)
+                foreach (Thumbnail thumbnail in this.showroom.SelectedThumbnails)
                 {
                     if (!collection.Contains(thumbnail.Info.FullName))
                     {
@@ -175,7 +175,7 @@ namespace Dranefen.Showroom
             {
                 this.QuickEditFile(e.Info.FullName, a);
             }
-            ShowroomPanel.hl = false;
+            ShowroomPanel.QuickEditRunning = false;
         }
 
         private bool QuickEditFile(string e, QuickEditActions a)
@@ -248,7 +248,7 @@ namespace Dranefen.Showroom
                     actionArray[0] = new AutoFixBatchAction(AutoFixType.VeryStrong);
                     break;
             }
-            ShowroomPanel.hl = true;
+            ShowroomPanel.QuickEditRunning = true;
             DialogResult result;
             using (BatchProcessDialog dialog = new BatchProcessDialog(e, actionArray, r))
                 result = dialog.ShowDialog(this);
@@ -263,7 +263,7 @@ namespace Dranefen.Showroom
                     }
                 }
             }
-            ShowroomPanel.hl = false;
+            ShowroomPanel.QuickEditRunning = false;
             return (result == DialogResult.OK);
         }
 

@@ -14,7 +14,7 @@ namespace Dranefen.Showroom
 		internal void CancelIdleUpdate()
 		{
 			xWUOIHeQ71.Stop();
-			XEFZq67tyZ.StopTextureLoading();
+			showroom.StopTextureLoading();
 		}
 
 		public void AddFolders(GraphicTreeNodeSelectionCollection collection, bool folder, bool subFolders)
@@ -26,7 +26,7 @@ namespace Dranefen.Showroom
 				FolderTreeNode folderNode = node as FolderTreeNode;
 
 				if (folder)
-					XEFZq67tyZ.AddFolder(folderNode.LogicalNode.Path);
+					showroom.AddFolder(folderNode.LogicalNode.Path);
 
 				// When subFolders is set but folder is not, only the descendants are added.
 				if (subFolders)
@@ -39,7 +39,7 @@ namespace Dranefen.Showroom
 			foreach (GraphicTreeNode node in nodes) 
 			{
 				FolderTreeNode folderNode = node as FolderTreeNode;
-				XEFZq67tyZ.AddFolder(folderNode.LogicalNode.Path);
+				showroom.AddFolder(folderNode.LogicalNode.Path);
 				if (folderNode.Nodes.Count > 0)
 					AddFolders(folderNode.Nodes);
 			}
@@ -53,17 +53,17 @@ namespace Dranefen.Showroom
 		{
 			Board board = GetBoard(sender);
 
-			if (XEFZq67tyZ.IsFolderBoard(board))
+			if (showroom.IsFolderBoard(board))
 			{
-				string path = XEFZq67tyZ.GetBoardFolder(board);
+				string path = showroom.GetBoardFolder(board);
 				ShowroomPanel.DisplayFileProperties(path);
 
 				return;
 			}
 
-			if (XEFZq67tyZ.IsAlbumBoard(board)) 
+			if (showroom.IsAlbumBoard(board)) 
 			{
-				Albums.Album album = XEFZq67tyZ.GetBoardAlbum(board);
+				Albums.Album album = showroom.GetBoardAlbum(board);
 				Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(album);
 				dialog.ShowDialog(this);
 				// A form shown with ShowDialog is not disposed when it closes.
@@ -100,17 +100,17 @@ namespace Dranefen.Showroom
 				X77OYfXDXE.Tick += new EventHandler(TourTimerTick);
 			}
 
-			int count = XEFZq67tyZ.Boards.Count;
+			int count = showroom.Boards.Count;
 
 			// With no boards the timer is not started, so IsTouring stays false.
 			if (count == 0)
 				return;
 
-			KDXOjgCO8X = XEFZq67tyZ.Boards.Focused ? XEFZq67tyZ.Boards.FocusedBoard.Index : 0;
-			fe = XEFZq67tyZ.Boards.Focused ? XEFZq67tyZ.Boards.FocusedBoard.ThumbnailsLevel : XEFZq67tyZ.Boards[0].ThumbnailsLevel;
-			XEFZq67tyZ.Boards[KDXOjgCO8X].Focus();
+			KDXOjgCO8X = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.Index : 0;
+			fe = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.ThumbnailsLevel : showroom.Boards[0].ThumbnailsLevel;
+			showroom.Boards[KDXOjgCO8X].Focus();
 
-			Board board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+			Board board = showroom.Boards[KDXOjgCO8X];
 			board.SetThumbnailsLevel(fe);
 
 			bqwOgq3h0P = Environment.TickCount;
@@ -121,7 +121,7 @@ namespace Dranefen.Showroom
 		{
 			if (X77OYfXDXE != null) 
 			{
-				XEFZq67tyZ.UpdateScene();
+				showroom.UpdateScene();
 				X77OYfXDXE.Stop();
 			}
 		}
@@ -142,18 +142,18 @@ namespace Dranefen.Showroom
 			{
 				lX3OfRnea2 = Environment.TickCount;
 				fd = !fd;
-				XEFZq67tyZ.UpdateScene();
+				showroom.UpdateScene();
 			}
 
 			// While fb is not 100 or the scene is animating, the tour holds and keeps resetting
 			// its start time, so each interval counts from when the scene settles.
-			if (fb != 100 || XEFZq67tyZ.IsAnimating)
+			if (fb != 100 || showroom.IsAnimating)
 			{
 				bqwOgq3h0P = Environment.TickCount;
 				return;
 			}
 
-			Board board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+			Board board = showroom.Boards[KDXOjgCO8X];
 			ShowroomConfiguration configuration = IdVOaEKFb9();
 			if (configuration.TourChangeThumbnailsSize) 
 			{
@@ -194,20 +194,20 @@ namespace Dranefen.Showroom
 
 			// Moving on takes two waits: the focused board is unfocused first, then after another
 			// TourBoardInterval the next board gets focus.
-			if (XEFZq67tyZ.Boards.Focused)
-				XEFZq67tyZ.Boards.UnFocus();
+			if (showroom.Boards.Focused)
+				showroom.Boards.UnFocus();
 			else
 			{
 				// In a circular layout the index stays unchanged.
-				if (XEFZq67tyZ.Boards.CurrentLayoutEngine.Circular)
-					XEFZq67tyZ.Boards.RotateFormation(1);
+				if (showroom.Boards.CurrentLayoutEngine.Circular)
+					showroom.Boards.RotateFormation(1);
 				else 
 				{
-					if (++KDXOjgCO8X >= XEFZq67tyZ.Boards.Count)
+					if (++KDXOjgCO8X >= showroom.Boards.Count)
 						KDXOjgCO8X = 0;
 				}
 
-				board = XEFZq67tyZ.Boards[KDXOjgCO8X];
+				board = showroom.Boards[KDXOjgCO8X];
 				board.Focus();
 				fe = 0;
 				board.SetThumbnailsLevel(fe);
@@ -229,7 +229,7 @@ namespace Dranefen.Showroom
 		private void showPictureToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			StopTour();
-			XEFZq67tyZ.Boards.UnFocus();
+			showroom.Boards.UnFocus();
 		}
 
 		private void thumbnailContextMenuBtn_Click(object sender, EventArgs e) 
@@ -240,16 +240,16 @@ namespace Dranefen.Showroom
 		private void showPhotomanagerMenuItem_Click(object sender, EventArgs e)
 		{
 			Board board = GetBoard(sender);
-			if (board != null && XEFZq67tyZ.IsFolderBoard(board))
-				XEFZq67tyZ.OpenBoardFolder(board);
+			if (board != null && showroom.IsFolderBoard(board))
+				showroom.OpenBoardFolder(board);
 		}
 
         private void showExplorerContextMenuItem_Click(object sender, EventArgs e)
         {
             Board board = GetBoard(sender);
-			if (XEFZq67tyZ.IsFolderBoard(board))
+			if (showroom.IsFolderBoard(board))
 			{
-				string filename = XEFZq67tyZ.GetBoardFolder(board);
+				string filename = showroom.GetBoardFolder(board);
 				try
 				{
 					Process.Start(filename);

@@ -61,7 +61,7 @@ namespace Dranefen.Showroom
 		{
 			using (FolderBrowserDialog dialog = new FolderBrowserDialog())
 				if (dialog.ShowDialog(this) == DialogResult.OK)
-					XEFZq67tyZ.AddFolder(dialog.SelectedPath);
+					showroom.AddFolder(dialog.SelectedPath);
 		}
 
 		/// <summary>Reloads the board: thumbnails of deleted files go, new files of a folder board come, the others reload their textures.</summary>
@@ -82,35 +82,35 @@ namespace Dranefen.Showroom
 				board.Thumbnails.Remove(thumbnail);
 				thumbnail.Dispose();
 			}
-			if (XEFZq67tyZ.IsFolderBoard(board))
-				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.GetBoardFolder(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
+			if (showroom.IsFolderBoard(board))
+				foreach (string file in Files.ListFilesRaw(showroom.GetBoardFolder(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
 					if (!shown.Contains(file))
 						board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
 		}
 
 		private void ArrangeBoards()
 		{
-			XEFZq67tyZ.FitBoardsAspectRatio();
+			showroom.FitBoardsAspectRatio();
 		}
 
 		private void CloseSelectedBoards()
 		{
-			foreach (Board board in XEFZq67tyZ.SelectedBoards.ToArray())
-				XEFZq67tyZ.RemoveBoard(board);
+			foreach (Board board in showroom.SelectedBoards.ToArray())
+				showroom.RemoveBoard(board);
 		}
 
 		private void ResetView()
 		{
-			XEFZq67tyZ.ResetView();
+			showroom.ResetView();
 		}
 
 		private void ToggleAnimation()
 		{
 			showroomMenuItem9.Checked = !showroomMenuItem9.Checked;
 			if (showroomMenuItem9.Checked)
-				XEFZq67tyZ.Boards.ResumeAnimation();
+				showroom.Boards.ResumeAnimation();
 			else
-				XEFZq67tyZ.Boards.SuspendAnimation();
+				showroom.Boards.SuspendAnimation();
 		}
 
 		/// <summary>The board a board menu was opened on.</summary>
@@ -127,10 +127,10 @@ namespace Dranefen.Showroom
 
 		private void ShowBoardProperties(Board board)
 		{
-			if (XEFZq67tyZ.IsFolderBoard(board))
-				ShowroomPanel.DisplayFileProperties(XEFZq67tyZ.GetBoardFolder(board));
+			if (showroom.IsFolderBoard(board))
+				ShowroomPanel.DisplayFileProperties(showroom.GetBoardFolder(board));
 			else
-				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(XEFZq67tyZ.GetBoardAlbum(board)))
+				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(showroom.GetBoardAlbum(board)))
 					dialog.ShowDialog(this);
 		}
 
@@ -164,7 +164,7 @@ namespace Dranefen.Showroom
 		/// <summary>Puts every thumbnail back in its place on the grid.</summary>
 		private void Grid()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
+			foreach (Board board in showroom.Boards)
 				board.Thumbnails.Reposition();
 		}
 
@@ -175,20 +175,20 @@ namespace Dranefen.Showroom
 
 		private void go(Board board)
 		{
-			XEFZq67tyZ.RemoveBoard(board);
+			showroom.RemoveBoard(board);
 		}
 
 		/// <summary>Deletes the image files of the thumbnails, asking for each.</summary>
 		private void cUNBDD0vx(ReferencedThumbnailCollection thumbnails)
 		{
 			foreach (Thumbnail thumbnail in thumbnails.ToArray())
-				XEFZq67tyZ.DeleteThumbnail(thumbnail, true);
+				showroom.DeleteThumbnail(thumbnail, true);
 		}
 
 		/// <summary>Puts the selected thumbnails' images in the basket.</summary>
 		private void iiWGppKsq()
 		{
-			foreach (Thumbnail thumbnail in XEFZq67tyZ.SelectedThumbnails)
+			foreach (Thumbnail thumbnail in showroom.SelectedThumbnails)
 				ApplicationPanel.Host.AddImageToBasket(thumbnail.Info.FullName);
 		}
 
@@ -202,7 +202,7 @@ namespace Dranefen.Showroom
 		/// <summary>Puts every board's images in the basket.</summary>
 		private void E9p0kBXrw()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
+			foreach (Board board in showroom.Boards)
 				ofQdYUsIX(board);
 		}
 
@@ -216,7 +216,7 @@ namespace Dranefen.Showroom
 		/// <summary>Refreshes every board.</summary>
 		private void XTh86MwbC()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
+			foreach (Board board in showroom.Boards)
 				RefreshBoard(board);
 		}
 

@@ -173,29 +173,29 @@ namespace Dranefen.Showroom
 			this.folderDragContextMenu.Items.AddRange(new ToolStripItem[] { this.folderDragMenuItem1, this.folderDragFolderOnly, this.folderDragChildFolders });
 
 			// Showroom
-			this.XEFZq67tyZ = new ShowroomControl();
-			this.XEFZq67tyZ.Dock = DockStyle.Fill;
-			this.XEFZq67tyZ.AllowDrop = true;
-			this.XEFZq67tyZ.GeneralContextMenu = this.showroomMenuStrip;
-			this.XEFZq67tyZ.BoardContextMenu = this.boardMenuStrip;
-			this.XEFZq67tyZ.ThumbnailContextMenu = this.thumbnailMenuStrip;
-			this.XEFZq67tyZ.DragOver += new DragEventHandler(this.selImg_DragOver);
-			this.XEFZq67tyZ.DragDrop += new DragEventHandler(this.selImg_DragDrop);
-			this.XEFZq67tyZ.KeyDown += new KeyEventHandler(this.OnShowroomKeyDown);
-			this.XEFZq67tyZ.KeyUp += new KeyEventHandler(this.OnShowroomKeyUp);
-			this.XEFZq67tyZ.Paint += new PaintEventHandler(this.showroom_Paint);
-			this.XEFZq67tyZ.ItemClicked += new ItemEventHandler(this.showroom_ItemClicked);
-			this.XEFZq67tyZ.ItemEntered += new ItemEventHandler(this.showroom_ItemEntered);
-			this.XEFZq67tyZ.ItemMouseWheel += new ItemEventHandler(this.showDescriptionMenuItem_Click);
-			this.XEFZq67tyZ.FullScreenModeChanged += new System.EventHandler(this.showroom_ExitFullScreen);
-			this.XEFZq67tyZ.ThumbnailsSelectionChanged += new System.EventHandler(this.showroom_StateChanged);
-			this.XEFZq67tyZ.GeneralContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting3);
-			this.XEFZq67tyZ.BoardContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting2);
-			this.XEFZq67tyZ.ThumbnailContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting);
-			this.XEFZq67tyZ.Boards.BoardAdded += new BoardEventEventHandler(this.showroom_Boards_BoardAdded);
-			this.XEFZq67tyZ.Boards.BoardRemoved += new BoardEventEventHandler(this.showroom_Boards_BoardRemoved);
-			this.XEFZq67tyZ.Boards.FocusedChanged += new BoardEventEventHandler(this.showroom_Boards_FocusedChanged);
-			this.XEFZq67tyZ.Boards.ValidateBoardState += new BoardStateEventHandler(this.showroom_Boards_ValidateBoardState);
+			this.showroom = new ShowroomControl();
+			this.showroom.Dock = DockStyle.Fill;
+			this.showroom.AllowDrop = true;
+			this.showroom.GeneralContextMenu = this.showroomMenuStrip;
+			this.showroom.BoardContextMenu = this.boardMenuStrip;
+			this.showroom.ThumbnailContextMenu = this.thumbnailMenuStrip;
+			this.showroom.DragOver += new DragEventHandler(this.selImg_DragOver);
+			this.showroom.DragDrop += new DragEventHandler(this.selImg_DragDrop);
+			this.showroom.KeyDown += new KeyEventHandler(this.OnShowroomKeyDown);
+			this.showroom.KeyUp += new KeyEventHandler(this.OnShowroomKeyUp);
+			this.showroom.Paint += new PaintEventHandler(this.showroom_Paint);
+			this.showroom.ItemClicked += new ItemEventHandler(this.showroom_ItemClicked);
+			this.showroom.ItemEntered += new ItemEventHandler(this.showroom_ItemEntered);
+			this.showroom.ItemMouseWheel += new ItemEventHandler(this.showDescriptionMenuItem_Click);
+			this.showroom.FullScreenModeChanged += new System.EventHandler(this.showroom_ExitFullScreen);
+			this.showroom.ThumbnailsSelectionChanged += new System.EventHandler(this.showroom_StateChanged);
+			this.showroom.GeneralContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting3);
+			this.showroom.BoardContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting2);
+			this.showroom.ThumbnailContextItemSelecting += new ContextMenuShow(this.showroom_ContextItemSelecting);
+			this.showroom.Boards.BoardAdded += new BoardEventEventHandler(this.showroom_Boards_BoardAdded);
+			this.showroom.Boards.BoardRemoved += new BoardEventEventHandler(this.showroom_Boards_BoardRemoved);
+			this.showroom.Boards.FocusedChanged += new BoardEventEventHandler(this.showroom_Boards_FocusedChanged);
+			this.showroom.Boards.ValidateBoardState += new BoardStateEventHandler(this.showroom_Boards_ValidateBoardState);
 
 			// Thumbnails level
 			this.vsbThumbnailsLevel = new VScrollBar();
@@ -207,7 +207,7 @@ namespace Dranefen.Showroom
 			this.vsbThumbnailsLevel.Scroll += new ScrollEventHandler(this.showThumbnailsToolStripMenuItem_Scroll);
 			this.contentPanel = new SimplePanel();
 			this.contentPanel.Dock = DockStyle.Fill;
-			this.contentPanel.Controls.Add(this.XEFZq67tyZ);
+			this.contentPanel.Controls.Add(this.showroom);
 			this.contentPanel.Controls.Add(this.vsbThumbnailsLevel);
 
 			// Toolbar

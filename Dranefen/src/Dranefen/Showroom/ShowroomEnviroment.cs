@@ -187,7 +187,7 @@ namespace Dranefen.Showroom
 		private IconButton zoomButton5;
 		private IconButton zoomButton6;
 		private IconButton zoomButton7;
-		internal ShowroomControl XEFZq67tyZ;
+		internal ShowroomControl showroom;
 		private System.Windows.Forms.Label Em5ZztPC2i;
 		private Separator toolbarSeparator3;
 
@@ -305,7 +305,7 @@ namespace Dranefen.Showroom
 					IDataObject data = e.Data;
 					string[] filePath = (string[])data.GetData(DataFormats.FileDrop);
 					foreach (string path in filePath)
-						this.XEFZq67tyZ.AddFolder(path);
+						this.showroom.AddFolder(path);
                     return;
 				}
 				else if (this.getSelectionData(e))
@@ -319,7 +319,7 @@ namespace Dranefen.Showroom
 					foreach (GraphicImage graphic in graphicImagesList)
 					{
 						Album album = graphic.Tag as Album;
-						this.XEFZq67tyZ.NavigateToAlbum(album);
+						this.showroom.NavigateToAlbum(album);
 					}
 				}
 				else if (this.getGraphicsNodeData(e))
@@ -422,7 +422,7 @@ namespace Dranefen.Showroom
 
 		private void menuRefreshFocusedBoard_Click(object sender, EventArgs e)
 		{
-			Board board = ((ShowroomBase)this.XEFZq67tyZ).Boards.FocusedBoard;
+			Board board = ((ShowroomBase)this.showroom).Boards.FocusedBoard;
 			RefreshBoard(board);
 		}
 
@@ -433,12 +433,12 @@ namespace Dranefen.Showroom
 
 		private void menuSelectAllBoards_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.XEFZq67tyZ).Boards.SelectAll();
+			((ShowroomBase)this.showroom).Boards.SelectAll();
 		}
 
 		private void menuClearBoardSelection_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.XEFZq67tyZ).Boards.ClearSelection();
+			((ShowroomBase)this.showroom).Boards.ClearSelection();
 		}
 
 		private void menuCloseSelectedBoards_Click(object sender, EventArgs e)
@@ -455,14 +455,14 @@ namespace Dranefen.Showroom
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = false;
 			this.btnBoardFocusClickToFocus.Checked = true;
-			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
+			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
 		}
 
 		private void btnBoardFocusFocusFollowMouse_Click(object sender, EventArgs e)
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = true;
 			this.btnBoardFocusClickToFocus.Checked = false;
-			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
+			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
 		}
 
 		private void menuAnimation_Click(object sender, EventArgs e)
@@ -473,7 +473,7 @@ namespace Dranefen.Showroom
 		private void boardMenuFocus_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
+			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
 
 			if (boards.FocusedBoard == board)
 			{
@@ -512,7 +512,7 @@ namespace Dranefen.Showroom
 		private void boardMenuMaximize_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			this.XEFZq67tyZ.MaximizeBoard(board);
+			this.showroom.MaximizeBoard(board);
 		}
 
 		private void boardMenuSort_Click(object sender, EventArgs e)
@@ -529,7 +529,7 @@ namespace Dranefen.Showroom
 		private void boardMenuRemoveOthers_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			int count = ((ShowroomBase)this.XEFZq67tyZ).Boards.Count - 1;
+			int count = ((ShowroomBase)this.showroom).Boards.Count - 1;
 
 			#region Validation
 
@@ -547,14 +547,14 @@ namespace Dranefen.Showroom
 				return;
 			}
 
-			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
+			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
 			boards.SuspendReposition();
 
 			for (int i = 0; i < boards.Count; i++)
 			{
 				if (boards[i] != board)
 				{
-					this.XEFZq67tyZ.RemoveBoard(boards[i]);
+					this.showroom.RemoveBoard(boards[i]);
 					i--;
 				}
 			}

@@ -20,7 +20,7 @@ namespace Dranefen.Showroom
 		public static bool ModalDialogOpen;
 
 		/// <summary>Set while a quick edit rewrites files.</summary>
-		public static bool hl;
+		public static bool QuickEditRunning;
 
 		private readonly ShowroomEnviroment enviroment = new ShowroomEnviroment();
 		private readonly FolderTreeView foldersTree = new FolderTreeView();
@@ -37,7 +37,7 @@ namespace Dranefen.Showroom
 			this.foldersTree.DoubleClick += delegate { this.enviroment.AddFolders(this.foldersTree.Selection, true, false); };
 			this.albumsPanel.Dock = DockStyle.Bottom;
 			this.albumsPanel.Height = 160;
-			this.albumsPanel.AlbumActivated += delegate { this.enviroment.XEFZq67tyZ.NavigateToAlbum(this.albumsPanel.SelectedAlbum); };
+			this.albumsPanel.AlbumActivated += delegate { this.enviroment.showroom.NavigateToAlbum(this.albumsPanel.SelectedAlbum); };
 			Panel side = new Panel();
 			side.Dock = DockStyle.Left;
 			side.Width = 220;
@@ -46,7 +46,7 @@ namespace Dranefen.Showroom
 			this.enviroment.Dock = DockStyle.Fill;
 			this.enviroment.AlbumsPanel = this.albumsPanel;
 			this.enviroment.ApplicationPanel = this;
-			this.enviroment.XEFZq67tyZ.Albums = this.albumsPanel.AlbumsManager.Albums;
+			this.enviroment.showroom.Albums = this.albumsPanel.AlbumsManager.Albums;
 			this.Controls.Add(this.enviroment);
 			this.Controls.Add(side);
 		}
