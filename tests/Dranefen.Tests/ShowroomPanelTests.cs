@@ -127,11 +127,11 @@ namespace Dranefen.Tests
                 Board other = AddFolder(enviroment, showroom, second, 1);
 
                 first.Image("new.jpg", 64, 32, Color.Green);
-                Click(enviroment, "fqDZmgqwgp", board);
+                Click(enviroment, "boardMenuRefresh", board);
                 Assert.Equal(4, board.Thumbnails.Count);
                 Click(enviroment, "boardMenuItem3", board);
                 Assert.Equal(new[] { "i0.jpg", "i1.jpg", "i2.jpg", "new.jpg" }, board.Thumbnails.Select(t => t.Info.Name));
-                Click(enviroment, "c1oOdBjWHt", board);
+                Click(enviroment, "boardMenuFocus", board);
                 Assert.Same(board, showroom.Boards.FocusedBoard);
                 board.ThumbnailWidth = board.ThumbnailHeight = 6f;
                 Click(enviroment, "boardMenuItem2", board);
@@ -141,7 +141,7 @@ namespace Dranefen.Tests
                 Assert.Equal(3, showroom.SelectedBoards.Count);
 
                 string question = null;
-                Modal("MessageBoxForm", () => Click(enviroment, "RliHblBldL", other), box =>
+                Modal("MessageBoxForm", () => Click(enviroment, "boardMenuRemoveOthers", other), box =>
                 {
                     question = Find(box, "labelText").Text;
                     Ui.Click(box, "buttonYes"); // the file's own Click, for menu items, hides Ui's
@@ -149,7 +149,7 @@ namespace Dranefen.Tests
                 Assert.Contains("2", question);
                 Assert.Same(other, showroom.Boards.Single());
                 Click(enviroment, "showroomMenuItem4");
-                Click(enviroment, "fi");
+                Click(enviroment, "menuCloseSelectedBoards");
                 Assert.Equal(0, showroom.Boards.Count);
                 File.Delete(homeImage);
             }
@@ -173,7 +173,7 @@ namespace Dranefen.Tests
                     Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", at.X, at.Y)).WaitForExit();
                 };
                 // The selection commands (Quick edit among them) follow the selection on the next idle update.
-                ToolStripItem quickEdit = Field<ToolStripItem>(enviroment, "QGrZSijZbg");
+                ToolStripItem quickEdit = Field<ToolStripItem>(enviroment, "tsmiRotateRight");
                 Pump(() => !quickEdit.Enabled);
                 click(item => item is Thumbnail);
                 Pump(() => showroom.SelectedThumbnails.Count == 1);
@@ -196,7 +196,7 @@ namespace Dranefen.Tests
                 ShowroomControl showroom;
                 Open(form, out enviroment, out showroom);
                 // With no boards yet, the size bar's steps stop at its ends: a scroll or Ctrl+- at its minimum, a click at its maximum.
-                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
+                TrackBar size = Field<TrackBar>(enviroment, "tbThumbnailSize");
                 size.Value = size.Minimum;
                 Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
                 Call(enviroment, "OnShowroomKeyDown", showroom, new KeyEventArgs(Keys.Control | Keys.OemMinus));
@@ -206,7 +206,7 @@ namespace Dranefen.Tests
                 Assert.Equal(size.Maximum, size.Value);
                 Board board = AddFolder(enviroment, showroom, folder, 6);
 
-                Click(enviroment, "p6TZcNRCtj");
+                Click(enviroment, "tsmiColosseum");
                 Assert.Equal(BoardCollection.FormationTypes.Colosseum, showroom.Boards.Formation);
                 Keys[] keys = { Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6 };
                 Assert.Equal(new[] { "Cylinder", "Colosseum", "Discs", "VerticalWheel", "HorizontalWheel", "Carousel" }, keys.Select(k =>
@@ -235,9 +235,9 @@ namespace Dranefen.Tests
 
                 // The tour starts on the first board and stops; its timer step stops at a tour interval setting (TourThumbnailsInterval: key a.j(""); TourBoardInterval: default hidden).
                 showroom.Boards.UnFocus();
-                ((IButtonControl)Field<Control>(enviroment, "qhdH4brJZP")).PerformClick();
+                ((IButtonControl)Field<Control>(enviroment, "btnTouring")).PerformClick();
                 Assert.True(enviroment.IsTouring && showroom.Boards.FocusedBoard == board);
-                Click(enviroment, "PvhO2FGlbR");
+                Click(enviroment, "tsmiTourStop");
                 Assert.False(enviroment.IsTouring);
                 Call(enviroment, "showroom_Boards_StartTouring", showroom.Boards, EventArgs.Empty);
                 Assert.True(enviroment.IsTouring);
@@ -348,7 +348,7 @@ namespace Dranefen.Tests
                 Pump(() => board.Thumbnails.All(t => t.Texture != null));
                 board.Thumbnails[0].Select();
                 board.Thumbnails[2].Select();
-                Click(enviroment, "QGrZSijZbg");
+                Click(enviroment, "tsmiRotateRight");
                 string[] files = { board.Thumbnails[0].Info.FullName, board.Thumbnails[2].Info.FullName };
                 Assert.Equal(files, ((Host)panel.Host).Updated);
                 foreach (string file in files)
@@ -390,7 +390,7 @@ namespace Dranefen.Tests
                     dialog.AcceptButton.PerformClick();
                 });
                 Assert.Equal("Holidays", list.Items[0].ToString());
-                Modal("AlbumPropertiesDialog", () => Click(enviroment, "fn", board), dialog => dialog.Close());
+                Modal("AlbumPropertiesDialog", () => Click(enviroment, "boardMenuProperties", board), dialog => dialog.Close());
 
                 AlbumsManager restarted = new AlbumsManager(ShowroomPanel.Configuration.AlbumsDataFilePath);
                 Assert.Equal("Holidays", restarted.Albums.Single().Name);

@@ -152,7 +152,7 @@ namespace Dranefen.Showroom
         {
             // Camera control mode stays on until any key goes up; PerformKeyUp always turns it
             // off.
-            if( e.KeyCode == PPjO9QLouu )
+            if( e.KeyCode == cameraControlKey )
             {
                 showroom.CameraControlMode = true;
             }
@@ -238,13 +238,13 @@ namespace Dranefen.Showroom
                     case Keys.Add:
                     case Keys.Oemplus:
                     {
-                        LTWZ89gKak.Value = System.Math.Min( LTWZ89gKak.Value + LTWZ89gKak.LargeChange, LTWZ89gKak.Maximum );
+                        tbThumbnailSize.Value = System.Math.Min( tbThumbnailSize.Value + tbThumbnailSize.LargeChange, tbThumbnailSize.Maximum );
                         break;
                     }
                     case Keys.Subtract:
                     case Keys.OemMinus:
                     {
-                        LTWZ89gKak.Value = System.Math.Max( LTWZ89gKak.Value - LTWZ89gKak.LargeChange, LTWZ89gKak.Minimum );
+                        tbThumbnailSize.Value = System.Math.Max( tbThumbnailSize.Value - tbThumbnailSize.LargeChange, tbThumbnailSize.Minimum );
                         break;
                     }
                 }
@@ -345,20 +345,20 @@ namespace Dranefen.Showroom
             // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,
             // discs, carousel. Swapping two would store one formation's offset under another.
             showroom.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
-            LTWZ89gKak.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
+            tbThumbnailSize.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
             showroom.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
             showroom.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
             // Both boxes and the focus type come from the same setting, so exactly one box is
             // checked and it matches the boards' focus type.
-            oJnOJ9upDv.Checked = IdVOaEKFb9().BringBoardsToCamera;
-            VV1OrYDjmU.Checked = !IdVOaEKFb9().BringBoardsToCamera;
+            menuBringBoardsToCamera.Checked = IdVOaEKFb9().BringBoardsToCamera;
+            menuTakeCameraToBoards.Checked = !IdVOaEKFb9().BringBoardsToCamera;
             showroom.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
 
             bool showQuickEdit = IdVOaEKFb9().ShowQuickEdit;
             // The quick edit field and panel visibility are set together. SaveShowroomEnviroment
             // stores this field, not the panel's Visible value.
             ff = showQuickEdit;
-            fw.Visible = showQuickEdit;
+            quickEditPanel.Visible = showQuickEdit;
             Ig9mfpaTCn();
 
             ResumeLayout();
@@ -396,7 +396,7 @@ namespace Dranefen.Showroom
             IdVOaEKFb9().VerticalWheelCameraPositionOffest = verticalWheelOffest;
             IdVOaEKFb9().DiscsCameraPositionOffest = disksOffest;
             IdVOaEKFb9().CarouselWheelCameraPositionOffest = carouselWheelOffest;
-            IdVOaEKFb9().ThumbnailSizeTrackbarValue = LTWZ89gKak.Value;
+            IdVOaEKFb9().ThumbnailSizeTrackbarValue = tbThumbnailSize.Value;
             // Any focus type other than Camera is saved as false. On load it then becomes
             // NoCamera.
             IdVOaEKFb9().BringBoardsToCamera = showroom.Boards.FocusType == BoardCollection.FocusTypes.Camera;

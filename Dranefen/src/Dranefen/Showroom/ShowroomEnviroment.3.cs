@@ -65,13 +65,13 @@ namespace Dranefen.Showroom
 		{
 			if (showroom.IsFullScreen)
 			{
-				this.hNZZv4iWk6.Image = Resources.PPmm6CGH57();
+				this.btnFullScreen.Image = Resources.PPmm6CGH57();
 			}
 			else
 			{
-				this.hNZZv4iWk6.Image = Resources.soWmxamyYD();
+				this.btnFullScreen.Image = Resources.soWmxamyYD();
 			}
-			IqVOAh1UHa.SetToolTipText(hNZZv4iWk6,
+			toolTip.SetToolTipText(btnFullScreen,
 			                         showroom.IsFullScreen ?
 			                         	Resources.EnterFullScreenMode : Resources.ExitFullScreenMode);
 		}
@@ -89,10 +89,10 @@ namespace Dranefen.Showroom
 			RBVmCmQWsk();
 
 			// update popup menu
-			InvokeManager.SetEnabled(TH8OijxXQh, e.Board != null);
+			InvokeManager.SetEnabled(boardPopupControl, e.Board != null);
 			
 			// activate board toggle btn
-			InvokeManager.SetEnabled(r9kZrlV0YY, e.Board != null);
+			InvokeManager.SetEnabled(boardToggleButton, e.Board != null);
 		}
 		
 		#endregion
@@ -125,14 +125,14 @@ namespace Dranefen.Showroom
 		
 		private void gcTimer_Visible(object sender, System.EventArgs e)
 		{
-			InvokeManager.SetVisible(this.fx, true);
+			InvokeManager.SetVisible(this.gcProgressControl, true);
 		}
 
 		private void gcTimer_InVisible(object sender, System.EventArgs e)
 		{
-			InvokeManager.SetVisible(this.fx, false);
+			InvokeManager.SetVisible(this.gcProgressControl, false);
 			// Setting the value to 100 is what hides the caption drawn in showroom_Paint, not just
-			// the visibility of fx.
+			// the visibility of gcProgressControl.
 			wuJOwxEAPv = 100;
 		}
 		#endregion
@@ -219,8 +219,8 @@ namespace Dranefen.Showroom
 				
 				e.Graphics.DrawString(
 					String.Format(Resources.MemUsageAllocCaptionStatement, fb),
-					qU0OChOLZN,
-					Brushes.DimGray, progrA, EaLOl82D65);
+					progressFont,
+					Brushes.DimGray, progrA, progressFormat);
 			}
 		}
 		
@@ -241,7 +241,7 @@ namespace Dranefen.Showroom
 		{
 			BoardsFormation();
 
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		/// <summary>
@@ -295,14 +295,14 @@ namespace Dranefen.Showroom
 		{
 			// A tour already running starts again from the focused board.
 			this.StartTour();
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void showroom_Boards_StopTouring(object sender, EventArgs e)
 		{
 			this.StopTour();
 			hg();
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void showroom_ItemClicked(object sender, ItemEventArgs e)
@@ -344,9 +344,9 @@ namespace Dranefen.Showroom
 			Thumbnail selectedThumbnail = e.Item as Thumbnail;
 			
 			// show title 
-			TaXZ4SMULv.Text = AUJmWDBpgA(selectedThumbnail.Info.Name);
+			thumbnailMenuHeader.Text = AUJmWDBpgA(selectedThumbnail.Info.Name);
 			// show full path in tooltip
-			TaXZ4SMULv.ToolTipText = selectedThumbnail.Info.FullName;
+			thumbnailMenuHeader.ToolTipText = selectedThumbnail.Info.FullName;
 		}
 		
 		/// <summary>
@@ -361,40 +361,40 @@ namespace Dranefen.Showroom
 			
 			// The tooltip starts as the title and gets the subtitle appended on a new line only
 			// when there is one.
-			tgTOyVWWW1.Text = tgTOyVWWW1.ToolTipText =
+			boardMenuHeader.Text = boardMenuHeader.ToolTipText =
 				AUJmWDBpgA(selectedBoard.Title);
 
 			if (!String.IsNullOrEmpty(selectedBoard.Subtitle))
 			{
-				tgTOyVWWW1.ToolTipText = tgTOyVWWW1.ToolTipText + "\r\n" + AUJmWDBpgA(selectedBoard.Subtitle);
+				boardMenuHeader.ToolTipText = boardMenuHeader.ToolTipText + "\r\n" + AUJmWDBpgA(selectedBoard.Subtitle);
 			}
 			
 			// The label reflects the toggle: zoom out if this board already has focus, zoom in
 			// otherwise.
-			c1oOdBjWHt.Text = showroom.Boards.FocusedBoard == selectedBoard ?
+			boardMenuFocus.Text = showroom.Boards.FocusedBoard == selectedBoard ?
 				Resources.Zoom_Out : Resources.Zoom_In;
-            t6ROhcg7V8.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
+            boardMenuAddAlbum.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
 			
 			
-			fl.Enabled = ueMZ5Kh3tV.Enabled = 
+			boardMenuRotateSelected.Enabled = boardMenuClearSelection.Enabled = 
 				selectedBoard.Thumbnails.ContainsSelectedThumbnails();
 
-            gc.Enabled = (showroom.SelectedBoards.Count > 0);
+            boardMenuCloseSelected.Enabled = (showroom.SelectedBoards.Count > 0);
             // This is enabled only when at least two boards exist.
-            RliHblBldL.Enabled = (showroom.Boards.Count > 1);
+            boardMenuRemoveOthers.Enabled = (showroom.Boards.Count > 1);
 
 			// These items are shown when either check on the board passes. The pair below needs
 			// the first check alone.
-			JqbHHwuFf9.Visible = fn.Visible =
+			boardMenuPropertiesSeparator.Visible = boardMenuProperties.Visible =
 				showroom.IsFolderBoard(selectedBoard) || showroom.IsAlbumBoard(selectedBoard);
 			
-			xumHgmwIug.Visible = A88HuSRyM5.Visible =
+			boardMenuOpenFolder.Visible = boardMenuPhotoManager.Visible =
 				showroom.IsFolderBoard(selectedBoard);
 		}
 
 		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)
 		{
-			fi.Enabled = (showroom.SelectedBoards.Count > 0);
+			menuCloseSelectedBoards.Enabled = (showroom.SelectedBoards.Count > 0);
 		}
 
 		private void btnTouring_Click(object sender, System.EventArgs e)

@@ -137,11 +137,11 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.LTWZ89gKak.Value;
+            int value = this.tbThumbnailSize.Value;
 
             // Each scroll event steps the speed back by one LargeChange, down to Minimum. For
             // example, with value 30 and LargeChange 10 the result is 20; from 15 it is 10.
-            this.LTWZ89gKak.Value = Math.Max(value - this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Minimum);
+            this.tbThumbnailSize.Value = Math.Max(value - this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Minimum);
 
         }
 
@@ -150,10 +150,10 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.LTWZ89gKak.Value;
+            int value = this.tbThumbnailSize.Value;
 
             // A click steps the speed forward by one LargeChange, up to Maximum.
-            this.LTWZ89gKak.Value = Math.Min(value + this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Maximum);
+            this.tbThumbnailSize.Value = Math.Min(value + this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Maximum);
 
         }
 
@@ -369,7 +369,7 @@ namespace Dranefen.Showroom
             this.UpdateNavigationButtons();
 
             // The idle command is touched last, after every control has been updated.
-            this.xWUOIHeQ71.Touch();
+            this.idleCommand.Touch();
 
         }
 
@@ -566,12 +566,12 @@ namespace Dranefen.Showroom
 
             // The value is held as a float, so the division below keeps its fraction instead of
             // truncating to an integer.
-            float value = this.LTWZ89gKak.Value;
+            float value = this.tbThumbnailSize.Value;
 
             // Height and width both get this fraction, and depth is scaled from it. For example,
             // value 30 with MAX_ANGLE_SPEED 60 gives 0.5 for both, and depth is 0.5 *
             // MAX_DISPLAY_DEPTH.
-            float fraction = value / this.ez;
+            float fraction = value / this.thumbnailSizeScale;
 
             float angleScale = fraction;
             float scaleXZ = fraction;

@@ -18,20 +18,20 @@ namespace Dranefen.Showroom {
 		#region Methods (15) 
 
 		private void UpdateFormationItems() {
-			yiLZYCHKKM.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.HorizontalWheel);			
-			ft.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.VerticalWheel);			
-			p6TZcNRCtj.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
-			l1mZgHfSDg.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Discs);
-			fu.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
-			nDGHNG40Xk.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Cylinder);
+			tsmiHorizontalWheel.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.HorizontalWheel);			
+			tsmiVerticalWheel.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.VerticalWheel);			
+			tsmiColosseum.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
+			tsmiDiscs.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Discs);
+			tsmiCarousel.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Colosseum);
+			tsmiCylinder.Enabled = ValidateBoardFormation(BoardCollection.FormationTypes.Cylinder);
 		}
 
 		private void UpdateBoardsDependentItem() {
-			qhdH4brJZP.Enabled = ((ShowroomBase)showroom).Boards.Count > 0;
+			btnTouring.Enabled = ((ShowroomBase)showroom).Boards.Count > 0;
 		}
 
 		private void UpdateNavigationButtons() {
-			kwKHRuGoiM.Enabled = ((ShowroomBase)showroom).Boards.Focused;
+			btnUnfocus.Enabled = ((ShowroomBase)showroom).Boards.Focused;
 			if (((ShowroomBase)showroom).Boards.Focused) {
 				bool canGoPrevious = true;
 				bool canGoNext = true;
@@ -46,12 +46,12 @@ namespace Dranefen.Showroom {
 						canGoNext = false;
 					}
 				}
-				PlcZ0Sto9j.Enabled = canGoPrevious;
-				MOrZyeJBgL.Enabled = canGoNext;
+				btnRotateCounterClockwise.Enabled = canGoPrevious;
+				btnRotateClockwise.Enabled = canGoNext;
 			} else if (((ShowroomBase)showroom).Boards.Count > 2) {
-				MOrZyeJBgL.Enabled = PlcZ0Sto9j.Enabled = ((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular;
+				btnRotateClockwise.Enabled = btnRotateCounterClockwise.Enabled = ((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular;
 			} else {
-				PlcZ0Sto9j.Enabled = MOrZyeJBgL.Enabled = false;
+				btnRotateCounterClockwise.Enabled = btnRotateClockwise.Enabled = false;
 			}
 		}
 
@@ -69,41 +69,41 @@ namespace Dranefen.Showroom {
 				// LargeChange of 10, Maximum becomes 13 and the thumb stops at 4.
 				vsbThumbnailsLevel.Maximum = maxThumbnailsLevel + vsbThumbnailsLevel.LargeChange - 1;
 				vsbThumbnailsLevel.Value = board.ThumbnailsLevel;
-				cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = true;
+				thumbnailsLevelButton1.Enabled = thumbnailsLevelButton2.Enabled = true;
 				return;
 			}
-			vsbThumbnailsLevel.Enabled = cs8Z2YJWjL.Enabled = aEwZiNNCj8.Enabled = false;
+			vsbThumbnailsLevel.Enabled = thumbnailsLevelButton1.Enabled = thumbnailsLevelButton2.Enabled = false;
 		}
 
 		private void UpdateThumbnailSizeTrackBar() {
 			if (((ShowroomBase)showroom).Boards.Focused) {
 				this.gx();
 				Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
-				// The width is scaled by ez and truncated toward zero by the cast.
-				this.LTWZ89gKak.Value = (int)(focusedBoard.ThumbnailWidth * this.ez);
+				// The width is scaled by thumbnailSizeScale and truncated toward zero by the cast.
+				this.tbThumbnailSize.Value = (int)(focusedBoard.ThumbnailWidth * this.thumbnailSizeScale);
 				this.gy();
 			}
 		}
 
 		private void UpdateStateDependentItems() {
-			TOcZQRT8iQ.Enabled = fqDZmgqwgp.Enabled = !showroom.IsLoadingTextures();
+			menuRefreshFocusedBoard.Enabled = boardMenuRefresh.Enabled = !showroom.IsLoadingTextures();
 		}
 
 		private void CommandButtonVisibility() {
 			// Every board command shares one flag: at least one board is loaded.
-			bool enabled = (DlxOLlPA0N.Enabled = (Ap6Oo7CUsv.Enabled = ((ShowroomBase)showroom).Boards.Count > 0));
-			bool enabled2 = (PvhO2FGlbR.Enabled = (bWAO7GVah9.Enabled = enabled));
-			n0aZAO3u2e.Enabled = (TkdZtyWnKO.Enabled = (IqUZoxPKVc.Enabled = enabled2));
+			bool enabled = (tsmiResetView.Enabled = (tsmiTourPlay.Enabled = ((ShowroomBase)showroom).Boards.Count > 0));
+			bool enabled2 = (tsmiTourStop.Enabled = (tsmiSwingIncrease.Enabled = enabled));
+			tsmiSwingDecrease.Enabled = (tsmiGrid.Enabled = (tsmiCleanUp.Enabled = enabled2));
 		}
 
 		private void UpdateSelectionCommands() {
 			// Only selected thumbnails enable these commands. Selected boards alone leave them
 			// disabled.
-			bool enabled = (gVgH3AxRwC.Enabled = ((ShowroomBase)showroom).SelectedThumbnails.Count > 0);
-			SDWZ1JyeWH.Enabled = enabled;
-			bool enabled2 = (QGrZSijZbg.Enabled = (evQZ7IrVTj.Enabled = enabled));
-			ODjZEcIKsN.Enabled = enabled2;
-			xyJZJlUXKl.Enabled = (ss5OFJTHCx.Enabled = (fh.Enabled = enabled2));
+			bool enabled = (btnQuickEdit.Enabled = ((ShowroomBase)showroom).SelectedThumbnails.Count > 0);
+			tsmiRotateLeft.Enabled = enabled;
+			bool enabled2 = (tsmiRotateRight.Enabled = (tsmiMirrorVertical.Enabled = enabled));
+			tsmiMirrorHorizontal.Enabled = enabled2;
+			tsmiResetFocusedBoard.Enabled = (btnRotateLeft.Enabled = (btnRotateRight.Enabled = enabled2));
 		}
 
 		private void UpdateStatusText() {
@@ -129,7 +129,7 @@ namespace Dranefen.Showroom {
 			} else {
 				text = string.Empty;
 			}
-			Em5ZztPC2i.Text = string.Format(global::a.j("ewAwAH0AewAxAH0A"), str, text);
+			statusLabel.Text = string.Format(global::a.j("ewAwAH0AewAxAH0A"), str, text);
 		}
 
 		private void StartSlideshowOfAllBoards() {

@@ -89,22 +89,22 @@ namespace Dranefen.Showroom
 
         private void CreateImageViewer()
         {
-            this.PGNOx2u8qt = new ImageViewerForm();
-            this.PGNOx2u8qt.ImageDeleteRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageDeleteRequest);
-            this.PGNOx2u8qt.ImageEditRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageEditRequest);
-            this.PGNOx2u8qt.ImageQuickEditRequest += new ImageViewerForm.QuickEditEventHandler(this.OnImageQuickEditRequest);
-            this.PGNOx2u8qt.StartSlideshowRequest += new ImageViewerForm.FileInfoEventHandler(this.OnStartSlideshowRequest);
+            this.imageViewer = new ImageViewerForm();
+            this.imageViewer.ImageDeleteRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageDeleteRequest);
+            this.imageViewer.ImageEditRequest += new ImageViewerForm.FileInfoEventHandler(this.OnImageEditRequest);
+            this.imageViewer.ImageQuickEditRequest += new ImageViewerForm.QuickEditEventHandler(this.OnImageQuickEditRequest);
+            this.imageViewer.StartSlideshowRequest += new ImageViewerForm.FileInfoEventHandler(this.OnStartSlideshowRequest);
         }
 
         public void ViewImage(string currentFile, List<string> filesCollection)
         {
-            if (this.PGNOx2u8qt == null)
+            if (this.imageViewer == null)
             {
                 this.CreateImageViewer();
             }
-            this.PGNOx2u8qt.FilesList = filesCollection;
-            this.PGNOx2u8qt.LoadImage(currentFile);
-            this.PGNOx2u8qt.ShowDialog(this);
+            this.imageViewer.FilesList = filesCollection;
+            this.imageViewer.LoadImage(currentFile);
+            this.imageViewer.ShowDialog(this);
         }
 
         private void OnImageEditRequest(object e, ImageViewerForm.FileEventArgs a)
@@ -144,8 +144,8 @@ namespace Dranefen.Showroom
         {
             try
             {
-                string[] collection = new string[this.PGNOx2u8qt.FilesList.Count];
-                this.PGNOx2u8qt.FilesList.CopyTo(collection);
+                string[] collection = new string[this.imageViewer.FilesList.Count];
+                this.imageViewer.FilesList.CopyTo(collection);
                 this.StartSlideshow(collection, a.FileInfo.FullName);
             }
             catch
@@ -310,15 +310,15 @@ namespace Dranefen.Showroom
 
         private void InitializeTextFormat()
         {
-            this.EaLOl82D65 = new StringFormat();
-            this.EaLOl82D65.Alignment = StringAlignment.Center;
-            this.EaLOl82D65.LineAlignment = StringAlignment.Center;
-            this.qU0OChOLZN = new Font(this.Font.Name, 7f, FontStyle.Bold);
+            this.progressFormat = new StringFormat();
+            this.progressFormat.Alignment = StringAlignment.Center;
+            this.progressFormat.LineAlignment = StringAlignment.Center;
+            this.progressFont = new Font(this.Font.Name, 7f, FontStyle.Bold);
         }
 
         private string AUJmWDBpgA(string e)
         {
-            return this.TruncateText(e, this.fc, this.N1sOXGSieK);
+            return this.TruncateText(e, this.maxTitleLength, this.titleEllipsis);
         }
 
         private string TruncateText(string e, int a, bool r)
@@ -337,17 +337,17 @@ namespace Dranefen.Showroom
 
         private void OnAddFolderClick(object e, EventArgs a)
         {
-            this.AddFolders(this.CCcOKxPvsC, true, false);
+            this.AddFolders(this.draggedFolders, true, false);
         }
 
         private void OnAddFolderWithSubfoldersClick(object e, EventArgs a)
         {
-            this.AddFolders(this.CCcOKxPvsC, true, true);
+            this.AddFolders(this.draggedFolders, true, true);
         }
 
         private void OnAddSubfoldersOnlyClick(object e, EventArgs a)
         {
-            this.AddFolders(this.CCcOKxPvsC, false, true);
+            this.AddFolders(this.draggedFolders, false, true);
         }
     }
 }

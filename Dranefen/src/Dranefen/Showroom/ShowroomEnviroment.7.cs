@@ -13,7 +13,7 @@ namespace Dranefen.Showroom
 
 		internal void CancelIdleUpdate()
 		{
-			xWUOIHeQ71.Stop();
+			idleCommand.Stop();
 			showroom.StopTextureLoading();
 		}
 
@@ -158,14 +158,14 @@ namespace Dranefen.Showroom
 			if (configuration.TourChangeThumbnailsSize) 
 			{
 				// For example, a Maximum of 200 and a TourThumbnailsSize of 0.5 give 100.
-				int height = (int)(LTWZ89gKak.Maximum * IdVOaEKFb9().TourThumbnailsSize);
-				if (board.ThumbnailWidth * ez != height) 
+				int height = (int)(tbThumbnailSize.Maximum * IdVOaEKFb9().TourThumbnailsSize);
+				if (board.ThumbnailWidth * thumbnailSizeScale != height) 
 				{
 					// AnimateThumbnailsSizeChange is forced on only around this assignment, and
 					// the previous setting is restored.
 					bool animate = IdVOaEKFb9().AnimateThumbnailsSizeChange;
 					IdVOaEKFb9().AnimateThumbnailsSizeChange = true;
-					LTWZ89gKak.Value = height;
+					tbThumbnailSize.Value = height;
 					IdVOaEKFb9().AnimateThumbnailsSizeChange = animate;
 				}
 			}
@@ -234,7 +234,7 @@ namespace Dranefen.Showroom
 
 		private void thumbnailContextMenuBtn_Click(object sender, EventArgs e) 
 		{
-			Dranefen.GUI.General.OpenControlContextMenu(gVgH3AxRwC, fz, 0, -1, 0, -1);
+			Dranefen.GUI.General.OpenControlContextMenu(btnQuickEdit, cmsQuickEdit, 0, -1, 0, -1);
 		}
 
 		private void showPhotomanagerMenuItem_Click(object sender, EventArgs e)
@@ -265,8 +265,8 @@ namespace Dranefen.Showroom
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (wkEOpd2e0o != null))
-				wkEOpd2e0o.Dispose();
+			if (disposing && (components != null))
+				components.Dispose();
 			if (disposing && (X77OYfXDXE != null))
 				X77OYfXDXE.Dispose();
 

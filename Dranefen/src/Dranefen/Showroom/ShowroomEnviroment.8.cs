@@ -223,47 +223,47 @@ namespace Dranefen.Showroom
 		// The view changed: the controls are brought up to date when the idle command fires.
 		private void PMPmls69dt()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void Fnnm9AcBDO()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void Ig9mfpaTCn()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void hd()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void hg()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void RWcmajjEsr()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void soWmxamyYD()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void RBVmCmQWsk()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void ZtQh4QQBx(Thumbnail thumbnail)
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		/// <summary>Brings the commands and the status up to date; the idle command calls it off the UI thread.</summary>

@@ -41,16 +41,16 @@ namespace Dranefen.Showroom
 		/// <summary>
 		/// The image viewer form.
 		/// </summary>
-		private ImageViewerForm PGNOx2u8qt;
+		private ImageViewerForm imageViewer;
 
-		private StringFormat EaLOl82D65;
+		private StringFormat progressFormat;
 
-		private Font qU0OChOLZN;
+		private Font progressFont;
 
 		/// <summary>
 		/// Selected graphic tree nodes.
 		/// </summary>
-		private GraphicTreeNodeSelectionCollection CCcOKxPvsC;
+		private GraphicTreeNodeSelectionCollection draggedFolders;
 
 		private System.Windows.Forms.Timer hideTimer;
 
@@ -62,13 +62,13 @@ namespace Dranefen.Showroom
 
 		private bool savedState;
 
-		private OnIdleCommand xWUOIHeQ71 = new OnIdleCommand();
+		private OnIdleCommand idleCommand = new OnIdleCommand();
 
-		private Keys PPjO9QLouu = Keys.Space;
+		private Keys cameraControlKey = Keys.Space;
 
-		private int fc = 40;
+		private int maxTitleLength = 40;
 
-		private bool N1sOXGSieK = true;
+		private bool titleEllipsis = true;
 
 		private bool secondOptionEnabled = true;
 
@@ -80,7 +80,7 @@ namespace Dranefen.Showroom
 
 		private readonly string OFF_SWING = Encoding.Unicode.GetString(Convert.FromBase64String("UwB0AG8AcAAgAEMAYQBtAGUAcgBhACAAUwB3AGkAbgBnAA=="));
 
-		private readonly float ez = 100f;
+		private readonly float thumbnailSizeScale = 100f;
 
 		private readonly float zoomStep = 0.04f;
 
@@ -88,7 +88,7 @@ namespace Dranefen.Showroom
 
 		#region Designer variables
 
-		private IContainer wkEOpd2e0o;
+		private IContainer components;
 
 		private ShowroomMenuStrip showroomMenuStrip;
 		private ToolStripMenuItem showroomMenuItem1;
@@ -108,7 +108,7 @@ namespace Dranefen.Showroom
 		private ToolStripSeparator showroomMenuSeparator4;
 		private ToolStripMenuItem showroomMenuItem9;
 
-		private Dranefen.GUI.Components.ToolTip IqVOAh1UHa;
+		private Dranefen.GUI.Components.ToolTip toolTip;
 
 		private ContextMenuStrip optionsContextMenu;
 		private ToolStripMenuItem optionsMenuItem1;
@@ -160,8 +160,8 @@ namespace Dranefen.Showroom
 		private System.Windows.Forms.Panel mainPanel;
 		private SimplePanel contentPanel;
 		private VScrollBar vsbThumbnailsLevel;
-		private IconButton cs8Z2YJWjL;
-		private IconButton aEwZiNNCj8;
+		private IconButton thumbnailsLevelButton1;
+		private IconButton thumbnailsLevelButton2;
 		private SimplePanel toolbarPanel;
 		private Dranefen.GUI.Controls.ControlHider controlHider;
 		private SimplePanel toolbarInnerPanel;
@@ -188,7 +188,7 @@ namespace Dranefen.Showroom
 		private IconButton zoomButton6;
 		private IconButton zoomButton7;
 		internal ShowroomControl showroom;
-		private System.Windows.Forms.Label Em5ZztPC2i;
+		private System.Windows.Forms.Label statusLabel;
 		private Separator toolbarSeparator3;
 
 		private ContextMenuStrip folderDragContextMenu;
@@ -235,7 +235,7 @@ namespace Dranefen.Showroom
 			InitializeComponent();
 			LoadSettings();
 			this.IdVOaEKFb9().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
-			this.xWUOIHeQ71.Idle += new EventHandler(this.OnUpdateRequested);
+			this.idleCommand.Idle += new EventHandler(this.OnUpdateRequested);
 		}
 
 		#region Accessor methods
@@ -345,7 +345,7 @@ namespace Dranefen.Showroom
 							this.folderDragChildFolders.Enabled = this.folderDragFolderOnly.Enabled = true;
 						}
 						
-						this.CCcOKxPvsC = arg.Collection;
+						this.draggedFolders = arg.Collection;
 
 						menu.Show(new System.Drawing.Point(e.X, e.Y));
 					}
