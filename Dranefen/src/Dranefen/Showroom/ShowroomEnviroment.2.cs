@@ -76,7 +76,7 @@ namespace Dranefen.Showroom
                         CloseSelectedBoards();
                         break;
                     case Keys.B:
-                        iiWGppKsq();
+                        AddSelectedThumbnailsToBasket();
                         break;
                 }
             }
@@ -88,11 +88,11 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            ofQdYUsIX( focusedBoard );
+                            AddBoardToBasket( focusedBoard );
                         }
                         else
                         {
-                            E9p0kBXrw();
+                            AddAllBoardsToBasket();
                         }
                         break;
                     }
@@ -106,13 +106,13 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            vgyTFCYhb( focusedBoard );
+                            ReplaceBasketWithBoard( focusedBoard );
                         }
                         break;
                     }
 
                     case Keys.R:
-                        XTh86MwbC();
+                        RefreshAllBoards();
                         break;
                 }
             }
@@ -124,7 +124,7 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            go( focusedBoard );
+                            CloseBoard( focusedBoard );
                         }
                         else
                         {
@@ -137,7 +137,7 @@ namespace Dranefen.Showroom
             }
             // Tells OnShowroomKeyDown and OnShowroomKeyUp that this key has already been handled,
             // so they skip their next call.
-            QhoOVmIJQn = true;
+            keyHandled = true;
         }
 
         public void PerformKeyUp(KeyEventArgs e)
@@ -145,7 +145,7 @@ namespace Dranefen.Showroom
             showroom.CameraControlMode = false;
             showroom.UpdateScene();
             // Marks the key up as handled, so OnShowroomKeyUp does not repeat it for the same key.
-            QhoOVmIJQn = true;
+            keyHandled = true;
         }
 
         private void OnShowroomKeyDown( object sender, KeyEventArgs e )
@@ -182,7 +182,7 @@ namespace Dranefen.Showroom
                     {
                         // Plain Delete acts on the selected thumbnails, whichever board they are
                         // on.
-                        cUNBDD0vx( showroom.SelectedThumbnails );
+                        DeleteThumbnails( showroom.SelectedThumbnails );
                         break;
                     }
                 }
@@ -287,11 +287,11 @@ namespace Dranefen.Showroom
             // PerformKeyDown sets this flag to true. If it was already called for this key from
             // elsewhere, it is skipped here so the same shortcut does not fire twice. The flag is
             // cleared afterwards, so the skip covers only one event.
-            if( !QhoOVmIJQn )
+            if( !keyHandled )
             {
                 PerformKeyDown( e );
             }
-            QhoOVmIJQn = false;
+            keyHandled = false;
         }
 
         /// <summary>
@@ -303,11 +303,11 @@ namespace Dranefen.Showroom
         {
             // As a workaround to missed keyboard messages from window, we need to send new key messages
             // similar to KeyUp events.
-            if( !QhoOVmIJQn )
+            if( !keyHandled )
             {
                 PerformKeyUp( e );
             }
-            QhoOVmIJQn = false;
+            keyHandled = false;
         }
 
         public void LoadShowroomEnviroment()
@@ -316,50 +316,50 @@ namespace Dranefen.Showroom
             // only once, at the end.
             SuspendLayout();
 
-            showroom.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
-            showroom.BoardsFormation = IdVOaEKFb9().BoardsFormationTypes;
-            showroom.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-            showroom.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-            showroom.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-            showroom.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-            showroom.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-            showroom.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+            showroom.Boards.LoadBoardsState( GetConfiguration().BoardsState );
+            showroom.BoardsFormation = GetConfiguration().BoardsFormationTypes;
+            showroom.ShowSkyBox = GetConfiguration().ShowSkyBox;
+            showroom.Boards.AnimationDuration = GetConfiguration().AnimationDuration;
+            showroom.MultiSample = GetConfiguration().ShowroomMultiSampling;
+            showroom.ShowImagesTitles = GetConfiguration().ShowImagesTitles;
+            showroom.UseThumbnailMipMapping = GetConfiguration().UseThumbnailMipMapping;
+            showroom.ThumbnailMipMappingLevel = GetConfiguration().ThumbnailMipMappingLevel;
 
             if( AlbumsPanel != null )
             {
-                string[] preloadedBoards = IdVOaEKFb9().LoadedBoards;
+                string[] preloadedBoards = GetConfiguration().LoadedBoards;
                 AlbumsList preloadedAlbums = AlbumsPanel.AlbumsManager.Albums;
                 showroom.LoadBoards( preloadedBoards, preloadedAlbums );
             }
 
-            PMPmls69dt();
-            Fnnm9AcBDO();
+            RequestBoardsUpdate();
+            RequestViewUpdate();
 
-            showroom.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-            showroom.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+            showroom.FitBoardsWidthToScreen = GetConfiguration().FitBoardsWidthToScreen;
+            showroom.MaximalBoardRatio = GetConfiguration().MaximalBoardRatio;
             Camera camera = showroom.CurrentCamera;
-            camera.SwingEnabled = IdVOaEKFb9().CameraSwing;
-            tsmiSwingOff.Text = IdVOaEKFb9().CameraSwing ? OFF_SWING : ON_SWING;
+            camera.SwingEnabled = GetConfiguration().CameraSwing;
+            tsmiSwingOff.Text = GetConfiguration().CameraSwing ? OFF_SWING : ON_SWING;
 
             // The argument order here must match the out order of GetCameraOffsets in
             // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,
             // discs, carousel. Swapping two would store one formation's offset under another.
-            showroom.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
-            tbThumbnailSize.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
-            showroom.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-            showroom.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+            showroom.Boards.SetCameraOffsets( GetConfiguration().CylinderCameraPositionOffest, GetConfiguration().ColosseumCameraPositionOffest, GetConfiguration().HorizontalWheelCameraPositionOffest, GetConfiguration().VerticalWheelCameraPositionOffest, GetConfiguration().DiscsCameraPositionOffest, GetConfiguration().CarouselWheelCameraPositionOffest);
+            tbThumbnailSize.Value = GetConfiguration().ThumbnailSizeTrackbarValue;
+            showroom.ShowImagePreview = GetConfiguration().ShowImagePreview;
+            showroom.ImagePreviewSize = GetConfiguration().ImagePreviewSize;
             // Both boxes and the focus type come from the same setting, so exactly one box is
             // checked and it matches the boards' focus type.
-            menuBringBoardsToCamera.Checked = IdVOaEKFb9().BringBoardsToCamera;
-            menuTakeCameraToBoards.Checked = !IdVOaEKFb9().BringBoardsToCamera;
-            showroom.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
+            menuBringBoardsToCamera.Checked = GetConfiguration().BringBoardsToCamera;
+            menuTakeCameraToBoards.Checked = !GetConfiguration().BringBoardsToCamera;
+            showroom.Boards.FocusType = GetConfiguration().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
 
-            bool showQuickEdit = IdVOaEKFb9().ShowQuickEdit;
+            bool showQuickEdit = GetConfiguration().ShowQuickEdit;
             // The quick edit field and panel visibility are set together. SaveShowroomEnviroment
             // stores this field, not the panel's Visible value.
-            ff = showQuickEdit;
+            quickEditVisible = showQuickEdit;
             quickEditPanel.Visible = showQuickEdit;
-            Ig9mfpaTCn();
+            RequestQuickEditUpdate();
 
             ResumeLayout();
             PerformLayout();
@@ -370,16 +370,16 @@ namespace Dranefen.Showroom
             // The state is cleaned before it is saved, so only the cleaned state reaches the
             // configuration.
             showroom.Boards.CleanBoardsState();
-            IdVOaEKFb9().BoardsState = showroom.Boards.SaveBoardsState();
-            IdVOaEKFb9().LoadedBoards = showroom.GetBoardsIdentifiers();
-            IdVOaEKFb9().CameraSwing = showroom.CurrentCamera.SwingEnabled;
-            IdVOaEKFb9().BoardsFormationTypes = showroom.Boards.Formation;
-            IdVOaEKFb9().ShowSkyBox = showroom.ShowSkyBox;
-            IdVOaEKFb9().AnimationDuration = showroom.Boards.AnimationDuration;
-            IdVOaEKFb9().ShowroomMultiSampling = showroom.MultiSample;
-            IdVOaEKFb9().ShowImagesTitles = showroom.ShowImagesTitles;
-            IdVOaEKFb9().UseThumbnailMipMapping = showroom.UseThumbnailMipMapping;
-            IdVOaEKFb9().ThumbnailMipMappingLevel = showroom.ThumbnailMipMappingLevel;
+            GetConfiguration().BoardsState = showroom.Boards.SaveBoardsState();
+            GetConfiguration().LoadedBoards = showroom.GetBoardsIdentifiers();
+            GetConfiguration().CameraSwing = showroom.CurrentCamera.SwingEnabled;
+            GetConfiguration().BoardsFormationTypes = showroom.Boards.Formation;
+            GetConfiguration().ShowSkyBox = showroom.ShowSkyBox;
+            GetConfiguration().AnimationDuration = showroom.Boards.AnimationDuration;
+            GetConfiguration().ShowroomMultiSampling = showroom.MultiSample;
+            GetConfiguration().ShowImagesTitles = showroom.ShowImagesTitles;
+            GetConfiguration().UseThumbnailMipMapping = showroom.UseThumbnailMipMapping;
+            GetConfiguration().ThumbnailMipMappingLevel = showroom.ThumbnailMipMappingLevel;
 
             Vector3 cylinderOffest;
             Vector3 colosseumOffest;
@@ -390,20 +390,20 @@ namespace Dranefen.Showroom
             // The out order must match the argument order of SetCameraOffsets in
             // LoadShowroomEnviroment.
             showroom.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
-            IdVOaEKFb9().CylinderCameraPositionOffest = cylinderOffest;
-            IdVOaEKFb9().ColosseumCameraPositionOffest = colosseumOffest;
-            IdVOaEKFb9().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
-            IdVOaEKFb9().VerticalWheelCameraPositionOffest = verticalWheelOffest;
-            IdVOaEKFb9().DiscsCameraPositionOffest = disksOffest;
-            IdVOaEKFb9().CarouselWheelCameraPositionOffest = carouselWheelOffest;
-            IdVOaEKFb9().ThumbnailSizeTrackbarValue = tbThumbnailSize.Value;
+            GetConfiguration().CylinderCameraPositionOffest = cylinderOffest;
+            GetConfiguration().ColosseumCameraPositionOffest = colosseumOffest;
+            GetConfiguration().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
+            GetConfiguration().VerticalWheelCameraPositionOffest = verticalWheelOffest;
+            GetConfiguration().DiscsCameraPositionOffest = disksOffest;
+            GetConfiguration().CarouselWheelCameraPositionOffest = carouselWheelOffest;
+            GetConfiguration().ThumbnailSizeTrackbarValue = tbThumbnailSize.Value;
             // Any focus type other than Camera is saved as false. On load it then becomes
             // NoCamera.
-            IdVOaEKFb9().BringBoardsToCamera = showroom.Boards.FocusType == BoardCollection.FocusTypes.Camera;
+            GetConfiguration().BringBoardsToCamera = showroom.Boards.FocusType == BoardCollection.FocusTypes.Camera;
 
-            IdVOaEKFb9().ShowImagePreview = showroom.ShowImagePreview;
-            IdVOaEKFb9().ImagePreviewSize = showroom.ImagePreviewSize;
-            IdVOaEKFb9().ShowQuickEdit = ff;
+            GetConfiguration().ShowImagePreview = showroom.ShowImagePreview;
+            GetConfiguration().ImagePreviewSize = showroom.ImagePreviewSize;
+            GetConfiguration().ShowQuickEdit = quickEditVisible;
         }
 
     }

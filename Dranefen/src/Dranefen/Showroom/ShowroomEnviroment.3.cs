@@ -24,41 +24,41 @@ namespace Dranefen.Showroom
 		#region Setup
 		private void showroom_AppSettingChanged(object sender, EventArgs e)
 		{
-			this.showroom.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-			this.showroom.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+			this.showroom.FitBoardsWidthToScreen = GetConfiguration().FitBoardsWidthToScreen;
+			this.showroom.MaximalBoardRatio = GetConfiguration().MaximalBoardRatio;
 			// The aspect ratio is refitted right after both inputs it depends on are assigned, so
 			// it never uses a stale width flag or ratio.
 			this.showroom.FitBoardsAspectRatio();
-			this.showroom.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-			this.showroom.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
-			this.showroom.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-			this.showroom.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-			this.showroom.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-			this.showroom.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-			this.showroom.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-			this.showroom.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+			this.showroom.ShowImagePreview = GetConfiguration().ShowImagePreview;
+			this.showroom.ImagePreviewSize = GetConfiguration().ImagePreviewSize;
+			this.showroom.ShowSkyBox = GetConfiguration().ShowSkyBox;
+			this.showroom.Boards.AnimationDuration = GetConfiguration().AnimationDuration;
+			this.showroom.MultiSample = GetConfiguration().ShowroomMultiSampling;
+			this.showroom.ShowImagesTitles = GetConfiguration().ShowImagesTitles;
+			this.showroom.UseThumbnailMipMapping = GetConfiguration().UseThumbnailMipMapping;
+			this.showroom.ThumbnailMipMappingLevel = GetConfiguration().ThumbnailMipMappingLevel;
 		}
 
 		private void showroom_StateChanged(object sender, EventArgs e)
 		{
-			RWcmajjEsr();
+			RequestSelectionUpdate();
 		}
 		#endregion
 		
 		#region Dynamic menus
 		private void showroom_BoardAdded(object sender, BoardEventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
 		private void showroom_BoardRemoved(object sender, BoardEventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
 		private void showroom_FocusChanged(object sender, System.EventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
 		private void showroom_ExitFullScreen(object sender, System.EventArgs e)
@@ -85,8 +85,8 @@ namespace Dranefen.Showroom
 			// All three menu refreshes run before the enable flags below, which depend only on
 			// whether a board is present.
 			BoardsFormation();
-			soWmxamyYD();
-			RBVmCmQWsk();
+			RequestImagesMenuUpdate();
+			RequestStateUpdate();
 
 			// update popup menu
 			InvokeManager.SetEnabled(boardPopupControl, e.Board != null);
@@ -101,26 +101,26 @@ namespace Dranefen.Showroom
 
 		private void graphics_StartProcess(object sender, System.EventArgs e)
 		{
-			// Resetting to 0 makes the memory overlay appear, because it is only drawn while fb
+			// Resetting to 0 makes the memory overlay appear, because it is only drawn while memoryProgress
 			// differs from 100.
-			fb = 0;
+			memoryProgress = 0;
 		}
 
 		private void graphics_MemoryUsageChanged(object sender, ProgressEventArgs e)
 		{
 			// Progress arrives as a fraction from 0 to 1 and is stored as a whole percent. For
 			// example, 0.437 becomes 43, truncated rather than rounded.
-			fb = (Int32)(e.Progress * 100.0f);
+			memoryProgress = (Int32)(e.Progress * 100.0f);
 		}
 		
 		private void graphics_MemoryUsageFinished(object sender, System.EventArgs e)
 		{
-			fb = 100;
+			memoryProgress = 100;
 		}
 		
 		private void gcTimer_ProgressChanged(object sender, ProgressEventArgs e)
 		{
-			wuJOwxEAPv = (Int32)(e.Progress * 100.0f);
+			gcProgress = (Int32)(e.Progress * 100.0f);
 		}
 		
 		private void gcTimer_Visible(object sender, System.EventArgs e)
@@ -133,7 +133,7 @@ namespace Dranefen.Showroom
 			InvokeManager.SetVisible(this.gcProgressControl, false);
 			// Setting the value to 100 is what hides the caption drawn in showroom_Paint, not just
 			// the visibility of gcProgressControl.
-			wuJOwxEAPv = 100;
+			gcProgress = 100;
 		}
 		#endregion
 		
@@ -172,7 +172,7 @@ namespace Dranefen.Showroom
 
 			// The tour badge is drawn flush with the top-right corner, offset left by its own
 			// width.
-			if (fd && IsTouring)
+			if (tourBlink && IsTouring)
 			{
 				e.Graphics.DrawImageUnscaled(
 					Resources.xWUOIHeQ71(),
@@ -182,11 +182,11 @@ namespace Dranefen.Showroom
 			Point memTextStart = new Point(10, 10);
 			// A value of 100 means idle, so the caption is hidden. Any other value, including 0
 			// right after a reset, shows it.
-			if (wuJOwxEAPv != 100)
+			if (gcProgress != 100)
 			{
 				using (SolidBrush brush = new SolidBrush(this.showroom.ForeColor))
 					e.Graphics.DrawString(
-						String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
+						String.Format(Resources.GCCaptionStatement, this.gcProgress),
 						this.Font,
 						brush,
 						memTextStart);
@@ -195,7 +195,7 @@ namespace Dranefen.Showroom
 				memTextStart.Y += 20;
 			}
 
-			if (fb != 100)
+			if (memoryProgress != 100)
 			{
 				e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
@@ -212,13 +212,13 @@ namespace Dranefen.Showroom
 				// of the background image.
 				progrA.Inflate(-12, -12);
 				
-				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with fb. For
-				// example, fb = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
+				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with memoryProgress. For
+				// example, memoryProgress = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
 				// is done in float so values below 100 do not truncate to zero.
-				e.Graphics.FillPie(Brushes.LightGray, progrA, -90, 360 * fb / 100f);
+				e.Graphics.FillPie(Brushes.LightGray, progrA, -90, 360 * memoryProgress / 100f);
 				
 				e.Graphics.DrawString(
-					String.Format(Resources.MemUsageAllocCaptionStatement, fb),
+					String.Format(Resources.MemUsageAllocCaptionStatement, memoryProgress),
 					progressFont,
 					Brushes.DimGray, progrA, progressFormat);
 			}
@@ -288,7 +288,7 @@ namespace Dranefen.Showroom
 
 		private void showroom_LoadingThumbnail(object sender, ThumbnailEventArgs e)
 		{
-			ZtQh4QQBx(e.Thumbnail);
+			RequestThumbnailUpdate(e.Thumbnail);
 		}
 		
 		private void showroom_Boards_StartTouring(object sender, EventArgs e)
@@ -301,7 +301,7 @@ namespace Dranefen.Showroom
 		private void showroom_Boards_StopTouring(object sender, EventArgs e)
 		{
 			this.StopTour();
-			hg();
+			RequestTourUpdate();
 			idleCommand.Touch();
 		}
 
@@ -344,7 +344,7 @@ namespace Dranefen.Showroom
 			Thumbnail selectedThumbnail = e.Item as Thumbnail;
 			
 			// show title 
-			thumbnailMenuHeader.Text = AUJmWDBpgA(selectedThumbnail.Info.Name);
+			thumbnailMenuHeader.Text = TruncateTitle(selectedThumbnail.Info.Name);
 			// show full path in tooltip
 			thumbnailMenuHeader.ToolTipText = selectedThumbnail.Info.FullName;
 		}
@@ -362,18 +362,18 @@ namespace Dranefen.Showroom
 			// The tooltip starts as the title and gets the subtitle appended on a new line only
 			// when there is one.
 			boardMenuHeader.Text = boardMenuHeader.ToolTipText =
-				AUJmWDBpgA(selectedBoard.Title);
+				TruncateTitle(selectedBoard.Title);
 
 			if (!String.IsNullOrEmpty(selectedBoard.Subtitle))
 			{
-				boardMenuHeader.ToolTipText = boardMenuHeader.ToolTipText + "\r\n" + AUJmWDBpgA(selectedBoard.Subtitle);
+				boardMenuHeader.ToolTipText = boardMenuHeader.ToolTipText + "\r\n" + TruncateTitle(selectedBoard.Subtitle);
 			}
 			
 			// The label reflects the toggle: zoom out if this board already has focus, zoom in
 			// otherwise.
 			boardMenuFocus.Text = showroom.Boards.FocusedBoard == selectedBoard ?
 				Resources.Zoom_Out : Resources.Zoom_In;
-            boardMenuAddAlbum.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
+            boardMenuAddAlbum.Text = TruncateTitle(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
 			
 			
 			boardMenuRotateSelected.Enabled = boardMenuClearSelection.Enabled = 
@@ -407,12 +407,12 @@ namespace Dranefen.Showroom
 		#region ToolTips
 		private void ShowTooltipOverlay()
 		{
-			fa = true;
+			tooltipOverlayVisible = true;
 		}
 
 		private void HideTooltipOverlay()
 		{
-			fa = false;
+			tooltipOverlayVisible = false;
 		}
 		#endregion
 	}

@@ -558,7 +558,7 @@ namespace Dranefen.Showroom
         private void OnCameraSwingChanged(object e, EventArgs a)
         {
             // While this flag is set, speed changes leave the thumbnails as they are.
-            if (this.punchFromCameraAngleChanged) {
+            if (this.updatingSizeTrackBar) {
 
                 return;
 
@@ -589,7 +589,7 @@ namespace Dranefen.Showroom
 
                 // The animation setting is read on each change, so a new setting applies to the
                 // next resize.
-                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
+                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
 
                     boardIsFocused.Thumbnails.Reposition();
 
@@ -608,7 +608,7 @@ namespace Dranefen.Showroom
                 board.ThumbnailWidth = scaleXZ;
                 board.ThumbnailDepth = displayThumbnailsDepths;
 
-                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
+                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
 
                     board.Thumbnails.Reposition();
 

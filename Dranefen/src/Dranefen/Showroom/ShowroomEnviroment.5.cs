@@ -77,11 +77,11 @@ namespace Dranefen.Showroom {
 
 		private void UpdateThumbnailSizeTrackBar() {
 			if (((ShowroomBase)showroom).Boards.Focused) {
-				this.gx();
+				this.BeginSizeTrackBarUpdate();
 				Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
 				// The width is scaled by thumbnailSizeScale and truncated toward zero by the cast.
 				this.tbThumbnailSize.Value = (int)(focusedBoard.ThumbnailWidth * this.thumbnailSizeScale);
-				this.gy();
+				this.EndSizeTrackBarUpdate();
 			}
 		}
 
@@ -172,7 +172,7 @@ namespace Dranefen.Showroom {
 					thumbnails.Add(ref item);
 				}
 			}
-			this.StartSlideshow(thumbnails.GetFileNames(), startImagePath, this.IdVOaEKFb9().SlideshowEngineType, true);
+			this.StartSlideshow(thumbnails.GetFileNames(), startImagePath, this.GetConfiguration().SlideshowEngineType, true);
 		}
 
 		/// <summary>
@@ -181,9 +181,9 @@ namespace Dranefen.Showroom {
 		/// <param name="collection">The file names of the images to play.</param>
 		/// <param name="startImagePath">The path of an image from the specified collection to start with.</param>
 		public void StartSlideshow(string[] collection, string startImagePath) {
-			// The engine type comes from IdVOaEKFb9() on every call, so a change there applies to
+			// The engine type comes from GetConfiguration() on every call, so a change there applies to
 			// the next slideshow.
-			this.StartSlideshow(collection, startImagePath, this.IdVOaEKFb9().SlideshowEngineType, true);
+			this.StartSlideshow(collection, startImagePath, this.GetConfiguration().SlideshowEngineType, true);
 		}
 
 		#endregion Methods 

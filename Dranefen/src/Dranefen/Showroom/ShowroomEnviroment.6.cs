@@ -29,15 +29,15 @@ namespace Dranefen.Showroom
             {
                 this.showroom.ExitFullScreen();
             }
-            this.flXOPiR7Rt = this.showroom.CurrentCamera.SwingEnabled;
+            this.swingBeforeSlideshow = this.showroom.CurrentCamera.SwingEnabled;
             this.showroom.CurrentCamera.SwingEnabled = false;
             SlideshowStage stage = form.Stage;
             stage.AllowPlaying = transitions;
             stage.EngineType = engineType;
-            stage.BackgroundBrush = new SolidBrush(this.IdVOaEKFb9().SlideshowBackgroundColor);
-            stage.ImageFitType = this.IdVOaEKFb9().SlideshowImageFitType;
-            form.Size = new Size(this.IdVOaEKFb9().SlideshowWindowWidth, this.IdVOaEKFb9().SlideshowWindowHeight);
-            if (this.IdVOaEKFb9().SlideshowFullScreen)
+            stage.BackgroundBrush = new SolidBrush(this.GetConfiguration().SlideshowBackgroundColor);
+            stage.ImageFitType = this.GetConfiguration().SlideshowImageFitType;
+            form.Size = new Size(this.GetConfiguration().SlideshowWindowWidth, this.GetConfiguration().SlideshowWindowHeight);
+            if (this.GetConfiguration().SlideshowFullScreen)
             {
                 stage.StageSize = Screen.PrimaryScreen.Bounds.Size;
             }
@@ -60,18 +60,18 @@ namespace Dranefen.Showroom
                 {
                     Slide item = new Slide
                     {
-                        Time = this.IdVOaEKFb9().SlideshowSlideTime,
-                        TransitionTime = this.IdVOaEKFb9().SlideshowSlideTransitionTime,
+                        Time = this.GetConfiguration().SlideshowSlideTime,
+                        TransitionTime = this.GetConfiguration().SlideshowSlideTransitionTime,
                         ImagePath = str
                     };
-                    item.SetImageTransitionType(this.IdVOaEKFb9().SlideshowImageTransitionType);
-                    if (this.IdVOaEKFb9().SlideshowShowText)
+                    item.SetImageTransitionType(this.GetConfiguration().SlideshowImageTransitionType);
+                    if (this.GetConfiguration().SlideshowShowText)
                     {
                         item.Text = str;
                         item.Font = new Font("Arial", 10f, FontStyle.Bold);
                         item.TextRelativePosition = new PointF(0.02f, 0.02f);
-                        item.SetTextTransitionType(this.IdVOaEKFb9().SlideshowTextTransitionType);
-                        item.FontColor = this.IdVOaEKFb9().SlideshowTextColor;
+                        item.SetTextTransitionType(this.GetConfiguration().SlideshowTextTransitionType);
+                        item.FontColor = this.GetConfiguration().SlideshowTextColor;
                     }
                     stage.Slides.Add(item);
                 }
@@ -82,8 +82,8 @@ namespace Dranefen.Showroom
             }
             form.pvPGLeqd2();
             stage.Play();
-            form.iy(this, this.IdVOaEKFb9().SlideshowFullScreen);
-            this.showroom.CurrentCamera.SwingEnabled = this.flXOPiR7Rt;
+            form.iy(this, this.GetConfiguration().SlideshowFullScreen);
+            this.showroom.CurrentCamera.SwingEnabled = this.swingBeforeSlideshow;
             form.Dispose();
         }
 
@@ -271,7 +271,7 @@ namespace Dranefen.Showroom
         {
             if (!this.Disposing)
             {
-                this.oaemMJtQjc();
+                this.UpdateControls();
             }
         }
 
@@ -316,7 +316,7 @@ namespace Dranefen.Showroom
             this.progressFont = new Font(this.Font.Name, 7f, FontStyle.Bold);
         }
 
-        private string AUJmWDBpgA(string e)
+        private string TruncateTitle(string e)
         {
             return this.TruncateText(e, this.maxTitleLength, this.titleEllipsis);
         }

@@ -86,18 +86,18 @@ namespace Dranefen.Showroom
 		{
 			get
 			{
-				if (X77OYfXDXE == null)
+				if (tourTimer == null)
 					return false;
-				return X77OYfXDXE.Enabled;
+				return tourTimer.Enabled;
 			}
 		}
 		private void StartTour() 
 		{
-			if (X77OYfXDXE == null) 
+			if (tourTimer == null) 
 			{
-				X77OYfXDXE = new Timer();
-				X77OYfXDXE.Interval = 100;
-				X77OYfXDXE.Tick += new EventHandler(TourTimerTick);
+				tourTimer = new Timer();
+				tourTimer.Interval = 100;
+				tourTimer.Tick += new EventHandler(TourTimerTick);
 			}
 
 			int count = showroom.Boards.Count;
@@ -106,23 +106,23 @@ namespace Dranefen.Showroom
 			if (count == 0)
 				return;
 
-			KDXOjgCO8X = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.Index : 0;
-			fe = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.ThumbnailsLevel : showroom.Boards[0].ThumbnailsLevel;
-			showroom.Boards[KDXOjgCO8X].Focus();
+			tourBoardIndex = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.Index : 0;
+			tourThumbnailsLevel = showroom.Boards.Focused ? showroom.Boards.FocusedBoard.ThumbnailsLevel : showroom.Boards[0].ThumbnailsLevel;
+			showroom.Boards[tourBoardIndex].Focus();
 
-			Board board = showroom.Boards[KDXOjgCO8X];
-			board.SetThumbnailsLevel(fe);
+			Board board = showroom.Boards[tourBoardIndex];
+			board.SetThumbnailsLevel(tourThumbnailsLevel);
 
-			bqwOgq3h0P = Environment.TickCount;
-			X77OYfXDXE.Start();
+			tourWaitStart = Environment.TickCount;
+			tourTimer.Start();
 		}
 
 		public void StopTour() 
 		{
-			if (X77OYfXDXE != null) 
+			if (tourTimer != null) 
 			{
 				showroom.UpdateScene();
-				X77OYfXDXE.Stop();
+				tourTimer.Stop();
 			}
 		}
 
@@ -136,60 +136,60 @@ namespace Dranefen.Showroom
 
 		private void TourTimerTick(object sender, EventArgs e)
 		{
-			// This runs before the hold check, so fd keeps flipping and the scene redraws every
+			// This runs before the hold check, so tourBlink keeps flipping and the scene redraws every
 			// 500 ms even while the tour is paused.
-			if (Environment.TickCount - lX3OfRnea2 > 500) 
+			if (Environment.TickCount - tourLastBlink > 500) 
 			{
-				lX3OfRnea2 = Environment.TickCount;
-				fd = !fd;
+				tourLastBlink = Environment.TickCount;
+				tourBlink = !tourBlink;
 				showroom.UpdateScene();
 			}
 
-			// While fb is not 100 or the scene is animating, the tour holds and keeps resetting
+			// While memoryProgress is not 100 or the scene is animating, the tour holds and keeps resetting
 			// its start time, so each interval counts from when the scene settles.
-			if (fb != 100 || showroom.IsAnimating)
+			if (memoryProgress != 100 || showroom.IsAnimating)
 			{
-				bqwOgq3h0P = Environment.TickCount;
+				tourWaitStart = Environment.TickCount;
 				return;
 			}
 
-			Board board = showroom.Boards[KDXOjgCO8X];
-			ShowroomConfiguration configuration = IdVOaEKFb9();
+			Board board = showroom.Boards[tourBoardIndex];
+			ShowroomConfiguration configuration = GetConfiguration();
 			if (configuration.TourChangeThumbnailsSize) 
 			{
 				// For example, a Maximum of 200 and a TourThumbnailsSize of 0.5 give 100.
-				int height = (int)(tbThumbnailSize.Maximum * IdVOaEKFb9().TourThumbnailsSize);
+				int height = (int)(tbThumbnailSize.Maximum * GetConfiguration().TourThumbnailsSize);
 				if (board.ThumbnailWidth * thumbnailSizeScale != height) 
 				{
 					// AnimateThumbnailsSizeChange is forced on only around this assignment, and
 					// the previous setting is restored.
-					bool animate = IdVOaEKFb9().AnimateThumbnailsSizeChange;
-					IdVOaEKFb9().AnimateThumbnailsSizeChange = true;
+					bool animate = GetConfiguration().AnimateThumbnailsSizeChange;
+					GetConfiguration().AnimateThumbnailsSizeChange = true;
 					tbThumbnailSize.Value = height;
-					IdVOaEKFb9().AnimateThumbnailsSizeChange = animate;
+					GetConfiguration().AnimateThumbnailsSizeChange = animate;
 				}
 			}
 
-			// fe runs one past MaxThumbnailsLevel. With a maximum of 2, fe goes 0, 1, 2, 3, so the
+			// tourThumbnailsLevel runs one past MaxThumbnailsLevel. With a maximum of 2, tourThumbnailsLevel goes 0, 1, 2, 3, so the
 			// last level stays shown for one more TourThumbnailsInterval before the board wait
 			// starts.
-			if (fe <= board.MaxThumbnailsLevel) 
+			if (tourThumbnailsLevel <= board.MaxThumbnailsLevel) 
 			{
-				if (Environment.TickCount - bqwOgq3h0P > IdVOaEKFb9().TourThumbnailsInterval) 
+				if (Environment.TickCount - tourWaitStart > GetConfiguration().TourThumbnailsInterval) 
 				{
-					if (fe + 1 <= board.MaxThumbnailsLevel) 
+					if (tourThumbnailsLevel + 1 <= board.MaxThumbnailsLevel) 
 					{
 						board.Focus();
-						board.SetThumbnailsLevel(fe + 1);
+						board.SetThumbnailsLevel(tourThumbnailsLevel + 1);
 					}
 
-					fe++;
-					bqwOgq3h0P = Environment.TickCount;
+					tourThumbnailsLevel++;
+					tourWaitStart = Environment.TickCount;
 				}
 				return;
 			}
 
-			if (Environment.TickCount - bqwOgq3h0P <= IdVOaEKFb9().TourBoardInterval)
+			if (Environment.TickCount - tourWaitStart <= GetConfiguration().TourBoardInterval)
 				return;
 
 			// Moving on takes two waits: the focused board is unfocused first, then after another
@@ -203,17 +203,17 @@ namespace Dranefen.Showroom
 					showroom.Boards.RotateFormation(1);
 				else 
 				{
-					if (++KDXOjgCO8X >= showroom.Boards.Count)
-						KDXOjgCO8X = 0;
+					if (++tourBoardIndex >= showroom.Boards.Count)
+						tourBoardIndex = 0;
 				}
 
-				board = showroom.Boards[KDXOjgCO8X];
+				board = showroom.Boards[tourBoardIndex];
 				board.Focus();
-				fe = 0;
-				board.SetThumbnailsLevel(fe);
+				tourThumbnailsLevel = 0;
+				board.SetThumbnailsLevel(tourThumbnailsLevel);
 			}
 
-			bqwOgq3h0P = Environment.TickCount;
+			tourWaitStart = Environment.TickCount;
 		}
 
 		private void showDescriptionMenuItem_Click(object sender, ItemEventArgs e)
@@ -260,15 +260,15 @@ namespace Dranefen.Showroom
 
 		private void showDescriptionToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			ff = !ff;
+			quickEditVisible = !quickEditVisible;
 		}
 
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))
 				components.Dispose();
-			if (disposing && (X77OYfXDXE != null))
-				X77OYfXDXE.Dispose();
+			if (disposing && (tourTimer != null))
+				tourTimer.Dispose();
 
 			base.Dispose(disposing);
 		}

@@ -13,39 +13,39 @@ namespace Dranefen.Showroom
 	{
 		#region Fields
 
-		private bool QhoOVmIJQn;
+		private bool keyHandled;
 
 		/// <summary>Whether the quick edit panel is shown.</summary>
-		private bool ff;
+		private bool quickEditVisible;
 
 		/// <summary>Progress (percent) of the memory and GC overlays; 100 hides them.</summary>
-		private int fb = 100;
+		private int memoryProgress = 100;
 
-		private int wuJOwxEAPv = 100;
+		private int gcProgress = 100;
 
-		private bool fd;
+		private bool tourBlink;
 
-		private bool fa;
+		private bool tooltipOverlayVisible;
 
-		private bool flXOPiR7Rt;
+		private bool swingBeforeSlideshow;
 
 		private bool swing;
 
 		/// <summary>Set while the size track bar follows the focused board, so its change is not applied back.</summary>
-		private bool punchFromCameraAngleChanged;
+		private bool updatingSizeTrackBar;
 
 		private readonly float MAX_DISPLAY_DEPTH = 0.05f;
 
 		// Tour: timer, board index, thumbnails level, start of the wait, last blink.
-		private Timer X77OYfXDXE;
+		private Timer tourTimer;
 
-		private int KDXOjgCO8X;
+		private int tourBoardIndex;
 
-		private int fe;
+		private int tourThumbnailsLevel;
 
-		private int bqwOgq3h0P;
+		private int tourWaitStart;
 
-		private int lX3OfRnea2;
+		private int tourLastBlink;
 
 		#endregion
 
@@ -173,101 +173,101 @@ namespace Dranefen.Showroom
 			GC.Collect();
 		}
 
-		private void go(Board board)
+		private void CloseBoard(Board board)
 		{
 			showroom.RemoveBoard(board);
 		}
 
 		/// <summary>Deletes the image files of the thumbnails, asking for each.</summary>
-		private void cUNBDD0vx(ReferencedThumbnailCollection thumbnails)
+		private void DeleteThumbnails(ReferencedThumbnailCollection thumbnails)
 		{
 			foreach (Thumbnail thumbnail in thumbnails.ToArray())
 				showroom.DeleteThumbnail(thumbnail, true);
 		}
 
 		/// <summary>Puts the selected thumbnails' images in the basket.</summary>
-		private void iiWGppKsq()
+		private void AddSelectedThumbnailsToBasket()
 		{
 			foreach (Thumbnail thumbnail in showroom.SelectedThumbnails)
 				ApplicationPanel.Host.AddImageToBasket(thumbnail.Info.FullName);
 		}
 
 		/// <summary>Puts the board's images in the basket.</summary>
-		private void ofQdYUsIX(Board board)
+		private void AddBoardToBasket(Board board)
 		{
 			foreach (Thumbnail thumbnail in board.Thumbnails)
 				ApplicationPanel.Host.AddImageToBasket(thumbnail.Info.FullName);
 		}
 
 		/// <summary>Puts every board's images in the basket.</summary>
-		private void E9p0kBXrw()
+		private void AddAllBoardsToBasket()
 		{
 			foreach (Board board in showroom.Boards)
-				ofQdYUsIX(board);
+				AddBoardToBasket(board);
 		}
 
 		/// <summary>Makes the basket hold the board's images only.</summary>
-		private void vgyTFCYhb(Board board)
+		private void ReplaceBasketWithBoard(Board board)
 		{
 			ApplicationPanel.Host.ClearBasket();
-			ofQdYUsIX(board);
+			AddBoardToBasket(board);
 		}
 
 		/// <summary>Refreshes every board.</summary>
-		private void XTh86MwbC()
+		private void RefreshAllBoards()
 		{
 			foreach (Board board in showroom.Boards)
 				RefreshBoard(board);
 		}
 
 		// The view changed: the controls are brought up to date when the idle command fires.
-		private void PMPmls69dt()
+		private void RequestBoardsUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void Fnnm9AcBDO()
+		private void RequestViewUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void Ig9mfpaTCn()
+		private void RequestQuickEditUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void hd()
+		private void RequestMenusUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void hg()
+		private void RequestTourUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void RWcmajjEsr()
+		private void RequestSelectionUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void soWmxamyYD()
+		private void RequestImagesMenuUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void RBVmCmQWsk()
+		private void RequestStateUpdate()
 		{
 			idleCommand.Touch();
 		}
 
-		private void ZtQh4QQBx(Thumbnail thumbnail)
+		private void RequestThumbnailUpdate(Thumbnail thumbnail)
 		{
 			idleCommand.Touch();
 		}
 
 		/// <summary>Brings the commands and the status up to date; the idle command calls it off the UI thread.</summary>
-		private void oaemMJtQjc()
+		private void UpdateControls()
 		{
 			if (IsHandleCreated)
 				BeginInvoke(new MethodInvoker(delegate
@@ -279,14 +279,14 @@ namespace Dranefen.Showroom
 				}));
 		}
 
-		private void gx()
+		private void BeginSizeTrackBarUpdate()
 		{
-			punchFromCameraAngleChanged = true;
+			updatingSizeTrackBar = true;
 		}
 
-		private void gy()
+		private void EndSizeTrackBarUpdate()
 		{
-			punchFromCameraAngleChanged = false;
+			updatingSizeTrackBar = false;
 		}
 
 		#endregion

@@ -234,13 +234,13 @@ namespace Dranefen.Showroom
 		{
 			InitializeComponent();
 			LoadSettings();
-			this.IdVOaEKFb9().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
+			this.GetConfiguration().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
 			this.idleCommand.Idle += new EventHandler(this.OnUpdateRequested);
 		}
 
 		#region Accessor methods
 
-		private ShowroomConfiguration IdVOaEKFb9()
+		private ShowroomConfiguration GetConfiguration()
 		{
 			{
 				return ShowroomPanel.Configuration;
