@@ -65,11 +65,11 @@ namespace Dranefen.Showroom
 		{
 			if (showroom.IsFullScreen)
 			{
-				this.btnFullScreen.Image = Resources.PPmm6CGH57();
+				this.btnFullScreen.Image = Resources.FullScreenExit;
 			}
 			else
 			{
-				this.btnFullScreen.Image = Resources.soWmxamyYD();
+				this.btnFullScreen.Image = Resources.FullScreenEnter;
 			}
 			toolTip.SetToolTipText(btnFullScreen,
 			                         showroom.IsFullScreen ?
@@ -175,8 +175,8 @@ namespace Dranefen.Showroom
 			if (tourBlink && IsTouring)
 			{
 				e.Graphics.DrawImageUnscaled(
-					Resources.xWUOIHeQ71(),
-					new Point(this.showroom.Width - Resources.xWUOIHeQ71().Width, 0));
+					Resources.TourBadge,
+					new Point(this.showroom.Width - Resources.TourBadge.Width, 0));
 			}
 			
 			Point memTextStart = new Point(10, 10);
@@ -199,7 +199,7 @@ namespace Dranefen.Showroom
 			{
 				e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
-				Size progressSize = Resources.aEwZiNNCj8().Size;
+				Size progressSize = Resources.ProgressBackground.Size;
 				
 				// The overlay is anchored to the bottom-right corner of the showroom, using the
 				// image size itself as the offset.
@@ -207,7 +207,7 @@ namespace Dranefen.Showroom
 				
 				Rectangle progrA = new Rectangle(progressAligment, progressSize);
 				
-				e.Graphics.DrawImageUnscaled(Resources.aEwZiNNCj8(), progrA);
+				e.Graphics.DrawImageUnscaled(Resources.ProgressBackground, progrA);
 				// Shrinking by 12 pixels on each side keeps the pie and caption inside the frame
 				// of the background image.
 				progrA.Inflate(-12, -12);

@@ -230,7 +230,7 @@ namespace Dranefen.Showroom
 			this.btnTouring.Text = "Tour";
 			this.btnTouring.Click += new System.EventHandler(this.btnTouring_Click);
 			this.btnFullScreen = new IconButton();
-			this.btnFullScreen.Image = Resources.soWmxamyYD();
+			this.btnFullScreen.Image = Resources.FullScreenEnter;
 			this.btnFullScreen.Click += new System.EventHandler(this.tsmiZoomShotUserOptions_Click);
 			this.btnQuickEdit = new IconButton();
 			this.btnQuickEdit.Text = "Quick edit";

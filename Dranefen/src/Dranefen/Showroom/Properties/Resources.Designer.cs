@@ -148,20 +148,32 @@ namespace Dranefen.Showroom.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap PPmm6CGH57() {
-            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("PPmm6CGH57", resourceCulture)));
+        internal static System.Drawing.Bitmap FullScreenExit {
+            get {
+                object obj = ResourceManager.GetObject("FullScreenExit", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
         
-        internal static System.Drawing.Bitmap soWmxamyYD() {
-            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("soWmxamyYD", resourceCulture)));
+        internal static System.Drawing.Bitmap FullScreenEnter {
+            get {
+                object obj = ResourceManager.GetObject("FullScreenEnter", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
         
-        internal static System.Drawing.Bitmap xWUOIHeQ71() {
-            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("xWUOIHeQ71", resourceCulture)));
+        internal static System.Drawing.Bitmap TourBadge {
+            get {
+                object obj = ResourceManager.GetObject("TourBadge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
         
-        internal static System.Drawing.Bitmap aEwZiNNCj8() {
-            return ((System.Drawing.Bitmap)(ResourceManager.GetObject("aEwZiNNCj8", resourceCulture)));
+        internal static System.Drawing.Bitmap ProgressBackground {
+            get {
+                object obj = ResourceManager.GetObject("ProgressBackground", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
         }
         
         internal static string AddBoardsText {
