@@ -7,7 +7,7 @@ using Dranefen.General;
 namespace Dranefen.Showroom
 {
 	/// <summary>
-	/// The members the other pieces use and none declares.
+	/// The commands of the menus and keys, and the state of the tour and of the progress overlays.
 	/// </summary>
 	public partial class ShowroomEnviroment : UserControl
 	{
