@@ -129,15 +129,15 @@ namespace Dranefen.Tests
                 first.Image("new.jpg", 64, 32, Color.Green);
                 Click(enviroment, "boardMenuRefresh", board);
                 Assert.Equal(4, board.Thumbnails.Count);
-                Click(enviroment, "boardMenuItem3", board);
+                Click(enviroment, "boardMenuSort", board);
                 Assert.Equal(new[] { "i0.jpg", "i1.jpg", "i2.jpg", "new.jpg" }, board.Thumbnails.Select(t => t.Info.Name));
                 Click(enviroment, "boardMenuFocus", board);
                 Assert.Same(board, showroom.Boards.FocusedBoard);
                 board.ThumbnailWidth = board.ThumbnailHeight = 6f;
-                Click(enviroment, "boardMenuItem2", board);
+                Click(enviroment, "boardMenuMaximize", board);
                 Assert.True(board.Columns * board.Rows >= 4 && board.MaxThumbnailsLevel == 0);
-                Click(enviroment, "showroomMenuItem3");
-                Click(enviroment, "showroomMenuItem4");
+                Click(enviroment, "menuArrangeBoards");
+                Click(enviroment, "menuSelectAllBoards");
                 Assert.Equal(3, showroom.SelectedBoards.Count);
 
                 string question = null;
@@ -148,7 +148,7 @@ namespace Dranefen.Tests
                 });
                 Assert.Contains("2", question);
                 Assert.Same(other, showroom.Boards.Single());
-                Click(enviroment, "showroomMenuItem4");
+                Click(enviroment, "menuSelectAllBoards");
                 Click(enviroment, "menuCloseSelectedBoards");
                 Assert.Equal(0, showroom.Boards.Count);
                 File.Delete(homeImage);
@@ -261,7 +261,7 @@ namespace Dranefen.Tests
                 string red = folder.Image("red.png", 80, 60, Color.Red), green = folder.Image("green.png", 80, 60, Color.Lime);
 
                 // Board and file-list slideshows read SlideshowEngineType first; its key is a.j("").
-                Assert.Throws<ArgumentException>(() => Click(enviroment, "boardMenuItem4", board));
+                Assert.Throws<ArgumentException>(() => Click(enviroment, "boardMenuSlideshow", board));
                 Assert.Throws<ArgumentException>(() => enviroment.StartSlideshow(new[] { red, green }, green));
 
                 // The form, set up as StartSlideshow sets it up.
@@ -315,7 +315,7 @@ namespace Dranefen.Tests
                 string edited = null, title = null;
                 panel.EditImageRequested += (s, e) => edited = e.SourcePath;
                 bool quickEdited = false;
-                Modal("ImageViewerForm", () => Click(enviroment, "thumbnailMenuItem1", thumbnails[1]), viewer =>
+                Modal("ImageViewerForm", () => Click(enviroment, "thumbnailMenuView", thumbnails[1]), viewer =>
                 {
                     title = viewer.Text;
                     Call(viewer, "OnImageDeleteRequest", viewer, new ImageViewerForm.FileEventArgs(thumbnails[2].Info));

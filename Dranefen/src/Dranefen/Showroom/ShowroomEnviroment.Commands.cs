@@ -106,8 +106,8 @@ namespace Dranefen.Showroom
 
 		private void ToggleAnimation()
 		{
-			showroomMenuItem9.Checked = !showroomMenuItem9.Checked;
-			if (showroomMenuItem9.Checked)
+			menuAnimation.Checked = !menuAnimation.Checked;
+			if (menuAnimation.Checked)
 				showroom.Boards.ResumeAnimation();
 			else
 				showroom.Boards.SuspendAnimation();

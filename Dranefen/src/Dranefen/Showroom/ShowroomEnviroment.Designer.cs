@@ -81,14 +81,14 @@ namespace Dranefen.Showroom
 			this.toolTip = new Dranefen.GUI.Components.ToolTip();
 
 			// General menu
-			this.showroomMenuItem1 = new ToolStripMenuItem("Open folder...", null, this.menuOpenFolder_Click);
+			this.menuOpenFolder = new ToolStripMenuItem("Open folder...", null, this.menuOpenFolder_Click);
 			this.menuRefreshFocusedBoard = new ToolStripMenuItem("Refresh focused board", null, this.menuRefreshFocusedBoard_Click);
-			this.showroomMenuItem3 = new ToolStripMenuItem("Arrange boards", null, this.menuArrangeBoards_Click);
-			this.showroomMenuItem4 = new ToolStripMenuItem("Select all boards", null, this.menuSelectAllBoards_Click);
-			this.showroomMenuItem5 = new ToolStripMenuItem("Clear selection", null, this.menuClearBoardSelection_Click);
+			this.menuArrangeBoards = new ToolStripMenuItem("Arrange boards", null, this.menuArrangeBoards_Click);
+			this.menuSelectAllBoards = new ToolStripMenuItem("Select all boards", null, this.menuSelectAllBoards_Click);
+			this.menuClearBoardSelection = new ToolStripMenuItem("Clear selection", null, this.menuClearBoardSelection_Click);
 			this.menuCloseSelectedBoards = new ToolStripMenuItem("Close selected boards", null, this.menuCloseSelectedBoards_Click);
-			this.showroomMenuItem7 = new ToolStripMenuItem("Reset view", null, this.menuResetView_Click);
-			this.showroomMenuItem8 = new ToolStripMenuItem("Tour", null, this.tourMenuItem_Click);
+			this.menuResetView = new ToolStripMenuItem("Reset view", null, this.menuResetView_Click);
+			this.menuTour = new ToolStripMenuItem("Tour", null, this.tourMenuItem_Click);
 			this.btnBoardFocusClickToFocus = new ToolStripMenuItem("Click to focus", null, this.btnBoardFocusClickToFocus_Click);
 			this.btnBoardFocusClickToFocus.Checked = true;
 			this.btnBoardFocusFocusFollowMouse = new ToolStripMenuItem("Focus follows the mouse", null, this.btnBoardFocusFocusFollowMouse_Click);
@@ -96,23 +96,23 @@ namespace Dranefen.Showroom
 			this.menuTakeCameraToBoards = new ToolStripMenuItem("Take the camera to boards");
 			this.boardFocusMenuItem = new ToolStripMenuItem("Focus");
 			this.boardFocusMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.btnBoardFocusClickToFocus, this.btnBoardFocusFocusFollowMouse, new ToolStripSeparator(), this.menuBringBoardsToCamera, this.menuTakeCameraToBoards });
-			this.showroomMenuItem2 = new ToolStripMenuItem("Quick edit panel", null, this.showDescriptionToolStripMenuItem_Click);
-			this.showroomMenuItem9 = new ToolStripMenuItem("Animation", null, this.menuAnimation_Click);
-			this.showroomMenuItem9.Checked = true;
+			this.menuQuickEdit = new ToolStripMenuItem("Quick edit panel", null, this.showDescriptionToolStripMenuItem_Click);
+			this.menuAnimation = new ToolStripMenuItem("Animation", null, this.menuAnimation_Click);
+			this.menuAnimation.Checked = true;
 			this.showroomMenuStrip = new ShowroomMenuStrip();
-			this.showroomMenuStrip.Items.AddRange(new ToolStripItem[] { this.showroomMenuItem1, this.menuRefreshFocusedBoard, this.showroomMenuItem3, new ToolStripSeparator(), this.showroomMenuItem4, this.showroomMenuItem5, this.menuCloseSelectedBoards, new ToolStripSeparator(), this.showroomMenuItem7, this.showroomMenuItem8, this.boardFocusMenuItem, this.showroomMenuItem2, this.showroomMenuItem9 });
+			this.showroomMenuStrip.Items.AddRange(new ToolStripItem[] { this.menuOpenFolder, this.menuRefreshFocusedBoard, this.menuArrangeBoards, new ToolStripSeparator(), this.menuSelectAllBoards, this.menuClearBoardSelection, this.menuCloseSelectedBoards, new ToolStripSeparator(), this.menuResetView, this.menuTour, this.boardFocusMenuItem, this.menuQuickEdit, this.menuAnimation });
 
 			// Board menu
 			this.boardMenuHeader = new ToolStripMenuItem();
 			this.boardMenuHeader.Paint += new PaintEventHandler(this.OnMenuHeaderPaint);
 			this.boardMenuFocus = new ToolStripMenuItem(Resources.Zoom_In, null, this.boardMenuFocus_Click);
 			this.boardMenuRefresh = new ToolStripMenuItem("Refresh", null, this.boardMenuRefresh_Click);
-			this.boardMenuItem1 = new ToolStripMenuItem("Select all", null, this.boardMenuSelectAll_Click);
+			this.boardMenuSelectAll = new ToolStripMenuItem("Select all", null, this.boardMenuSelectAll_Click);
 			this.boardMenuClearSelection = new ToolStripMenuItem("Clear selection", null, this.boardMenuClearSelection_Click);
 			this.boardMenuRotateSelected = new ToolStripMenuItem("Rotate selected clockwise", null, this.tsmiRotateRight_Click);
-			this.boardMenuItem2 = new ToolStripMenuItem("Maximize", null, this.boardMenuMaximize_Click);
-			this.boardMenuItem3 = new ToolStripMenuItem("Sort", null, this.boardMenuSort_Click);
-			this.boardMenuItem4 = new ToolStripMenuItem("Slideshow", null, this.boardMenuSlideshow_Click);
+			this.boardMenuMaximize = new ToolStripMenuItem("Maximize", null, this.boardMenuMaximize_Click);
+			this.boardMenuSort = new ToolStripMenuItem("Sort", null, this.boardMenuSort_Click);
+			this.boardMenuSlideshow = new ToolStripMenuItem("Slideshow", null, this.boardMenuSlideshow_Click);
 			this.boardMenuAddAlbum = new ToolStripMenuItem();
 			this.boardMenuCloseSelected = new ToolStripMenuItem("Close selected boards", null, this.boardMenuCloseSelected_Click);
 			this.boardMenuRemoveOthers = new ToolStripMenuItem("Remove other boards", null, this.boardMenuRemoveOthers_Click);
@@ -121,17 +121,17 @@ namespace Dranefen.Showroom
 			this.boardMenuOpenFolder = new ToolStripMenuItem("Open folder", null, this.showExplorerContextMenuItem_Click);
 			this.boardMenuPhotoManager = new ToolStripMenuItem("Photo manager", null, this.showPhotomanagerMenuItem_Click);
 			this.boardMenuStrip = new ShowroomMenuStrip();
-			this.boardMenuStrip.Items.AddRange(new ToolStripItem[] { this.boardMenuHeader, this.boardMenuFocus, this.boardMenuRefresh, new ToolStripSeparator(), this.boardMenuItem1, this.boardMenuClearSelection, this.boardMenuRotateSelected, new ToolStripSeparator(), this.boardMenuItem2, this.boardMenuItem3, this.boardMenuItem4, this.boardMenuAddAlbum, new ToolStripSeparator(), this.boardMenuCloseSelected, this.boardMenuRemoveOthers, this.boardMenuPropertiesSeparator, this.boardMenuProperties, this.boardMenuOpenFolder, this.boardMenuPhotoManager });
+			this.boardMenuStrip.Items.AddRange(new ToolStripItem[] { this.boardMenuHeader, this.boardMenuFocus, this.boardMenuRefresh, new ToolStripSeparator(), this.boardMenuSelectAll, this.boardMenuClearSelection, this.boardMenuRotateSelected, new ToolStripSeparator(), this.boardMenuMaximize, this.boardMenuSort, this.boardMenuSlideshow, this.boardMenuAddAlbum, new ToolStripSeparator(), this.boardMenuCloseSelected, this.boardMenuRemoveOthers, this.boardMenuPropertiesSeparator, this.boardMenuProperties, this.boardMenuOpenFolder, this.boardMenuPhotoManager });
 
 			// Thumbnail menu
 			this.thumbnailMenuHeader = new ToolStripMenuItem();
 			this.thumbnailMenuHeader.Paint += new PaintEventHandler(this.OnMenuHeaderPaint);
-			this.thumbnailMenuItem1 = new ToolStripMenuItem("View", null, this.thumbnailMenuView_Click);
-			this.thumbnailMenuItem2 = new ToolStripMenuItem("Edit", null, this.thumbnailMenuEdit_Click);
-			this.thumbnailMenuItem3 = new ToolStripMenuItem("Edit EXIF...", null, this.thumbnailMenuExif_Click);
-			this.thumbnailMenuItem4 = new ToolStripMenuItem("Properties", null, this.showFileContextMenuItem_Click);
+			this.thumbnailMenuView = new ToolStripMenuItem("View", null, this.thumbnailMenuView_Click);
+			this.thumbnailMenuEdit = new ToolStripMenuItem("Edit", null, this.thumbnailMenuEdit_Click);
+			this.thumbnailMenuExif = new ToolStripMenuItem("Edit EXIF...", null, this.thumbnailMenuExif_Click);
+			this.thumbnailMenuProperties = new ToolStripMenuItem("Properties", null, this.showFileContextMenuItem_Click);
 			this.thumbnailMenuStrip = new ShowroomMenuStrip();
-			this.thumbnailMenuStrip.Items.AddRange(new ToolStripItem[] { this.thumbnailMenuHeader, this.thumbnailMenuItem1, this.thumbnailMenuItem2, this.thumbnailMenuItem3, new ToolStripSeparator(), this.thumbnailMenuItem4 });
+			this.thumbnailMenuStrip.Items.AddRange(new ToolStripItem[] { this.thumbnailMenuHeader, this.thumbnailMenuView, this.thumbnailMenuEdit, this.thumbnailMenuExif, new ToolStripSeparator(), this.thumbnailMenuProperties });
 
 			// Formations menu
 			this.tsmiTour = new ToolStripMenuItem(null, null, this.tourMenuItem_Click);
@@ -166,11 +166,11 @@ namespace Dranefen.Showroom
 			this.cmsQuickEdit.Items.AddRange(new ToolStripItem[] { this.tsmiRotateLeft, this.tsmiRotateRight, this.tsmiMirrorVertical, this.tsmiMirrorHorizontal, new ToolStripSeparator(), this.tsmiResetFocusedBoard });
 
 			// Folder drag menu
-			this.folderDragMenuItem1 = new ToolStripMenuItem("Add folder and sub-folders", null, this.OnAddFolderWithSubfoldersClick);
+			this.folderDragFolderAndChildFolders = new ToolStripMenuItem("Add folder and sub-folders", null, this.OnAddFolderWithSubfoldersClick);
 			this.folderDragFolderOnly = new ToolStripMenuItem("Add folder only", null, this.OnAddFolderClick);
 			this.folderDragChildFolders = new ToolStripMenuItem("Add sub-folders only", null, this.OnAddSubfoldersOnlyClick);
 			this.folderDragContextMenu = new ContextMenuStrip(this.components);
-			this.folderDragContextMenu.Items.AddRange(new ToolStripItem[] { this.folderDragMenuItem1, this.folderDragFolderOnly, this.folderDragChildFolders });
+			this.folderDragContextMenu.Items.AddRange(new ToolStripItem[] { this.folderDragFolderAndChildFolders, this.folderDragFolderOnly, this.folderDragChildFolders });
 
 			// Showroom
 			this.showroom = new ShowroomControl();

@@ -91,22 +91,22 @@ namespace Dranefen.Showroom
 		private IContainer components;
 
 		private ShowroomMenuStrip showroomMenuStrip;
-		private ToolStripMenuItem showroomMenuItem1;
-		private ToolStripMenuItem showroomMenuItem2;
-		private ToolStripMenuItem showroomMenuItem3;
-		private ToolStripMenuItem showroomMenuItem4;
+		private ToolStripMenuItem menuOpenFolder;
+		private ToolStripMenuItem menuQuickEdit;
+		private ToolStripMenuItem menuArrangeBoards;
+		private ToolStripMenuItem menuSelectAllBoards;
 		private ToolStripSeparator showroomMenuSeparator1;
-		private ToolStripMenuItem showroomMenuItem5;
+		private ToolStripMenuItem menuClearBoardSelection;
 		private ToolStripMenuItem showroomMenuItem6;
 		private ToolStripSeparator showroomMenuSeparator2;
-		private ToolStripMenuItem showroomMenuItem7;
-		private ToolStripMenuItem showroomMenuItem8;
+		private ToolStripMenuItem menuResetView;
+		private ToolStripMenuItem menuTour;
 		private ToolStripSeparator showroomMenuSeparator3;
 		private ToolStripMenuItem boardFocusMenuItem;
 		private ToolStripMenuItem btnBoardFocusClickToFocus;
 		private ToolStripMenuItem btnBoardFocusFocusFollowMouse;
 		private ToolStripSeparator showroomMenuSeparator4;
-		private ToolStripMenuItem showroomMenuItem9;
+		private ToolStripMenuItem menuAnimation;
 
 		private Dranefen.GUI.Components.ToolTip toolTip;
 
@@ -117,11 +117,11 @@ namespace Dranefen.Showroom
 		private ToolStripMenuItem optionsMenuItem3;
 
 		private ShowroomMenuStrip boardMenuStrip;
-		private ToolStripMenuItem boardMenuItem1;
-		private ToolStripMenuItem boardMenuItem2;
+		private ToolStripMenuItem boardMenuSelectAll;
+		private ToolStripMenuItem boardMenuMaximize;
 		private ToolStripSeparator boardMenuSeparator1;
-		private ToolStripMenuItem boardMenuItem3;
-		private ToolStripMenuItem boardMenuItem4;
+		private ToolStripMenuItem boardMenuSort;
+		private ToolStripMenuItem boardMenuSlideshow;
 		private ToolStripSeparator boardMenuSeparator2;
 		private ToolStripMenuItem boardMenuItem5;
 		private ToolStripMenuItem boardMenuItem6;
@@ -132,10 +132,10 @@ namespace Dranefen.Showroom
 		private ToolStripMenuItem boardMenuItem9;
 
 		private ShowroomMenuStrip thumbnailMenuStrip;
-		private ToolStripMenuItem thumbnailMenuItem1;
-		private ToolStripMenuItem thumbnailMenuItem2;
-		private ToolStripMenuItem thumbnailMenuItem3;
-		private ToolStripMenuItem thumbnailMenuItem4;
+		private ToolStripMenuItem thumbnailMenuView;
+		private ToolStripMenuItem thumbnailMenuEdit;
+		private ToolStripMenuItem thumbnailMenuExif;
+		private ToolStripMenuItem thumbnailMenuProperties;
 		private ToolStripMenuItem thumbnailMenuItem5;
 		private ToolStripMenuItem thumbnailMenuItem6;
 		private ToolStripMenuItem thumbnailMenuItem7;
@@ -192,7 +192,7 @@ namespace Dranefen.Showroom
 		private Separator toolbarSeparator3;
 
 		private ContextMenuStrip folderDragContextMenu;
-		private ToolStripMenuItem folderDragMenuItem1;
+		private ToolStripMenuItem folderDragFolderAndChildFolders;
 		private ToolStripMenuItem folderDragChildFolders;
 		private ToolStripMenuItem folderDragFolderOnly;
 		private ToolStripMenuItem folderDragMenuItem2;
