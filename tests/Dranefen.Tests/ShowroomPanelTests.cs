@@ -90,7 +90,7 @@ namespace Dranefen.Tests
         {
             for (int i = 0; i < images; i++)
                 folder.Image("i" + i + ".jpg", 64, 32, Color.Blue);
-            Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder.Path }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+            Call(enviroment, "showroom_DragDrop", showroom, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder.Path }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
             return showroom.Boards[showroom.Boards.Count - 1];
         }
 
@@ -198,11 +198,11 @@ namespace Dranefen.Tests
                 // With no boards yet, the size bar's steps stop at its ends: a scroll or Ctrl+- at its minimum, a click at its maximum.
                 TrackBar size = Field<TrackBar>(enviroment, "tbThumbnailSize");
                 size.Value = size.Minimum;
-                Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
+                Call(enviroment, "tbThumbnailSize_Scroll", size, EventArgs.Empty);
                 Call(enviroment, "OnShowroomKeyDown", showroom, new KeyEventArgs(Keys.Control | Keys.OemMinus));
                 Assert.Equal(size.Minimum, size.Value);
                 size.Value = size.Maximum;
-                Call(enviroment, "tbControlSpeed_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Call(enviroment, "tbThumbnailSize_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal(size.Maximum, size.Value);
                 Board board = AddFolder(enviroment, showroom, folder, 6);
 
@@ -381,7 +381,7 @@ namespace Dranefen.Tests
                 Board board = showroom.Boards.Single();
                 Assert.True(showroom.IsAlbumBoard(board) && board.Title == album.Name && board.Thumbnails.Count == 2);
                 GraphicImagesList dragged = new GraphicImagesList { new GraphicImage { Tag = album } };
-                Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+                Call(enviroment, "showroom_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
                 Assert.Same(board, showroom.Boards.Single());
 
                 Modal("AlbumPropertiesDialog", () => list.ContextMenuStrip.Items[1].PerformClick(), dialog =>

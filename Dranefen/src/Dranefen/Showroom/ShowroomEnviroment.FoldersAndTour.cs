@@ -216,23 +216,23 @@ namespace Dranefen.Showroom
 			tourWaitStart = Environment.TickCount;
 		}
 
-		private void showDescriptionMenuItem_Click(object sender, ItemEventArgs e)
+		private void showroom_ItemMouseWheel(object sender, ItemEventArgs e)
 		{
 			StopTour();
 		}
 
-		private void showThumbnailsToolStripMenuItem_Scroll(object sender, ScrollEventArgs e)
+		private void vsbThumbnailsLevel_Scroll(object sender, ScrollEventArgs e)
 		{
 			StopTour();
 		}
 
-		private void showPictureToolStripMenuItem_Click(object sender, EventArgs e)
+		private void btnUnfocus_Click(object sender, EventArgs e)
 		{
 			StopTour();
 			showroom.Boards.UnFocus();
 		}
 
-		private void thumbnailContextMenuBtn_Click(object sender, EventArgs e) 
+		private void btnQuickEdit_Click(object sender, EventArgs e) 
 		{
 			Dranefen.GUI.General.OpenControlContextMenu(btnQuickEdit, cmsQuickEdit, 0, -1, 0, -1);
 		}
@@ -258,7 +258,7 @@ namespace Dranefen.Showroom
 			}
         }
 
-		private void showDescriptionToolStripMenuItem_Click(object sender, EventArgs e)
+		private void menuQuickEdit_Click(object sender, EventArgs e)
 		{
 			quickEditVisible = !quickEditVisible;
 		}

@@ -61,7 +61,7 @@ namespace Dranefen.Showroom
 			RequestMenusUpdate();
 		}
 
-		private void showroom_ExitFullScreen(object sender, System.EventArgs e)
+		private void showroom_FullScreenModeChanged(object sender, System.EventArgs e)
 		{
 			if (showroom.IsFullScreen)
 			{
@@ -337,7 +337,7 @@ namespace Dranefen.Showroom
 		/// When context menu is displayed the popup item is the one that is populate to gather
 		/// selected thumbnails showed in it.
 		/// </summary>
-		void showroom_ContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_ThumbnailContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
 			// This assumes the context item is a Thumbnail. Any other item would make
 			// selectedThumbnail null and fail on the next line.
@@ -353,7 +353,7 @@ namespace Dranefen.Showroom
 		/// When context menu is displayed the popup item is the one that is populate to gather
 		/// "Boards items" which includes per each Board this relevant settings (Visibility, Position, Styles..).
 		/// </summary>
-		void showroom_ContextItemSelecting2(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_BoardContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
 			// This assumes the context item is a Board, because selectedBoard is dereferenced
 			// without a null check.
@@ -392,7 +392,7 @@ namespace Dranefen.Showroom
 				showroom.IsFolderBoard(selectedBoard);
 		}
 
-		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_GeneralContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
 			menuCloseSelectedBoards.Enabled = (showroom.SelectedBoards.Count > 0);
 		}

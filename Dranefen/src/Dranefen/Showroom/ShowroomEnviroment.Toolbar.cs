@@ -63,7 +63,7 @@ namespace Dranefen.Showroom
 
         #region Events / Zoom Wizard
 
-        private void tsmiZoomShotUserOptions_Click(object sender, EventArgs e)
+        private void btnFullScreen_Click(object sender, EventArgs e)
         {
 
             // Each click toggles full screen; BoardsPanel is the control that is taken full
@@ -132,27 +132,27 @@ namespace Dranefen.Showroom
 
         #region Events / Control
 
-        private void tbControlSpeed_Scroll(object sender, EventArgs e)
+        private void tbThumbnailSize_Scroll(object sender, EventArgs e)
         {
 
             this.StopTour();
 
             int value = this.tbThumbnailSize.Value;
 
-            // Each scroll event steps the speed back by one LargeChange, down to Minimum. For
+            // Each scroll event steps the size back by one LargeChange, down to Minimum. For
             // example, with value 30 and LargeChange 10 the result is 20; from 15 it is 10.
             this.tbThumbnailSize.Value = Math.Max(value - this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Minimum);
 
         }
 
-        private void tbControlSpeed_MouseClick(object sender, EventArgs e)
+        private void tbThumbnailSize_MouseClick(object sender, EventArgs e)
         {
 
             this.StopTour();
 
             int value = this.tbThumbnailSize.Value;
 
-            // A click steps the speed forward by one LargeChange, up to Maximum.
+            // A click steps the size forward by one LargeChange, up to Maximum.
             this.tbThumbnailSize.Value = Math.Min(value + this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Maximum);
 
         }
@@ -281,7 +281,7 @@ namespace Dranefen.Showroom
 
         #region Events / Zoom Wizard
 
-        private void tsmiEditImage_Click(object sender, EventArgs e)
+        private void tsmiResetFocusedBoard_Click(object sender, EventArgs e)
         {
 
             Board focusedBoard = this.showroom.Boards.FocusedBoard;
@@ -553,11 +553,11 @@ namespace Dranefen.Showroom
 
         #endregion
 
-        #region Methods / Camera Swing Speed
+        #region Methods / Thumbnail Size
 
-        private void OnCameraSwingChanged(object e, EventArgs a)
+        private void tbThumbnailSize_ValueChanged(object sender, EventArgs e)
         {
-            // While this flag is set, speed changes leave the thumbnails as they are.
+            // While this flag is set, size changes leave the thumbnails as they are.
             if (this.updatingSizeTrackBar) {
 
                 return;
@@ -569,33 +569,31 @@ namespace Dranefen.Showroom
             float value = this.tbThumbnailSize.Value;
 
             // Height and width both get this fraction, and depth is scaled from it. For example,
-            // value 30 with MAX_ANGLE_SPEED 60 gives 0.5 for both, and depth is 0.5 *
+            // value 50 with thumbnailSizeScale 100 gives 0.5 for both, and depth is 0.5 *
             // MAX_DISPLAY_DEPTH.
             float fraction = value / this.thumbnailSizeScale;
 
-            float angleScale = fraction;
-            float scaleXZ = fraction;
             float displayThumbnailsDepths = fraction * this.MAX_DISPLAY_DEPTH;
 
             // First, adjust thumbnails scale for this board.
             if (this.showroom.Boards.Focused) {
                 // When a board is focused, only that board is resized and the method returns. The
                 // loop below runs only when no board is focused.
-                Board boardIsFocused = this.showroom.Boards.FocusedBoard;
+                Board focusedBoard = this.showroom.Boards.FocusedBoard;
 
-                boardIsFocused.ThumbnailHeight = angleScale;
-                boardIsFocused.ThumbnailWidth = scaleXZ;
-                boardIsFocused.ThumbnailDepth = displayThumbnailsDepths;
+                focusedBoard.ThumbnailHeight = fraction;
+                focusedBoard.ThumbnailWidth = fraction;
+                focusedBoard.ThumbnailDepth = displayThumbnailsDepths;
 
                 // The animation setting is read on each change, so a new setting applies to the
                 // next resize.
                 if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
 
-                    boardIsFocused.Thumbnails.Reposition();
+                    focusedBoard.Thumbnails.Reposition();
 
                 } else {
 
-                    boardIsFocused.Thumbnails.RepositionWithoutAnimation();
+                    focusedBoard.Thumbnails.RepositionWithoutAnimation();
 
                 }
 
@@ -604,8 +602,8 @@ namespace Dranefen.Showroom
 
             // Then, adjust remaining boards thumbnails scales.
             foreach (Board board in this.showroom.Boards) {
-                board.ThumbnailHeight = angleScale;
-                board.ThumbnailWidth = scaleXZ;
+                board.ThumbnailHeight = fraction;
+                board.ThumbnailWidth = fraction;
                 board.ThumbnailDepth = displayThumbnailsDepths;
 
                 if (this.GetConfiguration().AnimateThumbnailsSizeChange) {

@@ -286,12 +286,12 @@ namespace Dranefen.Showroom
 
 		#region Events
 
-		private void selImg_DragOver(object sender, DragEventArgs e)
+		private void showroom_DragOver(object sender, DragEventArgs e)
 		{
             e.Effect = this.getFileData(e) || this.getSelectionData(e) || this.getGraphicsNodeData(e) ? DragDropEffects.Link : DragDropEffects.None;
 		}
 
-		private void selImg_DragDrop(object sender, DragEventArgs e)
+		private void showroom_DragDrop(object sender, DragEventArgs e)
 		{
 			StopTour();
 
