@@ -107,23 +107,23 @@ namespace Dranefen.Showroom
             this.imageViewer.ShowDialog(this);
         }
 
-        private void OnImageEditRequest(object e, ImageViewerForm.FileEventArgs a)
+        private void OnImageEditRequest(object sender, ImageViewerForm.FileEventArgs e)
         {
             try
             {
-                this.EditImage(a.FileInfo.FullName);
+                this.EditImage(e.FileInfo.FullName);
             }
             catch
             {
-                a.Handled = false;
+                e.Handled = false;
             }
         }
 
-        private void OnImageDeleteRequest(object e, ImageViewerForm.FileEventArgs a)
+        private void OnImageDeleteRequest(object sender, ImageViewerForm.FileEventArgs e)
         {
             try
             {
-                List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(a.FileInfo.FullName);
+                List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(e.FileInfo.FullName);
                 if (thumbnail.Count > 0)
                 {
                     this.showroom.DeleteThumbnail(thumbnail[0], false);
@@ -131,30 +131,30 @@ namespace Dranefen.Showroom
             }
             catch
             {
-                a.Handled = false;
+                e.Handled = false;
             }
         }
 
-        private void OnImageQuickEditRequest(object e, ImageViewerForm.QuickEditEventArgs a)
+        private void OnImageQuickEditRequest(object sender, ImageViewerForm.QuickEditEventArgs e)
         {
-            a.Handled = this.QuickEditSingleFile(a.FileInfo.FullName, a.Action, false);
+            e.Handled = this.QuickEditSingleFile(e.FileInfo.FullName, e.Action, false);
         }
 
-        private void OnStartSlideshowRequest(object e, ImageViewerForm.FileEventArgs a)
+        private void OnStartSlideshowRequest(object sender, ImageViewerForm.FileEventArgs e)
         {
             try
             {
                 string[] collection = new string[this.imageViewer.FilesList.Count];
                 this.imageViewer.FilesList.CopyTo(collection);
-                this.StartSlideshow(collection, a.FileInfo.FullName);
+                this.StartSlideshow(collection, e.FileInfo.FullName);
             }
             catch
             {
-                a.Handled = false;
+                e.Handled = false;
             }
         }
 
-        private void SelectedBoardImageQuickEditAction(Thumbnail e, QuickEditActions a)
+        private void SelectedBoardImageQuickEditAction(Thumbnail currentThumbnail, QuickEditActions action)
         {
             ShowroomPanel.QuickEditRunning = true;
             if (this.showroom.SelectedThumbnails.Count > 0)
@@ -169,36 +169,36 @@ namespace Dranefen.Showroom
                 }
                 string[] input = new string[collection.Count];
                 collection.CopyTo(input);
-                this.QuickEditFiles(input, a);
+                this.QuickEditFiles(input, action);
             }
-            else if (e != null)
+            else if (currentThumbnail != null)
             {
-                this.QuickEditFile(e.Info.FullName, a);
+                this.QuickEditFile(currentThumbnail.Info.FullName, action);
             }
             ShowroomPanel.QuickEditRunning = false;
         }
 
-        private bool QuickEditFile(string e, QuickEditActions a)
+        private bool QuickEditFile(string file, QuickEditActions action)
         {
-            string[] input = new string[] { e };
-            return this.RunQuickEdit(input, a, true);
+            string[] input = new string[] { file };
+            return this.RunQuickEdit(input, action, true);
         }
 
-        private bool QuickEditSingleFile(string e, QuickEditActions a, bool r)
+        private bool QuickEditSingleFile(string file, QuickEditActions action, bool showErrors)
         {
-            string[] input = new string[] { e };
-            return this.RunQuickEdit(input, a, r);
+            string[] input = new string[] { file };
+            return this.RunQuickEdit(input, action, showErrors);
         }
 
-        private bool QuickEditFiles(string[] e, QuickEditActions a)
+        private bool QuickEditFiles(string[] files, QuickEditActions action)
         {
-            return this.RunQuickEdit(e, a, true);
+            return this.RunQuickEdit(files, action, true);
         }
 
-        private bool RunQuickEdit(string[] e, QuickEditActions a, bool r)
+        private bool RunQuickEdit(string[] files, QuickEditActions action, bool showErrors)
         {
             IBatchAction[] actionArray = new IBatchAction[1];
-            switch (a)
+            switch (action)
             {
                 case QuickEditActions.RotateClockwise:
                     actionArray[0] = new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone);
@@ -250,14 +250,14 @@ namespace Dranefen.Showroom
             }
             ShowroomPanel.QuickEditRunning = true;
             DialogResult result;
-            using (BatchProcessDialog dialog = new BatchProcessDialog(e, actionArray, r))
+            using (BatchProcessDialog dialog = new BatchProcessDialog(files, actionArray, showErrors))
                 result = dialog.ShowDialog(this);
             if (result == DialogResult.OK)
             {
-                for (int i = 0; i < e.Length; i++)
+                for (int i = 0; i < files.Length; i++)
                 {
-                    this.ApplicationPanel.Host.UpdateBasketFile(e[i]);
-                    foreach (Thumbnail thumbnail in Thumbnail.AllThumbnails.GetThumbnail(e[i]))
+                    this.ApplicationPanel.Host.UpdateBasketFile(files[i]);
+                    foreach (Thumbnail thumbnail in Thumbnail.AllThumbnails.GetThumbnail(files[i]))
                     {
                         thumbnail.RemoveTexture();
                     }
@@ -267,7 +267,7 @@ namespace Dranefen.Showroom
             return (result == DialogResult.OK);
         }
 
-        private void OnUpdateRequested(object e, EventArgs a)
+        private void OnUpdateRequested(object sender, EventArgs e)
         {
             if (!this.Disposing)
             {
@@ -275,21 +275,21 @@ namespace Dranefen.Showroom
             }
         }
 
-        private void OnMenuHeaderPaint(object e, PaintEventArgs a)
+        private void OnMenuHeaderPaint(object sender, PaintEventArgs e)
         {
-            TextRenderingHint textRenderingHint = a.Graphics.TextRenderingHint;
-            a.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+            TextRenderingHint textRenderingHint = e.Graphics.TextRenderingHint;
+            e.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
             SkinnedForm topLevelControl = this.TopLevelControl as SkinnedForm;
             Font font = new Font(this.Font.FontFamily, 11f, FontStyle.Bold);
-            ToolStripMenuItem item = e as ToolStripMenuItem;
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
             Rectangle contentRectangle = item.ContentRectangle;
             contentRectangle.Width += 2;
             contentRectangle.Height += 2;
             contentRectangle.Y--;
             contentRectangle.X--;
-            a.Graphics.FillRectangle(Brushes.White, contentRectangle);
+            e.Graphics.FillRectangle(Brushes.White, contentRectangle);
             using (Pen pen = new Pen(Color.LightGray))
-                a.Graphics.DrawLine(pen, contentRectangle.Left, contentRectangle.Bottom - 1, contentRectangle.Right, contentRectangle.Bottom - 1);
+                e.Graphics.DrawLine(pen, contentRectangle.Left, contentRectangle.Bottom - 1, contentRectangle.Right, contentRectangle.Bottom - 1);
             int width = 5;
             contentRectangle.Width -= width;
             contentRectangle.X += width;
@@ -301,11 +301,11 @@ namespace Dranefen.Showroom
             if (topLevelControl != null)
             {
                 using (SolidBrush brush = new SolidBrush(topLevelControl.SkinDesign.BasicBaseColor))
-                    a.Graphics.DrawString(item.Text, font, brush, contentRectangle, format);
+                    e.Graphics.DrawString(item.Text, font, brush, contentRectangle, format);
             }
             font.Dispose();
             format.Dispose();
-            a.Graphics.TextRenderingHint = textRenderingHint;
+            e.Graphics.TextRenderingHint = textRenderingHint;
         }
 
         private void InitializeTextFormat()
@@ -316,36 +316,36 @@ namespace Dranefen.Showroom
             this.progressFont = new Font(this.Font.Name, 7f, FontStyle.Bold);
         }
 
-        private string TruncateTitle(string e)
+        private string TruncateTitle(string title)
         {
-            return this.TruncateText(e, this.maxTitleLength, this.titleEllipsis);
+            return this.TruncateText(title, this.maxTitleLength, this.titleEllipsis);
         }
 
-        private string TruncateText(string e, int a, bool r)
+        private string TruncateText(string text, int maxLength, bool ellipsis)
         {
-            if (e != null)
+            if (text != null)
             {
-                int num = r ? (a - 3) : a;
-                if (e.Length > num)
+                int num = ellipsis ? (maxLength - 3) : maxLength;
+                if (text.Length > num)
                 {
-                    string str = r ? "..." : "";
-                    e = e.Substring(0, num) + str;
+                    string str = ellipsis ? "..." : "";
+                    text = text.Substring(0, num) + str;
                 }
             }
-            return e;
+            return text;
         }
 
-        private void OnAddFolderClick(object e, EventArgs a)
+        private void OnAddFolderClick(object sender, EventArgs e)
         {
             this.AddFolders(this.draggedFolders, true, false);
         }
 
-        private void OnAddFolderWithSubfoldersClick(object e, EventArgs a)
+        private void OnAddFolderWithSubfoldersClick(object sender, EventArgs e)
         {
             this.AddFolders(this.draggedFolders, true, true);
         }
 
-        private void OnAddSubfoldersOnlyClick(object e, EventArgs a)
+        private void OnAddSubfoldersOnlyClick(object sender, EventArgs e)
         {
             this.AddFolders(this.draggedFolders, false, true);
         }

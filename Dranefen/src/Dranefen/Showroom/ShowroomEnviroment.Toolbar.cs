@@ -373,12 +373,12 @@ namespace Dranefen.Showroom
 
         }
 
-        private bool ValidateBoardFormation(BoardCollection.FormationTypes e)
+        private bool ValidateBoardFormation(BoardCollection.FormationTypes formation)
         {
 
             // The result is the CanLayout flag of the engine that matches the formation. A value
             // not listed here gives false.
-            switch (e) {            
+            switch (formation) {            
             
                 case BoardCollection.FormationTypes.Cylinder:
 
