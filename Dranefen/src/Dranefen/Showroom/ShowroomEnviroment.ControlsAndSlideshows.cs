@@ -27,39 +27,39 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateBoardsDependentItem() {
-			btnTouring.Enabled = ((ShowroomBase)showroom).Boards.Count > 0;
+			btnTouring.Enabled = showroom.Boards.Count > 0;
 		}
 
 		private void UpdateNavigationButtons() {
-			btnUnfocus.Enabled = ((ShowroomBase)showroom).Boards.Focused;
-			if (((ShowroomBase)showroom).Boards.Focused) {
+			btnUnfocus.Enabled = showroom.Boards.Focused;
+			if (showroom.Boards.Focused) {
 				bool canGoPrevious = true;
 				bool canGoNext = true;
 				// A circular layout wraps around, so both directions stay enabled there. Otherwise
 				// the first and last boards close off one direction.
-				if (!((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular) {
-					Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
-					int index = ((ShowroomBase)showroom).Boards.IndexOf(focusedBoard);
+				if (!showroom.Boards.CurrentLayoutEngine.Circular) {
+					Board focusedBoard = showroom.Boards.FocusedBoard;
+					int index = showroom.Boards.IndexOf(focusedBoard);
 					if (index == 0) {
 						canGoPrevious = false;
-					} else if (index == ((ShowroomBase)showroom).Boards.Count - 1) {
+					} else if (index == showroom.Boards.Count - 1) {
 						canGoNext = false;
 					}
 				}
 				btnRotateCounterClockwise.Enabled = canGoPrevious;
 				btnRotateClockwise.Enabled = canGoNext;
-			} else if (((ShowroomBase)showroom).Boards.Count > 2) {
-				btnRotateClockwise.Enabled = btnRotateCounterClockwise.Enabled = ((ShowroomBase)showroom).Boards.CurrentLayoutEngine.Circular;
+			} else if (showroom.Boards.Count > 2) {
+				btnRotateClockwise.Enabled = btnRotateCounterClockwise.Enabled = showroom.Boards.CurrentLayoutEngine.Circular;
 			} else {
 				btnRotateCounterClockwise.Enabled = btnRotateClockwise.Enabled = false;
 			}
 		}
 
 		private void UpdateThumbnailsLevelControls() {
-			Board board = ((ShowroomBase)showroom).Boards.FocusedBoard;
+			Board board = showroom.Boards.FocusedBoard;
 			// A single board counts as the target even when it is not focused.
-			if (((ShowroomBase)showroom).Boards.Count == 1) {
-				board = ((ShowroomBase)showroom).Boards[0];
+			if (showroom.Boards.Count == 1) {
+				board = showroom.Boards[0];
 			}
 			if (board != null && board.MaxThumbnailsLevel > 0) {
 				vsbThumbnailsLevel.Enabled = true;
@@ -76,9 +76,9 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateThumbnailSizeTrackBar() {
-			if (((ShowroomBase)showroom).Boards.Focused) {
+			if (showroom.Boards.Focused) {
 				this.BeginSizeTrackBarUpdate();
-				Board focusedBoard = ((ShowroomBase)showroom).Boards.FocusedBoard;
+				Board focusedBoard = showroom.Boards.FocusedBoard;
 				// The width is scaled by thumbnailSizeScale and truncated toward zero by the cast.
 				this.tbThumbnailSize.Value = (int)(focusedBoard.ThumbnailWidth * this.thumbnailSizeScale);
 				this.EndSizeTrackBarUpdate();
@@ -91,41 +91,41 @@ namespace Dranefen.Showroom {
 
 		private void CommandButtonVisibility() {
 			// Every board command shares one flag: at least one board is loaded.
-			bool enabled = (tsmiResetView.Enabled = (tsmiTourPlay.Enabled = ((ShowroomBase)showroom).Boards.Count > 0));
-			bool enabled2 = (tsmiTourStop.Enabled = (tsmiSwingIncrease.Enabled = enabled));
-			tsmiSwingDecrease.Enabled = (tsmiGrid.Enabled = (tsmiCleanUp.Enabled = enabled2));
+			bool enabled = (tsmiResetView.Enabled = (tsmiTourPlay.Enabled = showroom.Boards.Count > 0));
+			tsmiTourStop.Enabled = (tsmiSwingIncrease.Enabled = enabled);
+			tsmiSwingDecrease.Enabled = (tsmiGrid.Enabled = (tsmiCleanUp.Enabled = enabled));
 		}
 
 		private void UpdateSelectionCommands() {
 			// Only selected thumbnails enable these commands. Selected boards alone leave them
 			// disabled.
-			bool enabled = (btnQuickEdit.Enabled = ((ShowroomBase)showroom).SelectedThumbnails.Count > 0);
+			bool enabled = (btnQuickEdit.Enabled = showroom.SelectedThumbnails.Count > 0);
 			tsmiRotateLeft.Enabled = enabled;
-			bool enabled2 = (tsmiRotateRight.Enabled = (tsmiMirrorVertical.Enabled = enabled));
-			tsmiMirrorHorizontal.Enabled = enabled2;
-			tsmiResetFocusedBoard.Enabled = (btnRotateLeft.Enabled = (btnRotateRight.Enabled = enabled2));
+			tsmiRotateRight.Enabled = (tsmiMirrorVertical.Enabled = enabled);
+			tsmiMirrorHorizontal.Enabled = enabled;
+			tsmiResetFocusedBoard.Enabled = (btnRotateLeft.Enabled = (btnRotateRight.Enabled = enabled));
 		}
 
 		private void UpdateStatusText() {
 			string str;
-			if (((ShowroomBase)showroom).Boards.Count > 0) {
+			if (showroom.Boards.Count > 0) {
 				string format = global::a.j("ewAwAH0AIABiAG8AYQByAGQAKABzACkAIABsAG8AYQBkAGUAZAAgAHcAaQB0AGgAIAB7ADEAfQAgAGkAbQBhAGcAZQBzAA==");
-				int boardsCount = ((ShowroomBase)showroom).Boards.Count;
-				str = string.Format(format, boardsCount, ((ShowroomBase)showroom).Boards.GetTotalThumbnailsCount());
+				int boardsCount = showroom.Boards.Count;
+				str = string.Format(format, boardsCount, showroom.Boards.GetTotalThumbnailsCount());
 			} else {
 				str = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
 			}
-			int availableMemory = ((ShowroomBase)showroom).Device.AvailableTextureMemory;
+			int availableMemory = showroom.Device.AvailableTextureMemory;
 			// A warning is appended when available texture memory falls below TextureMemoryWarningLimit.
 			if (availableMemory < showroom.TextureMemoryWarningLimit) {
 				str += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
 			}
-			int selectedCount = ((ShowroomBase)showroom).SelectedThumbnails.Count;
+			int selectedCount = showroom.SelectedThumbnails.Count;
 			string text;
 			// A selection line is added only when some images or boards are selected.
-			if (selectedCount + ((ShowroomBase)showroom).SelectedBoards.Count > 0) {
+			if (selectedCount + showroom.SelectedBoards.Count > 0) {
 				string format = global::a.j("DQAKAHsAMQB9ACAAYgBvAGEAcgBkACgAcwApACAAYQBuAGQAIAB7ADAAfQAgAGkAbQBhAGcAZQAoAHMAKQAgAHMAZQBsAGUAYwB0AGUAZAA=");
-				text = string.Format(format, selectedCount, ((ShowroomBase)showroom).SelectedBoards.Count);
+				text = string.Format(format, selectedCount, showroom.SelectedBoards.Count);
 			} else {
 				text = string.Empty;
 			}
@@ -135,15 +135,14 @@ namespace Dranefen.Showroom {
 		private void StartSlideshowOfAllBoards() {
 			// The array is sized from Count before enumerating, so the enumeration must yield
 			// exactly Count boards.
-			Board[] array = new Board[((ShowroomBase)showroom).Boards.Count];
+			Board[] array = new Board[showroom.Boards.Count];
 			int index = 0;
-			foreach (Board current in ((ShowroomBase)showroom).Boards) {
+			foreach (Board current in showroom.Boards) {
 				array[index] = current;
 				index++;
 			}
 			// No start image is given for the all-boards slideshow.
-			string startImagePath = null;
-			this.StartBoardsSlideshow(array, startImagePath);
+			this.StartBoardsSlideshow(array, null);
 		}
 
 		private void StartBoardSlideshow(Board board) {
@@ -159,8 +158,7 @@ namespace Dranefen.Showroom {
 		}
 
 		private void StartBoardsSlideshow(Board[] boards) {
-			string startImagePath = null;
-			this.StartBoardsSlideshow(boards, startImagePath);
+			this.StartBoardsSlideshow(boards, null);
 		}
 
 		private void StartBoardsSlideshow(Board[] boards, string startImagePath) {

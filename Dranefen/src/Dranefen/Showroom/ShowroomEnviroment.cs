@@ -242,9 +242,7 @@ namespace Dranefen.Showroom
 
 		private ShowroomConfiguration GetConfiguration()
 		{
-			{
-				return ShowroomPanel.Configuration;
-			}
+			return ShowroomPanel.Configuration;
 		}
 
 		/// <summary>
@@ -302,8 +300,7 @@ namespace Dranefen.Showroom
 				{
 					// Handle the drag data from external controls.
 
-					IDataObject data = e.Data;
-					string[] filePath = (string[])data.GetData(DataFormats.FileDrop);
+					string[] filePath = (string[])e.Data.GetData(DataFormats.FileDrop);
 					foreach (string path in filePath)
 						this.showroom.AddFolder(path);
                     return;
@@ -312,10 +309,7 @@ namespace Dranefen.Showroom
 				{
 					// Handle the drag data from internal controls.
 
-					IDataObject data = e.Data;
-					Type type = typeof(GraphicImagesList);
-
-					GraphicImagesList graphicImagesList = data.GetData(type) as GraphicImagesList;
+					GraphicImagesList graphicImagesList = e.Data.GetData(typeof(GraphicImagesList)) as GraphicImagesList;
 					foreach (GraphicImage graphic in graphicImagesList)
 					{
 						Album album = graphic.Tag as Album;
@@ -324,21 +318,14 @@ namespace Dranefen.Showroom
 				}
 				else if (this.getGraphicsNodeData(e))
 				{
-					ContextMenuStrip menu = this.folderDragContextMenu;
 					// Handle the drag data from the source treeview.
                     GraphicTreeDragNodeEventArgs arg = e.Data.GetData(typeof(GraphicTreeDragNodeEventArgs)) as GraphicTreeDragNodeEventArgs;					
 					if (arg.MouseEventArgs.Button == System.Windows.Forms.MouseButtons.Right)
 					{						
-						GraphicTreeNodeSelectionCollection collection = arg.Collection;
-
-						if	(collection.Count == 1)
+						if	(arg.Collection.Count == 1)
 						{
-							ToolStripMenuItem childFolders = this.folderDragChildFolders;
-							ToolStripMenuItem folderOnly = this.folderDragFolderOnly;
-							GraphicTreeDragNodeEventArgs nodeArg = arg;
-							
-							folderOnly.Enabled = (nodeArg.Node.Nodes.Count > 0);
-							childFolders.Enabled = folderOnly.Enabled;
+							this.folderDragFolderOnly.Enabled = (arg.Node.Nodes.Count > 0);
+							this.folderDragChildFolders.Enabled = this.folderDragFolderOnly.Enabled;
 						}
 						else
 						{
@@ -347,13 +334,11 @@ namespace Dranefen.Showroom
 						
 						this.draggedFolders = arg.Collection;
 
-						menu.Show(new System.Drawing.Point(e.X, e.Y));
+						this.folderDragContextMenu.Show(new System.Drawing.Point(e.X, e.Y));
 					}
 					else
 					{
-						GraphicTreeNodeSelectionCollection collection = arg.Collection;
-
-						AddFolders(collection, true, false);
+						AddFolders(arg.Collection, true, false);
 					}
 				}
 			}
@@ -368,17 +353,9 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets selection data, false otherwise.</returns>
 		private bool getSelectionData(DragEventArgs e)
 		{
-			IDataObject data = e.Data;
-			Type type = typeof(GraphicImagesList);
-
-			if (data.GetDataPresent(type))
+			if (e.Data.GetDataPresent(typeof(GraphicImagesList)))
 			{
-				#region ------
-
-				IDataObject data2 = e.Data;
-				Type type2 = typeof(GraphicImagesList);
-
-				GraphicImagesList graphicImagesList = data2.GetData(type2) as GraphicImagesList;
+				GraphicImagesList graphicImagesList = e.Data.GetData(typeof(GraphicImagesList)) as GraphicImagesList;
 
 				foreach (GraphicImage graphic in graphicImagesList)
 				{
@@ -387,7 +364,6 @@ namespace Dranefen.Showroom
 				}
 
 				return false;
-				#endregion
 			}
 			return false;
 			
@@ -400,8 +376,7 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets file data, false otherwise.</returns>
 		private bool getFileData(DragEventArgs e)
 		{
-			DragEventArgs e2 = e;
-			return e2.Data.GetDataPresent(DataFormats.FileDrop);
+			return e.Data.GetDataPresent(DataFormats.FileDrop);
 		}
 
 		/// <summary>
@@ -411,8 +386,7 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets graphic tree node data, false otherwise.</returns>
 		private bool getGraphicsNodeData(DragEventArgs e)
 		{
-			DragEventArgs e2 = e;
-			return e2.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs));
+			return e.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs));
 		}
 
 		private void menuOpenFolder_Click(object sender, EventArgs e)
@@ -422,7 +396,7 @@ namespace Dranefen.Showroom
 
 		private void menuRefreshFocusedBoard_Click(object sender, EventArgs e)
 		{
-			Board board = ((ShowroomBase)this.showroom).Boards.FocusedBoard;
+			Board board = this.showroom.Boards.FocusedBoard;
 			RefreshBoard(board);
 		}
 
@@ -433,12 +407,12 @@ namespace Dranefen.Showroom
 
 		private void menuSelectAllBoards_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.showroom).Boards.SelectAll();
+			this.showroom.Boards.SelectAll();
 		}
 
 		private void menuClearBoardSelection_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.showroom).Boards.ClearSelection();
+			this.showroom.Boards.ClearSelection();
 		}
 
 		private void menuCloseSelectedBoards_Click(object sender, EventArgs e)
@@ -455,14 +429,14 @@ namespace Dranefen.Showroom
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = false;
 			this.btnBoardFocusClickToFocus.Checked = true;
-			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
+			this.showroom.Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
 		}
 
 		private void btnBoardFocusFocusFollowMouse_Click(object sender, EventArgs e)
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = true;
 			this.btnBoardFocusClickToFocus.Checked = false;
-			((ShowroomBase)this.showroom).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
+			this.showroom.Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
 		}
 
 		private void menuAnimation_Click(object sender, EventArgs e)
@@ -473,7 +447,7 @@ namespace Dranefen.Showroom
 		private void boardMenuFocus_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
+			BoardCollection boards = this.showroom.Boards;
 
 			if (boards.FocusedBoard == board)
 			{
@@ -529,7 +503,7 @@ namespace Dranefen.Showroom
 		private void boardMenuRemoveOthers_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			int count = ((ShowroomBase)this.showroom).Boards.Count - 1;
+			int count = this.showroom.Boards.Count - 1;
 
 			#region Validation
 
@@ -547,7 +521,7 @@ namespace Dranefen.Showroom
 				return;
 			}
 
-			BoardCollection boards = ((ShowroomBase)this.showroom).Boards;
+			BoardCollection boards = this.showroom.Boards;
 			boards.SuspendReposition();
 
 			for (int i = 0; i < boards.Count; i++)
