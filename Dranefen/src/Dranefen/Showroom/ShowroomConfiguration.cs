@@ -65,7 +65,7 @@ namespace Dranefen.Showroom
         private readonly string tourBoardIntervalKey = global::a.j("VABvAHUAcgBCAG8AYQByAGQASQBuAHQAZQByAHYAYQBsAA==");
         private readonly string tourChangeThumbnailsSizeKey = global::a.j("awBfAFQAbwB1AHIAQwBoAGEAbgBnAGUAVABoAHUAbQBiAG4AYQBpAGwAcwBTAGkAegBlAA==");
         private readonly string tourThumbnailsSizeKey = global::a.j("awBfAFQAbwB1AHIAVABoAHUAbQBiAG4AYQBpAGwAcwBTAGkAegBlAA==");
-        private float screenAspectRatio = (float)Screen.PrimaryScreen.Bounds.Width / (float)Screen.PrimaryScreen.Bounds.Height;
+        private float screenAspectRatio = (float)Screen.PrimaryScreen.Bounds.Width / Screen.PrimaryScreen.Bounds.Height;
 
         public ShowroomConfiguration()
             : base(global::a.j("UwBoAG8AdwByAG8AbwBtAA=="))
@@ -693,13 +693,11 @@ namespace Dranefen.Showroom
             get
             {
                 string parameter = base.Parameters.GetParameter(slideshowBackgroundColorKey);
-                int num = int.Parse(parameter);
-                return Color.FromArgb(num);
+                return Color.FromArgb(int.Parse(parameter));
             }
             set
             {
-                int argb = value.ToArgb();
-                base.Parameters.SetParameter(slideshowBackgroundColorKey, argb.ToString());
+                base.Parameters.SetParameter(slideshowBackgroundColorKey, value.ToArgb().ToString());
             }
         }
 
@@ -734,13 +732,11 @@ namespace Dranefen.Showroom
             get
             {
                 string parameter = base.Parameters.GetParameter(slideshowTextColorKey);
-                int num = int.Parse(parameter);
-                return Color.FromArgb(num);
+                return Color.FromArgb(int.Parse(parameter));
             }
             set
             {
-                int argb = value.ToArgb();
-                base.Parameters.SetParameter(slideshowTextColorKey, argb.ToString());
+                base.Parameters.SetParameter(slideshowTextColorKey, value.ToArgb().ToString());
             }
         }
 
@@ -802,8 +798,7 @@ namespace Dranefen.Showroom
                 try
                 {
                     string parameter = base.Parameters.GetParameter(askTransferFilesKey);
-                    bool flag = bool.Parse(parameter);
-                    result = flag;
+                    result = bool.Parse(parameter);
                 }
                 catch
                 {
@@ -825,8 +820,7 @@ namespace Dranefen.Showroom
                 try
                 {
                     string parameter = base.Parameters.GetParameter(tourThumbnailsIntervalKey);
-                    int num = int.Parse(parameter);
-                    result = num;
+                    result = int.Parse(parameter);
                 }
                 catch
                 {
@@ -848,8 +842,7 @@ namespace Dranefen.Showroom
                 try
                 {
                     string parameter = base.Parameters.GetParameter(tourBoardIntervalKey);
-                    int num = int.Parse(parameter);
-                    result = num;
+                    result = int.Parse(parameter);
                 }
                 catch
                 {
@@ -871,8 +864,7 @@ namespace Dranefen.Showroom
                 try
                 {
                     string parameter = base.Parameters.GetParameter(tourChangeThumbnailsSizeKey);
-                    bool flag = bool.Parse(parameter);
-                    result = flag;
+                    result = bool.Parse(parameter);
                 }
                 catch
                 {
@@ -894,8 +886,7 @@ namespace Dranefen.Showroom
                 try
                 {
                     string parameter = base.Parameters.GetParameter(tourThumbnailsSizeKey);
-                    float num = float.Parse(parameter);
-                    result = num;
+                    result = float.Parse(parameter);
                 }
                 catch
                 {

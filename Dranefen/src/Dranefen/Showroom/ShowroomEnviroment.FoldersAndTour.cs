@@ -76,7 +76,6 @@ namespace Dranefen.Showroom
 			Thumbnail thumbnail = GetThumbnail(sender);
 			string path = thumbnail.Info.FullName;
 			ShowroomPanel.DisplayFileProperties(path);
-			return;
 		}
 		private void tourMenuItem_Click(object sender, EventArgs e)
 		{
@@ -154,18 +153,17 @@ namespace Dranefen.Showroom
 			}
 
 			Board board = showroom.Boards[tourBoardIndex];
-			ShowroomConfiguration configuration = GetConfiguration();
-			if (configuration.TourChangeThumbnailsSize) 
+			if (GetConfiguration().TourChangeThumbnailsSize) 
 			{
 				// For example, a Maximum of 200 and a TourThumbnailsSize of 0.5 give 100.
-				int height = (int)(tbThumbnailSize.Maximum * GetConfiguration().TourThumbnailsSize);
-				if (board.ThumbnailWidth * thumbnailSizeScale != height) 
+				int size = (int)(tbThumbnailSize.Maximum * GetConfiguration().TourThumbnailsSize);
+				if (board.ThumbnailWidth * thumbnailSizeScale != size) 
 				{
 					// AnimateThumbnailsSizeChange is forced on only around this assignment, and
 					// the previous setting is restored.
 					bool animate = GetConfiguration().AnimateThumbnailsSizeChange;
 					GetConfiguration().AnimateThumbnailsSizeChange = true;
-					tbThumbnailSize.Value = height;
+					tbThumbnailSize.Value = size;
 					GetConfiguration().AnimateThumbnailsSizeChange = animate;
 				}
 			}

@@ -337,8 +337,7 @@ namespace Dranefen.Showroom
 
             showroom.FitBoardsWidthToScreen = GetConfiguration().FitBoardsWidthToScreen;
             showroom.MaximalBoardRatio = GetConfiguration().MaximalBoardRatio;
-            Camera camera = showroom.CurrentCamera;
-            camera.SwingEnabled = GetConfiguration().CameraSwing;
+            showroom.CurrentCamera.SwingEnabled = GetConfiguration().CameraSwing;
             tsmiSwingOff.Text = GetConfiguration().CameraSwing ? OFF_SWING : ON_SWING;
 
             // The argument order here must match the out order of GetCameraOffsets in

@@ -56,24 +56,24 @@ namespace Dranefen.Showroom
             }
             if (collection != null)
             {
-                foreach (string str in collection)
+                foreach (string path in collection)
                 {
-                    Slide item = new Slide
+                    Slide slide = new Slide
                     {
                         Time = this.GetConfiguration().SlideshowSlideTime,
                         TransitionTime = this.GetConfiguration().SlideshowSlideTransitionTime,
-                        ImagePath = str
+                        ImagePath = path
                     };
-                    item.SetImageTransitionType(this.GetConfiguration().SlideshowImageTransitionType);
+                    slide.SetImageTransitionType(this.GetConfiguration().SlideshowImageTransitionType);
                     if (this.GetConfiguration().SlideshowShowText)
                     {
-                        item.Text = str;
-                        item.Font = new Font("Arial", 10f, FontStyle.Bold);
-                        item.TextRelativePosition = new PointF(0.02f, 0.02f);
-                        item.SetTextTransitionType(this.GetConfiguration().SlideshowTextTransitionType);
-                        item.FontColor = this.GetConfiguration().SlideshowTextColor;
+                        slide.Text = path;
+                        slide.Font = new Font("Arial", 10f, FontStyle.Bold);
+                        slide.TextRelativePosition = new PointF(0.02f, 0.02f);
+                        slide.SetTextTransitionType(this.GetConfiguration().SlideshowTextTransitionType);
+                        slide.FontColor = this.GetConfiguration().SlideshowTextColor;
                     }
-                    stage.Slides.Add(item);
+                    stage.Slides.Add(slide);
                 }
                 if (!string.IsNullOrEmpty(startImagePath))
                 {
@@ -123,10 +123,10 @@ namespace Dranefen.Showroom
         {
             try
             {
-                List<Thumbnail> thumbnail = Thumbnail.AllThumbnails.GetThumbnail(e.FileInfo.FullName);
-                if (thumbnail.Count > 0)
+                List<Thumbnail> thumbnails = Thumbnail.AllThumbnails.GetThumbnail(e.FileInfo.FullName);
+                if (thumbnails.Count > 0)
                 {
-                    this.showroom.DeleteThumbnail(thumbnail[0], false);
+                    this.showroom.DeleteThumbnail(thumbnails[0], false);
                 }
             }
             catch
@@ -180,14 +180,12 @@ namespace Dranefen.Showroom
 
         private bool QuickEditFile(string file, QuickEditActions action)
         {
-            string[] input = new string[] { file };
-            return this.RunQuickEdit(input, action, true);
+            return this.RunQuickEdit(new string[] { file }, action, true);
         }
 
         private bool QuickEditSingleFile(string file, QuickEditActions action, bool showErrors)
         {
-            string[] input = new string[] { file };
-            return this.RunQuickEdit(input, action, showErrors);
+            return this.RunQuickEdit(new string[] { file }, action, showErrors);
         }
 
         private bool QuickEditFiles(string[] files, QuickEditActions action)
@@ -221,11 +219,11 @@ namespace Dranefen.Showroom
                     break;
 
                 case QuickEditActions.ResizeTo1024x768:
-                    actionArray[0] = new ResizeBatchAction(1024, 0x300);
+                    actionArray[0] = new ResizeBatchAction(1024, 768);
                     break;
 
                 case QuickEditActions.ResizeTo1920x1440:
-                    actionArray[0] = new ResizeBatchAction(0x780, 0x5a0);
+                    actionArray[0] = new ResizeBatchAction(1920, 1440);
                     break;
 
                 case QuickEditActions.IncreaseBy100:
@@ -325,11 +323,11 @@ namespace Dranefen.Showroom
         {
             if (text != null)
             {
-                int num = ellipsis ? (maxLength - 3) : maxLength;
-                if (text.Length > num)
+                int length = ellipsis ? (maxLength - 3) : maxLength;
+                if (text.Length > length)
                 {
-                    string str = ellipsis ? "..." : "";
-                    text = text.Substring(0, num) + str;
+                    string suffix = ellipsis ? "..." : "";
+                    text = text.Substring(0, length) + suffix;
                 }
             }
             return text;

@@ -137,11 +137,9 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.tbThumbnailSize.Value;
-
             // Each scroll event steps the size back by one LargeChange, down to Minimum. For
             // example, with value 30 and LargeChange 10 the result is 20; from 15 it is 10.
-            this.tbThumbnailSize.Value = Math.Max(value - this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Minimum);
+            this.tbThumbnailSize.Value = Math.Max(this.tbThumbnailSize.Value - this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Minimum);
 
         }
 
@@ -150,10 +148,8 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            int value = this.tbThumbnailSize.Value;
-
             // A click steps the size forward by one LargeChange, up to Maximum.
-            this.tbThumbnailSize.Value = Math.Min(value + this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Maximum);
+            this.tbThumbnailSize.Value = Math.Min(this.tbThumbnailSize.Value + this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Maximum);
 
         }
 
@@ -293,36 +289,28 @@ namespace Dranefen.Showroom
         private void tsmiRotateLeft_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateCounterclockwise);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.RotateCounterclockwise);
 
         }
 
         private void tsmiRotateRight_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateClockwise);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.RotateClockwise);
 
         }
 
         private void tsmiMirrorVertical_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipVertically);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.FlipVertically);
 
         }
 
         private void tsmiMirrorHorizontal_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipHorizontally);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.FlipHorizontally);
 
         }
 
