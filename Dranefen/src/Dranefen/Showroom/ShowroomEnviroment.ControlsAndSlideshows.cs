@@ -107,42 +107,42 @@ namespace Dranefen.Showroom {
 		}
 
 		private void UpdateStatusText() {
-			string str;
+			string status;
 			if (showroom.Boards.Count > 0) {
 				string format = global::a.j("ewAwAH0AIABiAG8AYQByAGQAKABzACkAIABsAG8AYQBkAGUAZAAgAHcAaQB0AGgAIAB7ADEAfQAgAGkAbQBhAGcAZQBzAA==");
 				int boardsCount = showroom.Boards.Count;
-				str = string.Format(format, boardsCount, showroom.Boards.GetTotalThumbnailsCount());
+				status = string.Format(format, boardsCount, showroom.Boards.GetTotalThumbnailsCount());
 			} else {
-				str = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
+				status = string.Format(global::a.j("UgBlAGEAZAB5AC4A"));
 			}
 			int availableMemory = showroom.Device.AvailableTextureMemory;
 			// A warning is appended when available texture memory falls below TextureMemoryWarningLimit.
 			if (availableMemory < showroom.TextureMemoryWarningLimit) {
-				str += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
+				status += global::a.j("KABXAGEAcgBuAGkAbgBnADoAIABZAG8AdQByACAAZwByAGEAcABoAGkAYwBzACAAYwBhAHIAZAAgAGkAcwAgAG8AdQB0ACAAbwBmACAAdgBpAGQAZQBvACAAbQBlAG0AbwByAHkAKQA=");
 			}
 			int selectedCount = showroom.SelectedThumbnails.Count;
-			string text;
+			string selection;
 			// A selection line is added only when some images or boards are selected.
 			if (selectedCount + showroom.SelectedBoards.Count > 0) {
 				string format = global::a.j("DQAKAHsAMQB9ACAAYgBvAGEAcgBkACgAcwApACAAYQBuAGQAIAB7ADAAfQAgAGkAbQBhAGcAZQAoAHMAKQAgAHMAZQBsAGUAYwB0AGUAZAA=");
-				text = string.Format(format, selectedCount, showroom.SelectedBoards.Count);
+				selection = string.Format(format, selectedCount, showroom.SelectedBoards.Count);
 			} else {
-				text = string.Empty;
+				selection = string.Empty;
 			}
-			statusLabel.Text = string.Format(global::a.j("ewAwAH0AewAxAH0A"), str, text);
+			statusLabel.Text = string.Format(global::a.j("ewAwAH0AewAxAH0A"), status, selection);
 		}
 
 		private void StartSlideshowOfAllBoards() {
 			// The array is sized from Count before enumerating, so the enumeration must yield
 			// exactly Count boards.
-			Board[] array = new Board[showroom.Boards.Count];
+			Board[] boards = new Board[showroom.Boards.Count];
 			int index = 0;
 			foreach (Board current in showroom.Boards) {
-				array[index] = current;
+				boards[index] = current;
 				index++;
 			}
 			// No start image is given for the all-boards slideshow.
-			this.StartBoardsSlideshow(array, null);
+			this.StartBoardsSlideshow(boards, null);
 		}
 
 		private void StartBoardSlideshow(Board board) {

@@ -205,22 +205,22 @@ namespace Dranefen.Showroom
 				// image size itself as the offset.
 				Point progressAligment = new Point(showroom.Width - progressSize.Width, showroom.Height - progressSize.Height);
 				
-				Rectangle progrA = new Rectangle(progressAligment, progressSize);
+				Rectangle progressBounds = new Rectangle(progressAligment, progressSize);
 				
-				e.Graphics.DrawImageUnscaled(Resources.ProgressBackground, progrA);
+				e.Graphics.DrawImageUnscaled(Resources.ProgressBackground, progressBounds);
 				// Shrinking by 12 pixels on each side keeps the pie and caption inside the frame
 				// of the background image.
-				progrA.Inflate(-12, -12);
+				progressBounds.Inflate(-12, -12);
 				
 				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with memoryProgress. For
 				// example, memoryProgress = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
 				// is done in float so values below 100 do not truncate to zero.
-				e.Graphics.FillPie(Brushes.LightGray, progrA, -90, 360 * memoryProgress / 100f);
+				e.Graphics.FillPie(Brushes.LightGray, progressBounds, -90, 360 * memoryProgress / 100f);
 				
 				e.Graphics.DrawString(
 					String.Format(Resources.MemUsageAllocCaptionStatement, memoryProgress),
 					progressFont,
-					Brushes.DimGray, progrA, progressFormat);
+					Brushes.DimGray, progressBounds, progressFormat);
 			}
 		}
 		
