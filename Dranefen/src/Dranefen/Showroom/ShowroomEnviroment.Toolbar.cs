@@ -66,7 +66,7 @@ namespace Dranefen.Showroom
         private void btnFullScreen_Click(object sender, EventArgs e)
         {
 
-            // Each click toggles full screen; BoardsPanel is the control that is taken full
+            // Each click toggles full screen; contentPanel is the control that is taken full
             // screen.
             if (this.showroom.IsFullScreen) {
                 this.showroom.ExitFullScreen();
