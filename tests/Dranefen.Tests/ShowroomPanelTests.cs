@@ -78,7 +78,7 @@ namespace Dranefen.Tests
             form.Controls.Add(panel);
             form.Show();
             enviroment = Field<ShowroomEnviroment>(panel, "enviroment");
-            ShowroomControl control = showroom = Field<ShowroomControl>(enviroment, "XEFZq67tyZ");
+            ShowroomControl control = showroom = Field<ShowroomControl>(enviroment, "showroom");
             Pump(() => control.Initialized && control.CurrentCamera.PositionItem.Position.Z == 10f);
             // The refit after the form's first layout runs before the test goes on.
             Thread.Sleep(400);
@@ -90,7 +90,7 @@ namespace Dranefen.Tests
         {
             for (int i = 0; i < images; i++)
                 folder.Image("i" + i + ".jpg", 64, 32, Color.Blue);
-            Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder.Path }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+            Call(enviroment, "showroom_DragDrop", showroom, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder.Path }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
             return showroom.Boards[showroom.Boards.Count - 1];
         }
 
@@ -123,33 +123,33 @@ namespace Dranefen.Tests
                     image.Save(homeImage);
                 tree.Nodes[0].Select(false);
                 Call(tree, "OnDoubleClick", EventArgs.Empty);
-                Assert.Equal(new[] { first.Path, home }, showroom.bb());
+                Assert.Equal(new[] { first.Path, home }, showroom.GetBoardsIdentifiers());
                 Board other = AddFolder(enviroment, showroom, second, 1);
 
                 first.Image("new.jpg", 64, 32, Color.Green);
-                Click(enviroment, "fqDZmgqwgp", board);
+                Click(enviroment, "boardMenuRefresh", board);
                 Assert.Equal(4, board.Thumbnails.Count);
-                Click(enviroment, "boardMenuItem3", board);
+                Click(enviroment, "boardMenuSort", board);
                 Assert.Equal(new[] { "i0.jpg", "i1.jpg", "i2.jpg", "new.jpg" }, board.Thumbnails.Select(t => t.Info.Name));
-                Click(enviroment, "c1oOdBjWHt", board);
+                Click(enviroment, "boardMenuFocus", board);
                 Assert.Same(board, showroom.Boards.FocusedBoard);
                 board.ThumbnailWidth = board.ThumbnailHeight = 6f;
-                Click(enviroment, "boardMenuItem2", board);
+                Click(enviroment, "boardMenuMaximize", board);
                 Assert.True(board.Columns * board.Rows >= 4 && board.MaxThumbnailsLevel == 0);
-                Click(enviroment, "showroomMenuItem3");
-                Click(enviroment, "showroomMenuItem4");
+                Click(enviroment, "menuArrangeBoards");
+                Click(enviroment, "menuSelectAllBoards");
                 Assert.Equal(3, showroom.SelectedBoards.Count);
 
                 string question = null;
-                Modal("MessageBoxForm", () => Click(enviroment, "RliHblBldL", other), box =>
+                Modal("MessageBoxForm", () => Click(enviroment, "boardMenuRemoveOthers", other), box =>
                 {
                     question = Find(box, "labelText").Text;
                     Ui.Click(box, "buttonYes"); // the file's own Click, for menu items, hides Ui's
                 });
                 Assert.Contains("2", question);
                 Assert.Same(other, showroom.Boards.Single());
-                Click(enviroment, "showroomMenuItem4");
-                Click(enviroment, "fi");
+                Click(enviroment, "menuSelectAllBoards");
+                Click(enviroment, "menuCloseSelectedBoards");
                 Assert.Equal(0, showroom.Boards.Count);
                 File.Delete(homeImage);
             }
@@ -173,7 +173,7 @@ namespace Dranefen.Tests
                     Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", at.X, at.Y)).WaitForExit();
                 };
                 // The selection commands (Quick edit among them) follow the selection on the next idle update.
-                ToolStripItem quickEdit = Field<ToolStripItem>(enviroment, "QGrZSijZbg");
+                ToolStripItem quickEdit = Field<ToolStripItem>(enviroment, "tsmiRotateRight");
                 Pump(() => !quickEdit.Enabled);
                 click(item => item is Thumbnail);
                 Pump(() => showroom.SelectedThumbnails.Count == 1);
@@ -196,17 +196,17 @@ namespace Dranefen.Tests
                 ShowroomControl showroom;
                 Open(form, out enviroment, out showroom);
                 // With no boards yet, the size bar's steps stop at its ends: a scroll or Ctrl+- at its minimum, a click at its maximum.
-                TrackBar size = Field<TrackBar>(enviroment, "LTWZ89gKak");
+                TrackBar size = Field<TrackBar>(enviroment, "tbThumbnailSize");
                 size.Value = size.Minimum;
-                Call(enviroment, "tbControlSpeed_Scroll", size, EventArgs.Empty);
+                Call(enviroment, "tbThumbnailSize_Scroll", size, EventArgs.Empty);
                 Call(enviroment, "OnShowroomKeyDown", showroom, new KeyEventArgs(Keys.Control | Keys.OemMinus));
                 Assert.Equal(size.Minimum, size.Value);
                 size.Value = size.Maximum;
-                Call(enviroment, "tbControlSpeed_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Call(enviroment, "tbThumbnailSize_MouseClick", size, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal(size.Maximum, size.Value);
                 Board board = AddFolder(enviroment, showroom, folder, 6);
 
-                Click(enviroment, "p6TZcNRCtj");
+                Click(enviroment, "tsmiColosseum");
                 Assert.Equal(BoardCollection.FormationTypes.Colosseum, showroom.Boards.Formation);
                 Keys[] keys = { Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6 };
                 Assert.Equal(new[] { "Cylinder", "Colosseum", "Discs", "VerticalWheel", "HorizontalWheel", "Carousel" }, keys.Select(k =>
@@ -235,9 +235,9 @@ namespace Dranefen.Tests
 
                 // The tour starts on the first board and stops; its timer step stops at a tour interval setting (TourThumbnailsInterval: key a.j(""); TourBoardInterval: default hidden).
                 showroom.Boards.UnFocus();
-                ((IButtonControl)Field<Control>(enviroment, "qhdH4brJZP")).PerformClick();
+                ((IButtonControl)Field<Control>(enviroment, "btnTouring")).PerformClick();
                 Assert.True(enviroment.IsTouring && showroom.Boards.FocusedBoard == board);
-                Click(enviroment, "PvhO2FGlbR");
+                Click(enviroment, "tsmiTourStop");
                 Assert.False(enviroment.IsTouring);
                 Call(enviroment, "showroom_Boards_StartTouring", showroom.Boards, EventArgs.Empty);
                 Assert.True(enviroment.IsTouring);
@@ -261,7 +261,7 @@ namespace Dranefen.Tests
                 string red = folder.Image("red.png", 80, 60, Color.Red), green = folder.Image("green.png", 80, 60, Color.Lime);
 
                 // Board and file-list slideshows read SlideshowEngineType first; its key is a.j("").
-                Assert.Throws<ArgumentException>(() => Click(enviroment, "boardMenuItem4", board));
+                Assert.Throws<ArgumentException>(() => Click(enviroment, "boardMenuSlideshow", board));
                 Assert.Throws<ArgumentException>(() => enviroment.StartSlideshow(new[] { red, green }, green));
 
                 // The form, set up as StartSlideshow sets it up.
@@ -315,7 +315,7 @@ namespace Dranefen.Tests
                 string edited = null, title = null;
                 panel.EditImageRequested += (s, e) => edited = e.SourcePath;
                 bool quickEdited = false;
-                Modal("ImageViewerForm", () => Click(enviroment, "thumbnailMenuItem1", thumbnails[1]), viewer =>
+                Modal("ImageViewerForm", () => Click(enviroment, "thumbnailMenuView", thumbnails[1]), viewer =>
                 {
                     title = viewer.Text;
                     Call(viewer, "OnImageDeleteRequest", viewer, new ImageViewerForm.FileEventArgs(thumbnails[2].Info));
@@ -348,7 +348,7 @@ namespace Dranefen.Tests
                 Pump(() => board.Thumbnails.All(t => t.Texture != null));
                 board.Thumbnails[0].Select();
                 board.Thumbnails[2].Select();
-                Click(enviroment, "QGrZSijZbg");
+                Click(enviroment, "tsmiRotateRight");
                 string[] files = { board.Thumbnails[0].Info.FullName, board.Thumbnails[2].Info.FullName };
                 Assert.Equal(files, ((Host)panel.Host).Updated);
                 foreach (string file in files)
@@ -379,18 +379,18 @@ namespace Dranefen.Tests
 
                 Call(list, "OnDoubleClick", EventArgs.Empty);
                 Board board = showroom.Boards.Single();
-                Assert.True(showroom.sYotbUnjI(board) && board.Title == album.Name && board.Thumbnails.Count == 2);
+                Assert.True(showroom.IsAlbumBoard(board) && board.Title == album.Name && board.Thumbnails.Count == 2);
                 GraphicImagesList dragged = new GraphicImagesList { new GraphicImage { Tag = album } };
-                Call(enviroment, "selImg_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+                Call(enviroment, "showroom_DragDrop", showroom, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
                 Assert.Same(board, showroom.Boards.Single());
 
-                Modal("dQZFcJshtILJMBhigD", () => list.ContextMenuStrip.Items[1].PerformClick(), dialog =>
+                Modal("AlbumPropertiesDialog", () => list.ContextMenuStrip.Items[1].PerformClick(), dialog =>
                 {
                     dialog.Controls.OfType<TextBox>().Single().Text = "Holidays";
                     dialog.AcceptButton.PerformClick();
                 });
                 Assert.Equal("Holidays", list.Items[0].ToString());
-                Modal("dQZFcJshtILJMBhigD", () => Click(enviroment, "fn", board), dialog => dialog.Close());
+                Modal("AlbumPropertiesDialog", () => Click(enviroment, "boardMenuProperties", board), dialog => dialog.Close());
 
                 AlbumsManager restarted = new AlbumsManager(ShowroomPanel.Configuration.AlbumsDataFilePath);
                 Assert.Equal("Holidays", restarted.Albums.Single().Name);

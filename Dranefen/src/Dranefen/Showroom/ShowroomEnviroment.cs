@@ -41,16 +41,16 @@ namespace Dranefen.Showroom
 		/// <summary>
 		/// The image viewer form.
 		/// </summary>
-		private ImageViewerForm PGNOx2u8qt;
+		private ImageViewerForm imageViewer;
 
-		private StringFormat EaLOl82D65;
+		private StringFormat progressFormat;
 
-		private Font qU0OChOLZN;
+		private Font progressFont;
 
 		/// <summary>
 		/// Selected graphic tree nodes.
 		/// </summary>
-		private GraphicTreeNodeSelectionCollection CCcOKxPvsC;
+		private GraphicTreeNodeSelectionCollection draggedFolders;
 
 		private System.Windows.Forms.Timer hideTimer;
 
@@ -62,13 +62,13 @@ namespace Dranefen.Showroom
 
 		private bool savedState;
 
-		private OnIdleCommand xWUOIHeQ71 = new OnIdleCommand();
+		private OnIdleCommand idleCommand = new OnIdleCommand();
 
-		private Keys PPjO9QLouu = Keys.Space;
+		private Keys cameraControlKey = Keys.Space;
 
-		private int fc = 40;
+		private int maxTitleLength = 40;
 
-		private bool N1sOXGSieK = true;
+		private bool titleEllipsis = true;
 
 		private bool secondOptionEnabled = true;
 
@@ -80,7 +80,7 @@ namespace Dranefen.Showroom
 
 		private readonly string OFF_SWING = Encoding.Unicode.GetString(Convert.FromBase64String("UwB0AG8AcAAgAEMAYQBtAGUAcgBhACAAUwB3AGkAbgBnAA=="));
 
-		private readonly float ez = 100f;
+		private readonly float thumbnailSizeScale = 100f;
 
 		private readonly float zoomStep = 0.04f;
 
@@ -88,27 +88,27 @@ namespace Dranefen.Showroom
 
 		#region Designer variables
 
-		private IContainer wkEOpd2e0o;
+		private IContainer components;
 
 		private ShowroomMenuStrip showroomMenuStrip;
-		private ToolStripMenuItem showroomMenuItem1;
-		private ToolStripMenuItem showroomMenuItem2;
-		private ToolStripMenuItem showroomMenuItem3;
-		private ToolStripMenuItem showroomMenuItem4;
+		private ToolStripMenuItem menuOpenFolder;
+		private ToolStripMenuItem menuQuickEdit;
+		private ToolStripMenuItem menuArrangeBoards;
+		private ToolStripMenuItem menuSelectAllBoards;
 		private ToolStripSeparator showroomMenuSeparator1;
-		private ToolStripMenuItem showroomMenuItem5;
+		private ToolStripMenuItem menuClearBoardSelection;
 		private ToolStripMenuItem showroomMenuItem6;
 		private ToolStripSeparator showroomMenuSeparator2;
-		private ToolStripMenuItem showroomMenuItem7;
-		private ToolStripMenuItem showroomMenuItem8;
+		private ToolStripMenuItem menuResetView;
+		private ToolStripMenuItem menuTour;
 		private ToolStripSeparator showroomMenuSeparator3;
 		private ToolStripMenuItem boardFocusMenuItem;
 		private ToolStripMenuItem btnBoardFocusClickToFocus;
 		private ToolStripMenuItem btnBoardFocusFocusFollowMouse;
 		private ToolStripSeparator showroomMenuSeparator4;
-		private ToolStripMenuItem showroomMenuItem9;
+		private ToolStripMenuItem menuAnimation;
 
-		private Dranefen.GUI.Components.ToolTip IqVOAh1UHa;
+		private Dranefen.GUI.Components.ToolTip toolTip;
 
 		private ContextMenuStrip optionsContextMenu;
 		private ToolStripMenuItem optionsMenuItem1;
@@ -117,11 +117,11 @@ namespace Dranefen.Showroom
 		private ToolStripMenuItem optionsMenuItem3;
 
 		private ShowroomMenuStrip boardMenuStrip;
-		private ToolStripMenuItem boardMenuItem1;
-		private ToolStripMenuItem boardMenuItem2;
+		private ToolStripMenuItem boardMenuSelectAll;
+		private ToolStripMenuItem boardMenuMaximize;
 		private ToolStripSeparator boardMenuSeparator1;
-		private ToolStripMenuItem boardMenuItem3;
-		private ToolStripMenuItem boardMenuItem4;
+		private ToolStripMenuItem boardMenuSort;
+		private ToolStripMenuItem boardMenuSlideshow;
 		private ToolStripSeparator boardMenuSeparator2;
 		private ToolStripMenuItem boardMenuItem5;
 		private ToolStripMenuItem boardMenuItem6;
@@ -132,10 +132,10 @@ namespace Dranefen.Showroom
 		private ToolStripMenuItem boardMenuItem9;
 
 		private ShowroomMenuStrip thumbnailMenuStrip;
-		private ToolStripMenuItem thumbnailMenuItem1;
-		private ToolStripMenuItem thumbnailMenuItem2;
-		private ToolStripMenuItem thumbnailMenuItem3;
-		private ToolStripMenuItem thumbnailMenuItem4;
+		private ToolStripMenuItem thumbnailMenuView;
+		private ToolStripMenuItem thumbnailMenuEdit;
+		private ToolStripMenuItem thumbnailMenuExif;
+		private ToolStripMenuItem thumbnailMenuProperties;
 		private ToolStripMenuItem thumbnailMenuItem5;
 		private ToolStripMenuItem thumbnailMenuItem6;
 		private ToolStripMenuItem thumbnailMenuItem7;
@@ -160,8 +160,8 @@ namespace Dranefen.Showroom
 		private System.Windows.Forms.Panel mainPanel;
 		private SimplePanel contentPanel;
 		private VScrollBar vsbThumbnailsLevel;
-		private IconButton cs8Z2YJWjL;
-		private IconButton aEwZiNNCj8;
+		private IconButton thumbnailsLevelButton1;
+		private IconButton thumbnailsLevelButton2;
 		private SimplePanel toolbarPanel;
 		private Dranefen.GUI.Controls.ControlHider controlHider;
 		private SimplePanel toolbarInnerPanel;
@@ -187,12 +187,12 @@ namespace Dranefen.Showroom
 		private IconButton zoomButton5;
 		private IconButton zoomButton6;
 		private IconButton zoomButton7;
-		internal ShowroomControl XEFZq67tyZ;
-		private System.Windows.Forms.Label Em5ZztPC2i;
+		internal ShowroomControl showroom;
+		private System.Windows.Forms.Label statusLabel;
 		private Separator toolbarSeparator3;
 
 		private ContextMenuStrip folderDragContextMenu;
-		private ToolStripMenuItem folderDragMenuItem1;
+		private ToolStripMenuItem folderDragFolderAndChildFolders;
 		private ToolStripMenuItem folderDragChildFolders;
 		private ToolStripMenuItem folderDragFolderOnly;
 		private ToolStripMenuItem folderDragMenuItem2;
@@ -234,17 +234,15 @@ namespace Dranefen.Showroom
 		{
 			InitializeComponent();
 			LoadSettings();
-			this.IdVOaEKFb9().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
-			this.xWUOIHeQ71.Idle += new EventHandler(this.OnUpdateRequested);
+			this.GetConfiguration().ConfigurationSaved += new EventHandler(this.showroom_AppSettingChanged);
+			this.idleCommand.Idle += new EventHandler(this.OnUpdateRequested);
 		}
 
 		#region Accessor methods
 
-		private ShowroomConfiguration IdVOaEKFb9()
+		private ShowroomConfiguration GetConfiguration()
 		{
-			{
-				return ShowroomPanel.Configuration;
-			}
+			return ShowroomPanel.Configuration;
 		}
 
 		/// <summary>
@@ -286,12 +284,12 @@ namespace Dranefen.Showroom
 
 		#region Events
 
-		private void selImg_DragOver(object sender, DragEventArgs e)
+		private void showroom_DragOver(object sender, DragEventArgs e)
 		{
             e.Effect = this.getFileData(e) || this.getSelectionData(e) || this.getGraphicsNodeData(e) ? DragDropEffects.Link : DragDropEffects.None;
 		}
 
-		private void selImg_DragDrop(object sender, DragEventArgs e)
+		private void showroom_DragDrop(object sender, DragEventArgs e)
 		{
 			StopTour();
 
@@ -302,58 +300,45 @@ namespace Dranefen.Showroom
 				{
 					// Handle the drag data from external controls.
 
-					IDataObject data = e.Data;
-					string[] filePath = (string[])data.GetData(DataFormats.FileDrop);
+					string[] filePath = (string[])e.Data.GetData(DataFormats.FileDrop);
 					foreach (string path in filePath)
-						this.XEFZq67tyZ.AddFolder(path);
+						this.showroom.AddFolder(path);
                     return;
 				}
 				else if (this.getSelectionData(e))
 				{
 					// Handle the drag data from internal controls.
 
-					IDataObject data = e.Data;
-					Type type = typeof(GraphicImagesList);
-
-					GraphicImagesList graphicImagesList = data.GetData(type) as GraphicImagesList;
+					GraphicImagesList graphicImagesList = e.Data.GetData(typeof(GraphicImagesList)) as GraphicImagesList;
 					foreach (GraphicImage graphic in graphicImagesList)
 					{
 						Album album = graphic.Tag as Album;
-						this.XEFZq67tyZ.NavigateToAlbum(album);
+						this.showroom.NavigateToAlbum(album);
 					}
 				}
 				else if (this.getGraphicsNodeData(e))
 				{
-					ContextMenuStrip menu = this.folderDragContextMenu;
 					// Handle the drag data from the source treeview.
                     GraphicTreeDragNodeEventArgs arg = e.Data.GetData(typeof(GraphicTreeDragNodeEventArgs)) as GraphicTreeDragNodeEventArgs;					
 					if (arg.MouseEventArgs.Button == System.Windows.Forms.MouseButtons.Right)
 					{						
-						GraphicTreeNodeSelectionCollection collection = arg.Collection;
-
-						if	(collection.Count == 1)
+						if	(arg.Collection.Count == 1)
 						{
-							ToolStripMenuItem childFolders = this.folderDragChildFolders;
-							ToolStripMenuItem folderOnly = this.folderDragFolderOnly;
-							GraphicTreeDragNodeEventArgs nodeArg = arg;
-							
-							folderOnly.Enabled = (nodeArg.Node.Nodes.Count > 0);
-							childFolders.Enabled = folderOnly.Enabled;
+							this.folderDragFolderOnly.Enabled = (arg.Node.Nodes.Count > 0);
+							this.folderDragChildFolders.Enabled = this.folderDragFolderOnly.Enabled;
 						}
 						else
 						{
 							this.folderDragChildFolders.Enabled = this.folderDragFolderOnly.Enabled = true;
 						}
 						
-						this.CCcOKxPvsC = arg.Collection;
+						this.draggedFolders = arg.Collection;
 
-						menu.Show(new System.Drawing.Point(e.X, e.Y));
+						this.folderDragContextMenu.Show(new System.Drawing.Point(e.X, e.Y));
 					}
 					else
 					{
-						GraphicTreeNodeSelectionCollection collection = arg.Collection;
-
-						AddFolders(collection, true, false);
+						AddFolders(arg.Collection, true, false);
 					}
 				}
 			}
@@ -368,17 +353,9 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets selection data, false otherwise.</returns>
 		private bool getSelectionData(DragEventArgs e)
 		{
-			IDataObject data = e.Data;
-			Type type = typeof(GraphicImagesList);
-
-			if (data.GetDataPresent(type))
+			if (e.Data.GetDataPresent(typeof(GraphicImagesList)))
 			{
-				#region ------
-
-				IDataObject data2 = e.Data;
-				Type type2 = typeof(GraphicImagesList);
-
-				GraphicImagesList graphicImagesList = data2.GetData(type2) as GraphicImagesList;
+				GraphicImagesList graphicImagesList = e.Data.GetData(typeof(GraphicImagesList)) as GraphicImagesList;
 
 				foreach (GraphicImage graphic in graphicImagesList)
 				{
@@ -387,7 +364,6 @@ namespace Dranefen.Showroom
 				}
 
 				return false;
-				#endregion
 			}
 			return false;
 			
@@ -400,8 +376,7 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets file data, false otherwise.</returns>
 		private bool getFileData(DragEventArgs e)
 		{
-			DragEventArgs e2 = e;
-			return e2.Data.GetDataPresent(DataFormats.FileDrop);
+			return e.Data.GetDataPresent(DataFormats.FileDrop);
 		}
 
 		/// <summary>
@@ -411,8 +386,7 @@ namespace Dranefen.Showroom
 		/// <returns>Returns true if gets graphic tree node data, false otherwise.</returns>
 		private bool getGraphicsNodeData(DragEventArgs e)
 		{
-			DragEventArgs e2 = e;
-			return e2.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs));
+			return e.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs));
 		}
 
 		private void menuOpenFolder_Click(object sender, EventArgs e)
@@ -422,7 +396,7 @@ namespace Dranefen.Showroom
 
 		private void menuRefreshFocusedBoard_Click(object sender, EventArgs e)
 		{
-			Board board = ((ShowroomBase)this.XEFZq67tyZ).Boards.FocusedBoard;
+			Board board = this.showroom.Boards.FocusedBoard;
 			RefreshBoard(board);
 		}
 
@@ -433,12 +407,12 @@ namespace Dranefen.Showroom
 
 		private void menuSelectAllBoards_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.XEFZq67tyZ).Boards.SelectAll();
+			this.showroom.Boards.SelectAll();
 		}
 
 		private void menuClearBoardSelection_Click(object sender, EventArgs e)
 		{
-			((ShowroomBase)this.XEFZq67tyZ).Boards.ClearSelection();
+			this.showroom.Boards.ClearSelection();
 		}
 
 		private void menuCloseSelectedBoards_Click(object sender, EventArgs e)
@@ -455,14 +429,14 @@ namespace Dranefen.Showroom
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = false;
 			this.btnBoardFocusClickToFocus.Checked = true;
-			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
+			this.showroom.Boards.FocusType = BoardCollection.FocusTypes.ClickToFocus;
 		}
 
 		private void btnBoardFocusFocusFollowMouse_Click(object sender, EventArgs e)
 		{
 			this.btnBoardFocusFocusFollowMouse.Checked = true;
 			this.btnBoardFocusClickToFocus.Checked = false;
-			((ShowroomBase)this.XEFZq67tyZ).Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
+			this.showroom.Boards.FocusType = BoardCollection.FocusTypes.FocusWithMouseover;
 		}
 
 		private void menuAnimation_Click(object sender, EventArgs e)
@@ -473,7 +447,7 @@ namespace Dranefen.Showroom
 		private void boardMenuFocus_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
+			BoardCollection boards = this.showroom.Boards;
 
 			if (boards.FocusedBoard == board)
 			{
@@ -512,7 +486,7 @@ namespace Dranefen.Showroom
 		private void boardMenuMaximize_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			this.XEFZq67tyZ.MaximizeBoard(board);
+			this.showroom.MaximizeBoard(board);
 		}
 
 		private void boardMenuSort_Click(object sender, EventArgs e)
@@ -529,7 +503,7 @@ namespace Dranefen.Showroom
 		private void boardMenuRemoveOthers_Click(object sender, EventArgs e)
 		{
 			Board board = this.GetBoard(sender);
-			int count = ((ShowroomBase)this.XEFZq67tyZ).Boards.Count - 1;
+			int count = this.showroom.Boards.Count - 1;
 
 			#region Validation
 
@@ -547,14 +521,14 @@ namespace Dranefen.Showroom
 				return;
 			}
 
-			BoardCollection boards = ((ShowroomBase)this.XEFZq67tyZ).Boards;
+			BoardCollection boards = this.showroom.Boards;
 			boards.SuspendReposition();
 
 			for (int i = 0; i < boards.Count; i++)
 			{
 				if (boards[i] != board)
 				{
-					this.XEFZq67tyZ.RemoveBoard(boards[i]);
+					this.showroom.RemoveBoard(boards[i]);
 					i--;
 				}
 			}

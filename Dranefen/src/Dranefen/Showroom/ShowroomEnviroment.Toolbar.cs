@@ -25,7 +25,7 @@ namespace Dranefen.Showroom
             this.tsmiTour.Image = this.IsTouring ? Resources.TourStop : Resources.TourPlay;
 
             // With no boards there is nothing to tour, so the tour item is disabled.
-            this.tsmiTour.Enabled = this.XEFZq67tyZ.Boards.Count > 0;
+            this.tsmiTour.Enabled = this.showroom.Boards.Count > 0;
 
             Dranefen.GUI.General.OpenControlContextMenu(this.btnFormationType, this.cmsFormationsTypes);
 
@@ -46,7 +46,7 @@ namespace Dranefen.Showroom
 
             // The formation is rotated by one step; the sign of the argument picks the direction,
             // with +1 here and -1 for counter-clockwise.
-            this.XEFZq67tyZ.Boards.RotateFormation(1);
+            this.showroom.Boards.RotateFormation(1);
 
         }
 
@@ -55,7 +55,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.XEFZq67tyZ.Boards.RotateFormation(-1);
+            this.showroom.Boards.RotateFormation(-1);
 
         }
 
@@ -63,15 +63,15 @@ namespace Dranefen.Showroom
 
         #region Events / Zoom Wizard
 
-        private void tsmiZoomShotUserOptions_Click(object sender, EventArgs e)
+        private void btnFullScreen_Click(object sender, EventArgs e)
         {
 
-            // Each click toggles full screen; BoardsPanel is the control that is taken full
+            // Each click toggles full screen; contentPanel is the control that is taken full
             // screen.
-            if (this.XEFZq67tyZ.IsFullScreen) {
-                this.XEFZq67tyZ.ExitFullScreen();
+            if (this.showroom.IsFullScreen) {
+                this.showroom.ExitFullScreen();
             } else {
-                this.XEFZq67tyZ.EnterFullScreen(this.contentPanel);
+                this.showroom.EnterFullScreen(this.contentPanel);
             }
 
         }
@@ -102,12 +102,12 @@ namespace Dranefen.Showroom
         {
 
             // Gets the focused board or, if only one exists, gets it.
-            Board board = this.XEFZq67tyZ.Boards.FocusedBoard;
+            Board board = this.showroom.Boards.FocusedBoard;
 
             // A single board is used even if nothing is focused. It also overrides any focused
             // board.
-            if (this.XEFZq67tyZ.Boards.Count == 1) {
-                board = this.XEFZq67tyZ.Boards[0];
+            if (this.showroom.Boards.Count == 1) {
+                board = this.showroom.Boards[0];
             }
 
             // There is no target when several boards exist and none is focused. The call is
@@ -132,35 +132,31 @@ namespace Dranefen.Showroom
 
         #region Events / Control
 
-        private void tbControlSpeed_Scroll(object sender, EventArgs e)
+        private void tbThumbnailSize_Scroll(object sender, EventArgs e)
         {
 
             this.StopTour();
 
-            int value = this.LTWZ89gKak.Value;
-
-            // Each scroll event steps the speed back by one LargeChange, down to Minimum. For
+            // Each scroll event steps the size back by one LargeChange, down to Minimum. For
             // example, with value 30 and LargeChange 10 the result is 20; from 15 it is 10.
-            this.LTWZ89gKak.Value = Math.Max(value - this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Minimum);
+            this.tbThumbnailSize.Value = Math.Max(this.tbThumbnailSize.Value - this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Minimum);
 
         }
 
-        private void tbControlSpeed_MouseClick(object sender, EventArgs e)
+        private void tbThumbnailSize_MouseClick(object sender, EventArgs e)
         {
 
             this.StopTour();
 
-            int value = this.LTWZ89gKak.Value;
-
-            // A click steps the speed forward by one LargeChange, up to Maximum.
-            this.LTWZ89gKak.Value = Math.Min(value + this.LTWZ89gKak.LargeChange, this.LTWZ89gKak.Maximum);
+            // A click steps the size forward by one LargeChange, up to Maximum.
+            this.tbThumbnailSize.Value = Math.Min(this.tbThumbnailSize.Value + this.tbThumbnailSize.LargeChange, this.tbThumbnailSize.Maximum);
 
         }
 
         private void tsmiResetView_Click(object sender, EventArgs e)
         {
 
-            this.XEFZq67tyZ.ResetView();
+            this.showroom.ResetView();
 
         }
 
@@ -214,10 +210,10 @@ namespace Dranefen.Showroom
         {
 
             // Turn ON/OFF Camera Swing.
-            this.XEFZq67tyZ.ToggleCameraSwing();
+            this.showroom.ToggleCameraSwing();
 
             // The state is read back after the toggle, so the cached flag follows Showroom.
-            this.swing = this.XEFZq67tyZ.IsSwinging;
+            this.swing = this.showroom.IsSwinging;
 
             // The label shows the action a click would take: OFF_SWING while swinging, ON_SWING
             // otherwise.
@@ -236,7 +232,7 @@ namespace Dranefen.Showroom
 
             // true and false select the two ways the camera offset is reset; the decrease item
             // passes false.
-            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(true);
+            this.showroom.Boards.ResetFormationCameraOffset(true);
 
         }
 
@@ -245,7 +241,7 @@ namespace Dranefen.Showroom
 
             this.StopTour();
 
-            this.XEFZq67tyZ.Boards.ResetFormationCameraOffset(false);
+            this.showroom.Boards.ResetFormationCameraOffset(false);
 
         }
 
@@ -281,10 +277,10 @@ namespace Dranefen.Showroom
 
         #region Events / Zoom Wizard
 
-        private void tsmiEditImage_Click(object sender, EventArgs e)
+        private void tsmiResetFocusedBoard_Click(object sender, EventArgs e)
         {
 
-            Board focusedBoard = this.XEFZq67tyZ.Boards.FocusedBoard;
+            Board focusedBoard = this.showroom.Boards.FocusedBoard;
 
             this.ResetSelectedBoard(focusedBoard);
 
@@ -293,36 +289,28 @@ namespace Dranefen.Showroom
         private void tsmiRotateLeft_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateCounterclockwise);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.RotateCounterclockwise);
 
         }
 
         private void tsmiRotateRight_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.RotateClockwise);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.RotateClockwise);
 
         }
 
         private void tsmiMirrorVertical_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipVertically);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.FlipVertically);
 
         }
 
         private void tsmiMirrorHorizontal_Click(object sender, EventArgs e)
         {
 
-            Thumbnail currentThumbnail = null;
-
-            this.SelectedBoardImageQuickEditAction(currentThumbnail, QuickEditActions.FlipHorizontally);
+            this.SelectedBoardImageQuickEditAction(null, QuickEditActions.FlipHorizontally);
 
         }
 
@@ -349,12 +337,12 @@ namespace Dranefen.Showroom
 
             // If the current formation cannot lay out, Cylinder is tried. If Cylinder cannot lay
             // out either, the formation stays as it was.
-            if (ValidateBoardFormation(this.XEFZq67tyZ.Boards.Formation) == false) {
+            if (ValidateBoardFormation(this.showroom.Boards.Formation) == false) {
                 this.ChangeFormationTo(BoardCollection.FormationTypes.Cylinder);
             }
 
             // A tour with no boards left is stopped.
-            if (this.XEFZq67tyZ.Boards.Count == 0 && this.IsTouring) {
+            if (this.showroom.Boards.Count == 0 && this.IsTouring) {
                 this.StopTour();
             }
 
@@ -369,20 +357,20 @@ namespace Dranefen.Showroom
             this.UpdateNavigationButtons();
 
             // The idle command is touched last, after every control has been updated.
-            this.xWUOIHeQ71.Touch();
+            this.idleCommand.Touch();
 
         }
 
-        private bool ValidateBoardFormation(BoardCollection.FormationTypes e)
+        private bool ValidateBoardFormation(BoardCollection.FormationTypes formation)
         {
 
             // The result is the CanLayout flag of the engine that matches the formation. A value
             // not listed here gives false.
-            switch (e) {            
+            switch (formation) {            
             
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (!this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.CylinderLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -390,7 +378,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (!this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.ColosseumLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -398,7 +386,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (!this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -406,7 +394,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (!this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -414,7 +402,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (!this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.DiscsLayoutEngine.CanLayout) {
                         return false;
                     }
 
@@ -422,7 +410,7 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (!this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
+                    if (!this.showroom.Boards.CarouselLayoutEngine.CanLayout) {
                         return false;
 
                     }
@@ -443,48 +431,48 @@ namespace Dranefen.Showroom
 
                 case BoardCollection.FormationTypes.Cylinder:
 
-                    if (this.XEFZq67tyZ.Boards.CylinderLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
+                    if (this.showroom.Boards.CylinderLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Cylinder;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Colosseum:
 
-                    if (this.XEFZq67tyZ.Boards.ColosseumLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
+                    if (this.showroom.Boards.ColosseumLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Colosseum;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.HorizontalWheel:
 
-                    if (this.XEFZq67tyZ.Boards.HorizontalWheelLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
+                    if (this.showroom.Boards.HorizontalWheelLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.HorizontalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.VerticalWheel:
 
-                    if (this.XEFZq67tyZ.Boards.VerticalWheelLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
+                    if (this.showroom.Boards.VerticalWheelLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.VerticalWheel;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Discs:
 
-                    if (this.XEFZq67tyZ.Boards.DiscsLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Discs;
+                    if (this.showroom.Boards.DiscsLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Discs;
                     }
 
                     break;
 
                 case BoardCollection.FormationTypes.Carousel:
 
-                    if (this.XEFZq67tyZ.Boards.CarouselLayoutEngine.CanLayout) {
-                        this.XEFZq67tyZ.Boards.Formation = BoardCollection.FormationTypes.Carousel;
+                    if (this.showroom.Boards.CarouselLayoutEngine.CanLayout) {
+                        this.showroom.Boards.Formation = BoardCollection.FormationTypes.Carousel;
                     }
 
                     break;
@@ -499,7 +487,7 @@ namespace Dranefen.Showroom
             string text = string.Empty;
             Bitmap image = null;
 
-            switch (this.XEFZq67tyZ.Boards.Formation) {
+            switch (this.showroom.Boards.Formation) {
 
                 case BoardCollection.FormationTypes.Cylinder:
 
@@ -553,12 +541,12 @@ namespace Dranefen.Showroom
 
         #endregion
 
-        #region Methods / Camera Swing Speed
+        #region Methods / Thumbnail Size
 
-        private void OnCameraSwingChanged(object e, EventArgs a)
+        private void tbThumbnailSize_ValueChanged(object sender, EventArgs e)
         {
-            // While this flag is set, speed changes leave the thumbnails as they are.
-            if (this.punchFromCameraAngleChanged) {
+            // While this flag is set, size changes leave the thumbnails as they are.
+            if (this.updatingSizeTrackBar) {
 
                 return;
 
@@ -566,36 +554,34 @@ namespace Dranefen.Showroom
 
             // The value is held as a float, so the division below keeps its fraction instead of
             // truncating to an integer.
-            float value = this.LTWZ89gKak.Value;
+            float value = this.tbThumbnailSize.Value;
 
             // Height and width both get this fraction, and depth is scaled from it. For example,
-            // value 30 with MAX_ANGLE_SPEED 60 gives 0.5 for both, and depth is 0.5 *
+            // value 50 with thumbnailSizeScale 100 gives 0.5 for both, and depth is 0.5 *
             // MAX_DISPLAY_DEPTH.
-            float fraction = value / this.ez;
+            float fraction = value / this.thumbnailSizeScale;
 
-            float angleScale = fraction;
-            float scaleXZ = fraction;
             float displayThumbnailsDepths = fraction * this.MAX_DISPLAY_DEPTH;
 
             // First, adjust thumbnails scale for this board.
-            if (this.XEFZq67tyZ.Boards.Focused) {
+            if (this.showroom.Boards.Focused) {
                 // When a board is focused, only that board is resized and the method returns. The
                 // loop below runs only when no board is focused.
-                Board boardIsFocused = this.XEFZq67tyZ.Boards.FocusedBoard;
+                Board focusedBoard = this.showroom.Boards.FocusedBoard;
 
-                boardIsFocused.ThumbnailHeight = angleScale;
-                boardIsFocused.ThumbnailWidth = scaleXZ;
-                boardIsFocused.ThumbnailDepth = displayThumbnailsDepths;
+                focusedBoard.ThumbnailHeight = fraction;
+                focusedBoard.ThumbnailWidth = fraction;
+                focusedBoard.ThumbnailDepth = displayThumbnailsDepths;
 
                 // The animation setting is read on each change, so a new setting applies to the
                 // next resize.
-                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
+                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
 
-                    boardIsFocused.Thumbnails.Reposition();
+                    focusedBoard.Thumbnails.Reposition();
 
                 } else {
 
-                    boardIsFocused.Thumbnails.RepositionWithoutAnimation();
+                    focusedBoard.Thumbnails.RepositionWithoutAnimation();
 
                 }
 
@@ -603,12 +589,12 @@ namespace Dranefen.Showroom
             }
 
             // Then, adjust remaining boards thumbnails scales.
-            foreach (Board board in this.XEFZq67tyZ.Boards) {
-                board.ThumbnailHeight = angleScale;
-                board.ThumbnailWidth = scaleXZ;
+            foreach (Board board in this.showroom.Boards) {
+                board.ThumbnailHeight = fraction;
+                board.ThumbnailWidth = fraction;
                 board.ThumbnailDepth = displayThumbnailsDepths;
 
-                if (this.IdVOaEKFb9().AnimateThumbnailsSizeChange) {
+                if (this.GetConfiguration().AnimateThumbnailsSizeChange) {
 
                     board.Thumbnails.Reposition();
 

@@ -7,45 +7,45 @@ using Dranefen.General;
 namespace Dranefen.Showroom
 {
 	/// <summary>
-	/// The members the other pieces use and none declares.
+	/// The commands of the menus and keys, and the state of the tour and of the progress overlays.
 	/// </summary>
 	public partial class ShowroomEnviroment : UserControl
 	{
 		#region Fields
 
-		private bool QhoOVmIJQn;
+		private bool keyHandled;
 
 		/// <summary>Whether the quick edit panel is shown.</summary>
-		private bool ff;
+		private bool quickEditVisible;
 
 		/// <summary>Progress (percent) of the memory and GC overlays; 100 hides them.</summary>
-		private int fb = 100;
+		private int memoryProgress = 100;
 
-		private int wuJOwxEAPv = 100;
+		private int gcProgress = 100;
 
-		private bool fd;
+		private bool tourBlink;
 
-		private bool fa;
+		private bool tooltipOverlayVisible;
 
-		private bool flXOPiR7Rt;
+		private bool swingBeforeSlideshow;
 
 		private bool swing;
 
 		/// <summary>Set while the size track bar follows the focused board, so its change is not applied back.</summary>
-		private bool punchFromCameraAngleChanged;
+		private bool updatingSizeTrackBar;
 
 		private readonly float MAX_DISPLAY_DEPTH = 0.05f;
 
 		// Tour: timer, board index, thumbnails level, start of the wait, last blink.
-		private Timer X77OYfXDXE;
+		private Timer tourTimer;
 
-		private int KDXOjgCO8X;
+		private int tourBoardIndex;
 
-		private int fe;
+		private int tourThumbnailsLevel;
 
-		private int bqwOgq3h0P;
+		private int tourWaitStart;
 
-		private int lX3OfRnea2;
+		private int tourLastBlink;
 
 		#endregion
 
@@ -61,7 +61,7 @@ namespace Dranefen.Showroom
 		{
 			using (FolderBrowserDialog dialog = new FolderBrowserDialog())
 				if (dialog.ShowDialog(this) == DialogResult.OK)
-					XEFZq67tyZ.AddFolder(dialog.SelectedPath);
+					showroom.AddFolder(dialog.SelectedPath);
 		}
 
 		/// <summary>Reloads the board: thumbnails of deleted files go, new files of a folder board come, the others reload their textures.</summary>
@@ -82,35 +82,35 @@ namespace Dranefen.Showroom
 				board.Thumbnails.Remove(thumbnail);
 				thumbnail.Dispose();
 			}
-			if (XEFZq67tyZ.EKnJuEW90(board))
-				foreach (string file in Files.ListFilesRaw(XEFZq67tyZ.af(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
+			if (showroom.IsFolderBoard(board))
+				foreach (string file in Files.ListFilesRaw(showroom.GetBoardFolder(board), MainApplication.Configuration.GetSupportedImageFilesExtensions("*.", ""), SearchOption.TopDirectoryOnly))
 					if (!shown.Contains(file))
 						board.Thumbnails.Add(new Thumbnail(board.Thumbnails, file), -1);
 		}
 
 		private void ArrangeBoards()
 		{
-			XEFZq67tyZ.FitBoardsAspectRatio();
+			showroom.FitBoardsAspectRatio();
 		}
 
 		private void CloseSelectedBoards()
 		{
-			foreach (Board board in XEFZq67tyZ.SelectedBoards.ToArray())
-				XEFZq67tyZ.RemoveBoard(board);
+			foreach (Board board in showroom.SelectedBoards.ToArray())
+				showroom.RemoveBoard(board);
 		}
 
 		private void ResetView()
 		{
-			XEFZq67tyZ.ResetView();
+			showroom.ResetView();
 		}
 
 		private void ToggleAnimation()
 		{
-			showroomMenuItem9.Checked = !showroomMenuItem9.Checked;
-			if (showroomMenuItem9.Checked)
-				XEFZq67tyZ.Boards.ResumeAnimation();
+			menuAnimation.Checked = !menuAnimation.Checked;
+			if (menuAnimation.Checked)
+				showroom.Boards.ResumeAnimation();
 			else
-				XEFZq67tyZ.Boards.SuspendAnimation();
+				showroom.Boards.SuspendAnimation();
 		}
 
 		/// <summary>The board a board menu was opened on.</summary>
@@ -127,10 +127,10 @@ namespace Dranefen.Showroom
 
 		private void ShowBoardProperties(Board board)
 		{
-			if (XEFZq67tyZ.EKnJuEW90(board))
-				ShowroomPanel.DisplayFileProperties(XEFZq67tyZ.af(board));
+			if (showroom.IsFolderBoard(board))
+				ShowroomPanel.DisplayFileProperties(showroom.GetBoardFolder(board));
 			else
-				using (B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD dialog = new B3wxPc44IxaAr8CFGs.dQZFcJshtILJMBhigD(XEFZq67tyZ.n82RCPB94(board)))
+				using (Albums.AlbumPropertiesDialog dialog = new Albums.AlbumPropertiesDialog(showroom.GetBoardAlbum(board)))
 					dialog.ShowDialog(this);
 		}
 
@@ -164,7 +164,7 @@ namespace Dranefen.Showroom
 		/// <summary>Puts every thumbnail back in its place on the grid.</summary>
 		private void Grid()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
+			foreach (Board board in showroom.Boards)
 				board.Thumbnails.Reposition();
 		}
 
@@ -173,101 +173,101 @@ namespace Dranefen.Showroom
 			GC.Collect();
 		}
 
-		private void go(Board board)
+		private void CloseBoard(Board board)
 		{
-			XEFZq67tyZ.RemoveBoard(board);
+			showroom.RemoveBoard(board);
 		}
 
 		/// <summary>Deletes the image files of the thumbnails, asking for each.</summary>
-		private void cUNBDD0vx(ReferencedThumbnailCollection thumbnails)
+		private void DeleteThumbnails(ReferencedThumbnailCollection thumbnails)
 		{
 			foreach (Thumbnail thumbnail in thumbnails.ToArray())
-				XEFZq67tyZ.sdtaAooPZ8(thumbnail, true);
+				showroom.DeleteThumbnail(thumbnail, true);
 		}
 
 		/// <summary>Puts the selected thumbnails' images in the basket.</summary>
-		private void iiWGppKsq()
+		private void AddSelectedThumbnailsToBasket()
 		{
-			foreach (Thumbnail thumbnail in XEFZq67tyZ.SelectedThumbnails)
+			foreach (Thumbnail thumbnail in showroom.SelectedThumbnails)
 				ApplicationPanel.Host.AddImageToBasket(thumbnail.Info.FullName);
 		}
 
 		/// <summary>Puts the board's images in the basket.</summary>
-		private void ofQdYUsIX(Board board)
+		private void AddBoardToBasket(Board board)
 		{
 			foreach (Thumbnail thumbnail in board.Thumbnails)
 				ApplicationPanel.Host.AddImageToBasket(thumbnail.Info.FullName);
 		}
 
 		/// <summary>Puts every board's images in the basket.</summary>
-		private void E9p0kBXrw()
+		private void AddAllBoardsToBasket()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
-				ofQdYUsIX(board);
+			foreach (Board board in showroom.Boards)
+				AddBoardToBasket(board);
 		}
 
 		/// <summary>Makes the basket hold the board's images only.</summary>
-		private void vgyTFCYhb(Board board)
+		private void ReplaceBasketWithBoard(Board board)
 		{
 			ApplicationPanel.Host.ClearBasket();
-			ofQdYUsIX(board);
+			AddBoardToBasket(board);
 		}
 
 		/// <summary>Refreshes every board.</summary>
-		private void XTh86MwbC()
+		private void RefreshAllBoards()
 		{
-			foreach (Board board in XEFZq67tyZ.Boards)
+			foreach (Board board in showroom.Boards)
 				RefreshBoard(board);
 		}
 
 		// The view changed: the controls are brought up to date when the idle command fires.
-		private void PMPmls69dt()
+		private void RequestBoardsUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void Fnnm9AcBDO()
+		private void RequestViewUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void Ig9mfpaTCn()
+		private void RequestQuickEditUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void hd()
+		private void RequestMenusUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void hg()
+		private void RequestTourUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void RWcmajjEsr()
+		private void RequestSelectionUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void soWmxamyYD()
+		private void RequestImagesMenuUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void RBVmCmQWsk()
+		private void RequestStateUpdate()
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
-		private void ZtQh4QQBx(Thumbnail thumbnail)
+		private void RequestThumbnailUpdate(Thumbnail thumbnail)
 		{
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		/// <summary>Brings the commands and the status up to date; the idle command calls it off the UI thread.</summary>
-		private void oaemMJtQjc()
+		private void UpdateControls()
 		{
 			if (IsHandleCreated)
 				BeginInvoke(new MethodInvoker(delegate
@@ -279,14 +279,14 @@ namespace Dranefen.Showroom
 				}));
 		}
 
-		private void gx()
+		private void BeginSizeTrackBarUpdate()
 		{
-			punchFromCameraAngleChanged = true;
+			updatingSizeTrackBar = true;
 		}
 
-		private void gy()
+		private void EndSizeTrackBarUpdate()
 		{
-			punchFromCameraAngleChanged = false;
+			updatingSizeTrackBar = false;
 		}
 
 		#endregion

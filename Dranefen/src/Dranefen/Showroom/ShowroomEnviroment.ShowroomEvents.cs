@@ -24,55 +24,55 @@ namespace Dranefen.Showroom
 		#region Setup
 		private void showroom_AppSettingChanged(object sender, EventArgs e)
 		{
-			this.XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-			this.XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
+			this.showroom.FitBoardsWidthToScreen = GetConfiguration().FitBoardsWidthToScreen;
+			this.showroom.MaximalBoardRatio = GetConfiguration().MaximalBoardRatio;
 			// The aspect ratio is refitted right after both inputs it depends on are assigned, so
 			// it never uses a stale width flag or ratio.
-			this.XEFZq67tyZ.FitBoardsAspectRatio();
-			this.XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-			this.XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
-			this.XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-			this.XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-			this.XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-			this.XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-			this.XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-			this.XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+			this.showroom.FitBoardsAspectRatio();
+			this.showroom.ShowImagePreview = GetConfiguration().ShowImagePreview;
+			this.showroom.ImagePreviewSize = GetConfiguration().ImagePreviewSize;
+			this.showroom.ShowSkyBox = GetConfiguration().ShowSkyBox;
+			this.showroom.Boards.AnimationDuration = GetConfiguration().AnimationDuration;
+			this.showroom.MultiSample = GetConfiguration().ShowroomMultiSampling;
+			this.showroom.ShowImagesTitles = GetConfiguration().ShowImagesTitles;
+			this.showroom.UseThumbnailMipMapping = GetConfiguration().UseThumbnailMipMapping;
+			this.showroom.ThumbnailMipMappingLevel = GetConfiguration().ThumbnailMipMappingLevel;
 		}
 
 		private void showroom_StateChanged(object sender, EventArgs e)
 		{
-			RWcmajjEsr();
+			RequestSelectionUpdate();
 		}
 		#endregion
 		
 		#region Dynamic menus
 		private void showroom_BoardAdded(object sender, BoardEventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
 		private void showroom_BoardRemoved(object sender, BoardEventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
 		private void showroom_FocusChanged(object sender, System.EventArgs e)
 		{
-			hd();
+			RequestMenusUpdate();
 		}
 
-		private void showroom_ExitFullScreen(object sender, System.EventArgs e)
+		private void showroom_FullScreenModeChanged(object sender, System.EventArgs e)
 		{
-			if (XEFZq67tyZ.IsFullScreen)
+			if (showroom.IsFullScreen)
 			{
-				this.hNZZv4iWk6.Image = Resources.PPmm6CGH57();
+				this.btnFullScreen.Image = Resources.FullScreenExit;
 			}
 			else
 			{
-				this.hNZZv4iWk6.Image = Resources.soWmxamyYD();
+				this.btnFullScreen.Image = Resources.FullScreenEnter;
 			}
-			IqVOAh1UHa.SetToolTipText(hNZZv4iWk6,
-			                         XEFZq67tyZ.IsFullScreen ?
+			toolTip.SetToolTipText(btnFullScreen,
+			                         showroom.IsFullScreen ?
 			                         	Resources.EnterFullScreenMode : Resources.ExitFullScreenMode);
 		}
 		
@@ -85,14 +85,14 @@ namespace Dranefen.Showroom
 			// All three menu refreshes run before the enable flags below, which depend only on
 			// whether a board is present.
 			BoardsFormation();
-			soWmxamyYD();
-			RBVmCmQWsk();
+			RequestImagesMenuUpdate();
+			RequestStateUpdate();
 
 			// update popup menu
-			InvokeManager.SetEnabled(TH8OijxXQh, e.Board != null);
+			InvokeManager.SetEnabled(boardPopupControl, e.Board != null);
 			
 			// activate board toggle btn
-			InvokeManager.SetEnabled(r9kZrlV0YY, e.Board != null);
+			InvokeManager.SetEnabled(boardToggleButton, e.Board != null);
 		}
 		
 		#endregion
@@ -101,39 +101,39 @@ namespace Dranefen.Showroom
 
 		private void graphics_StartProcess(object sender, System.EventArgs e)
 		{
-			// Resetting to 0 makes the memory overlay appear, because it is only drawn while fb
+			// Resetting to 0 makes the memory overlay appear, because it is only drawn while memoryProgress
 			// differs from 100.
-			fb = 0;
+			memoryProgress = 0;
 		}
 
 		private void graphics_MemoryUsageChanged(object sender, ProgressEventArgs e)
 		{
 			// Progress arrives as a fraction from 0 to 1 and is stored as a whole percent. For
 			// example, 0.437 becomes 43, truncated rather than rounded.
-			fb = (Int32)(e.Progress * 100.0f);
+			memoryProgress = (Int32)(e.Progress * 100.0f);
 		}
 		
 		private void graphics_MemoryUsageFinished(object sender, System.EventArgs e)
 		{
-			fb = 100;
+			memoryProgress = 100;
 		}
 		
 		private void gcTimer_ProgressChanged(object sender, ProgressEventArgs e)
 		{
-			wuJOwxEAPv = (Int32)(e.Progress * 100.0f);
+			gcProgress = (Int32)(e.Progress * 100.0f);
 		}
 		
 		private void gcTimer_Visible(object sender, System.EventArgs e)
 		{
-			InvokeManager.SetVisible(this.fx, true);
+			InvokeManager.SetVisible(this.gcProgressControl, true);
 		}
 
 		private void gcTimer_InVisible(object sender, System.EventArgs e)
 		{
-			InvokeManager.SetVisible(this.fx, false);
+			InvokeManager.SetVisible(this.gcProgressControl, false);
 			// Setting the value to 100 is what hides the caption drawn in showroom_Paint, not just
-			// the visibility of fx.
-			wuJOwxEAPv = 100;
+			// the visibility of gcProgressControl.
+			gcProgress = 100;
 		}
 		#endregion
 		
@@ -147,16 +147,16 @@ namespace Dranefen.Showroom
 			
 			// if there are no boards draw information text
 			// and if there are any boards -> then we need to hide this ugly text
-			if ((XEFZq67tyZ != null) &&
-			    (XEFZq67tyZ.Boards != null) &&
-			    (XEFZq67tyZ.Boards.Count == 0))
+			if ((showroom != null) &&
+			    (showroom.Boards != null) &&
+			    (showroom.Boards.Count == 0))
 			{
 				// prepare boards text	
 				Rectangle showroomSize =
 					new Rectangle(0,
 					              0,
-					              this.XEFZq67tyZ.Width,
-					              XEFZq67tyZ.Height);
+					              this.showroom.Width,
+					              showroom.Height);
 				
 				// center text in middle
 				StringFormat format = new StringFormat();
@@ -172,21 +172,21 @@ namespace Dranefen.Showroom
 
 			// The tour badge is drawn flush with the top-right corner, offset left by its own
 			// width.
-			if (fd && IsTouring)
+			if (tourBlink && IsTouring)
 			{
 				e.Graphics.DrawImageUnscaled(
-					Resources.xWUOIHeQ71(),
-					new Point(this.XEFZq67tyZ.Width - Resources.xWUOIHeQ71().Width, 0));
+					Resources.TourBadge,
+					new Point(this.showroom.Width - Resources.TourBadge.Width, 0));
 			}
 			
 			Point memTextStart = new Point(10, 10);
 			// A value of 100 means idle, so the caption is hidden. Any other value, including 0
 			// right after a reset, shows it.
-			if (wuJOwxEAPv != 100)
+			if (gcProgress != 100)
 			{
-				using (SolidBrush brush = new SolidBrush(this.XEFZq67tyZ.ForeColor))
+				using (SolidBrush brush = new SolidBrush(this.showroom.ForeColor))
 					e.Graphics.DrawString(
-						String.Format(Resources.GCCaptionStatement, this.wuJOwxEAPv),
+						String.Format(Resources.GCCaptionStatement, this.gcProgress),
 						this.Font,
 						brush,
 						memTextStart);
@@ -195,32 +195,32 @@ namespace Dranefen.Showroom
 				memTextStart.Y += 20;
 			}
 
-			if (fb != 100)
+			if (memoryProgress != 100)
 			{
 				e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
-				Size progressSize = Resources.aEwZiNNCj8().Size;
+				Size progressSize = Resources.ProgressBackground.Size;
 				
 				// The overlay is anchored to the bottom-right corner of the showroom, using the
 				// image size itself as the offset.
-				Point progressAligment = new Point(XEFZq67tyZ.Width - progressSize.Width, XEFZq67tyZ.Height - progressSize.Height);
+				Point progressAligment = new Point(showroom.Width - progressSize.Width, showroom.Height - progressSize.Height);
 				
-				Rectangle progrA = new Rectangle(progressAligment, progressSize);
+				Rectangle progressBounds = new Rectangle(progressAligment, progressSize);
 				
-				e.Graphics.DrawImageUnscaled(Resources.aEwZiNNCj8(), progrA);
+				e.Graphics.DrawImageUnscaled(Resources.ProgressBackground, progressBounds);
 				// Shrinking by 12 pixels on each side keeps the pie and caption inside the frame
 				// of the background image.
-				progrA.Inflate(-12, -12);
+				progressBounds.Inflate(-12, -12);
 				
-				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with fb. For
-				// example, fb = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
+				// The sweep starts at 12 o'clock (-90 degrees) and grows clockwise with memoryProgress. For
+				// example, memoryProgress = 25 gives 360 * 25 / 100f = 90 degrees, a quarter pie. The division
 				// is done in float so values below 100 do not truncate to zero.
-				e.Graphics.FillPie(Brushes.LightGray, progrA, -90, 360 * fb / 100f);
+				e.Graphics.FillPie(Brushes.LightGray, progressBounds, -90, 360 * memoryProgress / 100f);
 				
 				e.Graphics.DrawString(
-					String.Format(Resources.MemUsageAllocCaptionStatement, fb),
-					qU0OChOLZN,
-					Brushes.DimGray, progrA, EaLOl82D65);
+					String.Format(Resources.MemUsageAllocCaptionStatement, memoryProgress),
+					progressFont,
+					Brushes.DimGray, progressBounds, progressFormat);
 			}
 		}
 		
@@ -241,7 +241,7 @@ namespace Dranefen.Showroom
 		{
 			BoardsFormation();
 
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		/// <summary>
@@ -276,33 +276,33 @@ namespace Dranefen.Showroom
 		private void showroom_Boards_RequestUnfocusWindow(object sender, BoardEventArgs e)
 		{
 			// unfocus only when the focused board is the same as the one that requested it
-			if (this.XEFZq67tyZ.Boards.Focused && this.XEFZq67tyZ.Boards.FocusedBoard.Equals(e.Board))
+			if (this.showroom.Boards.Focused && this.showroom.Boards.FocusedBoard.Equals(e.Board))
 			{
-				this.XEFZq67tyZ.Boards.UnFocus();
+				this.showroom.Boards.UnFocus();
 			}
 			else
 			{
-				this.XEFZq67tyZ.Boards.Focus(e.Board);
+				this.showroom.Boards.Focus(e.Board);
 			}
 		}
 
 		private void showroom_LoadingThumbnail(object sender, ThumbnailEventArgs e)
 		{
-			ZtQh4QQBx(e.Thumbnail);
+			RequestThumbnailUpdate(e.Thumbnail);
 		}
 		
 		private void showroom_Boards_StartTouring(object sender, EventArgs e)
 		{
 			// A tour already running starts again from the focused board.
 			this.StartTour();
-			xWUOIHeQ71.Touch();
+			idleCommand.Touch();
 		}
 
 		private void showroom_Boards_StopTouring(object sender, EventArgs e)
 		{
 			this.StopTour();
-			hg();
-			xWUOIHeQ71.Touch();
+			RequestTourUpdate();
+			idleCommand.Touch();
 		}
 
 		private void showroom_ItemClicked(object sender, ItemEventArgs e)
@@ -337,23 +337,23 @@ namespace Dranefen.Showroom
 		/// When context menu is displayed the popup item is the one that is populate to gather
 		/// selected thumbnails showed in it.
 		/// </summary>
-		void showroom_ContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_ThumbnailContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
 			// This assumes the context item is a Thumbnail. Any other item would make
 			// selectedThumbnail null and fail on the next line.
 			Thumbnail selectedThumbnail = e.Item as Thumbnail;
 			
 			// show title 
-			TaXZ4SMULv.Text = AUJmWDBpgA(selectedThumbnail.Info.Name);
+			thumbnailMenuHeader.Text = TruncateTitle(selectedThumbnail.Info.Name);
 			// show full path in tooltip
-			TaXZ4SMULv.ToolTipText = selectedThumbnail.Info.FullName;
+			thumbnailMenuHeader.ToolTipText = selectedThumbnail.Info.FullName;
 		}
 		
 		/// <summary>
 		/// When context menu is displayed the popup item is the one that is populate to gather
 		/// "Boards items" which includes per each Board this relevant settings (Visibility, Position, Styles..).
 		/// </summary>
-		void showroom_ContextItemSelecting2(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_BoardContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
 			// This assumes the context item is a Board, because selectedBoard is dereferenced
 			// without a null check.
@@ -361,40 +361,40 @@ namespace Dranefen.Showroom
 			
 			// The tooltip starts as the title and gets the subtitle appended on a new line only
 			// when there is one.
-			tgTOyVWWW1.Text = tgTOyVWWW1.ToolTipText =
-				AUJmWDBpgA(selectedBoard.Title);
+			boardMenuHeader.Text = boardMenuHeader.ToolTipText =
+				TruncateTitle(selectedBoard.Title);
 
 			if (!String.IsNullOrEmpty(selectedBoard.Subtitle))
 			{
-				tgTOyVWWW1.ToolTipText = tgTOyVWWW1.ToolTipText + "\r\n" + AUJmWDBpgA(selectedBoard.Subtitle);
+				boardMenuHeader.ToolTipText = boardMenuHeader.ToolTipText + "\r\n" + TruncateTitle(selectedBoard.Subtitle);
 			}
 			
 			// The label reflects the toggle: zoom out if this board already has focus, zoom in
 			// otherwise.
-			c1oOdBjWHt.Text = XEFZq67tyZ.Boards.FocusedBoard == selectedBoard ?
+			boardMenuFocus.Text = showroom.Boards.FocusedBoard == selectedBoard ?
 				Resources.Zoom_Out : Resources.Zoom_In;
-            t6ROhcg7V8.Text = AUJmWDBpgA(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
+            boardMenuAddAlbum.Text = TruncateTitle(String.Format(Resources.Add_Album_to__0_, selectedBoard.Title));
 			
 			
-			fl.Enabled = ueMZ5Kh3tV.Enabled = 
+			boardMenuRotateSelected.Enabled = boardMenuClearSelection.Enabled = 
 				selectedBoard.Thumbnails.ContainsSelectedThumbnails();
 
-            gc.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+            boardMenuCloseSelected.Enabled = (showroom.SelectedBoards.Count > 0);
             // This is enabled only when at least two boards exist.
-            RliHblBldL.Enabled = (XEFZq67tyZ.Boards.Count > 1);
+            boardMenuRemoveOthers.Enabled = (showroom.Boards.Count > 1);
 
 			// These items are shown when either check on the board passes. The pair below needs
 			// the first check alone.
-			JqbHHwuFf9.Visible = fn.Visible =
-				XEFZq67tyZ.EKnJuEW90(selectedBoard) || XEFZq67tyZ.sYotbUnjI(selectedBoard);
+			boardMenuPropertiesSeparator.Visible = boardMenuProperties.Visible =
+				showroom.IsFolderBoard(selectedBoard) || showroom.IsAlbumBoard(selectedBoard);
 			
-			xumHgmwIug.Visible = A88HuSRyM5.Visible =
-				XEFZq67tyZ.EKnJuEW90(selectedBoard);
+			boardMenuOpenFolder.Visible = boardMenuPhotoManager.Visible =
+				showroom.IsFolderBoard(selectedBoard);
 		}
 
-		void showroom_ContextItemSelecting3(ShowroomBase sender, ContextItemEventArgs e)
+		void showroom_GeneralContextItemSelecting(ShowroomBase sender, ContextItemEventArgs e)
 		{
-			fi.Enabled = (XEFZq67tyZ.SelectedBoards.Count > 0);
+			menuCloseSelectedBoards.Enabled = (showroom.SelectedBoards.Count > 0);
 		}
 
 		private void btnTouring_Click(object sender, System.EventArgs e)
@@ -407,12 +407,12 @@ namespace Dranefen.Showroom
 		#region ToolTips
 		private void ShowTooltipOverlay()
 		{
-			fa = true;
+			tooltipOverlayVisible = true;
 		}
 
 		private void HideTooltipOverlay()
 		{
-			fa = false;
+			tooltipOverlayVisible = false;
 		}
 		#endregion
 	}

@@ -11,11 +11,11 @@ namespace Dranefen.Showroom
     {
         public void PerformKeyDown( KeyEventArgs e )
         {
-            Board focusedBoard = XEFZq67tyZ.Boards.FocusedBoard;
+            Board focusedBoard = showroom.Boards.FocusedBoard;
 
             if( e.Modifiers == Keys.None && e.KeyCode == Keys.Escape )
             {
-                XEFZq67tyZ.StopDrag();
+                showroom.StopDrag();
                 StopTour();
             }
 
@@ -76,7 +76,7 @@ namespace Dranefen.Showroom
                         CloseSelectedBoards();
                         break;
                     case Keys.B:
-                        iiWGppKsq();
+                        AddSelectedThumbnailsToBasket();
                         break;
                 }
             }
@@ -88,11 +88,11 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            ofQdYUsIX( focusedBoard );
+                            AddBoardToBasket( focusedBoard );
                         }
                         else
                         {
-                            E9p0kBXrw();
+                            AddAllBoardsToBasket();
                         }
                         break;
                     }
@@ -106,13 +106,13 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            vgyTFCYhb( focusedBoard );
+                            ReplaceBasketWithBoard( focusedBoard );
                         }
                         break;
                     }
 
                     case Keys.R:
-                        XTh86MwbC();
+                        RefreshAllBoards();
                         break;
                 }
             }
@@ -124,7 +124,7 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            go( focusedBoard );
+                            CloseBoard( focusedBoard );
                         }
                         else
                         {
@@ -137,27 +137,27 @@ namespace Dranefen.Showroom
             }
             // Tells OnShowroomKeyDown and OnShowroomKeyUp that this key has already been handled,
             // so they skip their next call.
-            QhoOVmIJQn = true;
+            keyHandled = true;
         }
 
         public void PerformKeyUp(KeyEventArgs e)
         {
-            XEFZq67tyZ.CameraControlMode = false;
-            XEFZq67tyZ.UpdateScene();
+            showroom.CameraControlMode = false;
+            showroom.UpdateScene();
             // Marks the key up as handled, so OnShowroomKeyUp does not repeat it for the same key.
-            QhoOVmIJQn = true;
+            keyHandled = true;
         }
 
         private void OnShowroomKeyDown( object sender, KeyEventArgs e )
         {
             // Camera control mode stays on until any key goes up; PerformKeyUp always turns it
             // off.
-            if( e.KeyCode == PPjO9QLouu )
+            if( e.KeyCode == cameraControlKey )
             {
-                XEFZq67tyZ.CameraControlMode = true;
+                showroom.CameraControlMode = true;
             }
 
-            BoardCollection boards = XEFZq67tyZ.Boards;
+            BoardCollection boards = showroom.Boards;
             Board focusedBoard = boards.FocusedBoard;
 
             if( e.Modifiers == Keys.None )
@@ -169,20 +169,20 @@ namespace Dranefen.Showroom
                     case Keys.Left:
                     case Keys.Up:
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                        showroom.Boards.RotateFormation( 1 );
                         break;
                     }
                     case Keys.Right:
                     case Keys.Down:
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                        showroom.Boards.RotateFormation( -1 );
                         break;
                     }
                     case Keys.Delete:
                     {
                         // Plain Delete acts on the selected thumbnails, whichever board they are
                         // on.
-                        cUNBDD0vx( XEFZq67tyZ.SelectedThumbnails );
+                        DeleteThumbnails( showroom.SelectedThumbnails );
                         break;
                     }
                 }
@@ -199,7 +199,7 @@ namespace Dranefen.Showroom
                         }
                         else
                         {
-                            XEFZq67tyZ.Boards.SelectAll();
+                            showroom.Boards.SelectAll();
                         }
                         break;
                     }
@@ -211,7 +211,7 @@ namespace Dranefen.Showroom
                         }
                         else
                         {
-                            XEFZq67tyZ.Boards.ClearThumbnailsSelection();
+                            showroom.Boards.ClearThumbnailsSelection();
                         }
                         break;
                     }
@@ -219,7 +219,7 @@ namespace Dranefen.Showroom
                     {
                         if( focusedBoard != null )
                         {
-                            XEFZq67tyZ.LoAa77V7Hq( focusedBoard );
+                            showroom.Paste( focusedBoard );
                         }
                         break;
                     }
@@ -227,24 +227,24 @@ namespace Dranefen.Showroom
                     {
                         // Copy passes true and cut passes false; paste only works with a focused
                         // board.
-                        XEFZq67tyZ.pKeaWbkGFP( true );
+                        showroom.CopyOrCutSelection( true );
                         break;
                     }
                     case Keys.X:
                     {
-                        XEFZq67tyZ.pKeaWbkGFP( false );
+                        showroom.CopyOrCutSelection( false );
                         break;
                     }
                     case Keys.Add:
                     case Keys.Oemplus:
                     {
-                        LTWZ89gKak.Value = System.Math.Min( LTWZ89gKak.Value + LTWZ89gKak.LargeChange, LTWZ89gKak.Maximum );
+                        tbThumbnailSize.Value = System.Math.Min( tbThumbnailSize.Value + tbThumbnailSize.LargeChange, tbThumbnailSize.Maximum );
                         break;
                     }
                     case Keys.Subtract:
                     case Keys.OemMinus:
                     {
-                        LTWZ89gKak.Value = System.Math.Max( LTWZ89gKak.Value - LTWZ89gKak.LargeChange, LTWZ89gKak.Minimum );
+                        tbThumbnailSize.Value = System.Math.Max( tbThumbnailSize.Value - tbThumbnailSize.LargeChange, tbThumbnailSize.Minimum );
                         break;
                     }
                 }
@@ -262,7 +262,7 @@ namespace Dranefen.Showroom
                     }
                     else
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( 1 );
+                        showroom.Boards.RotateFormation( 1 );
                     }
                     break;
                 }
@@ -274,7 +274,7 @@ namespace Dranefen.Showroom
                     }
                     else
                     {
-                        XEFZq67tyZ.Boards.RotateFormation( -1 );
+                        showroom.Boards.RotateFormation( -1 );
                     }
                     break;
                 }
@@ -282,16 +282,16 @@ namespace Dranefen.Showroom
 
             // Called after every key down and in PerformKeyUp, so the view reflects the handled
             // key.
-            XEFZq67tyZ.UpdateScene();
+            showroom.UpdateScene();
 
             // PerformKeyDown sets this flag to true. If it was already called for this key from
             // elsewhere, it is skipped here so the same shortcut does not fire twice. The flag is
             // cleared afterwards, so the skip covers only one event.
-            if( !QhoOVmIJQn )
+            if( !keyHandled )
             {
                 PerformKeyDown( e );
             }
-            QhoOVmIJQn = false;
+            keyHandled = false;
         }
 
         /// <summary>
@@ -303,11 +303,11 @@ namespace Dranefen.Showroom
         {
             // As a workaround to missed keyboard messages from window, we need to send new key messages
             // similar to KeyUp events.
-            if( !QhoOVmIJQn )
+            if( !keyHandled )
             {
                 PerformKeyUp( e );
             }
-            QhoOVmIJQn = false;
+            keyHandled = false;
         }
 
         public void LoadShowroomEnviroment()
@@ -316,50 +316,49 @@ namespace Dranefen.Showroom
             // only once, at the end.
             SuspendLayout();
 
-            XEFZq67tyZ.Boards.LoadBoardsState( IdVOaEKFb9().BoardsState );
-            XEFZq67tyZ.BoardsFormation = IdVOaEKFb9().BoardsFormationTypes;
-            XEFZq67tyZ.ShowSkyBox = IdVOaEKFb9().ShowSkyBox;
-            XEFZq67tyZ.Boards.AnimationDuration = IdVOaEKFb9().AnimationDuration;
-            XEFZq67tyZ.MultiSample = IdVOaEKFb9().ShowroomMultiSampling;
-            XEFZq67tyZ.ShowImagesTitles = IdVOaEKFb9().ShowImagesTitles;
-            XEFZq67tyZ.UseThumbnailMipMapping = IdVOaEKFb9().UseThumbnailMipMapping;
-            XEFZq67tyZ.ThumbnailMipMappingLevel = IdVOaEKFb9().ThumbnailMipMappingLevel;
+            showroom.Boards.LoadBoardsState( GetConfiguration().BoardsState );
+            showroom.BoardsFormation = GetConfiguration().BoardsFormationTypes;
+            showroom.ShowSkyBox = GetConfiguration().ShowSkyBox;
+            showroom.Boards.AnimationDuration = GetConfiguration().AnimationDuration;
+            showroom.MultiSample = GetConfiguration().ShowroomMultiSampling;
+            showroom.ShowImagesTitles = GetConfiguration().ShowImagesTitles;
+            showroom.UseThumbnailMipMapping = GetConfiguration().UseThumbnailMipMapping;
+            showroom.ThumbnailMipMappingLevel = GetConfiguration().ThumbnailMipMappingLevel;
 
             if( AlbumsPanel != null )
             {
-                string[] preloadedBoards = IdVOaEKFb9().LoadedBoards;
+                string[] preloadedBoards = GetConfiguration().LoadedBoards;
                 AlbumsList preloadedAlbums = AlbumsPanel.AlbumsManager.Albums;
-                XEFZq67tyZ.ba( preloadedBoards, preloadedAlbums );
+                showroom.LoadBoards( preloadedBoards, preloadedAlbums );
             }
 
-            PMPmls69dt();
-            Fnnm9AcBDO();
+            RequestBoardsUpdate();
+            RequestViewUpdate();
 
-            XEFZq67tyZ.FitBoardsWidthToScreen = IdVOaEKFb9().FitBoardsWidthToScreen;
-            XEFZq67tyZ.MaximalBoardRatio = IdVOaEKFb9().MaximalBoardRatio;
-            Camera camera = XEFZq67tyZ.CurrentCamera;
-            camera.SwingEnabled = IdVOaEKFb9().CameraSwing;
-            tsmiSwingOff.Text = IdVOaEKFb9().CameraSwing ? OFF_SWING : ON_SWING;
+            showroom.FitBoardsWidthToScreen = GetConfiguration().FitBoardsWidthToScreen;
+            showroom.MaximalBoardRatio = GetConfiguration().MaximalBoardRatio;
+            showroom.CurrentCamera.SwingEnabled = GetConfiguration().CameraSwing;
+            tsmiSwingOff.Text = GetConfiguration().CameraSwing ? OFF_SWING : ON_SWING;
 
             // The argument order here must match the out order of GetCameraOffsets in
             // SaveShowroomEnviroment: cylinder, colosseum, horizontal wheel, vertical wheel,
             // discs, carousel. Swapping two would store one formation's offset under another.
-            XEFZq67tyZ.Boards.SetCameraOffsets( IdVOaEKFb9().CylinderCameraPositionOffest, IdVOaEKFb9().ColosseumCameraPositionOffest, IdVOaEKFb9().HorizontalWheelCameraPositionOffest, IdVOaEKFb9().VerticalWheelCameraPositionOffest, IdVOaEKFb9().DiscsCameraPositionOffest, IdVOaEKFb9().CarouselWheelCameraPositionOffest);
-            LTWZ89gKak.Value = IdVOaEKFb9().ThumbnailSizeTrackbarValue;
-            XEFZq67tyZ.ShowImagePreview = IdVOaEKFb9().ShowImagePreview;
-            XEFZq67tyZ.ImagePreviewSize = IdVOaEKFb9().ImagePreviewSize;
+            showroom.Boards.SetCameraOffsets( GetConfiguration().CylinderCameraPositionOffest, GetConfiguration().ColosseumCameraPositionOffest, GetConfiguration().HorizontalWheelCameraPositionOffest, GetConfiguration().VerticalWheelCameraPositionOffest, GetConfiguration().DiscsCameraPositionOffest, GetConfiguration().CarouselWheelCameraPositionOffest);
+            tbThumbnailSize.Value = GetConfiguration().ThumbnailSizeTrackbarValue;
+            showroom.ShowImagePreview = GetConfiguration().ShowImagePreview;
+            showroom.ImagePreviewSize = GetConfiguration().ImagePreviewSize;
             // Both boxes and the focus type come from the same setting, so exactly one box is
             // checked and it matches the boards' focus type.
-            oJnOJ9upDv.Checked = IdVOaEKFb9().BringBoardsToCamera;
-            VV1OrYDjmU.Checked = !IdVOaEKFb9().BringBoardsToCamera;
-            XEFZq67tyZ.Boards.FocusType = IdVOaEKFb9().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
+            menuBringBoardsToCamera.Checked = GetConfiguration().BringBoardsToCamera;
+            menuTakeCameraToBoards.Checked = !GetConfiguration().BringBoardsToCamera;
+            showroom.Boards.FocusType = GetConfiguration().BringBoardsToCamera ? BoardCollection.FocusTypes.Camera : BoardCollection.FocusTypes.NoCamera;
 
-            bool showQuickEdit = IdVOaEKFb9().ShowQuickEdit;
+            bool showQuickEdit = GetConfiguration().ShowQuickEdit;
             // The quick edit field and panel visibility are set together. SaveShowroomEnviroment
             // stores this field, not the panel's Visible value.
-            ff = showQuickEdit;
-            fw.Visible = showQuickEdit;
-            Ig9mfpaTCn();
+            quickEditVisible = showQuickEdit;
+            quickEditPanel.Visible = showQuickEdit;
+            RequestQuickEditUpdate();
 
             ResumeLayout();
             PerformLayout();
@@ -369,17 +368,17 @@ namespace Dranefen.Showroom
         {
             // The state is cleaned before it is saved, so only the cleaned state reaches the
             // configuration.
-            XEFZq67tyZ.Boards.CleanBoardsState();
-            IdVOaEKFb9().BoardsState = XEFZq67tyZ.Boards.SaveBoardsState();
-            IdVOaEKFb9().LoadedBoards = XEFZq67tyZ.bb();
-            IdVOaEKFb9().CameraSwing = XEFZq67tyZ.CurrentCamera.SwingEnabled;
-            IdVOaEKFb9().BoardsFormationTypes = XEFZq67tyZ.Boards.Formation;
-            IdVOaEKFb9().ShowSkyBox = XEFZq67tyZ.ShowSkyBox;
-            IdVOaEKFb9().AnimationDuration = XEFZq67tyZ.Boards.AnimationDuration;
-            IdVOaEKFb9().ShowroomMultiSampling = XEFZq67tyZ.MultiSample;
-            IdVOaEKFb9().ShowImagesTitles = XEFZq67tyZ.ShowImagesTitles;
-            IdVOaEKFb9().UseThumbnailMipMapping = XEFZq67tyZ.UseThumbnailMipMapping;
-            IdVOaEKFb9().ThumbnailMipMappingLevel = XEFZq67tyZ.ThumbnailMipMappingLevel;
+            showroom.Boards.CleanBoardsState();
+            GetConfiguration().BoardsState = showroom.Boards.SaveBoardsState();
+            GetConfiguration().LoadedBoards = showroom.GetBoardsIdentifiers();
+            GetConfiguration().CameraSwing = showroom.CurrentCamera.SwingEnabled;
+            GetConfiguration().BoardsFormationTypes = showroom.Boards.Formation;
+            GetConfiguration().ShowSkyBox = showroom.ShowSkyBox;
+            GetConfiguration().AnimationDuration = showroom.Boards.AnimationDuration;
+            GetConfiguration().ShowroomMultiSampling = showroom.MultiSample;
+            GetConfiguration().ShowImagesTitles = showroom.ShowImagesTitles;
+            GetConfiguration().UseThumbnailMipMapping = showroom.UseThumbnailMipMapping;
+            GetConfiguration().ThumbnailMipMappingLevel = showroom.ThumbnailMipMappingLevel;
 
             Vector3 cylinderOffest;
             Vector3 colosseumOffest;
@@ -389,21 +388,21 @@ namespace Dranefen.Showroom
             Vector3 carouselWheelOffest;
             // The out order must match the argument order of SetCameraOffsets in
             // LoadShowroomEnviroment.
-            XEFZq67tyZ.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
-            IdVOaEKFb9().CylinderCameraPositionOffest = cylinderOffest;
-            IdVOaEKFb9().ColosseumCameraPositionOffest = colosseumOffest;
-            IdVOaEKFb9().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
-            IdVOaEKFb9().VerticalWheelCameraPositionOffest = verticalWheelOffest;
-            IdVOaEKFb9().DiscsCameraPositionOffest = disksOffest;
-            IdVOaEKFb9().CarouselWheelCameraPositionOffest = carouselWheelOffest;
-            IdVOaEKFb9().ThumbnailSizeTrackbarValue = LTWZ89gKak.Value;
+            showroom.Boards.GetCameraOffsets(out cylinderOffest, out colosseumOffest, out horizontalWheelOffest, out verticalWheelOffest, out disksOffest, out carouselWheelOffest);
+            GetConfiguration().CylinderCameraPositionOffest = cylinderOffest;
+            GetConfiguration().ColosseumCameraPositionOffest = colosseumOffest;
+            GetConfiguration().HorizontalWheelCameraPositionOffest = horizontalWheelOffest;
+            GetConfiguration().VerticalWheelCameraPositionOffest = verticalWheelOffest;
+            GetConfiguration().DiscsCameraPositionOffest = disksOffest;
+            GetConfiguration().CarouselWheelCameraPositionOffest = carouselWheelOffest;
+            GetConfiguration().ThumbnailSizeTrackbarValue = tbThumbnailSize.Value;
             // Any focus type other than Camera is saved as false. On load it then becomes
             // NoCamera.
-            IdVOaEKFb9().BringBoardsToCamera = XEFZq67tyZ.Boards.FocusType == BoardCollection.FocusTypes.Camera;
+            GetConfiguration().BringBoardsToCamera = showroom.Boards.FocusType == BoardCollection.FocusTypes.Camera;
 
-            IdVOaEKFb9().ShowImagePreview = XEFZq67tyZ.ShowImagePreview;
-            IdVOaEKFb9().ImagePreviewSize = XEFZq67tyZ.ImagePreviewSize;
-            IdVOaEKFb9().ShowQuickEdit = ff;
+            GetConfiguration().ShowImagePreview = showroom.ShowImagePreview;
+            GetConfiguration().ImagePreviewSize = showroom.ImagePreviewSize;
+            GetConfiguration().ShowQuickEdit = quickEditVisible;
         }
 
     }
