@@ -1,4 +1,5 @@
 using SlimDX.Direct3D9;
+using Dranefen.Introduction;
 
 namespace Dranefen.Showroom
 {
@@ -31,7 +32,7 @@ namespace Dranefen.Showroom
 		public Device Device { get { return this.boardCollection.Device; } }
 
 		/// <summary>The timeline that animates the board's thumbnails.</summary>
-		public SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 BoardBoundingSphere { get { return this.boardCollection.BoardsPlane; } }
+		public Timeline BoardBoundingSphere { get { return this.boardCollection.BoardsPlane; } }
 
 		public PositioningTypes PositioningType { get; set; }
 

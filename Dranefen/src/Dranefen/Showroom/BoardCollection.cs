@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using SlimDX;
 using SlimDX.Direct3D9;
-using AnimationTimer = te8QyFeKNIw5gsEZjO.cO6JbOnOuoQIwtx4SM;
-using AnimationVertex = Ym5vHgOIBRVP0nBpJO.c;
+using Dranefen.Introduction;
 
 namespace Dranefen.Showroom
 {
@@ -46,7 +45,7 @@ namespace Dranefen.Showroom
 		public Device Device { get { return this.showroom.Device; } }
 
 		/// <summary>The timeline of the showroom's scene; null until the scene exists.</summary>
-		public SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 BoardsPlane
+		public Timeline BoardsPlane
 		{
 			get { return this.showroom.Scene == null ? null : this.showroom.Scene.Jo9VFKBgs(); }
 		}
@@ -346,7 +345,7 @@ namespace Dranefen.Showroom
 				item.SetWorldMatrix();
 				return;
 			}
-			SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 timeline = this.BoardsPlane;
+			Timeline timeline = this.BoardsPlane;
 			AnimationTimer start = new AnimationTimer(timeline.AnimationTime);
 			AnimationTimer end = new AnimationTimer(timeline.AnimationTime + this.AnimationDuration);
 			AnimationVertex target = new AnimationVertex(item, new AnimationVertex.TransformState(position, angles, item.Scale, item.Alpha));

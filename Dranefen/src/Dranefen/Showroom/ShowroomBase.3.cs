@@ -6,7 +6,7 @@ namespace Dranefen.Showroom
     using System.Windows.Forms;
     using SlimDX;
     using SlimDX.Direct3D9;
-    using PositionNormalTexturedVertex = fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL;
+    using Dranefen.Showroom.Rendering;
 
     public partial class ShowroomBase : System.Windows.Forms.Control, ITextureManager 
     {

@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
-using n0RGhJrj1taMv48UaP;
+using Dranefen.Introduction;
 using SlimDX;
 using SlimDX.Direct3D9;
-using SZtMR20BEwcdGof0ll;
 using Dranefen.General;
 using static Dranefen.General.Tween;
-using te8QyFeKNIw5gsEZjO;
 
 namespace Dranefen.Showroom
 {
@@ -14,8 +12,8 @@ namespace Dranefen.Showroom
 	{
 		private void InitializeScene()
 		{
-			this.Mv4A8UaPy = new OvaooPllS8EiQjxfSU();
-			wLrdhV7dF3CyvgDxX9 timeline = new wLrdhV7dF3CyvgDxX9();
+			this.Mv4A8UaPy = new Scene();
+			Timeline timeline = new Timeline();
 			timeline.DefaultEase = TweenType.InOut;
 			timeline.EasePower = 4;
 			this.Mv4A8UaPy.x(timeline);
@@ -39,13 +37,13 @@ namespace Dranefen.Showroom
 			Mv4A8UaPy.Jo9VFKBgs().DEYHm5vHg.SetCurrentCamera(camera);
 			timeline.pJO4PXaUk.Add(camera.PositionItem);
 			timeline.pJO4PXaUk.Add(camera.TargetItem);
-			cO6JbOnOuoQIwtx4SM introTrack = new cO6JbOnOuoQIwtx4SM();
-			cO6JbOnOuoQIwtx4SM closeUpTrack = new cO6JbOnOuoQIwtx4SM();
+			AnimationTimer introTrack = new AnimationTimer();
+			AnimationTimer closeUpTrack = new AnimationTimer();
 			// The camera positions sit on the z axis at 80 and 10, and the target stays at the
 			// origin, so the camera moves straight toward the origin.
-			Ym5vHgOIBRVP0nBpJO.c closeUpMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 10f), default(Vector3)));
-			Ym5vHgOIBRVP0nBpJO.c distantMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
-			Ym5vHgOIBRVP0nBpJO.c targetMove = new Ym5vHgOIBRVP0nBpJO.c(camera.TargetItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(default(Vector3), default(Vector3)));
+			AnimationVertex closeUpMove = new AnimationVertex(camera.PositionItem, new AnimationVertex.TransformState(new Vector3(0f, 0f, 10f), default(Vector3)));
+			AnimationVertex distantMove = new AnimationVertex(camera.PositionItem, new AnimationVertex.TransformState(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
+			AnimationVertex targetMove = new AnimationVertex(camera.TargetItem, new AnimationVertex.TransformState(default(Vector3), default(Vector3)));
 			introTrack.Start = 0;
 			introTrack.Vertices.Enqueue(distantMove);
 			introTrack.Vertices.Enqueue(targetMove);

@@ -5,16 +5,14 @@ using System.Diagnostics;
 using SlimDX;
 using Dranefen.Showroom.Items;
 using Dranefen.Introduction.Items;
-using Power = SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9;
-using Scene = te8QyFeKNIw5gsEZjO.cO6JbOnOuoQIwtx4SM;
-using Source2D = Ym5vHgOIBRVP0nBpJO.c;
+using Dranefen.Introduction;
 
 namespace Dranefen.Showroom {
 	public partial class ShowroomBase : Control, ITextureManager {
 
 		private void Render(object sender, EventArgs e) {
 			const float twoPi = 6.2831855f;
-			Power v = Mv4A8UaPy.Jo9VFKBgs();
+			Timeline v = Mv4A8UaPy.Jo9VFKBgs();
 			lock (syncRoot2) {
 				Camera currentCamera = v.DEYHm5vHg.CurrentCamera;
 				int now = v.Progress;
@@ -24,12 +22,12 @@ namespace Dranefen.Showroom {
 					isAnimating = true;
 					// update everything
 					for (int ka = 0; ka < v.Timers.Count; ka++) {
-						Scene scene = v.Timers.GetScene(ka);
+						AnimationTimer scene = v.Timers.GetScene(ka);
 						if (scene == null || scene.Start > now) continue;
 
 						// Tweens all items
 						for (int kat = 0; kat < scene.Vertices.Count; kat++) {
-							Source2D x = scene.Vertices.GetSource(kat);
+							AnimationVertex x = scene.Vertices.GetSource(kat);
 							// Dragged items are left untouched. Items with no next keyframe snap
 							// to their own state.
 							if (x.Next == null || x.Item.Dragged) {  // Don't update dragged item
@@ -70,14 +68,14 @@ namespace Dranefen.Showroom {
 								if (x.State.Rotation != orgRot) {
 									Vector3 delta = orgRot - x.State.Rotation;
 									switch (x.RotationDirection) {
-										case Source2D.Direction.Forward:
+										case AnimationVertex.Direction.Forward:
 											// Forward always turns positively. A delta of -1
 											// becomes 5.283.
 											if (delta.X < 0f) delta.X = twoPi + delta.X;
 											if (delta.Y < 0f) delta.Y = twoPi + delta.Y;
 											if (delta.Z < 0f) delta.Z = twoPi + delta.Z;
 											break;
-										case Source2D.Direction.Backward:
+										case AnimationVertex.Direction.Backward:
 											// Backward always turns negatively. A delta of 1
 											// becomes -5.283.
 											if (delta.X > 0f) delta.X = -(twoPi - delta.X);

@@ -4,6 +4,7 @@ using SlimDX.Direct3D9;
 using System.Windows.Forms;
 using Dranefen.General;
 using System.Threading;
+using Dranefen.Showroom.Rendering;
 
 namespace Dranefen.Showroom {
 	public partial class ShowroomBase : Control, ITextureManager {
@@ -85,7 +86,7 @@ namespace Dranefen.Showroom {
 				RenderSkyBox();
 
 				SvH8YfqMK.VertexFormat = VertexFormat.Position | VertexFormat.Normal | VertexFormat.Texture1;
-				SvH8YfqMK.SetStreamSource(0, reAa1Vrw0G, 0, fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL.pJO4PXaUk());
+				SvH8YfqMK.SetStreamSource(0, reAa1Vrw0G, 0, PositionNormalTexturedVertex.pJO4PXaUk());
 
 				for (int boardIndex = 0; boardIndex < this.Boards.Count; boardIndex++) {
 

@@ -1,5 +1,5 @@
-using fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN;
-using n0RGhJrj1taMv48UaP;
+using Dranefen.Showroom.Rendering;
+using Dranefen.Introduction;
 using SlimDX;
 using SlimDX.Direct3D9;
 using System;
@@ -37,7 +37,7 @@ namespace Dranefen.Showroom
 
         private string PZOtV0LcR = string.Empty;
         private VertexBuffer reAa1Vrw0G;
-        private OvaooPllS8EiQjxfSU Mv4A8UaPy;
+        private Scene Mv4A8UaPy;
         private BoardCollection boards;
         private int stateCounter;
         private ManualResetEvent rleajefQnR = new ManualResetEvent(false);
@@ -70,7 +70,7 @@ namespace Dranefen.Showroom
         private ShowroomMenuStrip generalContextMenu;
         private ShowroomMenuStrip boardContextMenu;
         private ShowroomMenuStrip thumbnailContextMenu;
-        private fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[] iFTafF8GoB = new fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN.NK45p7SusoSgYoG3UL[0x24];
+        private PositionNormalTexturedVertex[] iFTafF8GoB = new PositionNormalTexturedVertex[0x24];
         private ReferencedThumbnailCollection selectedThumbnails = new ReferencedThumbnailCollection();
         private ReferencedBoardCollection selectedBoards = new ReferencedBoardCollection();
         private ReferencedThumbnailCollection draggedItems = new ReferencedThumbnailCollection();
@@ -288,7 +288,7 @@ namespace Dranefen.Showroom
         }
 
         [Browsable(false)]
-        internal OvaooPllS8EiQjxfSU Scene
+        internal Scene Scene
         {
             get
             {

@@ -8,8 +8,7 @@ using SlimDX.Direct3D9;
 using Dranefen.Showroom;
 using SlimDX;
 using System.Reflection;
-using AnimationTimer = te8QyFeKNIw5gsEZjO.cO6JbOnOuoQIwtx4SM;
-using AnimationVertex = Ym5vHgOIBRVP0nBpJO.c;
+using Dranefen.Introduction;
 
 namespace Dranefen.Showroom
 {
@@ -204,7 +203,7 @@ namespace Dranefen.Showroom
 		/// <summary>Gets a <see cref="Board"/> of this thumbnail.</summary>
 		public Board Board { get { return this.ThumbnailCollection.Board; } }
 
-		internal SZtMR20BEwcdGof0ll.wLrdhV7dF3CyvgDxX9 BoardBoundingSphere { get { return this.Board.BoardBoundingSphere; } }
+		internal Timeline BoardBoundingSphere { get { return this.Board.BoardBoundingSphere; } }
 
 		public ShowroomBase Showroom { get { return this.thumbnailCollection.Showroom; } }
 

@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
-using SZtMR20BEwcdGof0ll;
-using te8QyFeKNIw5gsEZjO;
 
 namespace Dranefen.Introduction.Items
 {
 	/// <summary>The timers of a timeline. Timers may be queued from any thread.</summary>
 	public class SceneCollection
 	{
-		private readonly List<cO6JbOnOuoQIwtx4SM> timers = new List<cO6JbOnOuoQIwtx4SM>();
-		private readonly wLrdhV7dF3CyvgDxX9 timeline;
+		private readonly List<AnimationTimer> timers = new List<AnimationTimer>();
+		private readonly Timeline timeline;
 
-		internal SceneCollection(wLrdhV7dF3CyvgDxX9 timeline)
+		internal SceneCollection(Timeline timeline)
 		{
 			this.timeline = timeline;
 		}
@@ -19,7 +17,7 @@ namespace Dranefen.Introduction.Items
 		public int Count { get { lock (this.timers) return this.timers.Count; } }
 
 		/// <summary>Adds a timer; the timeline then plays at least until the timer's start.</summary>
-		public void Enqueue(cO6JbOnOuoQIwtx4SM timer)
+		public void Enqueue(AnimationTimer timer)
 		{
 			lock (this.timers)
 			{
@@ -28,7 +26,7 @@ namespace Dranefen.Introduction.Items
 			}
 		}
 
-		public cO6JbOnOuoQIwtx4SM GetScene(int index)
+		public AnimationTimer GetScene(int index)
 		{
 			lock (this.timers) return this.timers[index];
 		}

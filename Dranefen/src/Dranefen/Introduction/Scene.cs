@@ -1,20 +1,19 @@
-using SZtMR20BEwcdGof0ll;
 
-namespace n0RGhJrj1taMv48UaP
+namespace Dranefen.Introduction
 {
 	/// <summary>The scene of a showroom: holds the timeline that moves its items and cameras.</summary>
-	public class OvaooPllS8EiQjxfSU
+	public class Scene
 	{
-		private wLrdhV7dF3CyvgDxX9 timeline;
+		private Timeline timeline;
 
 		/// <summary>Sets the timeline the scene plays.</summary>
-		public void x(wLrdhV7dF3CyvgDxX9 timeline)
+		public void x(Timeline timeline)
 		{
 			this.timeline = timeline;
 		}
 
 		/// <summary>Gets the timeline the scene plays.</summary>
-		public wLrdhV7dF3CyvgDxX9 Jo9VFKBgs()
+		public Timeline Jo9VFKBgs()
 		{
 			return this.timeline;
 		}

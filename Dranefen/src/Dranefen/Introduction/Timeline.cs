@@ -3,19 +3,19 @@ using Dranefen.Introduction.Items;
 using Dranefen.Showroom.Items;
 using static Dranefen.General.Tween;
 
-namespace SZtMR20BEwcdGof0ll
+namespace Dranefen.Introduction
 {
 	/// <summary>
 	/// A timeline of animation timers, counted in frames: the showroom plays each timer from its
 	/// start frame, easing every vertex towards the next one, until the last timer has started.
 	/// </summary>
-	public class wLrdhV7dF3CyvgDxX9
+	public class Timeline
 	{
 		private readonly SceneCollection timers;
 		private readonly CameraCollection cameras = new CameraCollection();
 		private readonly ItemCollection items = new ItemCollection();
 
-		public wLrdhV7dF3CyvgDxX9()
+		public Timeline()
 		{
 			this.timers = new SceneCollection(this);
 			this.MaxProgress = -1;

@@ -1,17 +1,17 @@
 using Dranefen.Introduction.Items;
 
-namespace te8QyFeKNIw5gsEZjO
+namespace Dranefen.Introduction
 {
 	/// <summary>An animation timer: the vertices that start moving at one frame of a timeline.</summary>
-	public class cO6JbOnOuoQIwtx4SM
+	public class AnimationTimer
 	{
 		private readonly VertexCollection vertices;
 
-		public cO6JbOnOuoQIwtx4SM() : this(0)
+		public AnimationTimer() : this(0)
 		{
 		}
 
-		public cO6JbOnOuoQIwtx4SM(int start)
+		public AnimationTimer(int start)
 		{
 			this.Start = start;
 			this.vertices = new VertexCollection(this);

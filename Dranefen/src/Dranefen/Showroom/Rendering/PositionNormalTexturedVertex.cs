@@ -1,9 +1,9 @@
 using SlimDX;
 
-namespace fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN
+namespace Dranefen.Showroom.Rendering
 {
 	/// <summary>A vertex with a position, a normal and one pair of texture coordinates (32 bytes).</summary>
-	public struct NK45p7SusoSgYoG3UL
+	public struct PositionNormalTexturedVertex
 	{
 		public const int SizeInBytes = 32;
 
@@ -12,7 +12,7 @@ namespace fGARP83reXtbiPUB7g.RT3nSMfdeUYYV5u3UN
 		public float Tu;
 		public float Tv;
 
-		public NK45p7SusoSgYoG3UL(Vector3 position, Vector3 normal, float tu, float tv)
+		public PositionNormalTexturedVertex(Vector3 position, Vector3 normal, float tu, float tv)
 		{
 			this.Position = position;
 			this.Normal = normal;

@@ -1,23 +1,22 @@
 using SlimDX;
 using Dranefen.Showroom;
-using te8QyFeKNIw5gsEZjO;
 using static Dranefen.General.Tween;
 
-namespace Ym5vHgOIBRVP0nBpJO
+namespace Dranefen.Introduction
 {
 	/// <summary>An animation vertex: the state an item has at the start of its timer, and the vertex it moves to next.</summary>
-	public class c
+	public class AnimationVertex
 	{
 		private readonly Item item;
 		private readonly TransformState state;
-		private readonly c next;
-		internal cO6JbOnOuoQIwtx4SM timer;
+		private readonly AnimationVertex next;
+		internal AnimationTimer timer;
 
-		public c(Item item, TransformState state) : this(item, state, null)
+		public AnimationVertex(Item item, TransformState state) : this(item, state, null)
 		{
 		}
 
-		public c(Item item, TransformState state, c next)
+		public AnimationVertex(Item item, TransformState state, AnimationVertex next)
 		{
 			this.item = item;
 			this.state = state;
@@ -28,7 +27,7 @@ namespace Ym5vHgOIBRVP0nBpJO
 
 		public TransformState State { get { return this.state; } }
 
-		public c Next { get { return this.next; } }
+		public AnimationVertex Next { get { return this.next; } }
 
 		/// <summary>The easing towards the next vertex; None or Default use the timeline's.</summary>
 		public TweenType Ease { get; set; }
@@ -39,7 +38,7 @@ namespace Ym5vHgOIBRVP0nBpJO
 		public Direction RotationDirection { get; set; }
 
 		/// <summary>Gets the timer the vertex belongs to.</summary>
-		public cO6JbOnOuoQIwtx4SM GetScene()
+		public AnimationTimer GetScene()
 		{
 			return this.timer;
 		}
