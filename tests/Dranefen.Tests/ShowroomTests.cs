@@ -256,11 +256,11 @@ namespace Dranefen.Tests
                 Assert.True(board.Thumbnails[4].InScene && !board.Thumbnails[0].InScene);
                 // Going back a level fades the two levels over each other: halfway through, each is half seen, however many frames came before.
                 board.Thumbnails.ResumeAnimation();
-                Pump(() => board.BoardBoundingSphere.Timers.Count == 0);  // the timeline has played out and starts again at frame 0
+                Pump(() => board.Timeline.Timers.Count == 0);  // the timeline has played out and starts again at frame 0
                 board.SetThumbnailsLevel(0);
                 for (int frame = 0; frame <= showroom.Boards.AnimationDuration / 2; frame++)
                 {
-                    board.BoardBoundingSphere.Progress = frame;
+                    board.Timeline.Progress = frame;
                     typeof(ShowroomBase).GetMethod("Render", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(showroom, new object[] { null, EventArgs.Empty });
                 }
                 Assert.Equal(new short[] { 127, 127 }, new[] { board.Thumbnails[0].Alpha, board.Thumbnails[4].Alpha });

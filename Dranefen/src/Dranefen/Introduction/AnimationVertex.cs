@@ -38,7 +38,7 @@ namespace Dranefen.Introduction
 		public Direction RotationDirection { get; set; }
 
 		/// <summary>Gets the timer the vertex belongs to.</summary>
-		public AnimationTimer GetScene()
+		public AnimationTimer GetTimer()
 		{
 			return this.timer;
 		}

@@ -7,13 +7,13 @@ namespace Dranefen.Introduction
 		private Timeline timeline;
 
 		/// <summary>Sets the timeline the scene plays.</summary>
-		public void x(Timeline timeline)
+		public void SetTimeline(Timeline timeline)
 		{
 			this.timeline = timeline;
 		}
 
 		/// <summary>Gets the timeline the scene plays.</summary>
-		public Timeline Jo9VFKBgs()
+		public Timeline GetTimeline()
 		{
 			return this.timeline;
 		}

@@ -23,10 +23,10 @@ namespace Dranefen.Introduction
 		}
 
 		/// <summary>The cameras of the timeline.</summary>
-		public CameraCollection DEYHm5vHg { get { return this.cameras; } }
+		public CameraCollection Cameras { get { return this.cameras; } }
 
 		/// <summary>The items the timeline shows.</summary>
-		public ItemCollection pJO4PXaUk { get { return this.items; } }
+		public ItemCollection Items { get { return this.items; } }
 
 		/// <summary>The timers, played from their start frames.</summary>
 		public SceneCollection Timers { get { return this.timers; } }
@@ -45,7 +45,7 @@ namespace Dranefen.Introduction
 		public int AnimationTime { get { return Math.Min(this.Progress, this.MaxProgress + 1); } }
 
 		/// <summary>Drops the played timers and rewinds, once playing has ended.</summary>
-		public void EmpgyStackAndAdd()
+		public void Rewind()
 		{
 			this.timers.Clear();
 			this.Progress = 0;

@@ -32,7 +32,7 @@ namespace Dranefen.Showroom
 		public Device Device { get { return this.boardCollection.Device; } }
 
 		/// <summary>The timeline that animates the board's thumbnails.</summary>
-		public Timeline BoardBoundingSphere { get { return this.boardCollection.BoardsPlane; } }
+		public Timeline Timeline { get { return this.boardCollection.Timeline; } }
 
 		public PositioningTypes PositioningType { get; set; }
 

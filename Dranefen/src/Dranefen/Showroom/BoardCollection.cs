@@ -45,9 +45,9 @@ namespace Dranefen.Showroom
 		public Device Device { get { return this.showroom.Device; } }
 
 		/// <summary>The timeline of the showroom's scene; null until the scene exists.</summary>
-		public Timeline BoardsPlane
+		public Timeline Timeline
 		{
-			get { return this.showroom.Scene == null ? null : this.showroom.Scene.Jo9VFKBgs(); }
+			get { return this.showroom.Scene == null ? null : this.showroom.Scene.GetTimeline(); }
 		}
 
 		public float BoardWidth { get; set; }
@@ -87,7 +87,7 @@ namespace Dranefen.Showroom
 
 		public Board FocusedBoard { get { return this.focusedBoard; } }
 
-		internal bool AnimationSuspended { get { return this.animationSuspended || this.BoardsPlane == null; } }
+		internal bool AnimationSuspended { get { return this.animationSuspended || this.Timeline == null; } }
 
 		public int IndexOf(Board board)
 		{
@@ -98,8 +98,8 @@ namespace Dranefen.Showroom
 		public void Add(Board board)
 		{
 			this.boards.Add(board);
-			if (this.BoardsPlane != null)
-				this.BoardsPlane.pJO4PXaUk.Add(board);
+			if (this.Timeline != null)
+				this.Timeline.Items.Add(board);
 			this.Reposition();
 			if (this.BoardAdded != null)
 				this.BoardAdded(this, new BoardEventArgs { Board = board });
@@ -285,7 +285,7 @@ namespace Dranefen.Showroom
 		/// <summary>Moves the camera in front of the focused board, or back to the view of the formation.</summary>
 		public void RepositionCamera()
 		{
-			if (this.BoardsPlane == null)
+			if (this.Timeline == null)
 				return;
 			Camera camera = this.showroom.CurrentCamera;
 			Vector3 position = new Vector3(0, 0, 10) + this.cameraOffsets[(int)this.formation], target = new Vector3();
@@ -345,7 +345,7 @@ namespace Dranefen.Showroom
 				item.SetWorldMatrix();
 				return;
 			}
-			Timeline timeline = this.BoardsPlane;
+			Timeline timeline = this.Timeline;
 			AnimationTimer start = new AnimationTimer(timeline.AnimationTime);
 			AnimationTimer end = new AnimationTimer(timeline.AnimationTime + this.AnimationDuration);
 			AnimationVertex target = new AnimationVertex(item, new AnimationVertex.TransformState(position, angles, item.Scale, item.Alpha));

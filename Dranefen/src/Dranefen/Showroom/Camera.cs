@@ -62,7 +62,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Moves the swing on to the present time; called once a frame.</summary>
-		public void NEraBVW1m()
+		public void UpdateSwing()
 		{
 			this.swingPhase = Environment.TickCount / 1000f;
 		}

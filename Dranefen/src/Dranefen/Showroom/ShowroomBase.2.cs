@@ -209,7 +209,7 @@ namespace Dranefen.Showroom
         }
         public void ToggleCameraSwing()
         {
-            Camera camera = Mv4A8UaPy.Jo9VFKBgs().DEYHm5vHg.CurrentCamera;
+            Camera camera = Mv4A8UaPy.GetTimeline().Cameras.CurrentCamera;
             if (camera.SwingEnabled)
             {
                 StopCameraSwing();

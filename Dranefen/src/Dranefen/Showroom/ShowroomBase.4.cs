@@ -16,7 +16,7 @@ namespace Dranefen.Showroom
 			Timeline timeline = new Timeline();
 			timeline.DefaultEase = TweenType.InOut;
 			timeline.EasePower = 4;
-			this.Mv4A8UaPy.x(timeline);
+			this.Mv4A8UaPy.SetTimeline(timeline);
 			Camera camera = new Camera();
 			camera.Fov = (float)Math.PI / 4f;
 			// Float division, so a zero Height gives an infinite or NaN aspect ratio instead of
@@ -34,9 +34,9 @@ namespace Dranefen.Showroom
 			camera.SwingBaseDefinition.Up.X.Swinging = true;
 			camera.SwingBaseDefinition.Up.X.Force = 0.01f;
 			camera.SwingDirection = Camera.SwingDirectionType.Sin;
-			Mv4A8UaPy.Jo9VFKBgs().DEYHm5vHg.SetCurrentCamera(camera);
-			timeline.pJO4PXaUk.Add(camera.PositionItem);
-			timeline.pJO4PXaUk.Add(camera.TargetItem);
+			Mv4A8UaPy.GetTimeline().Cameras.SetCurrentCamera(camera);
+			timeline.Items.Add(camera.PositionItem);
+			timeline.Items.Add(camera.TargetItem);
 			AnimationTimer introTrack = new AnimationTimer();
 			AnimationTimer closeUpTrack = new AnimationTimer();
 			// The camera positions sit on the z axis at 80 and 10, and the target stays at the

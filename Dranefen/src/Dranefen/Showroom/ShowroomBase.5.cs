@@ -12,9 +12,9 @@ namespace Dranefen.Showroom {
 
 		private void Render(object sender, EventArgs e) {
 			const float twoPi = 6.2831855f;
-			Timeline v = Mv4A8UaPy.Jo9VFKBgs();
+			Timeline v = Mv4A8UaPy.GetTimeline();
 			lock (syncRoot2) {
-				Camera currentCamera = v.DEYHm5vHg.CurrentCamera;
+				Camera currentCamera = v.Cameras.CurrentCamera;
 				int now = v.Progress;
 				if (now <= v.MaxProgress) {
 					if (KdRaBO9cLp == 0) KdRaBO9cLp = Environment.TickCount;
@@ -22,7 +22,7 @@ namespace Dranefen.Showroom {
 					isAnimating = true;
 					// update everything
 					for (int ka = 0; ka < v.Timers.Count; ka++) {
-						AnimationTimer scene = v.Timers.GetScene(ka);
+						AnimationTimer scene = v.Timers.GetTimer(ka);
 						if (scene == null || scene.Start > now) continue;
 
 						// Tweens all items
@@ -38,7 +38,7 @@ namespace Dranefen.Showroom {
 									x.Item.Scale = x.State.Scale;
 									x.Item.Alpha = x.State.Alpha;
 								}
-							} else if (x.Next.GetScene().Start >= now) {
+							} else if (x.Next.GetTimer().Start >= now) {
 								// Step 1: Tween towards the next state
 								SlimDX.Vector3 orgPos = x.Next.State.Position;
 								SlimDX.Vector3 orgRot = x.Next.State.Rotation;
@@ -48,7 +48,7 @@ namespace Dranefen.Showroom {
 								// Fraction of the way from this scene's start to the next
 								// keyframe's scene start. With starts 100 and 200 and now 150,
 								// this gives 0.5 before easing.
-								float perc = (float)(now - scene.Start) / (x.Next.GetScene().Start - scene.Start);
+								float perc = (float)(now - scene.Start) / (x.Next.GetTimer().Start - scene.Start);
 
 								Dranefen.General.Tween.TweenType ease;
 								if (x.Ease != v.DefaultEase && x.Ease != Dranefen.General.Tween.TweenType.None && x.Ease != Dranefen.General.Tween.TweenType.Default) {
@@ -127,7 +127,7 @@ namespace Dranefen.Showroom {
 					// Update happened. Draw once
 					B2MaHe1d58 = true;
 				} else { // !(v.Progress <= v.MaxProgress)
-					v.EmpgyStackAndAdd();
+					v.Rewind();
 					// Zero restarts the clock on the next playback.
 					KdRaBO9cLp = 0;
 					isAnimating = false;

@@ -25,7 +25,7 @@ namespace Dranefen.Showroom {
 
 			}
 
-			var context = Mv4A8UaPy.Jo9VFKBgs();
+			var context = Mv4A8UaPy.GetTimeline();
 
 			if (context == null) {
 
@@ -33,7 +33,7 @@ namespace Dranefen.Showroom {
 
 			}
 
-			Camera camera = context.DEYHm5vHg.CurrentCamera;
+			Camera camera = context.Cameras.CurrentCamera;
 
 			if (y7CxCCtdg) {
 
@@ -51,7 +51,7 @@ namespace Dranefen.Showroom {
 
 				float ambient = 1.0f;
 
-				this.CurrentCamera.NEraBVW1m();
+				this.CurrentCamera.UpdateSwing();
 
 				if (gyLamIoHoA) {
 
@@ -86,13 +86,13 @@ namespace Dranefen.Showroom {
 				RenderSkyBox();
 
 				SvH8YfqMK.VertexFormat = VertexFormat.Position | VertexFormat.Normal | VertexFormat.Texture1;
-				SvH8YfqMK.SetStreamSource(0, reAa1Vrw0G, 0, PositionNormalTexturedVertex.pJO4PXaUk());
+				SvH8YfqMK.SetStreamSource(0, reAa1Vrw0G, 0, PositionNormalTexturedVertex.GetStride());
 
 				for (int boardIndex = 0; boardIndex < this.Boards.Count; boardIndex++) {
 
 					Board board = this.Boards[this.Boards.CurrentLayoutEngine.GetIndex(boardIndex)];
 
-					if (context.pJO4PXaUk.IsItemInList(board) == false || board.Alpha <= 0) {
+					if (context.Items.IsItemInList(board) == false || board.Alpha <= 0) {
 						continue;
 					}
 

@@ -38,7 +38,7 @@ namespace Dranefen.Showroom
             ietaDDuVRv.Tick += new EventHandler(OnDragTimerTick);
             Initialize();
             foreach (Board board in Boards)
-                Mv4A8UaPy.Jo9VFKBgs().pJO4PXaUk.Add(board);
+                Mv4A8UaPy.GetTimeline().Items.Add(board);
         }
 
         /// <summary>Adds a board holding one thumbnail for each image of the folder, named after it.</summary>

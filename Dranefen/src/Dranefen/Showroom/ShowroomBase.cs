@@ -393,7 +393,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.Scene.Jo9VFKBgs().DEYHm5vHg.CurrentCamera;
+                return this.Scene.GetTimeline().Cameras.CurrentCamera;
             }
         }
 
@@ -707,7 +707,7 @@ namespace Dranefen.Showroom
         }
 
         /// <summary>
-        /// Calls ck only on thumbnails marked InScene; thumbnails not in the scene are left as they
+        /// Calls RefreshTexture only on thumbnails marked InScene; thumbnails not in the scene are left as they
         /// are.
         /// </summary>
         private void RefreshThumbnailsInScene()
@@ -718,7 +718,7 @@ namespace Dranefen.Showroom
                 {
                     if (thumbnail.InScene)
                     {
-                        thumbnail.ck();
+                        thumbnail.RefreshTexture();
                     }
                 }
             }

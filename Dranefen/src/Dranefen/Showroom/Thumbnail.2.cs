@@ -26,7 +26,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>Works out the texture size for the thumbnail's size on screen again, and queues a new texture when that size changed or none is loaded.</summary>
-		internal void ck()
+		internal void RefreshTexture()
 		{
 			this.UpdateScale();
 			if (this.Texture == null || this.textureQuality != this.inSceneTextureQuality)

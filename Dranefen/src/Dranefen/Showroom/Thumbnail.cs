@@ -203,7 +203,7 @@ namespace Dranefen.Showroom
 		/// <summary>Gets a <see cref="Board"/> of this thumbnail.</summary>
 		public Board Board { get { return this.ThumbnailCollection.Board; } }
 
-		internal Timeline BoardBoundingSphere { get { return this.Board.BoardBoundingSphere; } }
+		internal Timeline Timeline { get { return this.Board.Timeline; } }
 
 		public ShowroomBase Showroom { get { return this.thumbnailCollection.Showroom; } }
 
@@ -329,8 +329,8 @@ namespace Dranefen.Showroom
 		public bool InScreenRectangle(Rectangle screenRectangle)
 		{
 			var vp = this.BoardCollection.Device.Viewport;
-			var project = this.BoardCollection.BoardsPlane.DEYHm5vHg.CurrentCamera.ProjectionMatrix;
-			var view = this.BoardCollection.BoardsPlane.DEYHm5vHg.CurrentCamera.ViewMatrix;
+			var project = this.BoardCollection.Timeline.Cameras.CurrentCamera.ProjectionMatrix;
+			var view = this.BoardCollection.Timeline.Cameras.CurrentCamera.ViewMatrix;
 			var world = this.Board.WorldMatrix;
 			var p = Vector3.Project(this.Position, vp, project, view, world);
 			if ((p.X >= screenRectangle.X) && (p.X <= screenRectangle.Right) && (p.Y >= screenRectangle.Y) && (p.Y <= screenRectangle.Bottom))
@@ -574,12 +574,12 @@ namespace Dranefen.Showroom
 
 			if (animate)
 			{
-				int time = this.BoardBoundingSphere.AnimationTime;
+				int time = this.Timeline.AnimationTime;
 				AnimationTimer animationTime = new AnimationTimer(time), animationTime1 = null;
 				AnimationTimer animationTime2 = new AnimationTimer(time + this.BoardCollection.AnimationDuration);
 				this.BeginRepositionAnimation(ref animationTime, ref animationTime1, ref animationTime2);
-				this.BoardBoundingSphere.Timers.Enqueue(animationTime);
-				this.BoardBoundingSphere.Timers.Enqueue(animationTime2);
+				this.Timeline.Timers.Enqueue(animationTime);
+				this.Timeline.Timers.Enqueue(animationTime2);
 			}
 			else
 			{

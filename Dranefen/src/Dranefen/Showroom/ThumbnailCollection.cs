@@ -29,7 +29,7 @@ namespace Dranefen.Showroom
 		public bool ItemSelectionChangedNotifying { get; set; }
 
 		/// <summary>Whether thumbnails move straight to their places; also while the showroom has no scene to animate them.</summary>
-		public bool AnimationSuspended { get { return this.animationSuspended || this.board.BoardBoundingSphere == null; } }
+		public bool AnimationSuspended { get { return this.animationSuspended || this.board.Timeline == null; } }
 
 		public int IndexOf(Thumbnail thumbnail)
 		{

@@ -26,7 +26,7 @@ namespace Dranefen.Introduction.Items
 			}
 		}
 
-		public AnimationTimer GetScene(int index)
+		public AnimationTimer GetTimer(int index)
 		{
 			lock (this.timers) return this.timers[index];
 		}

@@ -21,7 +21,7 @@ namespace Dranefen.Showroom.Rendering
 		}
 
 		/// <summary>The size of one vertex in bytes, the stride of a vertex stream.</summary>
-		public static int pJO4PXaUk()
+		public static int GetStride()
 		{
 			return SizeInBytes;
 		}
