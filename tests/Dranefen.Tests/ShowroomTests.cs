@@ -79,7 +79,7 @@ namespace Dranefen.Tests
         {
             Form form = new Form();
             TestShowroom showroom = Open(form);
-            Thread render = (Thread)typeof(ShowroomBase).GetField("bf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(showroom);
+            Thread render = (Thread)typeof(ShowroomBase).GetField("renderThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(showroom);
             Assert.NotNull(showroom.Device);
             Assert.Equal(showroom.ClientSize.Width, showroom.Device.Viewport.Width);
             Assert.True(render.IsAlive);

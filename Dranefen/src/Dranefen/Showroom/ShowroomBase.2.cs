@@ -13,7 +13,7 @@ namespace Dranefen.Showroom
     {
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (DesignMode || !(JO2mf57JDX && !y7CxCCtdg && string.IsNullOrEmpty(PZOtV0LcR)))    // Draw some info text
+            if (DesignMode || !(initialized && !deviceLost && string.IsNullOrEmpty(errorMessage)))    // Draw some info text
             {
                 Rectangle rView = ClientRectangle;
                 rView.Width -= 1;
@@ -25,9 +25,9 @@ namespace Dranefen.Showroom
                     e.Graphics.FillRectangle(brush, rView);
                 String text = String.Empty;
 
-                if (!string.IsNullOrEmpty(PZOtV0LcR))
+                if (!string.IsNullOrEmpty(errorMessage))
                 {
-                    text = PZOtV0LcR;
+                    text = errorMessage;
                 }
                 else
                 {
@@ -35,11 +35,11 @@ namespace Dranefen.Showroom
                         text = a.l("UwBoAG8AdwByAG8AbwBtACAAQwBvAG4AdAByAG8AbAAgACgARABlAHMAaQBnAG4AIABNAG8AZABlACkA");
                     else
                     {
-                        if (y7CxCCtdg )
+                        if (deviceLost )
                             text = a.l("");
                         else
                         {
-                            if (ASTm3tX0BO )
+                            if (initializing )
                                 text = a.l("");
                             else
                                 text = a.l("");
@@ -50,7 +50,7 @@ namespace Dranefen.Showroom
                     e.Graphics.DrawString(text, Font , brush, rView, format);
                 format.Dispose();
             }
-            if (!DesignMode && JO2mf57JDX && string.IsNullOrEmpty(PZOtV0LcR))
+            if (!DesignMode && initialized && string.IsNullOrEmpty(errorMessage))
             {
                 UpdateScene();
             }
@@ -58,7 +58,7 @@ namespace Dranefen.Showroom
 
         protected override void OnParentChanged(System.EventArgs e)
         {
-            bs = FindForm();
+            parentForm = FindForm();
 
             base.OnParentChanged(e);
         }
@@ -66,21 +66,21 @@ namespace Dranefen.Showroom
         {
             base.OnSizeChanged(e);
 
-            if (JO2mf57JDX )
+            if (initialized )
             {
-                if ( null == bs )
+                if ( null == parentForm )
                 {
-                    bs = FindForm();
+                    parentForm = FindForm();
                 }
                 // If the main form is minimized, just return
-               if ( null != bs )
+               if ( null != parentForm )
                 {
-                    Form mainForm = bs;
+                    Form mainForm = parentForm;
                     if ( mainForm.WindowState == FormWindowState.Minimized)
                         return;
                 }
 
-                if (y7CxCCtdg)
+                if (deviceLost)
                     return;
                 else
                 {
@@ -98,17 +98,17 @@ namespace Dranefen.Showroom
                     }
 
                     float fAspect = ((float)Width / (float)Height);
-                    if (Mv4A8UaPy != null)
+                    if (scene != null)
                         CurrentCamera.AspectRatio = fAspect;
 
-                    if (JBqKAIOlu != null)
+                    if (presentParameters != null)
                     {
-                        JBqKAIOlu.BackBufferWidth = Width;
-                        JBqKAIOlu.BackBufferHeight = Height;
-                        cb();
+                        presentParameters.BackBufferWidth = Width;
+                        presentParameters.BackBufferHeight = Height;
+                        ResetDevice();
                     }
 
-                    X3NE3gtcJ();
+                    OnViewChanged();
 
                     // If we're in Idle style, then invalidate so we can render again
                     resizeIdleCommand.Touch();
@@ -117,58 +117,58 @@ namespace Dranefen.Showroom
         }
         protected override void Dispose(bool disposing)
         {
-            if (null != w55m2ShoVW)
-                w55m2ShoVW.Abort(AbortMethods.OnlyCurrentCommand);
-            if (null != fdiaoDxN56)
-                fdiaoDxN56.Abort(AbortMethods.OnlyCurrentCommand);
+            if (null != textureLoadQueue)
+                textureLoadQueue.Abort(AbortMethods.OnlyCurrentCommand);
+            if (null != previewQueue)
+                previewQueue.Abort(AbortMethods.OnlyCurrentCommand);
 
             StopDrag();
             Stop();
-            ca();
+            StopCallbacks();
 
             // If we've loaded any volatile resources, than release them here since another device
             // may be used when reinitializing.
-            Memory.DisposeObject(SvH8YfqMK);
-            Memory.DisposeObject(reAa1Vrw0G);
+            Memory.DisposeObject(device);
+            Memory.DisposeObject(vertexBuffer);
 
-            Memory.DisposeObject(jWFa0AZ4me);
-            if (CV9arr2i7O != null)
+            Memory.DisposeObject(skyBoxMesh);
+            if (skyBoxTextures != null)
             {
-                foreach (Texture t in CV9arr2i7O)
+                foreach (Texture t in skyBoxTextures)
                 {
                     Memory.DisposeObject(t);
                 }
             }
 
-            Memory.DisposeObject(mVYaCU2Ztv);
-            Memory.DisposeObject(bj);
+            Memory.DisposeObject(effect);
+            Memory.DisposeObject(vertexDeclaration);
   
-            Memory.DisposeObject(bl);
+            Memory.DisposeObject(sprite);
 
-            if (i8jadUTI3v != null && !i8jadUTI3v.Disposed)
-                Memory.DisposeObject(i8jadUTI3v);
+            if (previewTexture != null && !previewTexture.Disposed)
+                Memory.DisposeObject(previewTexture);
             Memory.DisposeObject(texture8);
             Memory.DisposeObject(texture9);
-            Memory.DisposeObject(Q0Za8ETAV5);
-            Memory.DisposeObject(tPiaImMx1y);
-            Memory.DisposeObject(OC3aRfbLa4);
-            Memory.DisposeObject(eYFaqxdRhH);
-            Memory.DisposeObject(BTXaZuxlIg);
-            Memory.DisposeObject(QxlawfcJJJ);
-            Memory.DisposeObject(mepaP60Y6L);
-            Memory.DisposeObject(yWYaJwF4m5);
+            Memory.DisposeObject(thumbnailMesh);
+            Memory.DisposeObject(boardTexture);
+            Memory.DisposeObject(texture4);
+            Memory.DisposeObject(texture1);
+            Memory.DisposeObject(texture2);
+            Memory.DisposeObject(lassoTexture);
+            Memory.DisposeObject(texture6);
+            Memory.DisposeObject(selectionMarkTexture);
 
 
             Memory.DisposeObject(Boards);
 
-            if (kZnmLOfyvm != null)
+            if (loadedTextures != null)
             {
-                foreach (KeyValuePair<int, TextureInfo> entry in kZnmLOfyvm)
+                foreach (KeyValuePair<int, TextureInfo> entry in loadedTextures)
                 {
                     Memory.DisposeObject(entry.Value.GetInternalTexture());
                 }
-                kZnmLOfyvm.Clear();
-                kZnmLOfyvm = null;
+                loadedTextures.Clear();
+                loadedTextures = null;
             }
             base.Dispose(disposing);
         }
@@ -183,13 +183,13 @@ namespace Dranefen.Showroom
         protected override void OnLeave(System.EventArgs e)
         {
             Thumbnail thumbnail = null;
-            of0XllOva(thumbnail);
+            SetHoverThumbnail(thumbnail);
             base.OnLeave(e);
         }
         protected override void OnLostFocus(System.EventArgs e)
         {
             Thumbnail thumbnail = null;
-            of0XllOva(thumbnail);
+            SetHoverThumbnail(thumbnail);
             base.OnLostFocus(e);
         }
         public void StopCameraSwing()
@@ -209,7 +209,7 @@ namespace Dranefen.Showroom
         }
         public void ToggleCameraSwing()
         {
-            Camera camera = Mv4A8UaPy.GetTimeline().Cameras.CurrentCamera;
+            Camera camera = scene.GetTimeline().Cameras.CurrentCamera;
             if (camera.SwingEnabled)
             {
                 StopCameraSwing();
@@ -222,7 +222,7 @@ namespace Dranefen.Showroom
 
         public void Initialize()
         {
-            ASTm3tX0BO = true;
+            initializing = true;
             InitializeDevice();                      // Set up the DirectX environment
             SetupDeviceStates();                     // Setup D3D states like blending, filters and lighting
             InitializeResources();
@@ -230,8 +230,8 @@ namespace Dranefen.Showroom
             CreateBoardMesh();
             Start();
 
-            ASTm3tX0BO = false;
-            JO2mf57JDX = true;
+            initializing = false;
+            initialized = true;
 
             OnSizeChanged(EventArgs.Empty);
         }
@@ -240,17 +240,16 @@ namespace Dranefen.Showroom
         {
             SlimDX.Direct3D9.Direct3D.Initialize();
 
-            pciaa9w0dh = SlimDX.Direct3D9.Direct3D.Adapters[adca5o2bAf]; // Set up our adapter
+            adapter = SlimDX.Direct3D9.Direct3D.Adapters[adapterOrdinal]; // Set up our adapter
 
             Array msvalues = System.Enum.GetValues(typeof(SlimDX.Direct3D9.MultisampleType));
             for (int nAACount = 0; nAACount < msvalues.Length; nAACount++)
             {
-                int adapterOrdinal = adca5o2bAf;
                 if (SlimDX.Direct3D9.Direct3D.CheckDeviceMultisampleType(adapterOrdinal, SlimDX.Direct3D9.DeviceType.Hardware, SlimDX.Direct3D9.Format.D16, true, (MultisampleType)nAACount))
                     multisampleCapabilities.Add((SlimDX.Direct3D9.MultisampleType)nAACount);
             }
 
-            SlimDX.Direct3D9.Capabilities adapterCaps = SlimDX.Direct3D9.Direct3D.GetDeviceCaps(adca5o2bAf, SlimDX.Direct3D9.DeviceType.Hardware);
+            SlimDX.Direct3D9.Capabilities adapterCaps = SlimDX.Direct3D9.Direct3D.GetDeviceCaps(adapterOrdinal, SlimDX.Direct3D9.DeviceType.Hardware);
             SlimDX.Direct3D9.CreateFlags dwBehaviorFlags = SlimDX.Direct3D9.CreateFlags.SoftwareVertexProcessing;
             if ((adapterCaps.DeviceCaps & SlimDX.Direct3D9.DeviceCaps.HWTransformAndLight) != 0)
                 dwBehaviorFlags = SlimDX.Direct3D9.CreateFlags.HardwareVertexProcessing;
@@ -261,74 +260,74 @@ namespace Dranefen.Showroom
 
             dwBehaviorFlags |= SlimDX.Direct3D9.CreateFlags.Multithreaded;
 
-            JBqKAIOlu = new PresentParameters();
-            JBqKAIOlu.DeviceWindowHandle = Handle;
-            JBqKAIOlu.Windowed = true;
-            JBqKAIOlu.SwapEffect = SlimDX.Direct3D9.SwapEffect.Discard;
-            JBqKAIOlu.AutoDepthStencilFormat = SlimDX.Direct3D9.Format.D16;
-            JBqKAIOlu.EnableAutoDepthStencil = true;
-            JBqKAIOlu.PresentationInterval = SlimDX.Direct3D9.PresentInterval.Immediate;
-            JBqKAIOlu.BackBufferWidth = Width;
-            JBqKAIOlu.BackBufferHeight = Height;
-            JBqKAIOlu.Multisample = MultisampleType.None;
-            JBqKAIOlu.BackBufferFormat = pciaa9w0dh.CurrentDisplayMode.Format;
+            presentParameters = new PresentParameters();
+            presentParameters.DeviceWindowHandle = Handle;
+            presentParameters.Windowed = true;
+            presentParameters.SwapEffect = SlimDX.Direct3D9.SwapEffect.Discard;
+            presentParameters.AutoDepthStencilFormat = SlimDX.Direct3D9.Format.D16;
+            presentParameters.EnableAutoDepthStencil = true;
+            presentParameters.PresentationInterval = SlimDX.Direct3D9.PresentInterval.Immediate;
+            presentParameters.BackBufferWidth = Width;
+            presentParameters.BackBufferHeight = Height;
+            presentParameters.Multisample = MultisampleType.None;
+            presentParameters.BackBufferFormat = adapter.CurrentDisplayMode.Format;
 
-            SvH8YfqMK = new Device(adca5o2bAf, SlimDX.Direct3D9.DeviceType.Hardware, JBqKAIOlu.DeviceWindowHandle, dwBehaviorFlags, JBqKAIOlu);
+            device = new Device(adapterOrdinal, SlimDX.Direct3D9.DeviceType.Hardware, presentParameters.DeviceWindowHandle, dwBehaviorFlags, presentParameters);
 
-            SlimDX.Direct3D9.Capabilities mDeviceCaps = SvH8YfqMK.Capabilities;
+            SlimDX.Direct3D9.Capabilities mDeviceCaps = device.Capabilities;
             if (mDeviceCaps.VertexShaderVersion >= new System.Version(2, 0))
             {
                 if (mDeviceCaps.PixelShaderVersion >= new Version(2, 0))
-                    gyLamIoHoA = true;
+                    shadersSupported = true;
             }
         }
         private void SetupDeviceStates()
         {
-            SlimDX.Direct3D9.Capabilities devCaps = SlimDX.Direct3D9.Direct3D.GetDeviceCaps(adca5o2bAf, SlimDX.Direct3D9.DeviceType.Hardware);
+            SlimDX.Direct3D9.Capabilities devCaps = SlimDX.Direct3D9.Direct3D.GetDeviceCaps(adapterOrdinal, SlimDX.Direct3D9.DeviceType.Hardware);
 
-            SvH8YfqMK.SetRenderState<SlimDX.Direct3D9.Blend>(SlimDX.Direct3D9.RenderState.SourceBlend, SlimDX.Direct3D9.Blend.SourceAlpha);
-            SvH8YfqMK.SetRenderState<SlimDX.Direct3D9.Blend>(SlimDX.Direct3D9.RenderState.DestinationBlend, SlimDX.Direct3D9.Blend.InverseSourceAlpha);
-            SvH8YfqMK.SetRenderState(RenderState.AlphaBlendEnable, true);
+            device.SetRenderState<SlimDX.Direct3D9.Blend>(SlimDX.Direct3D9.RenderState.SourceBlend, SlimDX.Direct3D9.Blend.SourceAlpha);
+            device.SetRenderState<SlimDX.Direct3D9.Blend>(SlimDX.Direct3D9.RenderState.DestinationBlend, SlimDX.Direct3D9.Blend.InverseSourceAlpha);
+            device.SetRenderState(RenderState.AlphaBlendEnable, true);
 
 
             if ((devCaps.TextureFilterCaps & SlimDX.Direct3D9.FilterCaps.MagAnisotropic) != 0)
             {
-                SvH8YfqMK.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
-                SvH8YfqMK.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
+                device.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
+                device.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
             }
             else if ((devCaps.TextureFilterCaps & SlimDX.Direct3D9.FilterCaps.MagLinear) != 0)
             {
-                SvH8YfqMK.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Linear);
-                SvH8YfqMK.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MagFilter, SlimDX.Direct3D9.TextureFilter.Linear);
             }
 
             if ((devCaps.TextureFilterCaps & SlimDX.Direct3D9.FilterCaps.MinAnisotropic) != 0)
             {
-                SvH8YfqMK.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
-                SvH8YfqMK.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
+                device.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
+                device.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Anisotropic);
             }
             else if ((devCaps.TextureFilterCaps & SlimDX.Direct3D9.FilterCaps.MinLinear) != 0)
             {
-                SvH8YfqMK.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Linear);
-                SvH8YfqMK.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MinFilter, SlimDX.Direct3D9.TextureFilter.Linear);
             }
 
             if ((devCaps.TextureFilterCaps & SlimDX.Direct3D9.FilterCaps.MipLinear) != 0)
             {
-                SvH8YfqMK.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MipFilter, SlimDX.Direct3D9.TextureFilter.Linear);
-                SvH8YfqMK.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MipFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(0, SlimDX.Direct3D9.SamplerState.MipFilter, SlimDX.Direct3D9.TextureFilter.Linear);
+                device.SetSamplerState(1, SlimDX.Direct3D9.SamplerState.MipFilter, SlimDX.Direct3D9.TextureFilter.Linear);
             }
 
             // Setup a light
-            UwRa46FAOA.Type = SlimDX.Direct3D9.LightType.Point;
-            UwRa46FAOA.Ambient = new Color4(System.Drawing.Color.Black);
-            UwRa46FAOA.Specular = new Color4(System.Drawing.Color.White);
-            UwRa46FAOA.Diffuse = new Color4(System.Drawing.Color.White);
-            UwRa46FAOA.Attenuation0 = 0.2f;
-            UwRa46FAOA.Attenuation1 = 0.0f;
-            UwRa46FAOA.Attenuation2 = 0.0f;
-            UwRa46FAOA.Range = 10000.0f;
-            SvH8YfqMK.SetLight(0, UwRa46FAOA);
+            light.Type = SlimDX.Direct3D9.LightType.Point;
+            light.Ambient = new Color4(System.Drawing.Color.Black);
+            light.Specular = new Color4(System.Drawing.Color.White);
+            light.Diffuse = new Color4(System.Drawing.Color.White);
+            light.Attenuation0 = 0.2f;
+            light.Attenuation1 = 0.0f;
+            light.Attenuation2 = 0.0f;
+            light.Range = 10000.0f;
+            device.SetLight(0, light);
         }
     }
 }

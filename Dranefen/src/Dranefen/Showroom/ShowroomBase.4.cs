@@ -12,11 +12,11 @@ namespace Dranefen.Showroom
 	{
 		private void InitializeScene()
 		{
-			this.Mv4A8UaPy = new Scene();
+			this.scene = new Scene();
 			Timeline timeline = new Timeline();
 			timeline.DefaultEase = TweenType.InOut;
 			timeline.EasePower = 4;
-			this.Mv4A8UaPy.SetTimeline(timeline);
+			this.scene.SetTimeline(timeline);
 			Camera camera = new Camera();
 			camera.Fov = (float)Math.PI / 4f;
 			// Float division, so a zero Height gives an infinite or NaN aspect ratio instead of
@@ -34,7 +34,7 @@ namespace Dranefen.Showroom
 			camera.SwingBaseDefinition.Up.X.Swinging = true;
 			camera.SwingBaseDefinition.Up.X.Force = 0.01f;
 			camera.SwingDirection = Camera.SwingDirectionType.Sin;
-			Mv4A8UaPy.GetTimeline().Cameras.SetCurrentCamera(camera);
+			scene.GetTimeline().Cameras.SetCurrentCamera(camera);
 			timeline.Items.Add(camera.PositionItem);
 			timeline.Items.Add(camera.TargetItem);
 			AnimationTimer introTrack = new AnimationTimer();
@@ -57,81 +57,79 @@ namespace Dranefen.Showroom
 		{
 			// The whole teardown runs under one lock, so it does not interleave with other code
 			// holding the same lock.
-			lock (HMVm1AGe4m)
+			lock (deviceLock)
 			{
-				if (SvH8YfqMK != null)
+				if (device != null)
 				{
-					SvH8YfqMK.Dispose();
+					device.Dispose();
 				}
-				if (mVYaCU2Ztv != null)
+				if (effect != null)
 				{
-					mVYaCU2Ztv.Dispose();
+					effect.Dispose();
 				}
-				if (bl != null)
+				if (sprite != null)
 				{
-					bl.Dispose();
+					sprite.Dispose();
 				}
-				if (jWFa0AZ4me != null)
+				if (skyBoxMesh != null)
 				{
-					jWFa0AZ4me.Dispose();
+					skyBoxMesh.Dispose();
 				}
-				if (eYFaqxdRhH != null)
+				if (texture1 != null)
 				{
-					eYFaqxdRhH.Dispose();
+					texture1.Dispose();
 				}
-				if (BTXaZuxlIg != null)
+				if (texture2 != null)
 				{
-					BTXaZuxlIg.Dispose();
+					texture2.Dispose();
 				}
-				if (tPiaImMx1y != null)
+				if (boardTexture != null)
 				{
-					tPiaImMx1y.Dispose();
+					boardTexture.Dispose();
 				}
-				if (OC3aRfbLa4 != null)
+				if (texture4 != null)
 				{
-					OC3aRfbLa4.Dispose();
+					texture4.Dispose();
 				}
-				if (QxlawfcJJJ != null)
+				if (lassoTexture != null)
 				{
-					QxlawfcJJJ.Dispose();
+					lassoTexture.Dispose();
 				}
-				if (mepaP60Y6L != null)
+				if (texture6 != null)
 				{
-					mepaP60Y6L.Dispose();
+					texture6.Dispose();
 				}
-				if (yWYaJwF4m5 != null)
+				if (selectionMarkTexture != null)
 				{
-					yWYaJwF4m5.Dispose();
+					selectionMarkTexture.Dispose();
 				}
-				if (Q0Za8ETAV5 != null)
+				if (thumbnailMesh != null)
 				{
-					Q0Za8ETAV5.Dispose();
+					thumbnailMesh.Dispose();
 				}
 			}
 		}
 
-		private void NFEsPdkDP()
+		private void CheckDevice()
 		{
 			// The flag is cleared on every check, so it reflects only the latest result.
-			y7CxCCtdg = false;
-			// SvH8YfqMK must not be null here, unlike in ReleaseResources, where it is
+			deviceLost = false;
+			// device must not be null here, unlike in ReleaseResources, where it is
 			// null-checked.
-			Result result = SvH8YfqMK.TestCooperativeLevel();
+			Result result = device.TestCooperativeLevel();
 			if (result.IsFailure)
 			{
-				Result deviceLost = Error.DeviceLost;
-				if (result == deviceLost)
+				if (result == Error.DeviceLost)
 				{
-					y7CxCCtdg = true;
+					deviceLost = true;
 				}
 				else
 				{
 					// Failures other than DeviceLost and DeviceNotReset leave the flag false and
 					// call nothing.
-					Result deviceNotReset = Error.DeviceNotReset;
-					if (result == deviceNotReset)
+					if (result == Error.DeviceNotReset)
 					{
-						cb();
+						ResetDevice();
 					}
 				}
 			}
@@ -140,7 +138,7 @@ namespace Dranefen.Showroom
 		private void RaiseNotification()
 		{
 			EventArgs empty = EventArgs.Empty;
-			tEwBJfpBc(this, empty);
+			notification(this, empty);
 		}
 	}
 }

@@ -12,12 +12,12 @@ namespace Dranefen.Showroom {
 
 		private void Render(object sender, EventArgs e) {
 			const float twoPi = 6.2831855f;
-			Timeline v = Mv4A8UaPy.GetTimeline();
-			lock (syncRoot2) {
+			Timeline v = scene.GetTimeline();
+			lock (timelineLock) {
 				Camera currentCamera = v.Cameras.CurrentCamera;
 				int now = v.Progress;
 				if (now <= v.MaxProgress) {
-					if (KdRaBO9cLp == 0) KdRaBO9cLp = Environment.TickCount;
+					if (animationStartTick == 0) animationStartTick = Environment.TickCount;
 					// running
 					isAnimating = true;
 					// update everything
@@ -111,7 +111,7 @@ namespace Dranefen.Showroom {
 					}
 					if (v.Progress != v.MaxProgress) {
 						// Update to next frame.
-						float deltat = Environment.TickCount - KdRaBO9cLp;
+						float deltat = Environment.TickCount - animationStartTick;
 						// Progress follows wall-clock time. 2000 ms elapsed with fps = 25
 						// gives 50.
 						v.Progress = (int)((deltat * fps) / 1000f);
@@ -125,58 +125,58 @@ namespace Dranefen.Showroom {
 					}
 
 					// Update happened. Draw once
-					B2MaHe1d58 = true;
+					keepRendering = true;
 				} else { // !(v.Progress <= v.MaxProgress)
 					v.Rewind();
 					// Zero restarts the clock on the next playback.
-					KdRaBO9cLp = 0;
+					animationStartTick = 0;
 					isAnimating = false;
 
 					// Keep redrawing while the camera swings, even after playback ends.
 					if (!(currentCamera.SwingBaseDefinition.IsSwinging)) { // Only when the camera is not swinging we can stop
-						B2MaHe1d58 = false;
+						keepRendering = false;
 					} else {
-						B2MaHe1d58 = true;
+						keepRendering = true;
 					}
 				}
 			}
 			RenderScene();
 		}
 
-		private void Trace() {
+		private void RenderLoop() {
 			if (DesignMode) return;
 			while (true) {
-				if (Created && Visible && Enabled && B2MaHe1d58) {
-					be = false;
+				if (Created && Visible && Enabled && keepRendering) {
+					updateRequested = false;
 					Invoke(new EventHandler(Render));
 					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.
-				} else if ((be || sMTaLffLAV || y7CxCCtdg) && IsHandleCreated) {
-					be = false;
+				} else if ((updateRequested || fullScreen || deviceLost) && IsHandleCreated) {
+					updateRequested = false;
 					Invoke(new EventHandler(Render));
 					Thread.Sleep(10);  // Between SlimDX and this system, we need to wait a little bit.
 				} else {
 					// Block until UpdateScene signals, when there is nothing to draw.
-					rleajefQnR.Reset();
-					if (!be) rleajefQnR.WaitOne();
+					renderSignal.Reset();
+					if (!updateRequested) renderSignal.WaitOne();
 				}
 			}
 		}
 
 		public void UpdateScene() {
 			// Set the flag before signalling so the woken loop sees it.
-			be = true;
-			rleajefQnR.Set();
+			updateRequested = true;
+			renderSignal.Set();
 		}
 
 		public void Start() {
 			if (DesignMode) return;
-			bf = new Thread(new ThreadStart(Trace));
-			bf.IsBackground = true;  // The render loop never keeps the program running.
-			bf.Start();
+			renderThread = new Thread(new ThreadStart(RenderLoop));
+			renderThread.IsBackground = true;  // The render loop never keeps the program running.
+			renderThread.Start();
 		}
 
 		public void Stop() {
-			if (bf != null) bf.Abort();
+			if (renderThread != null) renderThread.Abort();
 		}
 
 	}

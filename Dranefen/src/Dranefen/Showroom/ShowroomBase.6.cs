@@ -13,19 +13,19 @@ namespace Dranefen.Showroom {
 
 		private void RenderScene() {
 
-			if (!JO2mf57JDX) {
+			if (!initialized) {
 
 				return;
 
 			}
 
-			if (!string.IsNullOrEmpty(PZOtV0LcR)) {
+			if (!string.IsNullOrEmpty(errorMessage)) {
 
 				return;
 
 			}
 
-			var context = Mv4A8UaPy.GetTimeline();
+			var context = scene.GetTimeline();
 
 			if (context == null) {
 
@@ -35,17 +35,17 @@ namespace Dranefen.Showroom {
 
 			Camera camera = context.Cameras.CurrentCamera;
 
-			if (y7CxCCtdg) {
+			if (deviceLost) {
 
-				NFEsPdkDP();
+				CheckDevice();
 
 			}
 
-			System.Threading.Monitor.Enter(HMVm1AGe4m);
+			System.Threading.Monitor.Enter(deviceLock);
 			try {
 
-				SvH8YfqMK.Clear(ClearFlags.Target | ClearFlags.ZBuffer, (SlimDX.Color4)this.BackColor, 1.0f, 0);
-				SvH8YfqMK.BeginScene();
+				device.Clear(ClearFlags.Target | ClearFlags.ZBuffer, (SlimDX.Color4)this.BackColor, 1.0f, 0);
+				device.BeginScene();
 
 				var viewPos = camera.Position;
 
@@ -53,40 +53,40 @@ namespace Dranefen.Showroom {
 
 				this.CurrentCamera.UpdateSwing();
 
-				if (gyLamIoHoA) {
+				if (shadersSupported) {
 
-					SvH8YfqMK.VertexDeclaration = bj;
-					mVYaCU2Ztv.SetValue("RenderAmbient", ToVector4(viewPos));
-					mVYaCU2Ztv.SetValue(a.l("TABpAGcAaAB0AFAAbwB3AGUAcgA="), ambient);
-					mVYaCU2Ztv.SetValue(a.l("QwBhAG0AZQByAGEAVgBpAGUAdwBQAHIAbwBqAGUAYwB0AGkAbwBuAA=="), camera.ViewMatrix * camera.ProjectionMatrix);
-					mVYaCU2Ztv.SetValue(a.l("VABlAHgAdAB1AHIAZQBkAA=="), true);
-					mVYaCU2Ztv.Technique = a.l("UwBoAGEAZABvAHcAZQBkAFMAYwBlAG4AZQA=");
-					mVYaCU2Ztv.Begin();
-					mVYaCU2Ztv.BeginPass(0);
+					device.VertexDeclaration = vertexDeclaration;
+					effect.SetValue("RenderAmbient", ToVector4(viewPos));
+					effect.SetValue(a.l("TABpAGcAaAB0AFAAbwB3AGUAcgA="), ambient);
+					effect.SetValue(a.l("QwBhAG0AZQByAGEAVgBpAGUAdwBQAHIAbwBqAGUAYwB0AGkAbwBuAA=="), camera.ViewMatrix * camera.ProjectionMatrix);
+					effect.SetValue(a.l("VABlAHgAdAB1AHIAZQBkAA=="), true);
+					effect.Technique = a.l("UwBoAGEAZABvAHcAZQBkAFMAYwBlAG4AZQA=");
+					effect.Begin();
+					effect.BeginPass(0);
 
 				} else {
 
-					UwRa46FAOA.Position = viewPos;
+					light.Position = viewPos;
 
-					SvH8YfqMK.SetLight(0, UwRa46FAOA);
+					device.SetLight(0, light);
 
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.ColorArg0, TextureArgument.Diffuse);
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.ColorArg1, TextureArgument.Texture);
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.ColorOperation, TextureOperation.Modulate);
+					device.SetTextureStageState(0, TextureStage.ColorArg0, TextureArgument.Diffuse);
+					device.SetTextureStageState(0, TextureStage.ColorArg1, TextureArgument.Texture);
+					device.SetTextureStageState(0, TextureStage.ColorOperation, TextureOperation.Modulate);
 
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.AlphaArg0, TextureArgument.Diffuse);
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.AlphaArg1, TextureArgument.Texture);
-					SvH8YfqMK.SetTextureStageState(0, TextureStage.AlphaOperation, TextureOperation.Modulate);
+					device.SetTextureStageState(0, TextureStage.AlphaArg0, TextureArgument.Diffuse);
+					device.SetTextureStageState(0, TextureStage.AlphaArg1, TextureArgument.Texture);
+					device.SetTextureStageState(0, TextureStage.AlphaOperation, TextureOperation.Modulate);
 
-					SvH8YfqMK.SetTransform(TransformState.Projection, camera.ProjectionMatrix);
-					SvH8YfqMK.SetTransform(TransformState.View, camera.ViewMatrix);
+					device.SetTransform(TransformState.Projection, camera.ProjectionMatrix);
+					device.SetTransform(TransformState.View, camera.ViewMatrix);
 
 				}
 
 				RenderSkyBox();
 
-				SvH8YfqMK.VertexFormat = VertexFormat.Position | VertexFormat.Normal | VertexFormat.Texture1;
-				SvH8YfqMK.SetStreamSource(0, reAa1Vrw0G, 0, PositionNormalTexturedVertex.GetStride());
+				device.VertexFormat = VertexFormat.Position | VertexFormat.Normal | VertexFormat.Texture1;
+				device.SetStreamSource(0, vertexBuffer, 0, PositionNormalTexturedVertex.GetStride());
 
 				for (int boardIndex = 0; boardIndex < this.Boards.Count; boardIndex++) {
 
@@ -96,59 +96,59 @@ namespace Dranefen.Showroom {
 						continue;
 					}
 
-					UNflGARP8(board);
+					DrawBoard(board);
 
 					for (int i = 0; i < board.Thumbnails.Count; i++) {
 						var thumbnail = board.Thumbnails[i];
 						if (thumbnail.Alpha > 0 && !thumbnail.Dragged) {
-							reXrtbiPU(thumbnail);
+							DrawThumbnail(thumbnail);
 						}
 					}
 				}
 
 				for (int i = 0; i < this.DraggedItems.Count; i++) {
-					reXrtbiPU(this.DraggedItems[i]);
+					DrawThumbnail(this.DraggedItems[i]);
 				}
 
-				TgdvhhPI0();
+				DrawLasso();
 
-				cc();
+				DrawPreview();
 
-				B7gCNK45p();
+				DrawSelectionMarks();
 
-				if (gyLamIoHoA) {
+				if (shadersSupported) {
 
-					mVYaCU2Ztv.EndPass();
-					mVYaCU2Ztv.End();
+					effect.EndPass();
+					effect.End();
 
 				}
 
-				SvH8YfqMK.EndScene();
+				device.EndScene();
 
 			} finally {
-				System.Threading.Monitor.Exit(HMVm1AGe4m);
+				System.Threading.Monitor.Exit(deviceLock);
 			}
 
 			try {
 
-				SvH8YfqMK.Present();
+				device.Present();
 
 			} catch (Direct3D9Exception dxEx) {
 
 				if (dxEx.ResultCode == Error.DeviceLost || dxEx.ResultCode == Error.DeviceNotReset) {
 
-					NFEsPdkDP();
+					CheckDevice();
 
 				} else {
 
-					PZOtV0LcR = dxEx.Message;
+					errorMessage = dxEx.Message;
 					this.Invalidate();
 
 				}
 
 			} catch (Exception) {
 
-				NFEsPdkDP();
+				CheckDevice();
 
 			}
 
@@ -162,27 +162,27 @@ namespace Dranefen.Showroom {
 
 			}
 
-			if (jWFa0AZ4me == null) {
+			if (skyBoxMesh == null) {
 
 				LoadMesh();
 
 			}
 
-			SvH8YfqMK.SetRenderState(RenderState.ZFunc, Compare.Always);
+			device.SetRenderState(RenderState.ZFunc, Compare.Always);
 			Matrix scaling = Matrix.Scaling(60, 60, 60);
 
-			if (gyLamIoHoA) {
-				mVYaCU2Ztv.SetValue("World", false);
-				mVYaCU2Ztv.SetValue(a.l("VwBvAHIAbABkAA=="), scaling);
+			if (shadersSupported) {
+				effect.SetValue("World", false);
+				effect.SetValue(a.l("VwBvAHIAbABkAA=="), scaling);
 			} else {
-				SvH8YfqMK.SetTransform(TransformState.World, Matrix.RotationY((float)(-Math.PI / 2.0)) * scaling);
+				device.SetTransform(TransformState.World, Matrix.RotationY((float)(-Math.PI / 2.0)) * scaling);
 
-				SvH8YfqMK.SetTextureStageState(0, TextureStage.ColorArg1, TextureArgument.Texture);
-				SvH8YfqMK.SetTextureStageState(0, TextureStage.ColorOperation, TextureOperation.SelectArg1);
-				SvH8YfqMK.SetRenderState(RenderState.Lighting, false);
+				device.SetTextureStageState(0, TextureStage.ColorArg1, TextureArgument.Texture);
+				device.SetTextureStageState(0, TextureStage.ColorOperation, TextureOperation.SelectArg1);
+				device.SetRenderState(RenderState.Lighting, false);
 			}
 
-			for (int i = 0; i < okRalgC74F.Length; i++) {
+			for (int i = 0; i < skyBoxMaterials.Length; i++) {
 
 				Texture tex = null;
 
@@ -191,7 +191,7 @@ namespace Dranefen.Showroom {
 					case 0:
 					case 5:
 
-						tex = CV9arr2i7O[0];
+						tex = skyBoxTextures[0];
 						break;
 
 					case 1:
@@ -199,39 +199,39 @@ namespace Dranefen.Showroom {
 					case 3:
 					case 4:
 
-						tex = CV9arr2i7O[1];
+						tex = skyBoxTextures[1];
 
 						break;
 
 				}
 
-				if (gyLamIoHoA) {
+				if (shadersSupported) {
 
-					mVYaCU2Ztv.SetValue(a.l("QwBvAGwAbwByAGUAZABUAGUAeAB0AHUAcgBlAA=="), tex);
-					mVYaCU2Ztv.CommitChanges();
+					effect.SetValue(a.l("QwBvAGwAbwByAGUAZABUAGUAeAB0AHUAcgBlAA=="), tex);
+					effect.CommitChanges();
 
 				} else {
 
-					SvH8YfqMK.Material = okRalgC74F[i];
-					SvH8YfqMK.SetTexture(0, tex);
+					device.Material = skyBoxMaterials[i];
+					device.SetTexture(0, tex);
 
 				}
 
-				jWFa0AZ4me.DrawSubset(i);
+				skyBoxMesh.DrawSubset(i);
 
 			}
 
-			if (gyLamIoHoA) {
+			if (shadersSupported) {
 
-				mVYaCU2Ztv.SetValue("World", true);
+				effect.SetValue("World", true);
 
 			} else {
 
-				SvH8YfqMK.SetRenderState(RenderState.Lighting, true);
+				device.SetRenderState(RenderState.Lighting, true);
 
 			}
 
-			SvH8YfqMK.SetRenderState(RenderState.ZFunc, Compare.LessEqual);
+			device.SetRenderState(RenderState.ZFunc, Compare.LessEqual);
 
 		}
 

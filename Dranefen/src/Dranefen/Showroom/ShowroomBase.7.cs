@@ -17,10 +17,10 @@ namespace Dranefen.Showroom
 
         public ItemEventArgs Pick(MouseEventArgs e)
         {
-            // When y7CxCCtdg is set, no hit test runs and the result carries no item.
-            if (y7CxCCtdg) { return new ItemEventArgs(null, e); }
-            // Picking needs JO2mf57JDX to be set; otherwise it throws.
-            if (!JO2mf57JDX)
+            // When deviceLost is set, no hit test runs and the result carries no item.
+            if (deviceLost) { return new ItemEventArgs(null, e); }
+            // Picking needs initialized to be set; otherwise it throws.
+            if (!initialized)
             {
                 throw new Exception(StringConverter.To("UwBoAG8AdwByAG8AbwBtACAAbgBvAHQAIABpAG4AaQB0AGkAYQBsAGkAegBlAGQALgA="));
             }
@@ -93,7 +93,7 @@ namespace Dranefen.Showroom
 
                     rayD = Vector3.Subtract(rayD, rayS);
 
-                    if (Q0Za8ETAV5.Intersects(new Ray(rayS, rayD), out testDist))
+                    if (thumbnailMesh.Intersects(new Ray(rayS, rayD), out testDist))
                     {
                         if (testDist < dist)
                         {
@@ -138,27 +138,27 @@ namespace Dranefen.Showroom
                 switch (item.Type)
                 {
                     case ItemTypes.Thumbnail:
-                        of0XllOva(itemArgs.Item as Thumbnail);
+                        SetHoverThumbnail(itemArgs.Item as Thumbnail);
                         break;
 
                     default:
-                        of0XllOva(null);
+                        SetHoverThumbnail(null);
                         break;
                 }
             }
             else
             {
-                of0XllOva(null);
+                SetHoverThumbnail(null);
             }
 
-            if (bm)
+            if (lassoing)
             {
                 LassoMouseMove(e);
             }
 
             // Last cursor position; the drag timer gathers the ring around it.
-            clcaF07op4 = e.X;
-            dj2agvdC8Z = e.Y;
+            mouseX = e.X;
+            mouseY = e.Y;
 
             this.OnMouseMove(this, itemArgs);
             base.OnMouseMove(e);
@@ -236,49 +236,49 @@ namespace Dranefen.Showroom
 
         protected virtual void OnMouseClick(object sender, ItemEventArgs e)
         {
-            if (bv != null)
+            if (itemClicked != null)
             {
-                bv(sender, e);
+                itemClicked(sender, e);
             }
         }
 
         protected virtual void OnMouseDoubleClick(object sender, ItemEventArgs e)
         {
-            if (Vcym027Em3 != null)
+            if (itemDoubleClicked != null)
             {
-                Vcym027Em3(sender, e);
+                itemDoubleClicked(sender, e);
             }
         }
 
         protected virtual void OnMouseMove(object sender, ItemEventArgs e)
         {
-            if (nLNmlhSK5o != null)
+            if (itemEntered != null)
             {
-                nLNmlhSK5o(sender, e);
+                itemEntered(sender, e);
             }
         }
 
         protected virtual void OnMouseDown(object sender, ItemEventArgs e)
         {
-            if (WW6mrBqPX7 != null)
+            if (itemMouseDown != null)
             {
-                WW6mrBqPX7(sender, e);
+                itemMouseDown(sender, e);
             }
         }
 
         protected virtual void OnMouseUp(object sender, ItemEventArgs e)
         {
-            if (AoWmClMHo6 != null)
+            if (itemMouseUp != null)
             {
-                AoWmClMHo6(sender, e);
+                itemMouseUp(sender, e);
             }
         }
 
         protected virtual void OnMouseWheel(object sender, ItemEventArgs e)
         {
-            if (wZOmieeN27 != null)
+            if (itemMouseWheel != null)
             {
-                wZOmieeN27(sender, e);
+                itemMouseWheel(sender, e);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Dranefen.Showroom
                 ShowroomBase showroom = this;
                 showroom.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
             }
-            of0XllOva(null);
+            SetHoverThumbnail(null);
 
             base.OnMouseLeave(e);
         }
@@ -336,7 +336,7 @@ namespace Dranefen.Showroom
             if (thumbnail.Dragged) { return; }
 
             // Makes the next tick update every dragged item, so those past the tenth get hidden.
-            HLYauywQBU = true;
+            updateAllDraggedItems = true;
 
             Vector3 pos = thumbnail.Position;
             Board board = thumbnail.Board;
@@ -349,7 +349,7 @@ namespace Dranefen.Showroom
             thumbnail.Dragged = true;
             DraggedItems.Add(ref thumbnail);
 
-            ietaDDuVRv.Start();
+            dragTimer.Start();
         }
 
         public void StopDrag(Thumbnail thumbnail)
@@ -380,7 +380,7 @@ namespace Dranefen.Showroom
             // is dragged.
             if (DraggedItems.Count == 0)
             {
-                ietaDDuVRv.Stop();
+                dragTimer.Stop();
             }
         }
 
@@ -406,11 +406,11 @@ namespace Dranefen.Showroom
                 if (DraggedItems.Count < 10) { column = DraggedItems.Count; }
 
                 int count = column;
-                if (HLYauywQBU)
+                if (updateAllDraggedItems)
                 {
                     count = DraggedItems.Count;
                 }
-                HLYauywQBU = false;
+                updateAllDraggedItems = false;
 
                 float deg = (float)(Math.PI * 2) / column;
 
@@ -426,15 +426,15 @@ namespace Dranefen.Showroom
 
                     if (DraggedItems.Count == 1)
                     {
-                        rayS.X = clcaF07op4;
-                        rayS.Y = dj2agvdC8Z;
+                        rayS.X = mouseX;
+                        rayS.Y = mouseY;
                     }
                     else
                     {
                         // Radius of 100 pixels. Item 0 sits straight above the cursor and the rest
                         // follow clockwise.
-                        rayS.X = (float)(clcaF07op4 + (float)Math.Sin(deg * i) * 100);
-                        rayS.Y = (float)(dj2agvdC8Z - (float)Math.Cos(deg * i) * 100);
+                        rayS.X = (float)(mouseX + (float)Math.Sin(deg * i) * 100);
+                        rayS.Y = (float)(mouseY - (float)Math.Cos(deg * i) * 100);
                     }
                     
                     if (Boards.Focused)

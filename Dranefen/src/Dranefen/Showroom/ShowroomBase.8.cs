@@ -45,52 +45,52 @@ namespace Dranefen.Showroom
         /// screen form.</param>
         public void EnterFullScreen(Control control)
         {
-            if (sMTaLffLAV)
+            if (fullScreen)
                 throw new Exception("Already in full screen mode.");
 
-            tT9m5QYh8d = control;
+            fullScreenControl = control;
 
             // create new form
-            TiQmaYr87J = new Form();
+            fullScreenForm = new Form();
 
             // set form settings
-            TiQmaYr87J.FormBorderStyle = FormBorderStyle.None;
-            TiQmaYr87J.WindowState = FormWindowState.Maximized;
-            TiQmaYr87J.ControlBox = false;
+            fullScreenForm.FormBorderStyle = FormBorderStyle.None;
+            fullScreenForm.WindowState = FormWindowState.Maximized;
+            fullScreenForm.ControlBox = false;
 
-            TiQmaYr87J.MinimizeBox = false;
-            TiQmaYr87J.MaximizeBox = false;
-            TiQmaYr87J.ShowInTaskbar = false;
-            TiQmaYr87J.BackColor = this.BackColor;
+            fullScreenForm.MinimizeBox = false;
+            fullScreenForm.MaximizeBox = false;
+            fullScreenForm.ShowInTaskbar = false;
+            fullScreenForm.BackColor = this.BackColor;
 
-            TiQmaYr87J.FormClosing +=
+            fullScreenForm.FormClosing +=
                 new FormClosingEventHandler(fullscreenForm_FormClosing);
 
             // remeber changes
-            jE4aKwWlq2 = tT9m5QYh8d.Parent;
-            PZWazjHjMW = tT9m5QYh8d.Dock;
+            normalParent = fullScreenControl.Parent;
+            normalDock = fullScreenControl.Dock;
 
-            dytmW8hdsF = tT9m5QYh8d.Parent.Controls.IndexOf(tT9m5QYh8d);
+            normalChildIndex = fullScreenControl.Parent.Controls.IndexOf(fullScreenControl);
 
             // remove control from parent
-            tT9m5QYh8d.Parent.Controls.Remove(tT9m5QYh8d);
+            fullScreenControl.Parent.Controls.Remove(fullScreenControl);
 
             // add control to form
-            TiQmaYr87J.Controls.Add(tT9m5QYh8d);
-            tT9m5QYh8d.Dock = DockStyle.Fill;
+            fullScreenForm.Controls.Add(fullScreenControl);
+            fullScreenControl.Dock = DockStyle.Fill;
 
-            sMTaLffLAV = true;
+            fullScreen = true;
 
             this.OnFullScreenModeChanged(this, EventArgs.Empty);
 
-            TiQmaYr87J.ShowDialog();
-            TiQmaYr87J.Dispose();
+            fullScreenForm.ShowDialog();
+            fullScreenForm.Dispose();
         }
 
         // handels when form is closing due to any reason
         private void fullscreenForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if(sMTaLffLAV)
+            if(fullScreen)
                 ExitFullScreen();
         }
 
@@ -99,25 +99,25 @@ namespace Dranefen.Showroom
         /// </summary>
         public void ExitFullScreen()
         {
-            if (!sMTaLffLAV)
+            if (!fullScreen)
                 return;
 
-            sMTaLffLAV = false;
+            fullScreen = false;
 
-            TiQmaYr87J.Controls.Remove(tT9m5QYh8d);
+            fullScreenForm.Controls.Remove(fullScreenControl);
 
-            jE4aKwWlq2.SuspendLayout();
+            normalParent.SuspendLayout();
 
             // set changes
-            jE4aKwWlq2.Controls.Add(tT9m5QYh8d);
-            tT9m5QYh8d.Dock = PZWazjHjMW;
-            jE4aKwWlq2.Controls.SetChildIndex(tT9m5QYh8d, dytmW8hdsF);
+            normalParent.Controls.Add(fullScreenControl);
+            fullScreenControl.Dock = normalDock;
+            normalParent.Controls.SetChildIndex(fullScreenControl, normalChildIndex);
 
-            jE4aKwWlq2.ResumeLayout();
+            normalParent.ResumeLayout();
 
-            jE4aKwWlq2.PerformLayout();
+            normalParent.PerformLayout();
 
-            TiQmaYr87J.Close();
+            fullScreenForm.Close();
 
             this.OnFullScreenModeChanged(this, EventArgs.Empty);
         }
@@ -129,10 +129,10 @@ namespace Dranefen.Showroom
         /// This point is in screen coordinates.</param>
         public void StartLassoing(Point startPoint)
         {
-            MaWatg7FIF = startPoint;
-            bn = new Rectangle();
+            lassoStart = startPoint;
+            lassoRectangle = new Rectangle();
 
-            bm = true;
+            lassoing = true;
         }
 
         /// <summary>
@@ -141,28 +141,28 @@ namespace Dranefen.Showroom
         /// <returns>The final lasso rectangle in screen coordinates.</returns>
         public Rectangle StopLassoing()
         {
-            bm = false;
+            lassoing = false;
 
             UpdateScene();
 
-            return bn;
+            return lassoRectangle;
         }
 
         // handles mouse move if lassing
         private void LassoMouseMove(MouseEventArgs e)
         {
-            int xw = MaWatg7FIF.X < e.X ? MaWatg7FIF.X : e.X;
-            int yh = MaWatg7FIF.Y < e.Y ? MaWatg7FIF.Y : e.Y;
+            int xw = lassoStart.X < e.X ? lassoStart.X : e.X;
+            int yh = lassoStart.Y < e.Y ? lassoStart.Y : e.Y;
 
-            bn = new Rectangle(new Point(xw, yh),
-                new Size(Math.Abs(e.X - MaWatg7FIF.X), Math.Abs(e.Y - MaWatg7FIF.Y)));
+            lassoRectangle = new Rectangle(new Point(xw, yh),
+                new Size(Math.Abs(e.X - lassoStart.X), Math.Abs(e.Y - lassoStart.Y)));
 
             UpdateScene();
         }
 
 
         // stores the clicked thumbnail and starts or stops the idle command
-        private void of0XllOva(Thumbnail t)
+        private void SetHoverThumbnail(Thumbnail t)
         {
             if (hoverThumbnail == t)
                 return;
@@ -170,10 +170,10 @@ namespace Dranefen.Showroom
             hoverThumbnail = t;
 
             // dispose the texture of the selection thumbnail
-            if ((i8jadUTI3v != null) &&
-                (!i8jadUTI3v.Disposed))
+            if ((previewTexture != null) &&
+                (!previewTexture.Disposed))
             {
-                Memory.DisposeObject(i8jadUTI3v);
+                Memory.DisposeObject(previewTexture);
             }
 
             if ((t != null) && showImagePreview)
@@ -250,25 +250,25 @@ namespace Dranefen.Showroom
         // Updates the reference count of the requested texture.
         void ITextureManager.UpdateTextureCount(int key)
         {
-            kZnmLOfyvm[key].count++;
+            loadedTextures[key].count++;
         }
 
         // Adds a new texture from a file.
         void ITextureManager.LoadTexture(int key, Texture texture, SizeF aspectRatio)
         {
-            if (kZnmLOfyvm.ContainsKey(key))
-                kZnmLOfyvm[key].count++;
+            if (loadedTextures.ContainsKey(key))
+                loadedTextures[key].count++;
             else if ((key != 0) && (texture != null) && !texture.Disposed)
-                kZnmLOfyvm.Add(key, new TextureInfo(texture, 1, aspectRatio));
+                loadedTextures.Add(key, new TextureInfo(texture, 1, aspectRatio));
         }
 
         // Remove a texture from the manager.
         void ITextureManager.UnloadTexture(int key)
         {
-            if (key == 0 || !kZnmLOfyvm.ContainsKey(key))
+            if (key == 0 || !loadedTextures.ContainsKey(key))
                 return;
 
-            TextureInfo t = kZnmLOfyvm[key];
+            TextureInfo t = loadedTextures[key];
             t.count--;
 
             if (t.count == 0)
@@ -278,32 +278,32 @@ namespace Dranefen.Showroom
         // Returns the aspect ratio of a texture.
         SizeF ITextureManager.GetAspectRatio(int key)
         {
-            if (key == 0 || !kZnmLOfyvm.ContainsKey(key))
+            if (key == 0 || !loadedTextures.ContainsKey(key))
                 return SizeF.Empty;
 
-            return kZnmLOfyvm[key].GetAspectRatio();
+            return loadedTextures[key].GetAspectRatio();
         }
 
         // Remove a texture from the manager.
         void ITextureManager.RemoveTexture(int key)
         {
-            if (key == 0 || !kZnmLOfyvm.ContainsKey(key))
+            if (key == 0 || !loadedTextures.ContainsKey(key))
                 return;
-            RemoveTexture(key, kZnmLOfyvm[key]);
+            RemoveTexture(key, loadedTextures[key]);
         }
 
         // Checks whether the control contains the requested 
         // texture.
         public bool ContainsKey(int key)
         {
-            return kZnmLOfyvm.ContainsKey(key);
+            return loadedTextures.ContainsKey(key);
         }
 
         // Return a reference to the requested texture.
         Texture ITextureManager.GetTexture(int key)
         {
             if (ContainsKey(key))
-                return kZnmLOfyvm[key].GetInternalTexture();
+                return loadedTextures[key].GetInternalTexture();
 
             return null;
         }
@@ -311,14 +311,14 @@ namespace Dranefen.Showroom
         // Removes a texture from the showroom.
         private void RemoveTexture(int key, TextureInfo texture)
         {
-            lock (syncRoot3)
+            lock (textureLock)
             {
                 TextureInfo t = texture;
 
                 Memory.DisposeObject(t.GetInternalTexture());
                 t = null;
 
-                kZnmLOfyvm.Remove(key);
+                loadedTextures.Remove(key);
             }
         }
 

@@ -12,14 +12,14 @@ namespace Dranefen.Showroom
 {
     public partial class ShowroomBase : Control, ITextureManager
     {
-        private EventHandler tEwBJfpBc;
-        private int KdRaBO9cLp;
-        private bool B2MaHe1d58;
-        private bool HLYauywQBU;
+        private EventHandler notification;
+        private int animationStartTick;
+        private bool keepRendering;
+        private bool updateAllDraggedItems;
 
-        public event ItemEventHandler ItemClicked { add { bv += value; } remove { bv -= value; } }
-        public event ItemEventHandler ItemEntered { add { nLNmlhSK5o += value; } remove { nLNmlhSK5o -= value; } }
-        public event ItemEventHandler ItemMouseWheel { add { wZOmieeN27 += value; } remove { wZOmieeN27 -= value; } }
+        public event ItemEventHandler ItemClicked { add { itemClicked += value; } remove { itemClicked -= value; } }
+        public event ItemEventHandler ItemEntered { add { itemEntered += value; } remove { itemEntered -= value; } }
+        public event ItemEventHandler ItemMouseWheel { add { itemMouseWheel += value; } remove { itemMouseWheel -= value; } }
         public event ContextMenuShow GeneralContextItemSelecting { add { generalMenuShow += value; } remove { generalMenuShow -= value; } }
         public event ContextMenuShow BoardContextItemSelecting { add { boardMenuShow += value; } remove { boardMenuShow -= value; } }
         public event ContextMenuShow ThumbnailContextItemSelecting { add { imageMenuShow += value; } remove { imageMenuShow -= value; } }
@@ -33,12 +33,12 @@ namespace Dranefen.Showroom
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (DesignMode || JO2mf57JDX || ASTm3tX0BO)
+            if (DesignMode || initialized || initializing)
                 return;
-            ietaDDuVRv.Tick += new EventHandler(OnDragTimerTick);
+            dragTimer.Tick += new EventHandler(OnDragTimerTick);
             Initialize();
             foreach (Board board in Boards)
-                Mv4A8UaPy.GetTimeline().Items.Add(board);
+                scene.GetTimeline().Items.Add(board);
         }
 
         /// <summary>Adds a board holding one thumbnail for each image of the folder, named after it.</summary>
@@ -56,33 +56,33 @@ namespace Dranefen.Showroom
         }
 
         // Resets the device with the present parameters (new back buffer size or multisampling).
-        private void cb()
+        private void ResetDevice()
         {
-            lock (HMVm1AGe4m)
+            lock (deviceLock)
             {
-                SvH8YfqMK.Reset(JBqKAIOlu);
+                device.Reset(presentParameters);
                 SetupDeviceStates();
             }
-            y7CxCCtdg = false;
+            deviceLost = false;
             UpdateScene();
         }
 
         // Stops what could still call back into a disposed control.
-        private void ca()
+        private void StopCallbacks()
         {
             resizeIdleCommand.Stop();
             previewInitCommand.Stop();
-            ietaDDuVRv.Dispose();
+            dragTimer.Dispose();
         }
 
         // Asks for a frame after the view changed.
-        private void X3NE3gtcJ()
+        private void OnViewChanged()
         {
             UpdateScene();
         }
 
         // The worker queue has finished: show what it did.
-        private void ce(object sender, EventArgs e)
+        private void OnWorkerQueueCompleted(object sender, EventArgs e)
         {
             UpdateScene();
         }
@@ -93,7 +93,7 @@ namespace Dranefen.Showroom
             {
                 image.Save(stream, format);
                 stream.Position = 0;
-                return Texture.FromStream(SvH8YfqMK, stream, image.Width, image.Height, mipLevels, Usage.None, textureFormat, Pool.Managed, Filter.Linear, Filter.Linear, 0);
+                return Texture.FromStream(device, stream, image.Width, image.Height, mipLevels, Usage.None, textureFormat, Pool.Managed, Filter.Linear, Filter.Linear, 0);
             }
         }
 
@@ -101,7 +101,7 @@ namespace Dranefen.Showroom
         {
             using (MemoryStream stream = new MemoryStream(data))
             {
-                Mesh mesh = Mesh.FromStream(SvH8YfqMK, stream, MeshFlags.Managed);
+                Mesh mesh = Mesh.FromStream(device, stream, MeshFlags.Managed);
                 ExtendedMaterial[] extendedMaterials = mesh.GetMaterials();
                 materials = new Material[extendedMaterials.Length];
                 textures = new Texture[extendedMaterials.Length];
@@ -109,7 +109,7 @@ namespace Dranefen.Showroom
                 {
                     materials[i] = extendedMaterials[i].MaterialD3D;
                     if (!string.IsNullOrEmpty(extendedMaterials[i].TextureFileName))
-                        textures[i] = Texture.FromFile(SvH8YfqMK, extendedMaterials[i].TextureFileName);
+                        textures[i] = Texture.FromFile(device, extendedMaterials[i].TextureFileName);
                 }
                 return mesh;
             }
@@ -120,37 +120,37 @@ namespace Dranefen.Showroom
         }
 
         // Draws a board as the cube scaled to the board size.
-        private void UNflGARP8(Board board)
+        private void DrawBoard(Board board)
         {
-            DrawBox(Matrix.Scaling(Boards.BoardWidth, Boards.BoardHeight, Boards.BoardDepth) * board.WorldMatrix, tPiaImMx1y);
+            DrawBox(Matrix.Scaling(Boards.BoardWidth, Boards.BoardHeight, Boards.BoardDepth) * board.WorldMatrix, boardTexture);
         }
 
         // Draws a thumbnail; one without a texture is queued for loading.
-        private void reXrtbiPU(Thumbnail thumbnail)
+        private void DrawThumbnail(Thumbnail thumbnail)
         {
             Texture texture = thumbnail.Texture;
             if (thumbnail.TextureLoadingState == Thumbnail.TextureLoadingStates.Unloaded)
             {
                 thumbnail.LoadTextureAsync();
-                w55m2ShoVW.EnqueueThread(LoadThumbnailTextures);
+                textureLoadQueue.EnqueueThread(LoadThumbnailTextures);
             }
             DrawBox(thumbnail.Dragged ? thumbnail.WorldMatrix : thumbnail.WorldMatrix * thumbnail.Board.WorldMatrix, texture);
         }
 
         private void DrawBox(Matrix world, Texture texture)
         {
-            if (gyLamIoHoA)
+            if (shadersSupported)
             {
-                mVYaCU2Ztv.SetValue(a.l("VwBvAHIAbABkAA=="), world);
-                mVYaCU2Ztv.SetValue(a.l("QwBvAGwAbwByAGUAZABUAGUAeAB0AHUAcgBlAA=="), texture);
-                mVYaCU2Ztv.CommitChanges();
+                effect.SetValue(a.l("VwBvAHIAbABkAA=="), world);
+                effect.SetValue(a.l("QwBvAGwAbwByAGUAZABUAGUAeAB0AHUAcgBlAA=="), texture);
+                effect.CommitChanges();
             }
             else
             {
-                SvH8YfqMK.SetTransform(TransformState.World, world);
-                SvH8YfqMK.SetTexture(0, texture);
+                device.SetTransform(TransformState.World, world);
+                device.SetTexture(0, texture);
             }
-            SvH8YfqMK.DrawPrimitives(PrimitiveType.TriangleList, 0, 12);
+            device.DrawPrimitives(PrimitiveType.TriangleList, 0, 12);
         }
 
         // Loads the textures of the thumbnails queued in UntexturedThumbnails, on the load queue.
@@ -172,28 +172,28 @@ namespace Dranefen.Showroom
         }
 
         // The lasso rectangle.
-        private void TgdvhhPI0()
+        private void DrawLasso()
         {
-            if (bm)
-                DrawOverlay(QxlawfcJJJ, bn);
+            if (lassoing)
+                DrawOverlay(lassoTexture, lassoRectangle);
         }
 
         // The preview of the thumbnail under the cursor.
-        private void cc()
+        private void DrawPreview()
         {
-            if (showImagePreview && hoverThumbnail != null && i8jadUTI3v != null && !i8jadUTI3v.Disposed)
-                DrawOverlay(i8jadUTI3v, new Rectangle(clcaF07op4, dj2agvdC8Z, (int)imagePreviewSize, (int)imagePreviewSize));
+            if (showImagePreview && hoverThumbnail != null && previewTexture != null && !previewTexture.Disposed)
+                DrawOverlay(previewTexture, new Rectangle(mouseX, mouseY, (int)imagePreviewSize, (int)imagePreviewSize));
         }
 
         // A mark on the centre of each selected thumbnail.
-        private void B7gCNK45p()
+        private void DrawSelectionMarks()
         {
             foreach (Thumbnail thumbnail in SelectedThumbnails.ToArray())
             {
                 if (!thumbnail.InScene || thumbnail.Dragged)
                     continue;
-                Vector3 centre = Vector3.Project(new Vector3(), SvH8YfqMK.Viewport, CurrentCamera.ProjectionMatrix, CurrentCamera.ViewMatrix, thumbnail.WorldMatrix * thumbnail.Board.WorldMatrix);
-                DrawOverlay(yWYaJwF4m5, new Rectangle((int)centre.X - 8, (int)centre.Y - 8, 16, 16));
+                Vector3 centre = Vector3.Project(new Vector3(), device.Viewport, CurrentCamera.ProjectionMatrix, CurrentCamera.ViewMatrix, thumbnail.WorldMatrix * thumbnail.Board.WorldMatrix);
+                DrawOverlay(selectionMarkTexture, new Rectangle((int)centre.X - 8, (int)centre.Y - 8, 16, 16));
             }
         }
 
@@ -203,10 +203,10 @@ namespace Dranefen.Showroom
             SurfaceDescription size = texture.GetLevelDescription(0);
             if (size.Width == 0 || size.Height == 0)
                 return;
-            bl.Begin(SpriteFlags.AlphaBlend);
-            bl.Transform = Matrix.Scaling((float)rectangle.Width / size.Width, (float)rectangle.Height / size.Height, 1f) * Matrix.Translation(rectangle.X, rectangle.Y, 0f);
-            bl.Draw(texture, new Color4(Color.White));
-            bl.End();
+            sprite.Begin(SpriteFlags.AlphaBlend);
+            sprite.Transform = Matrix.Scaling((float)rectangle.Width / size.Width, (float)rectangle.Height / size.Height, 1f) * Matrix.Translation(rectangle.X, rectangle.Y, 0f);
+            sprite.Draw(texture, new Color4(Color.White));
+            sprite.End();
         }
 
         private void OnShowGeneralMenu(ShowroomBase sender, ContextItemEventArgs e)

@@ -23,45 +23,45 @@ namespace Dranefen.Showroom
         private int thumbnailMipMappingLevel = 0;
         private Font titleFont;
         private Font smallFont;
-        private Device SvH8YfqMK;
-        private bool y7CxCCtdg;
-        private PresentParameters JBqKAIOlu;
-        private int adca5o2bAf;
-        private AdapterInformation pciaa9w0dh;
-        private bool gyLamIoHoA;
+        private Device device;
+        private bool deviceLost;
+        private PresentParameters presentParameters;
+        private int adapterOrdinal;
+        private AdapterInformation adapter;
+        private bool shadersSupported;
         private bool renderFlag;
-        private bool sMTaLffLAV;
+        private bool fullScreen;
         private List<MultisampleType> multisampleCapabilities = new List<MultisampleType>();
         private bool optionFlag;
-        private Thread bf;
+        private Thread renderThread;
 
-        private string PZOtV0LcR = string.Empty;
-        private VertexBuffer reAa1Vrw0G;
-        private Scene Mv4A8UaPy;
+        private string errorMessage = string.Empty;
+        private VertexBuffer vertexBuffer;
+        private Scene scene;
         private BoardCollection boards;
         private int stateCounter;
-        private ManualResetEvent rleajefQnR = new ManualResetEvent(false);
+        private ManualResetEvent renderSignal = new ManualResetEvent(false);
         private bool isAnimating;
-        private Mesh jWFa0AZ4me;
-        private Material[] okRalgC74F;
-        private Texture[] CV9arr2i7O;
-        private Light UwRa46FAOA = new Light();
-        private Effect mVYaCU2Ztv;
-        private VertexDeclaration bj;
-        private Texture eYFaqxdRhH;
-        private Texture BTXaZuxlIg;
-        private Texture tPiaImMx1y;
-        private Texture OC3aRfbLa4;
-        private Texture QxlawfcJJJ;
-        private Texture mepaP60Y6L;
-        private Texture yWYaJwF4m5;
+        private Mesh skyBoxMesh;
+        private Material[] skyBoxMaterials;
+        private Texture[] skyBoxTextures;
+        private Light light = new Light();
+        private Effect effect;
+        private VertexDeclaration vertexDeclaration;
+        private Texture texture1;
+        private Texture texture2;
+        private Texture boardTexture;
+        private Texture texture4;
+        private Texture lassoTexture;
+        private Texture texture6;
+        private Texture selectionMarkTexture;
         private int textureCounter;
         private Size lastSize;
         private Thumbnail hoverThumbnail;
-        private int clcaF07op4;
-        private int dj2agvdC8Z;
-        private Sprite bl;
-        private Texture i8jadUTI3v;
+        private int mouseX;
+        private int mouseY;
+        private Sprite sprite;
+        private Texture previewTexture;
         public ShowroomBase()
         {
             this.InitializeShowroom();
@@ -70,7 +70,7 @@ namespace Dranefen.Showroom
         private ShowroomMenuStrip generalContextMenu;
         private ShowroomMenuStrip boardContextMenu;
         private ShowroomMenuStrip thumbnailContextMenu;
-        private PositionNormalTexturedVertex[] iFTafF8GoB = new PositionNormalTexturedVertex[0x24];
+        private PositionNormalTexturedVertex[] cubeVertices = new PositionNormalTexturedVertex[0x24];
         private ReferencedThumbnailCollection selectedThumbnails = new ReferencedThumbnailCollection();
         private ReferencedBoardCollection selectedBoards = new ReferencedBoardCollection();
         private ReferencedThumbnailCollection draggedItems = new ReferencedThumbnailCollection();
@@ -78,54 +78,54 @@ namespace Dranefen.Showroom
         private List<string> fileList = new List<string>();
         private int fps = 100;
         private bool showSkyBox = true;
-        private bool bm = false;
-        private Point MaWatg7FIF;
-        private Rectangle bn = new Rectangle();
-        private ThreadQueueManager w55m2ShoVW = new ThreadQueueManager(1);
+        private bool lassoing = false;
+        private Point lassoStart;
+        private Rectangle lassoRectangle = new Rectangle();
+        private ThreadQueueManager textureLoadQueue = new ThreadQueueManager(1);
         private OnIdleCommand previewInitCommand = new OnIdleCommand(500);
         private bool showImagePreview = true;
         private int thumbnailsPreviewInitTime = 500;
-        private ThreadQueueManager fdiaoDxN56 = new ThreadQueueManager(1, 0xf4240);
-        private Mesh Q0Za8ETAV5;
+        private ThreadQueueManager previewQueue = new ThreadQueueManager(1, 0xf4240);
+        private Mesh thumbnailMesh;
         private Mesh boardMesh;
-        private Control jE4aKwWlq2;
-        private DockStyle PZWazjHjMW;
-        private System.Windows.Forms.Timer ietaDDuVRv = new System.Windows.Forms.Timer();
+        private Control normalParent;
+        private DockStyle normalDock;
+        private System.Windows.Forms.Timer dragTimer = new System.Windows.Forms.Timer();
         private ImagePreviewSizes imagePreviewSize = ImagePreviewSizes.Large;
         private Texture texture8;
         private bool fitBoardsWidthToScreen = true;
         private float maximalBoardRatio = 1.33f;
         private Texture texture9;
-        private bool JO2mf57JDX;
-        private bool ASTm3tX0BO;
-        private Control tT9m5QYh8d;
-        private Form bs;
+        private bool initialized;
+        private bool initializing;
+        private Control fullScreenControl;
+        private Form parentForm;
         private bool showImagesTitles = true;
-        private Form TiQmaYr87J;
+        private Form fullScreenForm;
         private ThreadQueueManager workerQueue;
-        private Dictionary<int, TextureInfo> kZnmLOfyvm = new Dictionary<int, TextureInfo>();
+        private Dictionary<int, TextureInfo> loadedTextures = new Dictionary<int, TextureInfo>();
         private System.Windows.Forms.Timer secondTimer = new System.Windows.Forms.Timer();
         private int valueX;
         private int valueY;
         private bool stateFlag = true;
-        private int dytmW8hdsF;
-        private bool be;
+        private int normalChildIndex;
+        private bool updateRequested;
 
         private ContextMenuShow generalMenuShow;
         private ContextMenuShow boardMenuShow;
         private ContextMenuShow imageMenuShow;
-        internal object HMVm1AGe4m = new object();
-        internal object syncRoot2 = new object();
-        internal object syncRoot3 = new object();
+        internal object deviceLock = new object();
+        internal object timelineLock = new object();
+        internal object textureLock = new object();
         private object syncRoot4 = new object();
         private object syncRoot5 = new object();
         private PaintEventHandler paintHandler;
-        private ItemEventHandler bv;
-        private ItemEventHandler Vcym027Em3;
-        private ItemEventHandler nLNmlhSK5o;
-        private ItemEventHandler WW6mrBqPX7;
-        private ItemEventHandler AoWmClMHo6;
-        private ItemEventHandler wZOmieeN27;
+        private ItemEventHandler itemClicked;
+        private ItemEventHandler itemDoubleClicked;
+        private ItemEventHandler itemEntered;
+        private ItemEventHandler itemMouseDown;
+        private ItemEventHandler itemMouseUp;
+        private ItemEventHandler itemMouseWheel;
         private EventHandler eventHandler1;
         private EventHandler eventHandler2;
         private EventHandler eventHandler3;
@@ -158,7 +158,7 @@ namespace Dranefen.Showroom
             // ShowDeviceDiagnostics property can change this later.
             this.showDeviceDiagnostics = Debugger.IsAttached;
             this.workerQueue = new ThreadQueueManager(Environment.ProcessorCount);
-            this.workerQueue.AllThreadsCompleted += new EventHandler(this.ce);
+            this.workerQueue.AllThreadsCompleted += new EventHandler(this.OnWorkerQueueCompleted);
             // Resize work is deferred through an idle command, so a drag-resize that raises many
             // size changes leads to one refit once 300 ms pass without another.
             this.resizeIdleCommand = new OnIdleCommand(300, new EventHandler(this.OnResizeIdle));
@@ -255,7 +255,7 @@ namespace Dranefen.Showroom
         internal void CreateBoardMesh()
         {
             Dranefen.General.Memory.DisposeObject(this.boardMesh);
-            this.boardMesh = Mesh.CreateBox(this.SvH8YfqMK, this.Boards.BoardWidth, this.Boards.BoardHeight, this.Boards.BoardDepth);
+            this.boardMesh = Mesh.CreateBox(this.device, this.Boards.BoardWidth, this.Boards.BoardHeight, this.Boards.BoardDepth);
         }
 
         [Browsable(false)]
@@ -263,7 +263,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.gyLamIoHoA;
+                return this.shadersSupported;
             }
         }
 
@@ -283,7 +283,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.SvH8YfqMK;
+                return this.device;
             }
         }
 
@@ -292,7 +292,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.Mv4A8UaPy;
+                return this.scene;
             }
         }
 
@@ -364,7 +364,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.bm;
+                return this.lassoing;
             }
         }
 
@@ -402,7 +402,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.sMTaLffLAV;
+                return this.fullScreen;
             }
         }
 
@@ -420,7 +420,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.JO2mf57JDX;
+                return this.initialized;
             }
         }
 
@@ -429,7 +429,7 @@ namespace Dranefen.Showroom
         {
             get
             {
-                return this.ASTm3tX0BO;
+                return this.initializing;
             }
         }
 
@@ -442,20 +442,20 @@ namespace Dranefen.Showroom
         {
             get
             {
-                if (this.JBqKAIOlu != null)
+                if (this.presentParameters != null)
                 {
-                    return this.JBqKAIOlu.Multisample;
+                    return this.presentParameters.Multisample;
                 }
                 return MultisampleType.None;
             }
             set
             {
                 // A value set before the device exists is ignored and not stored. Setting the
-                // value already in use does nothing, so cb runs only on an actual change.
-                if ((this.JBqKAIOlu != null) && (value != this.JBqKAIOlu.Multisample))
+                // value already in use does nothing, so ResetDevice runs only on an actual change.
+                if ((this.presentParameters != null) && (value != this.presentParameters.Multisample))
                 {
-                    this.JBqKAIOlu.Multisample = value;
-                    this.cb();
+                    this.presentParameters.Multisample = value;
+                    this.ResetDevice();
                 }
             }
         }
