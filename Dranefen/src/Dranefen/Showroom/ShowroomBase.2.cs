@@ -75,8 +75,7 @@ namespace Dranefen.Showroom
                 // If the main form is minimized, just return
                if ( null != parentForm )
                 {
-                    Form mainForm = parentForm;
-                    if ( mainForm.WindowState == FormWindowState.Minimized)
+                    if ( parentForm.WindowState == FormWindowState.Minimized)
                         return;
                 }
 
@@ -97,7 +96,7 @@ namespace Dranefen.Showroom
                         return;
                     }
 
-                    float fAspect = ((float)Width / (float)Height);
+                    float fAspect = ((float)Width / Height);
                     if (scene != null)
                         CurrentCamera.AspectRatio = fAspect;
 
@@ -174,22 +173,16 @@ namespace Dranefen.Showroom
         }
         private Vector4 ToVector4(Vector3 vector)
         {
-            float x = vector.X;
-            float y = vector.Y;
-            float z = vector.Z;
-            float w = 1.0f;
-            return new Vector4(x, y, z, w);
+            return new Vector4(vector.X, vector.Y, vector.Z, 1.0f);
         }
         protected override void OnLeave(System.EventArgs e)
         {
-            Thumbnail thumbnail = null;
-            SetHoverThumbnail(thumbnail);
+            SetHoverThumbnail(null);
             base.OnLeave(e);
         }
         protected override void OnLostFocus(System.EventArgs e)
         {
-            Thumbnail thumbnail = null;
-            SetHoverThumbnail(thumbnail);
+            SetHoverThumbnail(null);
             base.OnLostFocus(e);
         }
         public void StopCameraSwing()

@@ -137,8 +137,7 @@ namespace Dranefen.Showroom
 
 		private void RaiseNotification()
 		{
-			EventArgs empty = EventArgs.Empty;
-			notification(this, empty);
+			notification(this, EventArgs.Empty);
 		}
 	}
 }

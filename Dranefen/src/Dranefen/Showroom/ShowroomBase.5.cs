@@ -98,8 +98,7 @@ namespace Dranefen.Showroom {
 											if (delta.Z < -Math.PI) delta.Z = twoPi + delta.Z;
 											break;
 									}
-									Vector3 setting = x.State.Rotation + perc * delta;
-									x.Item.Rotation = setting;
+									x.Item.Rotation = x.State.Rotation + perc * delta;
 								}
 								if (x.State.Scale != orgScl) x.Item.Scale = x.State.Scale + perc * (orgScl - x.State.Scale);
 								x.Item.Alpha = (short)(x.State.Alpha + (orgAlp - x.State.Alpha) * perc);

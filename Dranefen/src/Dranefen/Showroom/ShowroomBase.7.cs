@@ -24,8 +24,7 @@ namespace Dranefen.Showroom
             {
                 throw new Exception(StringConverter.To("UwBoAG8AdwByAG8AbwBtACAAbgBvAHQAIABpAG4AaQB0AGkAYQBsAGkAegBlAGQALgA="));
             }
-            ShowroomBase showroom = this;
-            Camera camera = showroom.CurrentCamera;
+            Camera camera = CurrentCamera;
             Vector3 rayS;
             Vector3 rayD;
 
@@ -53,8 +52,8 @@ namespace Dranefen.Showroom
                 // space, so bo is tested without transforming it.
                 rayS = new Vector3(e.X, e.Y, 0f);
                 rayD = new Vector3(e.X, e.Y, 1f);
-                rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
-                rayD = Vector3.Unproject(rayD, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
+                rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
+                rayD = Vector3.Unproject(rayD, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
                 rayD = Vector3.Subtract(rayD, rayS);
 
                 float testDist;
@@ -88,8 +87,8 @@ namespace Dranefen.Showroom
 
                     // The thumbnail sits in its board's space, so its matrix is applied before the
                     // board's.
-                    rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
-                    rayD = Vector3.Unproject(rayD, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
+                    rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
+                    rayD = Vector3.Unproject(rayD, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
 
                     rayD = Vector3.Subtract(rayD, rayS);
 
@@ -295,13 +294,11 @@ namespace Dranefen.Showroom
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            ReferencedThumbnailCollection draggedItems = DraggedItems;
             // While items are dragged, a move to the centre is sent, e.g. (400, 300) on an 800x600
             // control, so the ring gathers there instead of at the edge the cursor left.
-            if (draggedItems.Count > 0)
+            if (DraggedItems.Count > 0)
             {
-                ShowroomBase showroom = this;
-                showroom.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
             }
             SetHoverThumbnail(null);
 
@@ -398,8 +395,7 @@ namespace Dranefen.Showroom
         {
             if (DraggedItems.Count > 0)
             {
-                ShowroomBase showroom = this;
-                Camera camera = showroom.CurrentCamera;
+                Camera camera = CurrentCamera;
 
                 // The ring holds at most 10 items; 4 items sit 90° apart, 25 items 36° apart.
                 int column = 10;
@@ -422,7 +418,7 @@ namespace Dranefen.Showroom
 
                     Vector3 rayS = thumb.Position;
                     // Projected to keep the item's screen depth; X and Y are then replaced.
-                    rayS = Vector3.Project(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
+                    rayS = Vector3.Project(rayS, Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
 
                     if (DraggedItems.Count == 1)
                     {
@@ -433,8 +429,8 @@ namespace Dranefen.Showroom
                     {
                         // Radius of 100 pixels. Item 0 sits straight above the cursor and the rest
                         // follow clockwise.
-                        rayS.X = (float)(mouseX + (float)Math.Sin(deg * i) * 100);
-                        rayS.Y = (float)(mouseY - (float)Math.Cos(deg * i) * 100);
+                        rayS.X = mouseX + (float)Math.Sin(deg * i) * 100;
+                        rayS.Y = mouseY - (float)Math.Cos(deg * i) * 100;
                     }
                     
                     if (Boards.Focused)
@@ -443,7 +439,7 @@ namespace Dranefen.Showroom
                         rayS.Z = 0.9f + i * 0.0001f;
                     }
 
-                    rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
+                    rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
 
                     if (!Boards.Focused)
                     {
@@ -471,7 +467,7 @@ namespace Dranefen.Showroom
                     thumb.Rotation = thumb.Rotation + (pos - thumb.Rotation) * 0.2f;
 
                     // Opacity falls with index: 4 items target 255, 191, 127, 63.
-                    short dragAlpha = (short)(255 - (255f / DraggedItems.Count * (float)i));
+                    short dragAlpha = (short)(255 - (255f / DraggedItems.Count * i));
                     if (dragAlpha < 0) { dragAlpha = 0; }
 
                     // The 10% step is truncated, so Alpha stops short of the target when less than

@@ -313,10 +313,7 @@ namespace Dranefen.Showroom
         {
             lock (textureLock)
             {
-                TextureInfo t = texture;
-
-                Memory.DisposeObject(t.GetInternalTexture());
-                t = null;
+                Memory.DisposeObject(texture.GetInternalTexture());
 
                 loadedTextures.Remove(key);
             }

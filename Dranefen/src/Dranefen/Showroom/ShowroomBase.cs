@@ -180,7 +180,7 @@ namespace Dranefen.Showroom
         /// Can be raised off the UI thread by the idle command, so it marshals itself onto the UI
         /// thread before touching the boards or the scene.
         /// </summary>
-        private void OnResizeIdle(object e, EventArgs u)
+        private void OnResizeIdle(object sender, EventArgs e)
         {
             // A disposed control, or one whose window is being re-created, cannot be invoked on.
             if (base.IsDisposed || (this.InvokeRequired && !base.IsHandleCreated))

@@ -99,8 +99,7 @@ namespace Dranefen.Showroom
 
 		internal void UpdateScale()
 		{
-			Vector3 scale = this.Scale;
-			ChangeScale(scale);
+			ChangeScale(this.Scale);
 		}
 
 		internal void ChangeScale(Vector3 scale)
@@ -262,9 +261,9 @@ namespace Dranefen.Showroom
 			}
 			else
 			{
-				Matrix without_new_board = Matrix.Invert(board.WorldMatrix);
-				Matrix bothrandom = this.ThumbnailCollection.Board.WorldMatrix;
-				Matrix transformation = Matrix.Multiply(bothrandom, without_new_board);
+				Matrix inverseBoardMatrix = Matrix.Invert(board.WorldMatrix);
+				Matrix oldBoardMatrix = this.ThumbnailCollection.Board.WorldMatrix;
+				Matrix transformation = Matrix.Multiply(oldBoardMatrix, inverseBoardMatrix);
 
 				Vector4 transformed_position = Vector3.Transform(this.Position, transformation);
 				this.Position = new Vector3(transformed_position.X, transformed_position.Y, transformed_position.Z);
@@ -291,8 +290,7 @@ namespace Dranefen.Showroom
 		public Thumbnail CopyToBoard(Board board, int index)
 		{
 			Thumbnail item = new Thumbnail(board.Thumbnails, this);
-			Vector3 scale = item.Scale;
-			this.ChangeScale(scale);
+			this.ChangeScale(item.Scale);
 			this.textureManager.UpdateTextureCount(this.textureId);
 			item.ChangeScale(this.Scale);
 			item.UnloadTexture();
@@ -311,10 +309,10 @@ namespace Dranefen.Showroom
 			}
 			else
 			{
-				Matrix without_new_board = Matrix.Invert(board.WorldMatrix);
-				Matrix bothrandom = Matrix.Multiply(this.ThumbnailCollection.Board.WorldMatrix, without_new_board);
+				Matrix inverseBoardMatrix = Matrix.Invert(board.WorldMatrix);
+				Matrix transformation = Matrix.Multiply(this.ThumbnailCollection.Board.WorldMatrix, inverseBoardMatrix);
 
-				Vector4 transformed_position = Vector3.Transform(this.Position, bothrandom);
+				Vector4 transformed_position = Vector3.Transform(this.Position, transformation);
 				item.Position = new Vector3(transformed_position.X, transformed_position.Y, transformed_position.Z);
 				item.Rotation = (this.ThumbnailCollection.Board.Rotation - board.Rotation) + this.Rotation;
 				item.Scale = this.Scale;
@@ -547,10 +545,7 @@ namespace Dranefen.Showroom
 					}
 				case Board.PositioningTypes.Circle:
 					{
-						float X = 1;
-						float Y = 1;
-						float Z = 1;
-						return new Vector3(X, Y, Z);
+						return new Vector3(1, 1, 1);
 					}
 				case Board.PositioningTypes.Cards:
 					{
@@ -575,11 +570,11 @@ namespace Dranefen.Showroom
 			if (animate)
 			{
 				int time = this.Timeline.AnimationTime;
-				AnimationTimer animationTime = new AnimationTimer(time), animationTime1 = null;
-				AnimationTimer animationTime2 = new AnimationTimer(time + this.BoardCollection.AnimationDuration);
-				this.BeginRepositionAnimation(ref animationTime, ref animationTime1, ref animationTime2);
-				this.Timeline.Timers.Enqueue(animationTime);
-				this.Timeline.Timers.Enqueue(animationTime2);
+				AnimationTimer startTimer = new AnimationTimer(time), hiddenTimer = null;
+				AnimationTimer endTimer = new AnimationTimer(time + this.BoardCollection.AnimationDuration);
+				this.BeginRepositionAnimation(ref startTimer, ref hiddenTimer, ref endTimer);
+				this.Timeline.Timers.Enqueue(startTimer);
+				this.Timeline.Timers.Enqueue(endTimer);
 			}
 			else
 			{
@@ -662,15 +657,13 @@ namespace Dranefen.Showroom
 
 		private Vector3 MultiplyWithAspectRatio(Vector3 scale)
 		{
-			Vector3 scaled = scale;
-			Thumbnail th = this;
-			return th.MultiplyWithAspectRatio(scaled, th.AspectRatio);
+			return this.MultiplyWithAspectRatio(scale, this.AspectRatio);
 		}
 
 		private Vector3 MultiplyWithAspectRatio(Vector3 scale, SizeF aspectRatio)
 		{
 			if (this.scaleWithAspectRatio)
-				return new Vector3(scale.X * aspectRatio.Width, (float)(scale.Y * aspectRatio.Height), scale.Z);
+				return new Vector3(scale.X * aspectRatio.Width, scale.Y * aspectRatio.Height, scale.Z);
 			return scale;
 		}
 
