@@ -12,62 +12,62 @@ namespace Dranefen.Showroom {
 
 		private void Render(object sender, EventArgs e) {
 			const float twoPi = 6.2831855f;
-			Timeline v = scene.GetTimeline();
+			Timeline timeline = scene.GetTimeline();
 			lock (timelineLock) {
-				Camera currentCamera = v.Cameras.CurrentCamera;
-				int now = v.Progress;
-				if (now <= v.MaxProgress) {
+				Camera currentCamera = timeline.Cameras.CurrentCamera;
+				int now = timeline.Progress;
+				if (now <= timeline.MaxProgress) {
 					if (animationStartTick == 0) animationStartTick = Environment.TickCount;
 					// running
 					isAnimating = true;
 					// update everything
-					for (int ka = 0; ka < v.Timers.Count; ka++) {
-						AnimationTimer scene = v.Timers.GetTimer(ka);
-						if (scene == null || scene.Start > now) continue;
+					for (int timerIndex = 0; timerIndex < timeline.Timers.Count; timerIndex++) {
+						AnimationTimer timer = timeline.Timers.GetTimer(timerIndex);
+						if (timer == null || timer.Start > now) continue;
 
 						// Tweens all items
-						for (int kat = 0; kat < scene.Vertices.Count; kat++) {
-							AnimationVertex x = scene.Vertices.GetSource(kat);
+						for (int vertexIndex = 0; vertexIndex < timer.Vertices.Count; vertexIndex++) {
+							AnimationVertex vertex = timer.Vertices.GetSource(vertexIndex);
 							// Dragged items are left untouched. Items with no next keyframe snap
 							// to their own state.
-							if (x.Next == null || x.Item.Dragged) {  // Don't update dragged item
+							if (vertex.Next == null || vertex.Item.Dragged) {  // Don't update dragged item
 								// Step 2: Finished moves, scales, rotates and fades: update the location directly
-								if (!(x.Item.Dragged)) {
-									x.Item.Position = x.State.Position;
-									x.Item.Rotation = x.State.Rotation;
-									x.Item.Scale = x.State.Scale;
-									x.Item.Alpha = x.State.Alpha;
+								if (!(vertex.Item.Dragged)) {
+									vertex.Item.Position = vertex.State.Position;
+									vertex.Item.Rotation = vertex.State.Rotation;
+									vertex.Item.Scale = vertex.State.Scale;
+									vertex.Item.Alpha = vertex.State.Alpha;
 								}
-							} else if (x.Next.GetTimer().Start >= now) {
+							} else if (vertex.Next.GetTimer().Start >= now) {
 								// Step 1: Tween towards the next state
-								SlimDX.Vector3 orgPos = x.Next.State.Position;
-								SlimDX.Vector3 orgRot = x.Next.State.Rotation;
-								SlimDX.Vector3 orgScl = x.Next.State.Scale;
-								short orgAlp = x.Next.State.Alpha;
+								SlimDX.Vector3 orgPos = vertex.Next.State.Position;
+								SlimDX.Vector3 orgRot = vertex.Next.State.Rotation;
+								SlimDX.Vector3 orgScl = vertex.Next.State.Scale;
+								short orgAlp = vertex.Next.State.Alpha;
 
-								// Fraction of the way from this scene's start to the next
-								// keyframe's scene start. With starts 100 and 200 and now 150,
+								// Fraction of the way from this timer's start to the next
+								// keyframe's timer start. With starts 100 and 200 and now 150,
 								// this gives 0.5 before easing.
-								float perc = (float)(now - scene.Start) / (x.Next.GetTimer().Start - scene.Start);
+								float perc = (float)(now - timer.Start) / (vertex.Next.GetTimer().Start - timer.Start);
 
 								Dranefen.General.Tween.TweenType ease;
-								if (x.Ease != v.DefaultEase && x.Ease != Dranefen.General.Tween.TweenType.None && x.Ease != Dranefen.General.Tween.TweenType.Default) {
-									ease = x.Ease;
+								if (vertex.Ease != timeline.DefaultEase && vertex.Ease != Dranefen.General.Tween.TweenType.None && vertex.Ease != Dranefen.General.Tween.TweenType.Default) {
+									ease = vertex.Ease;
 								} else {
-									ease = v.DefaultEase;
+									ease = timeline.DefaultEase;
 								}
 								int power;
-								if (x.EasePower != v.EasePower && x.EasePower != 0) {
-									power = x.EasePower;
+								if (vertex.EasePower != timeline.EasePower && vertex.EasePower != 0) {
+									power = vertex.EasePower;
 								} else {
-									power = v.EasePower;
+									power = timeline.EasePower;
 								}
 								perc = Dranefen.General.Tween.Ease(ease, perc, power);
 
-								if (x.State.Position != orgPos) x.Item.Position = x.State.Position + perc * (orgPos - x.State.Position);
-								if (x.State.Rotation != orgRot) {
-									Vector3 delta = orgRot - x.State.Rotation;
-									switch (x.RotationDirection) {
+								if (vertex.State.Position != orgPos) vertex.Item.Position = vertex.State.Position + perc * (orgPos - vertex.State.Position);
+								if (vertex.State.Rotation != orgRot) {
+									Vector3 delta = orgRot - vertex.State.Rotation;
+									switch (vertex.RotationDirection) {
 										case AnimationVertex.Direction.Forward:
 											// Forward always turns positively. A delta of -1
 											// becomes 5.283.
@@ -98,35 +98,35 @@ namespace Dranefen.Showroom {
 											if (delta.Z < -Math.PI) delta.Z = twoPi + delta.Z;
 											break;
 									}
-									x.Item.Rotation = x.State.Rotation + perc * delta;
+									vertex.Item.Rotation = vertex.State.Rotation + perc * delta;
 								}
-								if (x.State.Scale != orgScl) x.Item.Scale = x.State.Scale + perc * (orgScl - x.State.Scale);
-								x.Item.Alpha = (short)(x.State.Alpha + (orgAlp - x.State.Alpha) * perc);
+								if (vertex.State.Scale != orgScl) vertex.Item.Scale = vertex.State.Scale + perc * (orgScl - vertex.State.Scale);
+								vertex.Item.Alpha = (short)(vertex.State.Alpha + (orgAlp - vertex.State.Alpha) * perc);
 							}
 
 							// Step 3: Update World matrix
-							x.Item.SetWorldMatrix();
+							vertex.Item.SetWorldMatrix();
 						}
 					}
-					if (v.Progress != v.MaxProgress) {
+					if (timeline.Progress != timeline.MaxProgress) {
 						// Update to next frame.
 						float deltat = Environment.TickCount - animationStartTick;
 						// Progress follows wall-clock time. 2000 ms elapsed with fps = 25
 						// gives 50.
-						v.Progress = (int)((deltat * fps) / 1000f);
+						timeline.Progress = (int)((deltat * fps) / 1000f);
 						// Clamp so the last frame is always drawn at exactly MaxProgress.
-						if (v.Progress > v.MaxProgress) {
-							v.Progress = v.MaxProgress;
+						if (timeline.Progress > timeline.MaxProgress) {
+							timeline.Progress = timeline.MaxProgress;
 						}
 					} else {
 						// Step past MaxProgress so the next call takes the stop branch.
-						v.Progress++;
+						timeline.Progress++;
 					}
 
 					// Update happened. Draw once
 					keepRendering = true;
-				} else { // !(v.Progress <= v.MaxProgress)
-					v.Rewind();
+				} else { // !(timeline.Progress <= timeline.MaxProgress)
+					timeline.Rewind();
 					// Zero restarts the clock on the next playback.
 					animationStartTick = 0;
 					isAnimating = false;
