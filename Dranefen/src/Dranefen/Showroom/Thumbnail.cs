@@ -458,9 +458,9 @@ namespace Dranefen.Showroom
 		public void CleanTextureParams()
 		{
 			this.textureId = 0;
-			textureQuality = 0;
+			textureQuality = Thumbnails.ThumbnailSize.Unknown;
 			inSceneTextureId = 0;
-			inSceneTextureQuality = 0;
+			inSceneTextureQuality = Thumbnails.ThumbnailSize.Unknown;
 			textureLoadingState = TextureLoadingStates.Unloaded;
 		}
 
