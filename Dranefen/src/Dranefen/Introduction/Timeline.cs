@@ -3,19 +3,19 @@ using Dranefen.Introduction.Items;
 using Dranefen.Showroom.Items;
 using static Dranefen.General.Tween;
 
-namespace SZtMR20BEwcdGof0ll
+namespace Dranefen.Introduction
 {
 	/// <summary>
 	/// A timeline of animation timers, counted in frames: the showroom plays each timer from its
 	/// start frame, easing every vertex towards the next one, until the last timer has started.
 	/// </summary>
-	public class wLrdhV7dF3CyvgDxX9
+	public class Timeline
 	{
 		private readonly SceneCollection timers;
 		private readonly CameraCollection cameras = new CameraCollection();
 		private readonly ItemCollection items = new ItemCollection();
 
-		public wLrdhV7dF3CyvgDxX9()
+		public Timeline()
 		{
 			this.timers = new SceneCollection(this);
 			this.MaxProgress = -1;
@@ -23,10 +23,10 @@ namespace SZtMR20BEwcdGof0ll
 		}
 
 		/// <summary>The cameras of the timeline.</summary>
-		public CameraCollection DEYHm5vHg { get { return this.cameras; } }
+		public CameraCollection Cameras { get { return this.cameras; } }
 
 		/// <summary>The items the timeline shows.</summary>
-		public ItemCollection pJO4PXaUk { get { return this.items; } }
+		public ItemCollection Items { get { return this.items; } }
 
 		/// <summary>The timers, played from their start frames.</summary>
 		public SceneCollection Timers { get { return this.timers; } }
@@ -45,7 +45,7 @@ namespace SZtMR20BEwcdGof0ll
 		public int AnimationTime { get { return Math.Min(this.Progress, this.MaxProgress + 1); } }
 
 		/// <summary>Drops the played timers and rewinds, once playing has ended.</summary>
-		public void EmpgyStackAndAdd()
+		public void Rewind()
 		{
 			this.timers.Clear();
 			this.Progress = 0;

@@ -17,15 +17,14 @@ namespace Dranefen.Showroom
 
         public ItemEventArgs Pick(MouseEventArgs e)
         {
-            // When y7CxCCtdg is set, no hit test runs and the result carries no item.
-            if (y7CxCCtdg) { return new ItemEventArgs(null, e); }
-            // Picking needs JO2mf57JDX to be set; otherwise it throws.
-            if (!JO2mf57JDX)
+            // When deviceLost is set, no hit test runs and the result carries no item.
+            if (deviceLost) { return new ItemEventArgs(null, e); }
+            // Picking needs initialized to be set; otherwise it throws.
+            if (!initialized)
             {
                 throw new Exception(StringConverter.To("UwBoAG8AdwByAG8AbwBtACAAbgBvAHQAIABpAG4AaQB0AGkAYQBsAGkAegBlAGQALgA="));
             }
-            ShowroomBase showroom = this;
-            Camera camera = showroom.CurrentCamera;
+            Camera camera = CurrentCamera;
             Vector3 rayS;
             Vector3 rayD;
 
@@ -53,8 +52,8 @@ namespace Dranefen.Showroom
                 // space, so bo is tested without transforming it.
                 rayS = new Vector3(e.X, e.Y, 0f);
                 rayD = new Vector3(e.X, e.Y, 1f);
-                rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
-                rayD = Vector3.Unproject(rayD, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
+                rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
+                rayD = Vector3.Unproject(rayD, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, board.WorldMatrix);
                 rayD = Vector3.Subtract(rayD, rayS);
 
                 float testDist;
@@ -88,12 +87,12 @@ namespace Dranefen.Showroom
 
                     // The thumbnail sits in its board's space, so its matrix is applied before the
                     // board's.
-                    rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
-                    rayD = Vector3.Unproject(rayD, showroom.Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
+                    rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
+                    rayD = Vector3.Unproject(rayD, Device.Viewport, camera.ProjectionMatrix, camera.ViewMatrix, thumb.WorldMatrix * board.WorldMatrix);
 
                     rayD = Vector3.Subtract(rayD, rayS);
 
-                    if (Q0Za8ETAV5.Intersects(new Ray(rayS, rayD), out testDist))
+                    if (thumbnailMesh.Intersects(new Ray(rayS, rayD), out testDist))
                     {
                         if (testDist < dist)
                         {
@@ -138,27 +137,27 @@ namespace Dranefen.Showroom
                 switch (item.Type)
                 {
                     case ItemTypes.Thumbnail:
-                        of0XllOva(itemArgs.Item as Thumbnail);
+                        SetHoverThumbnail(itemArgs.Item as Thumbnail);
                         break;
 
                     default:
-                        of0XllOva(null);
+                        SetHoverThumbnail(null);
                         break;
                 }
             }
             else
             {
-                of0XllOva(null);
+                SetHoverThumbnail(null);
             }
 
-            if (bm)
+            if (lassoing)
             {
                 LassoMouseMove(e);
             }
 
             // Last cursor position; the drag timer gathers the ring around it.
-            clcaF07op4 = e.X;
-            dj2agvdC8Z = e.Y;
+            mouseX = e.X;
+            mouseY = e.Y;
 
             this.OnMouseMove(this, itemArgs);
             base.OnMouseMove(e);
@@ -236,49 +235,49 @@ namespace Dranefen.Showroom
 
         protected virtual void OnMouseClick(object sender, ItemEventArgs e)
         {
-            if (bv != null)
+            if (itemClicked != null)
             {
-                bv(sender, e);
+                itemClicked(sender, e);
             }
         }
 
         protected virtual void OnMouseDoubleClick(object sender, ItemEventArgs e)
         {
-            if (Vcym027Em3 != null)
+            if (itemDoubleClicked != null)
             {
-                Vcym027Em3(sender, e);
+                itemDoubleClicked(sender, e);
             }
         }
 
         protected virtual void OnMouseMove(object sender, ItemEventArgs e)
         {
-            if (nLNmlhSK5o != null)
+            if (itemEntered != null)
             {
-                nLNmlhSK5o(sender, e);
+                itemEntered(sender, e);
             }
         }
 
         protected virtual void OnMouseDown(object sender, ItemEventArgs e)
         {
-            if (WW6mrBqPX7 != null)
+            if (itemMouseDown != null)
             {
-                WW6mrBqPX7(sender, e);
+                itemMouseDown(sender, e);
             }
         }
 
         protected virtual void OnMouseUp(object sender, ItemEventArgs e)
         {
-            if (AoWmClMHo6 != null)
+            if (itemMouseUp != null)
             {
-                AoWmClMHo6(sender, e);
+                itemMouseUp(sender, e);
             }
         }
 
         protected virtual void OnMouseWheel(object sender, ItemEventArgs e)
         {
-            if (wZOmieeN27 != null)
+            if (itemMouseWheel != null)
             {
-                wZOmieeN27(sender, e);
+                itemMouseWheel(sender, e);
             }
         }
 
@@ -295,15 +294,13 @@ namespace Dranefen.Showroom
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            ReferencedThumbnailCollection draggedItems = DraggedItems;
             // While items are dragged, a move to the centre is sent, e.g. (400, 300) on an 800x600
             // control, so the ring gathers there instead of at the edge the cursor left.
-            if (draggedItems.Count > 0)
+            if (DraggedItems.Count > 0)
             {
-                ShowroomBase showroom = this;
-                showroom.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, ClientRectangle.Width / 2, ClientRectangle.Height / 2, 0));
             }
-            of0XllOva(null);
+            SetHoverThumbnail(null);
 
             base.OnMouseLeave(e);
         }
@@ -336,7 +333,7 @@ namespace Dranefen.Showroom
             if (thumbnail.Dragged) { return; }
 
             // Makes the next tick update every dragged item, so those past the tenth get hidden.
-            HLYauywQBU = true;
+            updateAllDraggedItems = true;
 
             Vector3 pos = thumbnail.Position;
             Board board = thumbnail.Board;
@@ -349,7 +346,7 @@ namespace Dranefen.Showroom
             thumbnail.Dragged = true;
             DraggedItems.Add(ref thumbnail);
 
-            ietaDDuVRv.Start();
+            dragTimer.Start();
         }
 
         public void StopDrag(Thumbnail thumbnail)
@@ -380,7 +377,7 @@ namespace Dranefen.Showroom
             // is dragged.
             if (DraggedItems.Count == 0)
             {
-                ietaDDuVRv.Stop();
+                dragTimer.Stop();
             }
         }
 
@@ -398,19 +395,18 @@ namespace Dranefen.Showroom
         {
             if (DraggedItems.Count > 0)
             {
-                ShowroomBase showroom = this;
-                Camera camera = showroom.CurrentCamera;
+                Camera camera = CurrentCamera;
 
                 // The ring holds at most 10 items; 4 items sit 90° apart, 25 items 36° apart.
                 int column = 10;
                 if (DraggedItems.Count < 10) { column = DraggedItems.Count; }
 
                 int count = column;
-                if (HLYauywQBU)
+                if (updateAllDraggedItems)
                 {
                     count = DraggedItems.Count;
                 }
-                HLYauywQBU = false;
+                updateAllDraggedItems = false;
 
                 float deg = (float)(Math.PI * 2) / column;
 
@@ -422,19 +418,19 @@ namespace Dranefen.Showroom
 
                     Vector3 rayS = thumb.Position;
                     // Projected to keep the item's screen depth; X and Y are then replaced.
-                    rayS = Vector3.Project(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
+                    rayS = Vector3.Project(rayS, Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
 
                     if (DraggedItems.Count == 1)
                     {
-                        rayS.X = clcaF07op4;
-                        rayS.Y = dj2agvdC8Z;
+                        rayS.X = mouseX;
+                        rayS.Y = mouseY;
                     }
                     else
                     {
                         // Radius of 100 pixels. Item 0 sits straight above the cursor and the rest
                         // follow clockwise.
-                        rayS.X = (float)(clcaF07op4 + (float)Math.Sin(deg * i) * 100);
-                        rayS.Y = (float)(dj2agvdC8Z - (float)Math.Cos(deg * i) * 100);
+                        rayS.X = mouseX + (float)Math.Sin(deg * i) * 100;
+                        rayS.Y = mouseY - (float)Math.Cos(deg * i) * 100;
                     }
                     
                     if (Boards.Focused)
@@ -443,7 +439,7 @@ namespace Dranefen.Showroom
                         rayS.Z = 0.9f + i * 0.0001f;
                     }
 
-                    rayS = Vector3.Unproject(rayS, showroom.Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
+                    rayS = Vector3.Unproject(rayS, Device.Viewport, camera.ProjectionMatrix, view, Matrix.Identity);
 
                     if (!Boards.Focused)
                     {
@@ -471,7 +467,7 @@ namespace Dranefen.Showroom
                     thumb.Rotation = thumb.Rotation + (pos - thumb.Rotation) * 0.2f;
 
                     // Opacity falls with index: 4 items target 255, 191, 127, 63.
-                    short dragAlpha = (short)(255 - (255f / DraggedItems.Count * (float)i));
+                    short dragAlpha = (short)(255 - (255f / DraggedItems.Count * i));
                     if (dragAlpha < 0) { dragAlpha = 0; }
 
                     // The 10% step is truncated, so Alpha stops short of the target when less than

@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
-using n0RGhJrj1taMv48UaP;
+using Dranefen.Introduction;
 using SlimDX;
 using SlimDX.Direct3D9;
-using SZtMR20BEwcdGof0ll;
 using Dranefen.General;
 using static Dranefen.General.Tween;
-using te8QyFeKNIw5gsEZjO;
 
 namespace Dranefen.Showroom
 {
@@ -14,11 +12,11 @@ namespace Dranefen.Showroom
 	{
 		private void InitializeScene()
 		{
-			this.Mv4A8UaPy = new OvaooPllS8EiQjxfSU();
-			wLrdhV7dF3CyvgDxX9 timeline = new wLrdhV7dF3CyvgDxX9();
+			this.scene = new Scene();
+			Timeline timeline = new Timeline();
 			timeline.DefaultEase = TweenType.InOut;
 			timeline.EasePower = 4;
-			this.Mv4A8UaPy.x(timeline);
+			this.scene.SetTimeline(timeline);
 			Camera camera = new Camera();
 			camera.Fov = (float)Math.PI / 4f;
 			// Float division, so a zero Height gives an infinite or NaN aspect ratio instead of
@@ -36,16 +34,16 @@ namespace Dranefen.Showroom
 			camera.SwingBaseDefinition.Up.X.Swinging = true;
 			camera.SwingBaseDefinition.Up.X.Force = 0.01f;
 			camera.SwingDirection = Camera.SwingDirectionType.Sin;
-			Mv4A8UaPy.Jo9VFKBgs().DEYHm5vHg.SetCurrentCamera(camera);
-			timeline.pJO4PXaUk.Add(camera.PositionItem);
-			timeline.pJO4PXaUk.Add(camera.TargetItem);
-			cO6JbOnOuoQIwtx4SM introTrack = new cO6JbOnOuoQIwtx4SM();
-			cO6JbOnOuoQIwtx4SM closeUpTrack = new cO6JbOnOuoQIwtx4SM();
+			scene.GetTimeline().Cameras.SetCurrentCamera(camera);
+			timeline.Items.Add(camera.PositionItem);
+			timeline.Items.Add(camera.TargetItem);
+			AnimationTimer introTrack = new AnimationTimer();
+			AnimationTimer closeUpTrack = new AnimationTimer();
 			// The camera positions sit on the z axis at 80 and 10, and the target stays at the
 			// origin, so the camera moves straight toward the origin.
-			Ym5vHgOIBRVP0nBpJO.c closeUpMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 10f), default(Vector3)));
-			Ym5vHgOIBRVP0nBpJO.c distantMove = new Ym5vHgOIBRVP0nBpJO.c(camera.PositionItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
-			Ym5vHgOIBRVP0nBpJO.c targetMove = new Ym5vHgOIBRVP0nBpJO.c(camera.TargetItem, new Ym5vHgOIBRVP0nBpJO.c.TransformState(default(Vector3), default(Vector3)));
+			AnimationVertex closeUpMove = new AnimationVertex(camera.PositionItem, new AnimationVertex.TransformState(new Vector3(0f, 0f, 10f), default(Vector3)));
+			AnimationVertex distantMove = new AnimationVertex(camera.PositionItem, new AnimationVertex.TransformState(new Vector3(0f, 0f, 80f), default(Vector3)), closeUpMove);
+			AnimationVertex targetMove = new AnimationVertex(camera.TargetItem, new AnimationVertex.TransformState(default(Vector3), default(Vector3)));
 			introTrack.Start = 0;
 			introTrack.Vertices.Enqueue(distantMove);
 			introTrack.Vertices.Enqueue(targetMove);
@@ -59,81 +57,79 @@ namespace Dranefen.Showroom
 		{
 			// The whole teardown runs under one lock, so it does not interleave with other code
 			// holding the same lock.
-			lock (HMVm1AGe4m)
+			lock (deviceLock)
 			{
-				if (SvH8YfqMK != null)
+				if (device != null)
 				{
-					SvH8YfqMK.Dispose();
+					device.Dispose();
 				}
-				if (mVYaCU2Ztv != null)
+				if (effect != null)
 				{
-					mVYaCU2Ztv.Dispose();
+					effect.Dispose();
 				}
-				if (bl != null)
+				if (sprite != null)
 				{
-					bl.Dispose();
+					sprite.Dispose();
 				}
-				if (jWFa0AZ4me != null)
+				if (skyBoxMesh != null)
 				{
-					jWFa0AZ4me.Dispose();
+					skyBoxMesh.Dispose();
 				}
-				if (eYFaqxdRhH != null)
+				if (texture1 != null)
 				{
-					eYFaqxdRhH.Dispose();
+					texture1.Dispose();
 				}
-				if (BTXaZuxlIg != null)
+				if (texture2 != null)
 				{
-					BTXaZuxlIg.Dispose();
+					texture2.Dispose();
 				}
-				if (tPiaImMx1y != null)
+				if (boardTexture != null)
 				{
-					tPiaImMx1y.Dispose();
+					boardTexture.Dispose();
 				}
-				if (OC3aRfbLa4 != null)
+				if (texture4 != null)
 				{
-					OC3aRfbLa4.Dispose();
+					texture4.Dispose();
 				}
-				if (QxlawfcJJJ != null)
+				if (lassoTexture != null)
 				{
-					QxlawfcJJJ.Dispose();
+					lassoTexture.Dispose();
 				}
-				if (mepaP60Y6L != null)
+				if (texture6 != null)
 				{
-					mepaP60Y6L.Dispose();
+					texture6.Dispose();
 				}
-				if (yWYaJwF4m5 != null)
+				if (selectionMarkTexture != null)
 				{
-					yWYaJwF4m5.Dispose();
+					selectionMarkTexture.Dispose();
 				}
-				if (Q0Za8ETAV5 != null)
+				if (thumbnailMesh != null)
 				{
-					Q0Za8ETAV5.Dispose();
+					thumbnailMesh.Dispose();
 				}
 			}
 		}
 
-		private void NFEsPdkDP()
+		private void CheckDevice()
 		{
 			// The flag is cleared on every check, so it reflects only the latest result.
-			y7CxCCtdg = false;
-			// SvH8YfqMK must not be null here, unlike in ReleaseResources, where it is
+			deviceLost = false;
+			// device must not be null here, unlike in ReleaseResources, where it is
 			// null-checked.
-			Result result = SvH8YfqMK.TestCooperativeLevel();
+			Result result = device.TestCooperativeLevel();
 			if (result.IsFailure)
 			{
-				Result deviceLost = Error.DeviceLost;
-				if (result == deviceLost)
+				if (result == Error.DeviceLost)
 				{
-					y7CxCCtdg = true;
+					deviceLost = true;
 				}
 				else
 				{
 					// Failures other than DeviceLost and DeviceNotReset leave the flag false and
 					// call nothing.
-					Result deviceNotReset = Error.DeviceNotReset;
-					if (result == deviceNotReset)
+					if (result == Error.DeviceNotReset)
 					{
-						cb();
+						ResetDevice();
 					}
 				}
 			}
@@ -141,8 +137,7 @@ namespace Dranefen.Showroom
 
 		private void RaiseNotification()
 		{
-			EventArgs empty = EventArgs.Empty;
-			tEwBJfpBc(this, empty);
+			notification(this, EventArgs.Empty);
 		}
 	}
 }
